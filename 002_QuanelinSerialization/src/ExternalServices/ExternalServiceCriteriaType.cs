@@ -1,0 +1,20 @@
+using System;
+
+namespace Quanelin.Serialization.ExternalServices
+{
+    /// <summary>
+    /// Members take their numeric values from declaration order, so reordering changes any stored
+    /// integer.
+    /// </summary>
+    public enum ExternalServiceCriteriaType
+    {
+        String,
+        StringList,
+        DateTime,
+        ChannelIdentifier,
+        ChannelTitle,
+        Image,
+        Object,
+        UnsignedInteger,
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+
+namespace VELMERIX.Application.Helpers
+{
+    public static class UrlHelper
+    {
+        private static readonly string WorldWideWebPrefix = "www.";
+
+        public static string GetDomain(string url)
+        {
+            // UriBuilder adds an http scheme when none is given, so "Example.com/path" still
+            // parses; its authority keeps any non-default port.
+            var uri = new UriBuilder(url).Uri;
+            var domain = uri.Authority;
+            if (domain.StartsWith(WorldWideWebPrefix, StringComparison.OrdinalIgnoreCase))
+            {
+                domain = domain.Remove(0, WorldWideWebPrefix.Length);
+            }
+            return domain;
+        }
+
+        /// <summary>
+        /// Any parse failure becomes false with an empty host instead of an exception.
+        /// </summary>
+        public static bool TryGetDomain(string url, out string host)
+        {
+            try
+            {
+                host = GetDomain(url);
+                return true;
+            }
+            catch
+            {
+                host = string.Empty;
+                return false;
+            }
+        }
+
+        public static string TryGetDomainOrEmpty(string url)
+        {
+            if (TryGetDomain(url, out var domain))
+            {
+                return domain;
+            }
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using VELMERIX.Application.Views.Controls;
+
+namespace VELMERIX.Application.Portable
+{
+    /// <summary>
+    /// Interaction logic for PlaybackChannelsPaneView.xaml
+    /// </summary>
+    public partial class PlaybackChannelsPaneView : UserControl
+    {
+        /// <summary>
+        /// Only loads the markup, which holds the single ChannelTreeView.
+        /// </summary>
+        public PlaybackChannelsPaneView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace VELMERIX.Application.Views.Layouts.AccessControls
+{
+    public enum CardholderImageState
+    {
+        Loading,
+        Unavailable,
+        Completed
+    }
+}

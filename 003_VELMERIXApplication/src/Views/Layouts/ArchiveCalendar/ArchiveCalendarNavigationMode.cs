@@ -1,0 +1,9 @@
+namespace VELMERIX.Application.Views.Layouts.ArchiveCalendar
+{
+    public enum ArchiveCalendarNavigationMode
+    {
+        Day,
+        Month,
+        Year
+    }
+}

@@ -1,0 +1,8 @@
+namespace VELMERIX.Application.Views.Layouts
+{
+    public enum LayoutViewModelMode
+    {
+        Live,
+        Playback
+    }
+}

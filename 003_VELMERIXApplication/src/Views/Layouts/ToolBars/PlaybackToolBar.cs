@@ -1,0 +1,24 @@
+using System.Windows;
+using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
+using VELMERIX.Controls.MVVM;
+using VELMERIX.Controls.ViewModels.Navigation;
+using VELMERIX.Common;
+using VELMERIX.Common.Extensions;
+using Quanelin.Proto.Archive;
+using Quanelin.Serialization;
+using Quanelin.Serialization.Converters;
+using Microsoft.TeamFoundation.MVVM;
+using GalaSoft.MvvmLight.Command;
+
+namespace VELMERIX.Application.Views.Layouts.ToolBars
+{
+	/// <summary>
+	/// Holds no state or commands, and the constructor does nothing.
+	/// </summary>
+	public class PlaybackToolBar : ViewModel
+	{
+		public PlaybackToolBar()
+		{
+		}
+	}
+}

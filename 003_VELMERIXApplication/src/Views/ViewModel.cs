@@ -1,0 +1,105 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using VELMERIX.Common;
+
+namespace VELMERIX.Application.Views
+{
+    /// <summary>
+    /// Carries the new title to TitleChanged subscribers; raised only when the value actually
+    /// changes.
+    /// </summary>
+    public class TitleChangedEventArgs : EventArgs
+    {
+        public TitleChangedEventArgs()
+        {
+        }
+        public TitleChangedEventArgs(string title)
+        {
+            Title = title;
+        }
+
+        public string Title { get; set; }
+    }
+
+    /// <summary>
+    /// Base class for all view models.
+    /// </summary>
+    public class ViewModel : NotifyPropertyChanged
+    {
+        private string _title = "";
+        private PropertyForwarder _titlePropertyForwarder;
+
+        /// <summary>
+        /// Explicit accessors over a private field, so derived classes raise the event through
+        /// OnTitleChanged.
+        /// </summary>
+        public event EventHandler<TitleChangedEventArgs> TitleChanged
+        {
+            add { em += value; }
+            remove { em -= value; }
+        } EventHandler<TitleChangedEventArgs> em;
+
+        /// <summary>
+        /// Default name strips every "ViewModel" in the type name, e.g. "PlaybackViewModel" becomes
+        /// "Playback".
+        /// </summary>
+        public ViewModel()
+        {
+            // Set default values
+            Name = GetType().Name.Replace("ViewModel", "");
+        }
+
+        public string Title
+        {
+            get { return _title; }
+            // The event fires only when SetProperty reports a change, so setting the same title
+            // twice raises it once.
+            set { if (SetProperty(ref _title, value, "Title")) OnTitleChanged(new TitleChangedEventArgs(value)); }
+        }
+
+        public string Name { get; protected set; }
+        public string Icon { get; protected set; }
+
+        public virtual void Select()
+        {
+        }
+
+        /// <summary>
+        /// Makes Title follow a property of another object; passing null stops following and clears
+        /// the title.
+        /// </summary>
+        public void SetTitleSource<TSource, TValue>(TSource source, Expression<Func<TSource, TValue>> sourceProperty)
+            where TSource : class, INotifyPropertyChanged
+        {
+            if (source == null)
+            {
+                // Release the old forwarder first, otherwise the previous source would go on
+                // writing Title.
+                if (_titlePropertyForwarder != null)
+                {
+                    _titlePropertyForwarder.Release();
+                    _titlePropertyForwarder = null;
+                }
+                Title = "";
+            }
+            else
+            {
+                // The old forwarder is replaced here without being released.
+                _titlePropertyForwarder = PropertyForwarder.Create(
+                    source, sourceProperty,
+                    this, () => Title);
+            }
+        }
+
+        public override string ToString()
+        {
+            return Title;
+        }
+
+        protected virtual void OnTitleChanged(TitleChangedEventArgs e)
+        {
+            if (em != null) em(this, e);
+        }
+    }
+}

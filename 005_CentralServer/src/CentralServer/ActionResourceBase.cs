@@ -1,0 +1,33 @@
+using System;
+using VMS.Shared;
+
+namespace CentralServer
+{
+    /// <summary>
+    /// Resource view of an action: title, folder and version come from the native title header.
+    /// </summary>
+    public abstract class ActionResourceBase : ActionObjectBase, IResource
+    {
+        protected ActionResourceBase(OBJECT_TYPE ObjectType)
+          : base(ObjectType)
+        {
+        }
+
+        /// <summary>
+        /// Copies the native title into a new string on each read.
+        /// </summary>
+        public virtual unsafe string Title => new string(m_pData->GetResConstTitleStringsHeader().pString);
+
+        public virtual unsafe int FolderId
+        {
+            get { return m_pData->GetResConstTitleStringsHeader().nFolderId; }
+            set { m_pData->GetResConstTitleStringsHeader().nFolderId = value; }
+        }
+
+        public virtual unsafe int ResourceVersion => m_pData->GetResConstTitleStringsHeader().nVersion;
+
+        public virtual ResourceType Type { get; } = ResourceType.ACTION;
+
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor) => DataAccessor.SetDataPtr((CResourceData*) m_pData);
+    }
+}

@@ -1,0 +1,11 @@
+using NativeLists;
+using VMS.Shared;
+
+namespace CentralServer;
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class BoostRegex
+{
+}

@@ -1,0 +1,33 @@
+using System;
+using VMS.Shared;
+
+namespace CentralServer
+{
+    /// <summary>
+    /// Resource view of a condition with header fields read from the native title header.
+    /// </summary>
+    public abstract class ConditionResourceBase : ConditionObjectBase, IResource
+    {
+        protected ConditionResourceBase(OBJECT_TYPE ObjectType)
+          : base(ObjectType)
+        {
+        }
+
+        /// <summary>
+        /// Returns a fresh string from the native title on every read.
+        /// </summary>
+        public virtual unsafe string Title => new string(m_pData->GetResConstTitleStringsHeader().pString);
+
+        public virtual unsafe int FolderId
+        {
+            get { return m_pData->GetResConstTitleStringsHeader().nFolderId; }
+            set { m_pData->GetResConstTitleStringsHeader().nFolderId = value; }
+        }
+
+        public virtual unsafe int ResourceVersion => m_pData->GetResConstTitleStringsHeader().nVersion;
+
+        public virtual ResourceType Type { get; } = ResourceType.EVENT_CONDITION;
+
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor) => DataAccessor.SetDataPtr((CResourceData*) m_pData);
+    }
+}

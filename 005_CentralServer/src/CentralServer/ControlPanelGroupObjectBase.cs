@@ -1,0 +1,14 @@
+#nullable enable
+namespace CentralServer
+{
+    public abstract class ControlPanelGroupObjectBase : ControlPanelGroupResourceBase
+    {
+        /// <summary>
+        /// Object type code 601 marks panel groups.
+        /// </summary>
+        public ControlPanelGroupObjectBase()
+            : base((OBJECT_TYPE) 601)
+        {
+        }
+    }
+}

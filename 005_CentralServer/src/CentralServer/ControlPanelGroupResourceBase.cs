@@ -1,0 +1,48 @@
+using System;
+
+#nullable enable
+namespace CentralServer
+{
+    /// <summary>
+    /// Same resource header offsets as control panels: version 4, title 16, folder 20.
+    /// </summary>
+    public abstract class ControlPanelGroupResourceBase : ControlPanelGroupBase, IResource
+    {
+        public virtual unsafe string Title
+        {
+            get
+            {
+                return new string(*(char**) ((byte*) this.m_pData + 16));
+            }
+        }
+
+        public virtual unsafe int FolderId
+        {
+            get
+            {
+                return *(int*) ((byte*) this.m_pData + 20);
+            }
+            set
+            {
+                *(int*) ((byte*) this.m_pData + 20) = value;
+            }
+        }
+
+        public virtual unsafe int ResourceVersion
+        {
+            get
+            {
+                return *(int*) ((byte*) this.m_pData + 4);
+            }
+        }
+
+        public virtual ResourceType Type { get; }
+
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor)
+        {
+            // The pointer is passed without a cast, so m_pData must already be of the
+            // resource-data type.
+            DataAccessor.SetDataPtr(this.m_pData);
+        }
+    }
+}

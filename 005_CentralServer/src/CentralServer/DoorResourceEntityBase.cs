@@ -1,0 +1,11 @@
+namespace CentralServer
+{
+    public abstract class DoorResourceEntityBase : DoorResourceBase
+    {
+        /// <summary>
+        /// Fixes the object type code for doors at 111.
+        /// </summary>
+        public DoorResourceEntityBase()
+             : base((OBJECT_TYPE)111) { }
+    }
+}

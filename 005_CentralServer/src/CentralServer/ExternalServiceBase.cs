@@ -1,0 +1,297 @@
+using System;
+
+using VMS.Shared;
+
+namespace CentralServer
+{
+    /// <summary>
+    /// This class is base class for external service server objects.
+    /// </summary>
+    public abstract class ExternalServiceObjectBase : NativeServiceObjectBase, ICSObject
+    {
+        public OBJECT_TYPE m_ObjectType;
+
+        protected DatabaseType _DatabaseType;
+
+        /// <summary>
+        /// Constructor for objects.
+        /// </summary>
+        protected ExternalServiceObjectBase(OBJECT_TYPE ObjectType)
+        {
+            // Stored here and cast to CSObjectTypes on read, so both enums must keep matching
+            // values.
+            m_ObjectType = ObjectType;
+            // New objects default to the configuration database.
+            _DatabaseType = DatabaseType.Configuration;
+        }
+
+        /// <summary>
+        /// Clones an object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return CloneInstance();
+        }
+
+        /// <summary>
+        /// Clones an instance typed into external service.
+        /// </summary>
+        public virtual ExternalService CloneEx()
+        {
+            return CloneInstance();
+        }
+
+        /// <summary>
+        /// Object type property.
+        /// </summary>
+        public virtual CSObjectTypes ObjectType
+        {
+            get { return (CSObjectTypes)m_ObjectType; }
+        }
+
+        /// <summary>
+        /// Object's Id property.
+        /// </summary>
+        public virtual unsafe int Id
+        {
+            set
+            {
+                // The id is the 32-bit field at byte offset 8 of the service block.
+                nint nPtr = (nint)m_pData + 8;
+
+                *(int*)nPtr = value;
+            }
+
+            get
+            {
+                nint nPtr = (nint)m_pData + 8;
+
+                return *(int*)nPtr;
+            }
+        }
+
+        /// <summary>
+        /// Gets data accessor.
+        /// </summary>
+        public virtual unsafe void AccessToData(IObjectDataAccessor ObjectDataAccessor)
+        {
+            ObjectDataAccessor.SetDataPtr((IObjectData*)m_pData);
+        }
+
+        /// <summary>
+        /// Tells if this object is defined and owned by the system.
+        /// </summary>
+        public virtual unsafe bool IsSystemObject
+        {
+            get
+            {
+                nint nPtr = (nint)m_pData + 8;
+
+                int nId = *(int*)nPtr;
+                // Ids 1 to 100 count as system objects, while 0, negative values and 101 or more
+                // do not.
+                return (nId <= LastSystemObjectId && nId > 0) ? true : false;
+            }
+        }
+
+        /// <summary>
+        /// Gets the id value of the last system object.
+        /// </summary>
+        public static int LastSystemObjectId
+        {
+            get
+            {
+                // Inclusive upper bound of the system id range.
+                return 100;
+            }
+        }
+
+        /// <summary>
+        /// Get the ObjectId.
+        /// </summary>
+        public virtual ObjectId ObjectId
+        {
+            get
+            {
+                // Built from the current Id and ObjectType at the time of the call.
+                ObjectId objId = default(ObjectId);
+                int nId = this.Id;
+                CSObjectTypes type = this.ObjectType;
+
+                objId.Type = type;
+                objId.Id = nId;
+
+                return objId;
+            }
+        }
+
+        /// <summary>
+        /// Get the DatabaseType.
+        /// </summary>
+        public virtual DatabaseType DatabaseType
+        {
+            get
+            {
+                return _DatabaseType;
+            }
+            set
+            {
+                this._DatabaseType = value;
+            }
+        }
+
+        protected virtual unsafe ExternalService CloneInstance()
+        {
+            // The new instance's block is overwritten by the copy below.
+            ExternalService varReturn = (ExternalService)CreateEmpty();
+
+            // Uses the service-specific copy, which covers the whole external service block.
+            Module1.CopyExternalServiceData(varReturn.m_pData, m_pData);
+
+            // The database type lives outside the native block.
+            varReturn._DatabaseType = _DatabaseType;
+            return varReturn;
+        }
+
+        protected virtual object CreateEmpty()
+        {
+            return new ExternalService();
+        }
+
+        internal unsafe void SetAsVariant(tagVARIANT* vData)
+        {
+            // The service variant data starts at byte offset 24.
+            nint nPtr = (nint)m_pData + 24;
+
+            Module1.ApplyExternalServiceVariant((ExternalServiceVariantData*)nPtr, (NativeLists.CComVariantArray*)vData);
+        }
+    }
+
+    /// <summary>
+    /// This class is a base class for external service resources.
+    /// </summary>
+    public abstract class ExternalServiceResourceBase : ExternalServiceObjectBase, IResource
+    {
+        /// <summary>
+        /// Constructor for resources.
+        /// </summary>
+        protected ExternalServiceResourceBase(OBJECT_TYPE ObjectType) :
+            base(ObjectType)
+        {
+        }
+
+        #region IResource Members
+
+        /// <summary>
+        /// Resource's Title property.
+        /// </summary>
+        public virtual unsafe string Title
+        {
+            get
+            {
+                // Offset 16 holds a 32-bit pointer to a null-terminated UTF-16 title. Each read
+                // makes a new string.
+                nint nPtr = (nint)m_pData + 16;
+
+                return new string((char*)*(int*)nPtr);
+            }
+        }
+
+        /// <summary>
+        /// Resource's FolderId property.
+        /// </summary>
+        public virtual unsafe int FolderId
+        {
+            set
+            {
+                // The folder id is the 32-bit field at byte offset 20.
+                nint nPtr = (nint)m_pData + 20;
+
+                *(int*)nPtr = value;
+            }
+
+            get
+            {
+                nint nPtr = (nint)m_pData + 20;
+
+                return *(int*)nPtr;
+            }
+        }
+
+        /// <summary>
+        /// Resource's ResourceVersion property.
+        /// </summary>
+        public virtual unsafe int ResourceVersion
+        {
+            get
+            {
+                // The version is read-only here and sits at byte offset 4.
+                nint nPtr = (nint)m_pData + 4;
+
+                return *(int*)nPtr;
+            }
+        }
+
+        /// <summary>
+        /// Resource's Type property.
+        /// </summary>
+        public virtual ResourceType Type
+        {
+            get;
+        }
+
+        /// <summary>
+        /// Gets data accessor.
+        /// </summary>
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor)
+        {
+            // Passes the block cast as resource data, which shares its leading layout.
+            DataAccessor.SetDataPtr((CResourceData*)m_pData);
+        }
+
+        #endregion // IResource Members
+    }
+
+    /// <summary>
+    /// Base class of the external service resource.
+    /// </summary>
+    public abstract class ExternalServiceBase : ExternalServiceResourceBase
+    {
+        /// <summary>
+        /// Fixes the object type to ExternalService.
+        /// </summary>
+        public ExternalServiceBase() :
+            base(OBJECT_TYPE.ExternalService)
+        {
+        }
+    }
+
+    /// <summary>
+    /// External service base that can be enabled or disabled.
+    /// </summary>
+    public abstract class ExternalServiceEnableableBase : ExternalServiceBase, IEnableable
+    {
+        /// <summary>
+        /// Describes whether this object is enabled or not.
+        /// </summary>
+        public virtual unsafe bool IsEnabled
+        {
+            get
+            {
+                // Enabled only when the 32-bit field at offset 100 is exactly 1. Any other value,
+                // such as 2, reads as disabled.
+                nint nPtr = (nint)m_pData + 100;
+
+                return *(int*)nPtr == 1;
+            }
+
+            set
+            {
+                // Writes 1 or 0, so a value set here always reads back the same.
+                nint nPtr = (nint)m_pData + 100;
+
+                *(int*)nPtr = value ? 1 : 0;
+            }
+        }
+    }
+}

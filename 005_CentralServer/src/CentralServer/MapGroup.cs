@@ -1,0 +1,155 @@
+using System;
+using VMS.Shared;
+
+namespace CentralServer
+{
+    /// <summary>
+    /// Base for map groups. Unlike the other bases it derives from DisposableBase.
+    /// </summary>
+    public abstract class MapGroupObjectBase : DisposableBase, ICSObject
+    {
+        public OBJECT_TYPE             m_ObjectType; //object type
+        protected DatabaseType         _DatabaseType;
+        #region constructor
+        protected MapGroupObjectBase(OBJECT_TYPE ObjectType)
+        {
+            m_ObjectType = ObjectType;
+            // Defaults to the configuration database until a caller sets DatabaseType.
+            _DatabaseType = DatabaseType.Configuration;
+        }
+        #endregion
+        #region public interface implementation
+        //ICloneable
+        /// <summary>
+        /// ICloneable implementation
+        /// </summary>
+        /// <returns>new instance</returns>
+        public virtual Object Clone()
+        {
+            return this.CloneInstance();
+        }
+        /// <summary>
+        /// ICloneable implementation
+        /// </summary>
+        /// <returns>new instance</returns>
+        public virtual MapGroup CloneEx()
+        {
+            return (MapGroup)this.CloneInstance();
+        }
+        //CSObject
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual CSObjectTypes ObjectType
+        {
+            get { return (CSObjectTypes)m_ObjectType; }
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual unsafe Int32 Id
+        {
+            set { m_pData->id = (int)value; }
+            get { return (int)m_pData->id; }
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        /// <param name="ObjectDataAccessor">accesses to interior data</param>
+        public virtual unsafe void AccessToData(IObjectDataAccessor ObjectDataAccessor)
+        {
+            ObjectDataAccessor.SetDataPtr((IObjectData*)m_pData);
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual unsafe Boolean IsSystemObject
+        {
+            // Ids 1 to 100 inclusive are system objects. Keep this in step with
+            // LastSystemObjectId.
+            get { return (m_pData->id <= 100) && (m_pData->id > 0); }
+        }
+        /// <summary>
+        /// the id of last system object prepared in the server.
+        /// </summary>
+        static public int LastSystemObjectId
+        {
+            get { return 100; }
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual ObjectId ObjectId
+        {
+            get { return new ObjectId { Id = Id, Type = ObjectType }; }
+        }
+        /// <summary>
+        /// CSObject implementation, if this object is initialized form object instace from server,
+        /// this proptery indicate database type at that time.
+        /// Specify database type before saving a object.
+        /// </summary>
+        public virtual DatabaseType DatabaseType
+        {
+            get { return _DatabaseType; }
+            set { _DatabaseType = value; }
+        }
+        #endregion
+        #region protected interface implementation
+        //clone instance
+        protected virtual unsafe MapGroup CloneInstance()
+        {
+            // An override of CreateEmpty must return a MapGroup, or this cast throws.
+            MapGroup NewObject = (MapGroup)CreateEmpty();
+            // Copies the resource fields from the source into the new object's native data.
+            CResourceData.CloneInstance(NewObject.m_pData, m_pData);
+            // The database type is managed state, so it is copied by hand.
+            NewObject._DatabaseType= _DatabaseType;
+            return NewObject;
+        }
+        protected virtual Object CreateEmpty()
+        {
+            return new MapGroup();
+        }
+        internal unsafe void SetAsVariant(tagVARIANT* vData)
+        {
+            // Loads the group fields from a native variant array.
+            CResourceData.SetGroupData(&m_pData->groupFields, (NativeLists.CComVariantArray*)vData);
+        }
+        #endregion
+    }
+    public abstract class MapGroupResourceBase : MapGroupObjectBase, IResource
+    {
+        protected MapGroupResourceBase(OBJECT_TYPE ObjectType) : base(ObjectType)
+        {
+        }
+        public virtual unsafe String Title
+        {
+            // Reads the native name up to its terminating null character.
+            get { return new string(m_pData->name); }
+        }
+        public virtual unsafe Int32 FolderId
+        {
+            set { m_pData->folder_id = (int)value; }
+            get { return (int)m_pData->folder_id; }
+        }
+        public virtual unsafe Int32 ResourceVersion
+        {
+            get { return (int)m_pData->mVersion; }
+        }
+
+        public virtual ResourceType Type { get; }
+
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor)
+        {
+            // Passes the native pointer to the accessor, which sees the same data this object
+            // holds.
+            DataAccessor.SetDataPtr(m_pData);
+        }
+    }
+    public abstract class MapGroupBase : MapGroupResourceBase
+    {
+        public MapGroupBase() : base(OBJECT_TYPE.LOCMAP_GROUP)
+        {
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using VMS.Shared;
+using CentralServer.Serialization;
+
+namespace CentralServer
+{
+    /// <summary>Абстрактный базовый класс ресурса.</summary>
+    public abstract class ModbusResourceBase : ModbusObjectBase, IResource
+    {
+        /// <summary>
+        /// Resource header: version at 4, id at 8, title pointer at 16, folder id at 20.
+        /// </summary>
+        public virtual unsafe string Title => new string(*(char**)((long)m_pData + 16L));
+        public virtual unsafe int FolderId
+        {
+            get => *(int*)((long)m_pData + 20L);
+            set => *(int*)((long)m_pData + 20L) = value;
+        }
+
+        /// <summary>
+        /// Read-only here; nothing in this class writes the version.
+        /// </summary>
+        public virtual unsafe int ResourceVersion { get => *(int*)((long)m_pData + 4L); }
+
+        public virtual ResourceType Type { get; }
+
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor)
+        {
+            // Passes the same block pointer, seen as resource data.
+            DataAccessor.SetDataPtr((CResourceData*)m_pData);
+        }
+    }
+}

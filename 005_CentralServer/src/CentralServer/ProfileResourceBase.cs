@@ -1,0 +1,40 @@
+using System;
+using VMS.Shared;
+
+namespace CentralServer
+{
+    /// <summary>
+    /// Recording Profile Header base
+    /// </summary>
+    public abstract class ProfileResourceBase : RecordingProfileBase, IResource
+    {
+        protected ProfileResourceBase( OBJECT_TYPE ObjectType ) : base(ObjectType) { }
+
+        #region IResource
+        public virtual unsafe String Title
+        {
+            // Builds a new managed string from the native title on every read; there is no setter.
+            get { return new String(m_pData->Title); }
+        }
+
+        public virtual unsafe int FolderId
+        {
+            get { return m_pData->FolderID; }
+            set { m_pData->FolderID = value; }
+        }
+
+		public virtual unsafe int ResourceVersion
+        {
+	        get { return m_pData->ResourceVersion; }
+        }
+
+        public virtual ResourceType Type { get; }
+
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor)
+        {
+            // Same record pointer as the object accessor gets, typed as resource data.
+            DataAccessor.SetDataPtr((CResourceData*)m_pData);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,179 @@
+using System;
+using VMS.Shared;
+
+namespace CentralServer
+{
+    /// <summary>
+    /// Base for recording schedules. It maps the ICSObject members onto native schedule data.
+    /// </summary>
+    public abstract class RecordingScheduleObjectBase : RecordingScheduleDataHandle, ICSObject
+    {
+        public OBJECT_TYPE             m_ObjectType; //object type
+        protected DatabaseType         _DatabaseType;
+        #region constructor
+        protected RecordingScheduleObjectBase(OBJECT_TYPE ObjectType)
+        {
+            m_ObjectType = ObjectType;
+            // Defaults to the configuration database until a caller sets DatabaseType before
+            // saving.
+            _DatabaseType = DatabaseType.Configuration;
+        }
+        #endregion
+        #region public interface implementation
+        //ICloneable
+        /// <summary>
+        /// ICloneable implementation
+        /// </summary>
+        /// <returns>new instance</returns>
+        public virtual Object Clone()
+        {
+            return this.CloneInstance();
+        }
+        /// <summary>
+        /// ICloneable implementation
+        /// </summary>
+        /// <returns>new instance</returns>
+        public virtual RecordingSchedule CloneEx()
+        {
+            return (RecordingSchedule)this.CloneInstance();
+        }
+        //CSObject
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual CSObjectTypes ObjectType
+        {
+            get { return (CSObjectTypes)m_ObjectType; }
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual unsafe Int32 Id
+        {
+            set { m_pData->id = (int)value; }
+            get { return (int)m_pData->id; }
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        /// <param name="ObjectDataAccessor">accesses to interior data</param>
+        public virtual unsafe void AccessToData(IObjectDataAccessor ObjectDataAccessor)
+        {
+            ObjectDataAccessor.SetDataPtr((IObjectData*)m_pData);
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual unsafe Boolean IsSystemObject
+        {
+            // Ids 1 to 100 inclusive are system objects. Keep this in step with
+            // LastSystemObjectId.
+            get { return (m_pData->id <= 100) && (m_pData->id > 0); }
+        }
+        /// <summary>
+        /// the id of last system object prepared in the server.
+        /// </summary>
+        static public int LastSystemObjectId
+        {
+            get { return 100; }
+        }
+        /// <summary>
+        /// CSObject implementation
+        /// </summary>
+        public virtual ObjectId ObjectId
+        {
+            get { return new ObjectId { Id = Id, Type = ObjectType }; }
+        }
+        /// <summary>
+        /// CSObject implementation, if this object is initialized form object instace from server,
+        /// this proptery indicate database type at that time.
+        /// Specify database type before saving a object.
+        /// </summary>
+        public virtual DatabaseType DatabaseType
+        {
+            get { return _DatabaseType; }
+            set { _DatabaseType = value; }
+        }
+        #endregion
+        #region protected interface implementation
+        //clone instance
+        protected virtual unsafe RecordingSchedule CloneInstance()
+        {
+            
+            // The clone copies only the resource part, UserCalendarId and ServerRule. Every other
+            // native field keeps whatever the empty instance from CreateEmpty holds.
+            CRecordingScheduleData* pData = m_pData;
+            // An override of CreateEmpty must return a RecordingSchedule, or this cast throws.
+            RecordingSchedule NewObject = (RecordingSchedule)CreateEmpty();
+            CRecordingScheduleData* pNewObjectData = NewObject.m_pData;
+
+            CResourceData.CloneInstance((CResourceData*)pNewObjectData, (CResourceData*)pData);
+            pNewObjectData->UserCalendarId = pData->UserCalendarId;
+            pNewObjectData->ServerRule = pData->ServerRule;
+
+            // The database type lives on the managed side, so it is copied by hand.
+            NewObject._DatabaseType= _DatabaseType;
+            return NewObject;
+        }
+        protected virtual Object CreateEmpty()
+        {
+            return new RecordingSchedule();
+        }
+        internal unsafe void SetAsVariant(tagVARIANT* vData)
+        {
+            // Loads the schedule table from a native variant array.
+            CRecordingScheduleData.SetScheduleData(&m_pData->recordingScheduleTable, (NativeLists.CComVariantArray*)vData);
+        }
+        #endregion
+    }
+    public abstract class RecordingScheduleResourceBase : RecordingScheduleObjectBase, IResource
+    {
+        protected RecordingScheduleResourceBase(OBJECT_TYPE ObjectType) : base(ObjectType)
+        {
+        }
+        public virtual unsafe String Title
+        {
+            // Reads the native name up to its terminating null character.
+            get { return new string(m_pData->name); }
+        }
+        public virtual unsafe Int32 FolderId
+        {
+            set { m_pData->folder_id = (int)value; }
+            get { return (int)m_pData->folder_id; }
+        }
+        public virtual unsafe Int32 ResourceVersion
+        {
+            get { return (int)m_pData->mVersion; }
+        }
+
+        public virtual ResourceType Type { get; }
+
+        public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor)
+        {
+            DataAccessor.SetDataPtr((CResourceData*)m_pData);
+        }
+    }
+    public abstract class RecordingScheduleBase : RecordingScheduleResourceBase
+    {
+        public RecordingScheduleBase() : base(OBJECT_TYPE.RECORDING_SCHEDULE)
+        {
+        }
+    }
+    /// <summary>
+    /// Schedule record that adds the id of the user calendar it refers to.
+    /// </summary>
+    public class RecordingSchedule : RecordingScheduleBase
+    {
+        public unsafe int UserCalendarId
+        {
+            set
+            {
+                m_pData->UserCalendarId = value;
+            }
+            get
+            {
+                return m_pData->UserCalendarId;
+            }
+        }
+    }
+}

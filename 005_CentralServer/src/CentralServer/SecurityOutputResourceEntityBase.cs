@@ -1,0 +1,11 @@
+namespace CentralServer
+{
+    public abstract class SecurityOutputResourceEntityBase : SecurityOutputResourceBase
+    {
+        /// <summary>
+        /// Fixes the object type code for outputs at 406.
+        /// </summary>
+        public SecurityOutputResourceEntityBase()
+             : base((OBJECT_TYPE)406) { }
+    }
+}

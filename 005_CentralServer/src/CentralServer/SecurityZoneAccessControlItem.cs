@@ -1,0 +1,23 @@
+namespace CentralServer
+{
+    /// <summary>
+    /// Links a zone to its access-control system (offset 28) and to a channel (offset 32).
+    /// </summary>
+    public class SecurityZoneAccessControlItem : SecurityZoneResourceEntityBase, IAccessControlItem
+    {
+        public virtual unsafe int AccessControlId
+        {
+            get => *(int*)((nint)m_pData + 28);
+            set => *(int*)((nint)m_pData + 28) = value;
+        }
+        public virtual unsafe int ChannelId
+        {
+            get => *(int*)((nint)m_pData + 32);
+            set => *(int*)((nint)m_pData + 32) = value;
+        }
+        /// <summary>
+        /// The system id is copied into a new string on every read.
+        /// </summary>
+        public virtual unsafe string SystemId => new string(*(char**)((nint)m_pData + 36));
+    }
+}

@@ -1,0 +1,10 @@
+namespace DisposeHelper
+{
+    /// <summary>
+    /// Internal dispose hook.
+    /// </summary>
+    internal interface IInternalDispose
+    {
+        void InternalDispose();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Quanelin.LxdParsing
+{
+	/// <summary>
+	/// Has no members yet.
+	/// </summary>
+	public class LxdParser
+	{
+	}
+}

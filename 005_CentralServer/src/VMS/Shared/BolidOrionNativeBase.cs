@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using CentralServer;
+
+namespace VMS.Shared
+{
+    public partial class BolidOrionNativeBase : IDisposable
+    {
+        /// <summary>
+        /// Every accessor in derived classes reads this pointer at fixed byte offsets, so it must
+        /// stay valid while the wrapper is in use.
+        /// </summary>
+        protected unsafe CBolidOrionConfigData* m_pData;
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                tgl();
+            }
+            else
+            {
+                tgl();
+            }
+        }
+        /// <summary>
+        /// Both paths release the same way, so suppressing finalization keeps the release from
+        /// running twice.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

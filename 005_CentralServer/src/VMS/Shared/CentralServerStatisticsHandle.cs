@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace VMS.Shared
+{
+	public partial class CentralServerStatisticsHandle : IDisposable
+    {
+		/// <summary>
+		/// Null until an interface is attached. Every release goes through Release.
+		/// </summary>
+		private unsafe DVRServerCentral.ICentralServerStatistics* m_pInterface;
+
+		public unsafe CentralServerStatisticsHandle()
+        {
+            m_pInterface = null;
+        }
+
+		~CentralServerStatisticsHandle() => Dispose(false);
+
+		public unsafe DVRServerCentral.ICentralServerStatistics* GetPtr()
+			=> this.m_pInterface;
+
+		/// <summary>
+		/// True only while an interface pointer is held. Modules checks it before detaching.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public unsafe bool op_Explicit()
+			=> this.m_pInterface != null;
+
+		/// <summary>
+		/// Also called with false from the finalizer, so the interface is released even if Dispose
+		/// is never called.
+		/// </summary>
+		[HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            Release();
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+
+            GC.SuppressFinalize(this);
+        }
+    }
+}

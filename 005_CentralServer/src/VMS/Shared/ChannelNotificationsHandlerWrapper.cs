@@ -1,0 +1,47 @@
+using System;
+
+namespace VMS.Shared
+{
+	public partial class ChannelNotificationsHandlerWrapper : IDisposable
+	{
+		/// <summary>
+		/// Null until attached; Channel checks op_Explicit before removing handlers through this
+		/// wrapper.
+		/// </summary>
+		private unsafe Srv.CChannelNotificationsHandlerWrapper* m_pInterface;
+
+		public unsafe ChannelNotificationsHandlerWrapper()
+		{
+			m_pInterface = null;
+		}
+
+		public unsafe Srv.CChannelNotificationsHandlerWrapper* GetPtr()
+		{
+			return m_pInterface;
+		}
+
+		public unsafe bool op_Explicit()
+		{
+			return m_pInterface != null;
+		}
+
+		/// <summary>
+		/// Release runs on both explicit disposal and finalization.
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			Release();
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize((object)this);
+		}
+
+		~ChannelNotificationsHandlerWrapper()
+		{
+			Dispose(false);
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using CentralServer;
+
+namespace VMS.Shared
+{
+    public partial class ConditionDataWrapper: IDisposable
+    {
+        protected unsafe CEventConditionData* m_pData;
+
+        private void Destroy()
+        {
+            this.FreeData();
+        }
+
+        /// <summary>
+        /// Both branches free the native condition data the same way.
+        /// </summary>
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+                this.FreeData();
+            else
+                this.FreeData();
+        }
+
+        /// <summary>
+        /// Frees native memory and skips finalization.
+        /// </summary>
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize((object) this);
+        }
+    }
+}

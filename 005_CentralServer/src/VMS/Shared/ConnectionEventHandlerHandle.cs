@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace VMS.Shared
+{
+	public partial class ConnectionEventHandlerHandle : IDisposable
+	{
+		private unsafe CNativeConnectionEventHandler* m_pInterface;
+
+		public unsafe ConnectionEventHandlerHandle()
+		{
+			m_pInterface = null;
+		}
+
+		/// <summary>
+		/// Returns the raw pointer without adding a reference, so the caller must not keep it past
+		/// this handle's lifetime.
+		/// </summary>
+		public unsafe CNativeConnectionEventHandler* GetPtr()
+		{
+			return m_pInterface;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		{
+			Release();
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

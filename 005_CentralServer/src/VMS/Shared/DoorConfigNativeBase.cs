@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using CentralServer;
+
+namespace VMS.Shared
+{
+    public partial class DoorConfigNativeBase : IDisposable
+    {
+        /// <summary>
+        /// Derived accessors read this pointer at fixed offsets, so it must stay valid while the
+        /// wrapper is in use.
+        /// </summary>
+        protected unsafe CDoorConfigData* m_pData;
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                tgn();
+            }
+            else
+            {
+                tgn();
+            }
+        }
+        /// <summary>
+        /// Both paths release the same way, so suppressing finalization keeps the release from
+        /// running twice.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using CentralServer;
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace VMS.Shared
+{
+    public partial class NativeOnvifBase : IDisposable
+    {
+        /// <summary>
+        /// Native ONVIF server block that every derived property reads and writes.
+        /// </summary>
+        protected unsafe COnvifServerData* m_pData;
+
+        ~NativeOnvifBase()
+        {
+            Destroy();
+        }
+
+        private void Destroy()
+        {
+            // The finalizer and Dispose both reach the same native call.
+            tbc();
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // Both branches make the same call, so native cleanup does not depend on how disposal
+            // was reached.
+            if (disposing)
+            {
+                tbc();
+            }
+            else
+            {
+                tbc();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // After an explicit dispose the finalizer is skipped, so the native call is not
+            // repeated from it.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using CentralServer;
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace VMS.Shared
+{
+    public partial class NativeOnvifChannelBase : IDisposable
+    {
+        /// <summary>
+        /// Native ONVIF channel block that every derived property reads and writes.
+        /// </summary>
+        protected unsafe COnvifServerChannelData* m_pData;
+
+        ~NativeOnvifChannelBase()
+        {
+            Destroy();
+        }
+
+        private void Destroy()
+        {
+            // The finalizer and Dispose both reach the same native call.
+            tba();
+        }
+
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // Both branches make the same call, so native cleanup does not depend on how disposal
+            // was reached.
+            if (disposing)
+            {
+                tba();
+            }
+            else
+            {
+                tba();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // After an explicit dispose the finalizer is skipped, so the native call is not
+            // repeated from it.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using CentralServer;
+
+namespace VMS.Shared
+{
+    public partial class NativeResourceBase : IDisposable
+    {
+        /// <summary>
+        /// Every accessor in derived classes reads this pointer at fixed byte offsets, so it must
+        /// point at a live block for as long as the wrapper is used.
+        /// </summary>
+        protected unsafe CAccessControlData* m_pData;
+        [HandleProcessCorruptedStateExceptions]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                tgj();
+            }
+            else
+            {
+                tgj();
+            }
+        }
+        /// <summary>
+        /// Both paths of Dispose(bool) run the same release, so suppressing finalization here keeps
+        /// it from running a second time.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+        internal unsafe CAccessControlData* GetData() => m_pData;
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using System.Runtime.ExceptionServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Timers;
+using System.Xml.Serialization;
+using System.Windows;
+using Microsoft.Win32;
+using Microsoft.Win32.SafeHandles;
+
+using NativeLists;
+
+namespace VMS.Shared
+{
+    public partial class PoliciesNativeBase : IDisposable
+    {
+        [SecurityCritical]
+        unsafe protected CentralServer.CPoliciesData* m_pData;
+        /// <summary>
+        /// The finalizer passes false so only native memory is released; managed objects may
+        /// already be collected.
+        /// </summary>
+        ~PoliciesNativeBase() {
+            Dispose(false);
+        }
+        [HandleProcessCorruptedStateExceptions]
+        [SecurityCritical]
+        unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            // Native memory is released on both the finalizer and explicit paths, since the
+            // disposing flag is not consulted.
+            ReleaseData();
+        }
+        /// <summary>
+        /// Releases all resources used by this <see cref="PoliciesNativeBase" />.
+        /// </summary>
+        [SecuritySafeCritical]
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Suppressing finalization after explicit disposal keeps the finalizer from releasing
+            // the same native record a second time.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.ExceptionServices;
+
+namespace VMS.Shared
+{
+	public partial class ReportSessionHandle : IDisposable
+	{
+		/// <summary>
+		/// Starts null; Release frees it on both Dispose and finalization.
+		/// </summary>
+		private unsafe DVRServerCentral.IReportSession* m_pInterface;
+
+		public unsafe ReportSessionHandle()
+		{
+			this.m_pInterface = null;
+		}
+
+		/// <summary>
+		/// Finalizer releases the session when Dispose was missed.
+		/// </summary>
+		~ReportSessionHandle()
+		{
+			this.Dispose(false);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose(bool disposing)
+		{
+			this.Release();
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

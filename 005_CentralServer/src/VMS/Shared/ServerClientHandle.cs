@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace VMS.Shared
+{
+	public partial class ServerClientHandle : IDisposable
+	{
+		private unsafe DVRServerCentral.ICSServerClient* m_pInterface;
+
+		public unsafe ServerClientHandle()
+		{
+			m_pInterface = null;
+		}
+
+		/// <summary>
+		/// Returns the raw pointer without adding a reference; ValidateClient compares against it.
+		/// </summary>
+		public unsafe DVRServerCentral.ICSServerClient* GetPtr()
+		{
+			return m_pInterface;
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		{
+			Release();
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
