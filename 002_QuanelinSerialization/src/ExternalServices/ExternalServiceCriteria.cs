@@ -6,16 +6,6 @@ using System.Runtime.Serialization;
 namespace Quanelin.Serialization.ExternalServices
 {
     /// <summary>
-    /// Value type of a search criterion as sent by the external service.
-    /// </summary>
-    public enum ExternalServiceCriteriaType
-    {
-        Int,
-        Object, 
-        String,
-    }
-
-    /// <summary>
     /// Class Guids that mark how an Object criterion is to be interpreted.
     /// </summary>
     public static class ExternalServiceCriteriaObjectIdentifiers
