@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Windows.Threading;
+using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.Properties;
+using VELMERIX.Common;
+using VELMERIX.Shared.Helpers;
+
+namespace VELMERIX.Application.Domains
+{
+	/// <summary>
+	/// The running program's domain, as the rest of the application reaches it.
+	/// </summary>
+	public static class CurrentDomain
+	{
+		public static Domain Domain { get; private set; }
+
+		/// <summary>
+		/// The dispatcher of the thread that activated the domain (the UI thread).
+		/// </summary>
+		public static Dispatcher Dispatcher => Domain.Dispatcher;
+
+		public static ApplicationMode ApplicationMode { get; private set; }
+
+		public static bool IsPortablePlayer => ApplicationMode == ApplicationMode.PortablePlayer;
+
+		public static bool IsDevelopmentMode => Settings.Default.DevelopmentMode;
+
+		public static DomainRegistry Registry { get; } = new DomainRegistry();
+
+		/// <summary>
+		/// Data contracts that are saved with the domain's data but belong to no service.
+		/// </summary>
+		public static CustomDataService Persistent => ResolveService<CustomDataService>();
+
+		/// <summary>
+		/// The user's persistent data: a file in the user's roaming application data.
+		/// </summary>
+		private static string PersistentDataPath => Path.Combine(
+			Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+			ProductInformation.Replace("$(ProductNameMonitor)"),
+			ProductInformation.Replace("$(ProductNameMonitor).config"));
+
+		public static T ResolveService<T>() where T : class
+		{
+			return Domain.ResolveService<T>();
+		}
+
+		/// <summary>
+		/// The key "portableplayer" on the command line starts the program as the portable player.
+		/// </summary>
+		public static void ActivateDomain(IApplication application, CommandLineArguments startupArgs)
+		{
+			ApplicationMode = startupArgs.HasKey("portableplayer") ? ApplicationMode.PortablePlayer : ApplicationMode.Monitor;
+
+			Domain = new Domain(application, PersistentDataPath);
+			Domain.Activate();
+		}
+
+		public static void DeactivateDomain()
+		{
+			Domain.Deactivate();
+		}
+
+		/// <summary>
+		/// Deletes the user's saved data; the next start begins with the defaults (and the
+		/// administrator's configuration).
+		/// </summary>
+		public static void ClearPersistentData()
+		{
+			if (File.Exists(PersistentDataPath))
+			{
+				File.Delete(PersistentDataPath);
+			}
+		}
+	}
+}

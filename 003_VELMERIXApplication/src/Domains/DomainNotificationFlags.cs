@@ -1,0 +1,10 @@
+using System;
+
+namespace VELMERIX.Application.Domains
+{
+	[Flags]
+	public enum DomainNotificationFlags
+	{
+		None = 0
+	}
+}

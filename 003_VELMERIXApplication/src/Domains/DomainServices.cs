@@ -1,0 +1,22 @@
+using System;
+using VELMERIX.Application.Services.HttpApi;
+using VELMERIX.Application.Services.HttpPlugins;
+using VELMERIX.Application.Services.Notifications;
+
+namespace VELMERIX.Application.Domains
+{
+	public partial class Domain
+	{
+		/// <summary>
+		/// Each identifier keys the service's data in the saved storage: keep it once data is
+		/// saved under it. ResourcesService's is {EC2D70FD-E333-4541-BD25-D3479ABFB17A}, the key
+		/// ConfigurationDataContractsStorageReader writes its servers under.
+		/// </summary>
+		partial void CreateServices()
+		{
+			this.AddService(new NotificationService(), new Guid("{C6C2BEC4-E56C-4231-9662-1BE52CF15779}"));
+			this.AddService(new HttpApiService(), new Guid("{5E653FCF-08DD-4F7B-B415-899C07AA7BC5}"));
+			this.AddService(new HttpPluginsService(), new Guid("{159ED3A3-C0D7-490C-82A6-95A51BEA4ADA}"));
+		}
+	}
+}
