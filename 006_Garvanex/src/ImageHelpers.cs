@@ -39,7 +39,7 @@ namespace Garvanex
         /// </summary>
         public static IconInfo GetIconDescription(string id)
         {
-            return IconsDescriptions.GetValueOrDefault(id);
+            return IconsDescriptions.TryGetValue(id, out var iconInfo) ? iconInfo : null;
         }
 
         /// <summary>
@@ -662,7 +662,7 @@ namespace Garvanex
         /// <summary>
         /// Builds the id-to-description table once. Each entry records the display name, the search
         /// keywords and whether the icon may be picked in the interface. Only the first Add for an
-        /// id takes effect, because TryAdd ignores duplicates.
+        /// id takes effect, because Add skips an id already present.
         /// </summary>
         private class ImageInfoLoader
         {
@@ -1003,9 +1003,9 @@ namespace Garvanex
             /// </summary>
             private void Add(string id, bool selectable, string? name = null, params string[] keywords)
             {
-                // TryAdd returns false on a duplicate instead of throwing, so a second
-                // registration of the same id is silently dropped.
-                IconDescriptions.TryAdd(id, new IconInfo { Id = id, Name = name, Keywords = keywords, IsSelectable = selectable });
+                // A second registration of the same id is silently dropped instead of throwing.
+                if (!IconDescriptions.ContainsKey(id))
+                    IconDescriptions.Add(id, new IconInfo { Id = id, Name = name, Keywords = keywords, IsSelectable = selectable });
             }
         }
     }
