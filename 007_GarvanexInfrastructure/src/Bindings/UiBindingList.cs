@@ -48,9 +48,9 @@ namespace Garvanex.Infrastructure.Bindings
                     Insert(destinationIndex, item);
                 }
 
-                // One ItemMoved with both indexes replaces the delete and add. Move(0, 2) on [a,
-                // b, c] gives [b, c, a].
-                OnListChanged(new ListChangedEventArgs(ListChangedType.ItemMoved, sourceIndex, destinationIndex));
+                // One ItemMoved with both indexes (new index first) replaces the delete and add.
+                // Move(0, 2) on [a, b, c] gives [b, c, a].
+                OnListChanged(new ListChangedEventArgs(ListChangedType.ItemMoved, destinationIndex, sourceIndex));
             }
         }
 
