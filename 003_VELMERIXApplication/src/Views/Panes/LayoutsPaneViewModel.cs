@@ -18,7 +18,6 @@ using VELMERIX.Controls;
 using VELMERIX.Controls.ContextMenuButton;
 using VELMERIX.Shared.Visibility;
 using Ralsavel.Diagnostics;
-using Microsoft.TeamFoundation.Controls;
 using Microsoft.TeamFoundation.MVVM;
 using System;
 using System.Collections;

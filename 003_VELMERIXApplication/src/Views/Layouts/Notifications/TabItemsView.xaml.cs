@@ -1,5 +1,4 @@
 using VELMERIX.Application.Views.Layouts.Notifications.DataContracts;
-using Microsoft.TeamFoundation.Controls;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -4,7 +4,6 @@ using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Common;
 using ViewPortRendering;
-using Xceed.Wpf.Toolkit.Core;
 using System;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using Microsoft.TeamFoundation.MVVM;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
+using JetBrains.Annotations;
 using Quanelin.DomainResources;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Properties;
