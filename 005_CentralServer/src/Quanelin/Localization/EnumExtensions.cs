@@ -49,5 +49,14 @@ namespace Quanelin.Localization
             //If we have no display attribute for the value, just return the value's name
             return value.ToString();
         }
+
+        /// <summary>
+        /// The display name of an enum value given as <typeparamref name="T"/>, as
+        /// <see cref="GetDisplayName(Enum)"/> gives it.
+        /// </summary>
+        public static string GetDisplayName<T>(T value) where T : Enum
+        {
+            return GetDisplayName((Enum)value);
+        }
     }
 }

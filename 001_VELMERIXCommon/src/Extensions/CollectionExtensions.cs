@@ -1,0 +1,78 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Ralsavel.Diagnostics;
+
+namespace VELMERIX.Common.Extensions
+{
+  public static class CollectionExtensions
+  {
+    public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+    {
+      foreach (T item in items)
+      {
+        collection.Add(item);
+      }
+    }
+
+    /// <summary>
+    /// The elements' texts joined by the separator; "null" for a null element.
+    /// </summary>
+    public static string ElementsToString(this IEnumerable elements, string separator = ", ")
+    {
+      if (elements == null)
+      {
+        return string.Empty;
+      }
+
+      return string.Join(separator, elements.Cast<object>().Select(x => x?.ToString() ?? "null"));
+    }
+
+    /// <summary>
+    /// Disposes each IDisposable element (SafeDispose), also when the collection changes meanwhile.
+    /// </summary>
+    public static void DisposeAll(this IEnumerable elements)
+    {
+      foreach (object element in elements.Cast<object>().ToList())
+      {
+        element.SafeDispose();
+      }
+    }
+
+    /// <summary>
+    /// Disposes the object when it is IDisposable. Null is skipped, and an exception of Dispose is
+    /// written to the trace instead of thrown.
+    /// </summary>
+    public static void SafeDispose(this object obj)
+    {
+      try
+      {
+        (obj as IDisposable)?.Dispose();
+      }
+      catch (Exception exception)
+      {
+        Trace.Write(exception);
+      }
+    }
+
+    /// <summary>
+    /// Appends the line when it is not empty, on a new line when the builder holds text already.
+    /// </summary>
+    public static StringBuilder AppendLineOptional(this StringBuilder builder, string line)
+    {
+      if (string.IsNullOrEmpty(line))
+      {
+        return builder;
+      }
+
+      if (builder.Length > 0)
+      {
+        builder.AppendLine();
+      }
+
+      return builder.Append(line);
+    }
+  }
+}
