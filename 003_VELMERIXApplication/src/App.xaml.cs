@@ -19,6 +19,7 @@ using VELMERIX.Shared.Helpers;
 using Ri.Plugins;
 using Xceed.Wpf.Toolkit;
 using MessageBox = VELMERIX.Controls.MessageBox;
+using ProductInformation = VELMERIX.Shared.Helpers.ProductInformation;
 using Trace = Ralsavel.Diagnostics.Trace;
 
 namespace VELMERIX.Application

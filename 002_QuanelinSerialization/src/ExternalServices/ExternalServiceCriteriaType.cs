@@ -16,5 +16,11 @@ namespace Quanelin.Serialization.ExternalServices
         Image,
         Object,
         UnsignedInteger,
+
+        /// <summary>
+        /// The name the application uses for Object: a criterion whose Class says how to show it
+        /// (ExternalServiceCriteriaObjectIdentifiers).
+        /// </summary>
+        Custom = Object,
     }
 }

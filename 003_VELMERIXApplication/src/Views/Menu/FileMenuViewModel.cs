@@ -29,6 +29,7 @@ using VELMERIX.Shared.Helpers;
 using VELMERIX.Shared.Visibility;
 using Ralsavel.Diagnostics;
 using MessageBox = VELMERIX.Controls.MessageBox;
+using ExternalServiceCriteriaObjectIdentifiers = Quanelin.Serialization.ExternalServices.ExternalServiceCriteriaObjectIdentifiers;
 using Trace = Ralsavel.Diagnostics.Trace;
 
 namespace VELMERIX.Application.Views.Menu

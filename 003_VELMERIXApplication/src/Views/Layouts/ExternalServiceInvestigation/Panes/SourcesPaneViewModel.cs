@@ -1,6 +1,7 @@
 using VELMERIX.Application.Properties;
 using VELMERIX.Application.Views.Panes;
 using VELMERIX.Common;
+using VELMERIX.Shared.Visibility;
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Panes
 {
 	/// <summary>

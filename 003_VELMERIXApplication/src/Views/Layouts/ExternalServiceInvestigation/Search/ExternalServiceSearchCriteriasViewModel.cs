@@ -9,6 +9,8 @@ using VELMERIX.Common.Extensions;
 using Ralsavel.Diagnostics;
 using Newtonsoft.Json;
 using ViewPortRendering;
+using ExternalServiceCriteria = Quanelin.Serialization.ExternalServices.ExternalServiceCriteria;
+using ExternalServiceCriteriaObjectIdentifiers = Quanelin.Serialization.ExternalServices.ExternalServiceCriteriaObjectIdentifiers;
 
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Search
 {

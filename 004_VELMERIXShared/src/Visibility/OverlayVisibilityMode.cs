@@ -1,4 +1,4 @@
-namespace VELMERIX.Application.Services.LayoutAppearance
+namespace VELMERIX.Shared.Visibility
 {
     /// <summary>
     /// Hidden is 0, so the default value of this enum is Hidden.
@@ -11,5 +11,14 @@ namespace VELMERIX.Application.Services.LayoutAppearance
         /// The "Visibile" spelling is part of the member names and is used that way in OverlayType.
         /// </summary>
         VisibileActive = 2,
+
+        /// <summary>
+        /// Names the callers use for the same modes: Off and Never for Hidden, Shown and Normal
+        /// for VisibileAlways.
+        /// </summary>
+        Off = Hidden,
+        Never = Hidden,
+        Shown = VisibileAlways,
+        Normal = VisibileAlways,
     }
 }

@@ -15,7 +15,7 @@ namespace VELMERIX.Application.Helpers
 	/// 	Therefore, if you use this class to check for multiple instances,
 	/// 	all instances of your app must run with the same privileges.
 	/// </remarks>
-	public class SingleApplicationInstanceMutext : IDisposable
+	public class SingleApplicationInstanceMutex : IDisposable
 	{
 		#region Members
 		private static readonly string AppGuid = "1AC24618-13D5-4776-8316-4BEE949EFFEE"; // 1AC24618-13D5-4776-8316-4BEE949EFFEE
@@ -29,7 +29,7 @@ namespace VELMERIX.Application.Helpers
 
 
 		#region Construction
-		public SingleApplicationInstanceMutext()
+		public SingleApplicationInstanceMutex()
 		{
 			try
 			{
@@ -81,5 +81,5 @@ namespace VELMERIX.Application.Helpers
 			}
 		}
 		#endregion
-	}   // class SingleApplicationInstanceMutext
+	}   // class SingleApplicationInstanceMutex
 }   // namespace
