@@ -1,0 +1,10 @@
+namespace VMSManagedReports.Chart_Settings
+{
+    public enum ChartType
+    {
+        Bars,
+        Lines,
+        Pie,
+        Table
+    }
+}

@@ -1,0 +1,7 @@
+namespace VMSManagedReports.Chart_Settings
+{
+    public enum CountersAggregateFunction
+    {
+        Count
+    }
+}
