@@ -1,0 +1,9 @@
+namespace ManagedReports.Counters
+{
+    public enum ReportType
+    {
+        Etl,
+        Vca,
+        MotionUsage
+    }
+}

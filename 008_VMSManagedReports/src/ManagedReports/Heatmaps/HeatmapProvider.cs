@@ -1,0 +1,108 @@
+using System;
+using System.Threading;
+using CentralServer;
+using Quanelin;
+using Quanelin.DomainResources;
+
+namespace ManagedReports.Heatmaps
+{
+    public class HeatmapProviderProgressChangedEventArgs : EventArgs
+    {
+        public HeatmapProviderProgressChangedEventArgs(int progress)
+        {
+            Progress = progress;
+        }
+
+        /// <summary>
+        /// Percent, from 0 to 100.
+        /// </summary>
+        public int Progress { get; private set; }
+    }
+
+    public class HeatmapProviderResponseReceivedEventArgs : EventArgs
+    {
+        public HeatmapProviderResponseReceivedEventArgs(Heatmap heatmap, Exception error)
+        {
+            Heatmap = heatmap;
+            Error = error;
+        }
+
+        /// <summary>
+        /// Null when the request failed.
+        /// </summary>
+        public Heatmap Heatmap { get; private set; }
+
+        public Exception Error { get; private set; }
+    }
+
+    /// <summary>
+    /// Asks for the motion heatmap of one archive track. Events are raised on the synchronization
+    /// context the provider was created on, so handlers may touch the UI.
+    /// </summary>
+    public class HeatmapProvider : IHeatmapProviderResponseHandler, IDisposable
+    {
+        private readonly ArchiveTrack _track;
+        private readonly SynchronizationContext _context;
+        private bool _disposed;
+
+        public HeatmapProvider(ArchiveTrack track)
+        {
+            _track = track;
+            _context = SynchronizationContext.Current;
+        }
+
+        public event EventHandler<HeatmapProviderResponseReceivedEventArgs> ResponseReceived;
+
+        public event EventHandler<HeatmapProviderProgressChangedEventArgs> ProgressChanged;
+
+        /// <summary>
+        /// Starts the request on the track's server. The client library has no heatmap request to
+        /// send it through yet.
+        /// </summary>
+        public void Send(HeatmapProviderRequest request)
+        {
+            throw new NotSupportedException("Heatmaps need a heatmap request of the server connection, which the client library does not offer yet.");
+        }
+
+        public void Dispose()
+        {
+            _disposed = true;
+        }
+
+        void IHeatmapProviderResponseHandler.OnProgressChanged(double progress)
+        {
+            int percent = (int)Math.Round(progress * 100);
+            Raise(() => ProgressChanged?.Invoke(this, new HeatmapProviderProgressChangedEventArgs(percent)));
+        }
+
+        /// <summary>
+        /// A failed status gives the error and no heatmap.
+        /// </summary>
+        void IHeatmapProviderResponseHandler.OnResponseReceived(int status, Quanelin.Heatmap heatmap)
+        {
+            HeatmapProviderResponseReceivedEventArgs e = CSException.Failed(status)
+                ? new HeatmapProviderResponseReceivedEventArgs(null, new CSException(status))
+                : new HeatmapProviderResponseReceivedEventArgs(new Heatmap(heatmap), null);
+            Raise(() => ResponseReceived?.Invoke(this, e));
+        }
+
+        /// <summary>
+        /// Nothing is raised once the provider is disposed.
+        /// </summary>
+        private void Raise(Action raise)
+        {
+            if (_context == null)
+            {
+                if (!_disposed)
+                    raise();
+                return;
+            }
+
+            _context.Post(state =>
+            {
+                if (!_disposed)
+                    raise();
+            }, null);
+        }
+    }
+}

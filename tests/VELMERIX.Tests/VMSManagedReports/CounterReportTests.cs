@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using ManagedReports.Charts;
+using ManagedReports.Counters;
+using Quanelin;
+using VMSManagedReports.Chart_Settings;
+using Xunit;
+
+namespace VELMERIX.Tests.VMSManagedReports
+{
+    public class CounterReportTests : IDisposable
+    {
+        /// <summary>
+        /// Runs what the provider posts at once, as a UI thread would later.
+        /// </summary>
+        private class InlineContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                callback(state);
+            }
+        }
+
+        private readonly SynchronizationContext _previousContext = SynchronizationContext.Current;
+
+        public CounterReportTests()
+        {
+            SynchronizationContext.SetSynchronizationContext(new InlineContext());
+        }
+
+        public void Dispose()
+        {
+            SynchronizationContext.SetSynchronizationContext(_previousContext);
+        }
+
+        private static readonly DateTime Nine = new DateTime(2024, 3, 4, 9, 0, 0);
+        private static readonly DateTime Ten = Nine.AddHours(1);
+
+        private static VcaCounters.Value Value(DateTime time, int end, int interval, int max)
+        {
+            return new VcaCounters.Value { IntervalTime = time, EndValue = end, Interval = interval, MaxValue = max };
+        }
+
+        private static VcaCounters.Counter Counter(string name, params VcaCounters.Value[] values)
+        {
+            return new VcaCounters.Counter { Name = name, Values = values.ToList() };
+        }
+
+        private static VcaReportResult.Item Item(int cookie, DateTime time, int end)
+        {
+            return new VcaReportResult.Item { Cookie = cookie, IntervalTime = time, EndValue = end };
+        }
+
+        [Fact]
+        public void ProviderHandsOnResultItemsAsOneSeriesPerRequestedCounter()
+        {
+            var entrance = new VcaCounters.Counter { ChannelId = 3, DeviceCounterId = 7, Name = "Entrance" };
+            var exit = new VcaCounters.Counter { ChannelId = 3, DeviceCounterId = 8, Name = "Exit" };
+            var request = new VcaReportRequest();
+            var provider = new CounterSeriesProvider(new[] { entrance, exit }, request);
+            List<VcaCounters.Counter> received = null;
+            provider.CounterSeriesReceived += (sender, e) => received = e.Counters;
+            IManagedVcaReportHandler handler = provider;
+
+            // Items arrive out of time order and one carries a cookie nothing was requested with.
+            handler.OnReportResult(new VcaReportResult { Items = new List<VcaReportResult.Item> { Item(1, Ten, 5), Item(0, Ten, 12), Item(1, Nine, 4), Item(9, Nine, 99) } });
+            handler.OnReportCompleted(0);
+
+            Assert.Equal(new[] { 0, 1 }, request.Counters.Select(counter => counter.Cookie));
+            Assert.Equal(new[] { 7, 8 }, request.Counters.Select(counter => counter.DeviceCounterId));
+            Assert.Equal(new[] { "Entrance", "Exit" }, received.Select(counter => counter.Name));
+            Assert.Equal(new[] { 12 }, received[0].Values.Select(value => value.EndValue));
+            Assert.Equal(new[] { 4, 5 }, received[1].Values.Select(value => value.EndValue));
+            Assert.Empty(entrance.Values);
+        }
+
+        [Fact]
+        public void DisposedProviderRaisesNothing()
+        {
+            var provider = new CounterSeriesProvider(new[] { Counter("Entrance") }, new VcaReportRequest());
+            bool raised = false;
+            provider.CounterSeriesReceived += (sender, e) => raised = true;
+            provider.ProgressChanged += (sender, e) => raised = true;
+
+            provider.Dispose();
+            ((IManagedVcaReportHandler)provider).OnReportProgress(0.5);
+            ((IManagedVcaReportHandler)provider).OnReportCompleted(0);
+
+            Assert.False(raised);
+        }
+
+        [Fact]
+        public void ReportShowsTheChosenValueOfEachCounter()
+        {
+            var counters = new List<VcaCounters.Counter>
+            {
+                Counter("Entrance", Value(Nine, 10, 3, 6), Value(Ten, 14, 4, 8)),
+                Counter("Exit", Value(Nine, 20, 1, 2))
+            };
+            var configuration = new ReportConfiguration { ValueMeaning = ValueMeaning.Relative, MeasureUnit = MeasureUnit.Hour };
+
+            var report = new ReportViewModel(counters, configuration, Nine, Ten);
+
+            Assert.Equal(new[] { "Entrance", "Exit" }, report.ChartDataSource.Series.Select(series => series.SeriesName));
+            Assert.Equal(new object[] { Nine, Ten }, report.ChartDataSource.Series[0].Items.Select(item => item.ArgumentMember));
+            Assert.Equal(new object[] { 3.0, 4.0 }, report.ChartDataSource.Series[0].Items.Select(item => item.ValueMember));
+            Assert.Equal(VisualizationSectionDividers.Hours, report.VisualizationSectionDividers);
+        }
+
+        [Fact]
+        public void SumReportAddsCountersUpPerIntervalInTimeOrder()
+        {
+            var counters = new List<VcaCounters.Counter>
+            {
+                Counter("Entrance", Value(Ten, 14, 4, 8), Value(Nine, 10, 3, 6)),
+                Counter("Exit", Value(Nine, 20, 1, 2))
+            };
+            var configuration = new ReportConfiguration { ValueMeaning = ValueMeaning.Maximum, Sum = true, MeasureUnit = MeasureUnit.Quarter };
+
+            var report = new ReportViewModel(counters, configuration, Nine, Ten);
+
+            SeriesDataSource sum = Assert.Single(report.ChartDataSource.Series);
+            Assert.Equal("Entrance + Exit", sum.SeriesName);
+            Assert.Equal(new object[] { Nine, Ten }, sum.Items.Select(item => item.ArgumentMember));
+            Assert.Equal(new object[] { 8.0, 8.0 }, sum.Items.Select(item => item.ValueMember));
+            Assert.Equal(VisualizationSectionDividers.Months, report.VisualizationSectionDividers);
+        }
+
+        [Theory]
+        [InlineData(0, 0, 24)]
+        [InlineData(8, 16, 8)]
+        [InlineData(22, 6, 8)]
+        [InlineData(10, 10, 24)]
+        public void DayLengthRunsOverMidnightWhenTheWindowEndsBeforeItStarts(int fromHour, int tillHour, int hours)
+        {
+            Assert.Equal(TimeSpan.FromHours(hours), IntervalHelper.GetDayLength(TimeSpan.FromHours(fromHour), TimeSpan.FromHours(tillHour)));
+        }
+    }
+}
