@@ -151,7 +151,7 @@ namespace VELMERIX.Application.Domains
 		/// <summary>
 		/// Changes made while the data is loaded, or after deactivation, are not saved.
 		/// </summary>
-		internal void OnPersistentDataChanged(PersistentDomainService service)
+		internal void OnPersistentDataChanged()
 		{
 			if (this._isActive)
 			{

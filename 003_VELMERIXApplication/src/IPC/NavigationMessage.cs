@@ -35,19 +35,8 @@ namespace VELMERIX.Application.IPC
 		/// </summary>
 		public static NavigationMessage FromCommandLineArgs(CommandLineArguments args)
 		{
-			if (!args.HasKey("channel"))
-			{
-				return null;
-			}
-
-			Guid serverIdentifier = Guid.Empty;
-			if (args.HasKey("server"))
-			{
-				Guid.TryParse(args.GetValues("server").FirstOrDefault(), out serverIdentifier);
-			}
-
-			int presetIndex = -1;
-			if (args.HasKey("preset") && !int.TryParse(args.GetValues("preset").FirstOrDefault(), out presetIndex))
+			Guid.TryParse(args.GetValues("server").FirstOrDefault(), out Guid serverIdentifier);
+			if (!int.TryParse(args.GetValues("preset").FirstOrDefault(), out int presetIndex))
 			{
 				presetIndex = -1;
 			}
@@ -71,7 +60,7 @@ namespace VELMERIX.Application.IPC
 				return null;
 			}
 
-			message.Mode = args.HasKey("mode") && string.Equals(args.GetValues("mode").FirstOrDefault(), "playback", StringComparison.OrdinalIgnoreCase)
+			message.Mode = string.Equals(args.GetValues("mode").FirstOrDefault(), "playback", StringComparison.OrdinalIgnoreCase)
 				? LayoutViewModelMode.Playback
 				: LayoutViewModelMode.Live;
 			message.Time = ReadTime(args, "time") ?? DateTime.Now;
@@ -83,7 +72,7 @@ namespace VELMERIX.Application.IPC
 
 		private static DateTime? ReadTime(CommandLineArguments args, string key)
 		{
-			if (args.HasKey(key) && DateTime.TryParse(args.GetValues(key).FirstOrDefault(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out DateTime time))
+			if (DateTime.TryParse(args.GetValues(key).FirstOrDefault(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out DateTime time))
 			{
 				return time;
 			}

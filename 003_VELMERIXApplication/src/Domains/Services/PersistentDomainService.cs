@@ -63,7 +63,7 @@ namespace VELMERIX.Application.Domains.Services
 		{
 			if (this.Domain != null)
 			{
-				this.Domain.OnPersistentDataChanged(this);
+				this.Domain.OnPersistentDataChanged();
 			}
 		}
 	}
