@@ -12,7 +12,7 @@ using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using VELMERIX.Application.Views.Windows;
 using VELMERIX.Common;
-using VELMERIX.Common.DataNode;
+using static VELMERIX.Common.DataNode;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Controls;
 using VELMERIX.Controls.ContextMenuButton;
