@@ -117,9 +117,9 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadChannelChanges(List<Channel> added, List<Channel> updated, NativeLists.ChannelArray* Items){
+	internal static unsafe void ReadChannelChanges(List<Quanelin.DomainResources.Channel> added, List<Quanelin.DomainResources.Channel> updated, NativeLists.ChannelArray* Items){
 		uint changeType;
-		Channel item;
+		Quanelin.DomainResources.Channel item;
 		uint count;
 		int i;
 		int offset;
@@ -702,9 +702,9 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadControlPanelChanges(List<ControlPanel> added, List<ControlPanel> updated, NativeLists.ControlPanelArray* Items){
+	internal static unsafe void ReadControlPanelChanges(List<Quanelin.DomainResources.ControlPanel> added, List<Quanelin.DomainResources.ControlPanel> updated, NativeLists.ControlPanelArray* Items){
 		uint changeType;
-		ControlPanel item;
+		Quanelin.DomainResources.ControlPanel item;
 		uint count;
 		int i;
 		int offset;
@@ -846,9 +846,9 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadChannelStatusChanges(List<ChannelStatus> added, List<ChannelStatus> updated, NativeLists.ChannelArray* Items){
+	internal static unsafe void ReadChannelStatusChanges(List<Quanelin.DomainResources.ChannelStatus> added, List<Quanelin.DomainResources.ChannelStatus> updated, NativeLists.ChannelArray* Items){
 		uint changeType;
-		ChannelStatus item;
+		Quanelin.DomainResources.ChannelStatus item;
 		uint count;
 		int i;
 		int offset;

@@ -11,9 +11,10 @@ using Quanelin;
 using ClientSessions;
 using Srv;
 using VcaData;
+using Reporting;
 using VMS.Shared;
 
-internal class Module1
+internal partial class Module1
 {
 	/// <summary>
 	/// Copying allocates a new GCHandle to the same target instead of sharing the handle value.

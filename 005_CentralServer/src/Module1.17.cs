@@ -20,18 +20,18 @@ internal partial class Module1
         {
             // 0 and 80 are the only results treated as success; the method returns without raising
             // an error for them.
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
             // 12 is reported first as E_OUTOFMEMORY.
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
             // 22 and 34 are reported first as E_INVALIDARG.
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -49,16 +49,16 @@ internal partial class Module1
         uint num = nElements * 96U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -74,16 +74,16 @@ internal partial class Module1
         uint num = nElements * 40U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -99,16 +99,16 @@ internal partial class Module1
         uint num = nElements * 44U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -124,16 +124,16 @@ internal partial class Module1
         uint num = nElements * 40U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -149,16 +149,16 @@ internal partial class Module1
         uint num = nElements * 44U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -175,16 +175,16 @@ internal partial class Module1
         uint num = nElements * 40U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -200,16 +200,16 @@ internal partial class Module1
         uint num = nElements * 72U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -225,16 +225,16 @@ internal partial class Module1
         uint num = nElements * 64U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
@@ -251,16 +251,16 @@ internal partial class Module1
         uint num = nElements * 60U;
         switch (Module1.SafeMemoryCopy4((void*)pDest, num, (void*)pSrc, num))
         {
-            case 0U:
-            case 80U:
+            case 0:
+            case 80:
                 return;
-            case 12U:
+            case 12:
                 Module1.ThrowHResult(-2147024882);
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;
-            case 22U:
-            case 34U:
+            case 22:
+            case 34:
                 Module1.ThrowHResult(-2147024809);
                 Module1.ThrowHResult(-2147467259);
                 return;

@@ -1,8 +1,4 @@
 internal partial class Module1 {
-    [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void free(void* p0);
     /// <summary>
     /// Adds and GetEventItemId read the same offset 8. Keep the two together if the layout moves.
     /// </summary>

@@ -1,36 +1,5 @@
 internal partial class Module1
 {
-    private const int ErrorNoMemory = 12;
-    private const int ErrorInvalidArgument = 22;
-    private const int ErrorOutOfRange = 34;
-    private const int ErrorTruncated = 80;
-
-    private const int HResultOutOfMemory = -2147024882;
-    private const int HResultInvalidArgument = -2147024809;
-    private const int HResultFail = -2147467259;
-
-    /// <summary>
-    /// Maps the status code from SafeMemoryCopy4 to an HRESULT: 12 gives out-of-memory, 22 and 34
-    /// give invalid-argument, and any other nonzero code except 80 gives general failure.
-    /// </summary>
-    private static void CheckCopyResult(int error)
-    {
-        // Code 80 (truncated) counts as success along with 0, so a truncated copy raises nothing.
-        if (error == 0 || error == ErrorTruncated)
-        {
-            return;
-        }
-        if (error == ErrorNoMemory)
-        {
-            ThrowHResult(HResultOutOfMemory);
-        }
-        if (error == ErrorNoMemory || error == ErrorInvalidArgument || error == ErrorOutOfRange)
-        {
-            ThrowHResult(HResultInvalidArgument);
-        }
-        ThrowHResult(HResultFail);
-    }
-
     /// <summary>
     /// Every Copy* helper passes one byte count as both the destination and the source size, so the
     /// destination must hold at least nElements records.

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using CentralServer;
 using ViewPortParameters;
+using NativeLists;
 
 internal partial class Module1
 {

@@ -480,23 +480,23 @@ internal partial class Module1
 		AssignOAuth2Variant((OAuth2VariantData*)((nint)self + 24), (CComVariantArray*)v);
 	}
 
-	internal static unsafe void SetSecurityItemVariant(CSecurityItem* self, CComVariant* vData)
+	internal static unsafe void SetSecurityItemVariant(ClientSessions.CSecurityItem* self, CComVariant* vData)
 	{
 		AssignSecurityVariant((NativeSecurityVariantArrayDoor*)((nint)self + 24), (CComVariantArray*)vData);
 	}
 
-	internal static unsafe void CollectSecurityIdentifiers(CSecurityItem* self, IdentifierCollector* Identifiers)
+	internal static unsafe void CollectSecurityIdentifiers(ClientSessions.CSecurityItem* self, IdentifierCollector* Identifiers)
 	{
 		AddIdentifier(Identifiers, *(int*)((nint)self + 28));
 	}
 
-	internal static unsafe int GetSecurityItemId(CSecurityItem* self)
+	internal static unsafe int GetSecurityItemId(ClientSessions.CSecurityItem* self)
 	{
 		return *(int*)((nint)self + 28);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool MatchesSecurityItemId(CSecurityItem* self, int nResourceId)
+	internal static unsafe bool MatchesSecurityItemId(ClientSessions.CSecurityItem* self, int nResourceId)
 	{
 		if (*(int*)((nint)self + 28) == nResourceId)
 		{
@@ -520,22 +520,22 @@ internal partial class Module1
 
 	internal static unsafe void ResetSecurityZone(CSecurityZone* self)
 	{
-		ResetSecurityItem((CSecurityItem*)self);
+		ResetSecurityItem((ClientSessions.CSecurityItem*)self);
 	}
 
 	internal static unsafe void ResetSecurityPartition(CSecurityPartition* self)
 	{
-		ResetSecurityItem((CSecurityItem*)self);
+		ResetSecurityItem((ClientSessions.CSecurityItem*)self);
 	}
 
 	internal static unsafe void ResetSecurityOutput(CSecurityOutput* self)
 	{
-		ResetSecurityItem((CSecurityItem*)self);
+		ResetSecurityItem((ClientSessions.CSecurityItem*)self);
 	}
 
 	internal static unsafe void ResetDoorConfig(CDoorConfigData* self)
 	{
-		ResetSecurityItem((CSecurityItem*)self);
+		ResetSecurityItem((ClientSessions.CSecurityItem*)self);
 	}
 
 	internal static unsafe void CollectConnectionIdentifiers(CConnectionData* self, IdentifierCollector* Identifiers)

@@ -464,7 +464,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe CSecurityItem* CopySecurityItem(CSecurityItem* target, CSecurityItem* source)
+    internal static unsafe ClientSessions.CSecurityItem* CopySecurityItem(ClientSessions.CSecurityItem* target, ClientSessions.CSecurityItem* source)
     {
         CopyResourceData((CResourceData*)target, (CResourceData*)source);
         *(int*)((nint)target + 24) = *(int*)((nint)source + 24);

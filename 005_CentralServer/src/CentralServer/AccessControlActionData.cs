@@ -1,9 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
-using Ri.ProcessRpc.Infrastructure.Core;
-using Ri.ProcessRpc.Serialization;
-using Ri.ProcessRpc.Infrastructure.Serialization;
 using System.Security.Cryptography;
-using Ri.ProcessRpc.Infrastructure.Logging;
 
 namespace CentralServer
 {

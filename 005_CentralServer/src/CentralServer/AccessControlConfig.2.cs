@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 
-using CentralServer.CentralServerClient.Interop;
 
 namespace CentralServer
 {

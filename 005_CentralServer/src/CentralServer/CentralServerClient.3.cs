@@ -1,7 +1,6 @@
 using System;
 using System.IO.Compression;
 using System.Runtime.InteropServices;
-using Ri.ProcessRpc.Infrastructrure.Info;
 
 namespace CentralServer
 {

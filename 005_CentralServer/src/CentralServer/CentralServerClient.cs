@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using System.Linq.Expressions;
-using CentralServerClient.Data;
 using System.Net.NetworkInformation;
 using System.Windows;
 

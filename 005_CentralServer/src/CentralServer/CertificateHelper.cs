@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using CentralServer.Data;
 using DataHelpers;
 
 namespace CentralServer;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using VMS.Shared;
-using net.dorvovio.central;
 
 namespace CentralServer
 {

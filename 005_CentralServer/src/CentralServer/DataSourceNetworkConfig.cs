@@ -1,7 +1,6 @@
 namespace CentralServer
 {
   using System.Runtime.InteropServices;
-  using Ri.ProcessRpc.Infrastructrure;
 
   public class DataSourceNetworkConfig
   {

@@ -1,5 +1,3 @@
-using CentralServerClient.Common;
-using ProbeSettings;
 using System.Collections.Generic;
 
 namespace CentralServer

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 
-using CentralServer.CentralServerClient.Interop;
 
 namespace CentralServer
 {

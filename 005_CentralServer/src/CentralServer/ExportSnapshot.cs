@@ -1,6 +1,5 @@
 using System;
 using VMS.Shared;
-using CentralServer.Serialization;
 using NativeLists;
 
 namespace CentralServer

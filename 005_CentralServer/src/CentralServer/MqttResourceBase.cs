@@ -1,6 +1,5 @@
 using System;
 using VMS.Shared;
-using CentralServer.Serialization;
 
 namespace CentralServer
 {

@@ -1,5 +1,4 @@
 using System;
-using CentralServer.Serialization;
 using VMS.Shared;
 
 namespace CentralServer

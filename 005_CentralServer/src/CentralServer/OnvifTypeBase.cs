@@ -1,4 +1,3 @@
-using CentralServer.Serialization;
 
 namespace CentralServer
 {

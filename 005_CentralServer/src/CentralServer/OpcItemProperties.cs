@@ -1,7 +1,6 @@
 namespace CentralServer
 {
 	using System;
-	using Ri.ProcessRpc;
 
 	public class OpcItemProperties
 	{

@@ -1,5 +1,3 @@
-using CentralServerClient.Data;
-using Interlocking.RecBaseLib;
 
 namespace CentralServer
 {

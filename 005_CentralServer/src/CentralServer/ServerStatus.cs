@@ -1,4 +1,3 @@
-using CentralServerClient.Data;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using Quanelin.Win32;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
 

@@ -23,6 +23,6 @@ namespace QuanelinInput
         void OnButtonStateChanged(int nButton, ButtonState StatePrevious, ButtonState StateCurrent);
 
         /// <summary>Alert messages on status of command.</summary>
-        void OnMessage(Severity nResult, string sMessage);
+        void OnMessage(CentralServer.Severity nResult, string sMessage);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Quanelin.Shared;
 using CentralServer;
 using ClientSessions;
 using VMS.Shared;

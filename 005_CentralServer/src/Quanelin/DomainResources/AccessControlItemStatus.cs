@@ -1,5 +1,4 @@
 using System;
-using Quanelin.Shared;
 using CentralServer;
 using ClientSessions;
 using VMS.Shared;

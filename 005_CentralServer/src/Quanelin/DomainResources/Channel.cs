@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Quanelin.Shared;
 using CentralServer;
 using ClientSessions;
 using VMS.Shared;

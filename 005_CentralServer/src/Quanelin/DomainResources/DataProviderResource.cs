@@ -1,4 +1,3 @@
-using Quanelin.Shared;
 using CentralServer;
 using ClientSessions;
 using VMS.Shared;

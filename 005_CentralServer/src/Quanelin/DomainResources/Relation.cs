@@ -1,4 +1,3 @@
-using Quanelin.Shared;
 using CentralServer;
 using ClientSessions;
 using VMS.Shared;
@@ -17,7 +16,7 @@ namespace Quanelin.DomainResources
         /// <summary>
         /// The native relation has two ints: parent at 0, child at 4.
         /// </summary>
-        internal unsafe Relation(CRelationData* Data)
+        internal unsafe Relation(ClientSessions.CRelationData* Data)
         {
             _parentId = *(int*)Data;
             _childId = *(int*)((long)Data + 4);

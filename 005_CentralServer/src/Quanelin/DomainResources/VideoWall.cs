@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Quanelin.Shared;
 using CentralServer;
 using ClientSessions;
 using VMS.Shared;
@@ -16,7 +15,7 @@ namespace Quanelin.DomainResources
 
         private bool _isManagePermitted = false;
 
-        internal unsafe void Init(CVideoWallData* Data)
+        internal unsafe void Init(ClientSessions.CVideoWallData* Data)
         {
             Init((CentralServer.CResourceData*)Data);
             uint screen_index_ = 0;
@@ -27,8 +26,8 @@ namespace Quanelin.DomainResources
             if (screen_index_ < *(int*)((long)Data + 40))
             {
                 int i = 0;
-                var screen = (CVideoWallData*)((long)Data + 36);
-                var offset = (CVideoWallData*)((long)screen + 4);
+                var screen = (ClientSessions.CVideoWallData*)((long)Data + 36);
+                var offset = (ClientSessions.CVideoWallData*)((long)screen + 4);
                 do
                 {
                     // Index is checked against the count before each read; when it is out of range

@@ -1,5 +1,4 @@
 using System.Windows;
-using Infrastructrure.Process;
 
 namespace Quanelin.Export
 {

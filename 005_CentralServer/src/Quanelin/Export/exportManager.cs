@@ -2,7 +2,6 @@ using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Windows;
-using Direct2D;
 using VMS.Shared;
 
 namespace Quanelin.Export

@@ -1,10 +1,8 @@
-using Accent;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.ServiceModel;
 using System.Windows;
 using System.Xml.Serialization;
-using Quanelin.Properties;
 using System.Runtime.InteropServices;
 
 namespace Quanelin.LxdParsing

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CentralServer;
 using System.Windows;
 using Point = System.Windows.Point;
 

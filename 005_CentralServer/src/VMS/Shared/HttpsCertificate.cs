@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.ExceptionServices;
 
-using CentralServer.CentralServerClient.Interop;
 
 namespace VMS.Shared
 {

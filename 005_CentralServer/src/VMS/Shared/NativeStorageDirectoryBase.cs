@@ -1,6 +1,5 @@
 using System;
 
-using CentralServer.CentralServerClient.Interop;
 using System.Runtime.ExceptionServices;
 
 namespace VMS.Shared

@@ -1,4 +1,5 @@
 using System.Windows;
+using ViewPortParameters;
 
 namespace UpgradeHelpers.V68.ViewPortParameters
 {

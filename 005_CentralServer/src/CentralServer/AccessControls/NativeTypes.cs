@@ -1,0 +1,15 @@
+// Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
+// Records that the code reads by field carry those fields at the offsets the code uses (x86).
+
+namespace CentralServer.AccessControls
+{
+    public enum AccessControlSeverity { }
+    public struct CAccessControlAction { }
+    public struct CAccessControlParameter { }
+    public struct CAccessControlStatus { }
+    public struct CAccessControlStatusData
+    {
+        public struct CDescription { }
+    }
+    public struct CAccessControlStatusValue { }
+}

@@ -1,0 +1,13 @@
+// Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
+// Records that the code reads by field carry those fields at the offsets the code uses (x86).
+
+namespace DVRServerCentral
+{
+    public struct ICSDataSourceDataReceiver { }
+    public struct ICSServerClient { }
+    public struct ICentralServerHostPing { }
+    public struct ICentralServerNetworkDevicesSearch { }
+    public struct ICentralServerNetworkServerSearch { }
+    public struct ICentralServerStatistics { }
+    public struct IReportSession { }
+}

@@ -1,0 +1,11 @@
+// Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
+// Records that the code reads by field carry those fields at the offsets the code uses (x86).
+
+namespace EventActionParameters
+{
+    public struct CModbusClientActionParameters { }
+    public struct CModbusClientEventParameters { }
+    public struct CMqttClientActionParameters { }
+    public struct CMqttClientEventParameters { }
+    public struct CSmsMessageReceivedEventParameters { }
+}

@@ -1,0 +1,437 @@
+// Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
+// Records that the code reads by field carry those fields at the offsets the code uses (x86).
+
+public struct ATLSTRINGRESOURCEIMAGE { }
+public struct AccessControlEventReaderHandle { }
+public struct AdditionalFieldArray { }
+public struct ArchiveBlock { }
+public struct ArchiveLayoutArray { }
+public struct ArrayHeader { }
+public struct AtlArray { }
+public struct AuditBlock { }
+public struct AuditPolicyBlock
+{
+    public struct CNode { }
+}
+public struct AvhBlockBrb { }
+public struct BackupDispatchHost { }
+public struct BackupHandle { }
+public struct BackupResultBuffer { }
+public struct BookmarkReaderHandle { }
+public struct BufferBase
+{
+    public struct CNode { }
+    public struct CPair { }
+}
+public struct CAccessControlActionParameters { }
+public struct CAccessControlAxisDoorControllerConfigParameters { }
+public struct CAccessControlConfiguration
+{
+    public struct CSeverity { }
+}
+public struct CAccessControlDoorActionParameters { }
+public struct CAccessControlFeenicsConfigParameters { }
+public struct CAccessControlGallagherConfigParameters { }
+public struct CAccessControlGenericAdapterConfigParameters { }
+public struct CAccessControlInnerRangeConfigParameters { }
+public struct CAccessControlNedapConfigParameters { }
+public struct CAccessControlRiscoLightSysConfigParameters { }
+public struct CActionData { }
+public struct CArchiveExportLayout { }
+public struct CArchiveSampleProviderSink { }
+public struct CArchiveTrackReaderGetMotionHeatmapRequestData { }
+public struct CAtlStringMgr { }
+public struct CAuditLogData { }
+public struct CAuthConfiguration { }
+public struct CCamioService { }
+public struct CChannelBase2 { }
+public struct CChannelDigitalInputsData { }
+public struct CClientMessage { }
+public struct CClientUpgradeResponse { }
+public struct CCloudServiceConfiguration { }
+public struct CComPortConfigData { }
+public struct CComTypeInfoHolder
+{
+    public struct stringdispid { }
+}
+public struct CConnectionStatusHandlerWrapper
+{
+    public struct CNotifyAction { }
+}
+public struct CControlPanelActionRequest { }
+public struct CCreateBookmarkParameters { }
+public struct CD2D1RectF { }
+public struct CDataProviderResourceData { }
+public struct CDeviceDigitalOutputStateData { }
+public struct CDeviceDigitalOutputsData { }
+public struct CDeviceHealthStatusData { }
+public struct CDewarpConfigData { }
+public struct CDisplayMonitorInfo
+{
+    public struct CItem { }
+}
+public struct CDoorConfigData { }
+public struct CDoorData { }
+public struct CDynamicTimeZone { }
+public struct CEventConditionData { }
+public struct CEventData { }
+public struct CEventsExportData { }
+public struct CExportSnapshotRequest { }
+public struct CExtenalServiceReportSessionHandlerWrapper { }
+public struct CExternalServiceGroupData { }
+public struct CExternalServiceSearchResponse { }
+public struct CGenericRTMPConfigData { }
+public struct CGetNotificationMethodsResponse { }
+public struct CHandle { }
+public struct CHeatmapProviderResponseHandler { }
+public struct CIdentifierTitlePairData { }
+public struct CIndicatorConfigData { }
+public struct CIndicatorData { }
+public struct CIpAddress { }
+public struct CMacAddress { }
+public struct CMailData { }
+public struct CMailServerData { }
+public struct CManageArchiveHandlerWrapper { }
+public struct CManageArchiveResponse { }
+public struct CMapData { }
+public struct CMapItemData { }
+public struct CModbusClientData { }
+public struct CMotionDetectorData { }
+public struct CMutex { }
+public struct CNativeConnectionEventHandler { }
+public struct CNetworkAdapterInformation { }
+public struct CNetworkAdapterInformationList { }
+public struct CNetworkData { }
+public struct CNilStringData { }
+public struct CNtpServerData { }
+public struct COpcClientActionParameters { }
+public struct COpcServerItemNode { }
+public struct COrionParameters { }
+public struct CPassword { }
+public struct CPermissionSet { }
+public struct CPoint { }
+public struct CPosDataParser
+{
+    public struct CItem { }
+}
+public struct CPosOverlayConfigData { }
+public struct CPosProviderSink { }
+public struct CPreset { }
+public struct CPresetArray { }
+public struct CReadTimelineResponseData { }
+public struct CRecordingGroupData { }
+public struct CRecordingProfileData { }
+public struct CRecordingProperties { }
+public struct CRecordingScheduleData { }
+public struct CRecordingScheduleItemData { }
+public struct CRecordingServerConnectionEventParameter { }
+public struct CRectF { }
+public struct CSaveLayoutSequenceToVideoWallScreenRequest { }
+public struct CScheduledEventParameter { }
+public struct CSecurityOutput { }
+public struct CSecurityPartition { }
+public struct CSecurityZone { }
+public struct CServerAuditPolicyData { }
+public struct CServerBookmarkPolicyData { }
+public struct CServerTime { }
+public struct CServerUserPoliciesData { }
+public struct CShareVideoConfiguration { }
+public struct CShareVideoResponse { }
+public struct CStopAudioOutput { }
+public struct CStorageConfigData { }
+public struct CStorageDirectoryData { }
+public struct CStringFilter { }
+public struct CSubjectData { }
+public struct CSyslogServerData { }
+public struct CSystemPoliciesData { }
+public struct CTimeGroupingData { }
+public struct CTimelineProviderResponseHandler { }
+public struct CTour { }
+public struct CTourRoutePoint { }
+public struct CUpdateBookmarkRequest { }
+public struct CUserCalendarData { }
+public struct CUserPoliciesData { }
+public struct CUserRequestResponseData { }
+public struct CVcaCounterFilter { }
+public struct CVcaCountersData { }
+public struct CVcaEventFilter { }
+public struct CVcaObjectFilter { }
+public struct CVcaProviderResponse { }
+public struct CVcaReportSessionHandlerWrapper { }
+public struct CVideoWallEventParameters { }
+public struct CVideoWallScreenSubscriptionData { }
+public struct CWatchdogData { }
+public struct CapabilitiesChangedArgsRoot { }
+public struct ChannelBuffer { }
+public struct ChannelBufferHandle { }
+public struct ChannelCapabilitiesHandlerList
+{
+    public struct CManagedNotificationHandlerList { }
+}
+public struct ChannelCapabilitiesHandlerRoot { }
+public struct ChannelCapabilitiesRoot { }
+public struct ChannelNotificationArgsRoot { }
+public struct ChannelNotificationsHandlerList
+{
+    public struct CManagedNotificationHandlerList { }
+}
+public struct ChannelNotificationsHandlerRoot { }
+public struct ChannelNotificationsRoot { }
+public struct ComHandle { }
+public struct ConfigHandle { }
+public struct ConfigHandleAlt { }
+public struct ConnectionHolder { }
+public struct ConnectionImpl { }
+public struct ConnectionStatusHandlerList
+{
+    public struct CManagedNotificationHandlerList { }
+}
+public struct ConnectionStatusHandlerRoot { }
+public struct ConnectionStatusNodeList
+{
+    public struct CNode { }
+}
+public struct ControlPanelItemHolder { }
+public struct CounterList { }
+public struct CounterNodeList { }
+public struct CriteriaSet
+{
+    public struct CPair { }
+}
+public struct DataBlockAbg { }
+public struct DataBlockAlb { }
+public struct DataBlockAtp { }
+public struct DataBlockBra { }
+public struct DataBlockBro { }
+public struct DataBlockBsl { }
+public struct DataBlockBss { }
+public struct DataBlockBtf { }
+public struct DataBlockBti { }
+public struct DataBlockWl { }
+public struct DataBlockWm { }
+public struct DataBlockWn { }
+public struct DataBlockWp { }
+public struct DataBlockWq { }
+public struct DataBlockWr { }
+public struct DataBlockWs { }
+public struct DataBlockWt { }
+public struct DataBlockWu { }
+public struct DataBlockWv { }
+public struct DataBlockWz { }
+public struct DataBlockXb { }
+public struct DataBlockXc { }
+public struct DataBlockXi { }
+public struct DataBlockXo { }
+public struct DataBlockYt { }
+public struct DataBlockYu { }
+public struct DeviceButtonBuffer { }
+public struct DigitalInputBuffer { }
+public struct DigitalOutputBuffer { }
+public struct DigitalOutputItems { }
+public struct DispatchHost { }
+public struct DisposableBuffer { }
+public struct DomainStatusHandle { }
+public struct DoubleMap
+{
+    public struct CNode { }
+}
+public struct ElementBuffer280 { }
+public struct ElementBuffer8 { }
+public struct EntryMap
+{
+    public struct CNode { }
+}
+public struct EntryMapHolder { }
+public struct EntryValue { }
+public struct EventActionRuleHolder { }
+public struct EventEntriesPdfHandle { }
+public struct EventEntryArray { }
+public struct EventHandlerHandle { }
+public struct EventNodeList { }
+public struct EventScheduleItemHolder { }
+public struct ExportItemArray { }
+public struct ExternalDatabaseHolder { }
+public struct ExternalServiceBuffer { }
+public struct ExternalServiceReportHandlerRoot { }
+public struct FilterArray { }
+public struct GCHandleRef { }
+public struct GcHandleA { }
+public struct GcHandleB { }
+public struct GcHandleC { }
+public struct GcHandleRef { }
+public struct GcRootHandle { }
+public struct GcRootHandleB { }
+public struct GcRootHandleC { }
+public struct GrowableBuffer { }
+public struct HINSTANCE__ { }
+public struct HRGN__ { }
+public struct HashTable { }
+public struct HashTable3
+{
+    public struct CNode { }
+}
+public struct HashedPointerMap
+{
+    public struct CNode { }
+    public struct CPair { }
+}
+public struct HeatmapRequestList { }
+public struct HeatmapResponseHandlerRoot { }
+public struct IAccessControlEventReader { }
+public struct IArchiveSampleProvider { }
+public struct IArchiveStreamReader { }
+public struct IAudioModule { }
+public struct IAudioSession { }
+public struct IBookmarkReader { }
+public struct IChannelShapshot { }
+public struct IDataProviderRequestSession { }
+public struct IDomain { }
+public struct IDomains { }
+public struct IEventEntryImagesData { }
+public struct IEventEntryImagesProvider { }
+public struct IExportManagerSite
+{
+    public struct CItemsUpdatedEventArgs { }
+}
+public struct IHeatmapProvider { }
+public struct IImageRenderDataSource { }
+public struct IObjectData { }
+public struct IResourceManager { }
+public struct IServerStatistic { }
+public struct IShapshotRender { }
+public struct IViewPortRender { }
+public struct IdentifierTitlePairArray { }
+public struct InputButtonBuffer { }
+public struct InputHandle { }
+public struct IntervalReaderHandle { }
+public struct ItemBuffer { }
+public struct ItemBufferHandle { }
+public struct ItemList { }
+public struct ItemStringHolder { }
+public struct LayoutViewPortArray { }
+public struct ListBuffer { }
+public struct ManageArchiveHandlerRoot { }
+public struct ManagedHandleRoot { }
+public struct MapStatusHandle { }
+public struct MonitorInfoArray { }
+public struct MotionIntervalReaderHandle { }
+public struct NativeManager { }
+public struct NativeWillData { }
+public struct NetworkBuffer { }
+public struct NodeList2
+{
+    public struct CNode { }
+}
+public struct NodeTree
+{
+    public struct CNode { }
+    public struct CPair { }
+}
+public struct ObjectNodeList { }
+public struct OnvifServerChannelHolder { }
+public struct OptionalWillHolder { }
+public struct PermissionHolder { }
+public struct PoliciesHolder { }
+public struct PolicyBlock
+{
+    public struct CNode { }
+}
+public struct PolicyBlockList { }
+public struct PooledBlockAco { }
+public struct PooledBlockAtc { }
+public struct PooledBlockBrh { }
+public struct PooledBlockBri { }
+public struct PooledBlockBrj { }
+public struct PooledBlockBrl { }
+public struct PooledBlockBrs { }
+public struct PooledBlockBsf { }
+public struct PooledBlockBsr { }
+public struct PooledBlockBsy { }
+public struct PooledBlockBtc { }
+public struct PooledBlockBtd { }
+public struct PooledBlockBtj { }
+public struct PooledBlockVu { }
+public struct PooledBlockWf { }
+public struct PooledBlockWo { }
+public struct PooledBlockWw { }
+public struct PooledBlockWx { }
+public struct PooledBlockWy { }
+public struct PooledBlockXa { }
+public struct PooledBlockXd { }
+public struct PooledBlockXe { }
+public struct PooledBlockXf { }
+public struct PooledBlockXg { }
+public struct PooledBlockXh { }
+public struct PooledBlockXj { }
+public struct PooledBlockYm { }
+public struct PooledBlockYn { }
+public struct PooledBlockYo { }
+public struct PooledBlockYp { }
+public struct PooledBlockYq { }
+public struct PooledBlockYr { }
+public struct PooledBlockYs { }
+public struct PooledBlockYv { }
+public struct PooledBlockYw { }
+public struct PosProviderHandle { }
+public struct PosProviderSinkHandle { }
+public struct PresetList { }
+public struct PresetList2 { }
+public struct QuickAccessHandle { }
+public struct QuickAccessItemHolder { }
+public struct RecordingScheduleItemHolder { }
+public struct RelationHolder { }
+public struct ReportItemArray { }
+public struct ResourceDataBlockWh { }
+public struct ResourceHandle { }
+public struct ResourceIconHandle { }
+public struct ResourceIconHolder { }
+public struct ResponseEventHandle { }
+public struct RestoreHandle { }
+public struct SampleSinkHandle { }
+public struct ScheduledPermissionHolder { }
+public struct SequenceExplorerSiteHandle { }
+public struct ServerDirectoryKeyHolder { }
+public struct ServerStorageDirectoryHolder { }
+public struct ServerStorageHolder { }
+public struct ServiceHandle { }
+public struct SharedChannelHolder { }
+public struct SourceItemHolder { }
+public struct StringArrayMap { }
+public struct StringBufferMap { }
+public struct StringQueryListRef { }
+public struct TagHandle { }
+public struct TimelineResponseHandlerHandle { }
+public struct TourRoutePointArray { }
+public struct UniquePointer { }
+public struct UserProfileHolder { }
+public struct VariantList { }
+public struct VcaProviderHandle { }
+public struct VcaProviderSinkHandle { }
+public struct VcaReportHandlerRoot { }
+public struct VideoWallItems { }
+public struct ViewPortMap
+{
+    public struct CNode { }
+    public struct CPair { }
+}
+public struct ViewPortMapHolder { }
+public struct _GUID { }
+public struct _SYSTEMTIME { }
+public struct __POSITION { }
+public struct aaa { }
+public struct aab { }
+public struct aac { }
+public struct aad { }
+public struct aae { }
+public struct aaf { }
+public struct aag { }
+public struct biz { }
+public struct bjb { }
+public struct bjc { }
+public struct tagVARIANT { }
+public struct up { }
+public struct uq { }
+public struct ur { }
+public struct us { }
+public struct uv { }
+public struct zz { }

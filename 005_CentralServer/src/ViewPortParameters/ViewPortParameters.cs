@@ -1,0 +1,13 @@
+// Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
+// Records that the code reads by field carry those fields at the offsets the code uses (x86).
+
+namespace ViewPortParameters
+{
+    public struct CDigitalPtzPosition { }
+    public struct CDigitalPtzPreset { }
+    public struct CDigitalPtzPresets { }
+    public struct CIntegerValue { }
+    public struct CNotificationSettings { }
+    public struct CNotificationSettings2 { }
+    public struct CStringValue { }
+}
