@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using NativeLists;
+using CentralServer;
+using CentralServer.AccessControls;
+using ClientSessions;
 
 internal partial class Module1
 {

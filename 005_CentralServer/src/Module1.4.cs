@@ -220,7 +220,7 @@ internal partial class Module1
     /// will is present. An existing will is destroyed first so its resources are not leaked by the
     /// move. The flag is set only after the move-construct has finished.
     /// </summary>
-    internal static unsafe CMqttClientData.CWill* AssignWillHolder(NativeWillData* holder, CMqttClientData.CWill* will)
+    internal static unsafe CMqttClientData.CWill* AssignWillHolder(std.NativeWillData* holder, CMqttClientData.CWill* will)
     {
         if (*(byte*)((int)holder + 16) != 0)
         {
@@ -270,7 +270,7 @@ internal partial class Module1
     /// assigned. If only _Right holds one, it is constructed in place. If only target holds one, it
     /// is destroyed. If neither does, nothing happens.
     /// </summary>
-    internal static unsafe void CopyOptionalWill(OptionalWillHolder* target, OptionalWillHolder* _Right)
+    internal static unsafe void CopyOptionalWill(std.OptionalWillHolder* target, std.OptionalWillHolder* _Right)
     {
         if (*(byte*)((int)_Right + 16) != 0)
         {

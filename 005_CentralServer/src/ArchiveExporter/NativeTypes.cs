@@ -3,5 +3,6 @@
 
 namespace ArchiveExporter
 {
+    public struct CMotionBluringConfiguration { }
     public struct CVideoSubtitleProperties { }
 }

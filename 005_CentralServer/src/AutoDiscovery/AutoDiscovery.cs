@@ -9,6 +9,9 @@ namespace AutoDiscovery
     public struct CDetectedDevice { }
     public struct CDetectedDeviceArray { }
     public struct CDetectedModel { }
-    public struct CIpRangeArray { }
+    public struct CIpRangeArray
+    {
+        public struct CIPRange { }
+    }
     public struct CPortArray { }
 }

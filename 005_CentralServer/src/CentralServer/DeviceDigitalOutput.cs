@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using static ProbeSettings.DigitalOutput;
 
 namespace CentralServer
 {

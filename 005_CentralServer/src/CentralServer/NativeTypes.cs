@@ -5,6 +5,10 @@ namespace CentralServer
 {
     public struct AccessRef { }
     public struct ActionRef { }
+    public struct CAccessControlConfiguration
+    {
+        public struct CSeverity { }
+    }
     public struct CAccessControlData { }
     public struct CAccessControlEntraPassConfigParameters { }
     public struct CAccessControlEventDescription { }
@@ -106,8 +110,11 @@ namespace CentralServer
     {
         public struct CItem { }
     }
+    public struct CLayoutData { }
+    public struct CLayoutTemplateData { }
     public struct CLayoutViewPortData { }
     public struct CLensArrayData { }
+    public struct CLensData { }
     public struct CLocalServerConfigData { }
     public struct CMotionIntervalProviderRequest { }
     public struct CMqttClientData
@@ -116,6 +123,7 @@ namespace CentralServer
     }
     public struct CNameIdentifierPairData { }
     public struct COAuth2AuthProviderData { }
+    public struct CObjectData { }
     public struct CObjectListData { }
     public struct CObjectRequestData { }
     public struct CObjectRequestResult
@@ -123,13 +131,16 @@ namespace CentralServer
         public struct CDependencyItem { }
     }
     public struct CObjectRequestResultData { }
+    public struct CObjectVersionData { }
     public struct COnvifServerChannelData { }
     public struct COnvifServerData { }
     public struct COpcClientConfigData { }
     public struct COpcClientStatusData { }
     public struct COpcServerClassData { }
     public struct CPTZPresetParameter { }
+    public struct CPassword { }
     public struct CPermissionData { }
+    public struct CPoint { }
     public struct CPoliciesData { }
     public struct CPopupObjectParameter { }
     public struct CPtzToursData { }
@@ -211,6 +222,7 @@ namespace CentralServer
     public struct OnvifChannelRef { }
     public struct ResourceIconRef { }
     public struct ScheduledRef { }
+    public struct Serialization { }
     public struct SoftwareCounterRef { }
     public struct TriggerRef { }
 }

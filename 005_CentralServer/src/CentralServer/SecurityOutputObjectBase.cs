@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using VMS.Shared;
+using ClientSessions;
 
 namespace CentralServer
 {

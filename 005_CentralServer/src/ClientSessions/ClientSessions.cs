@@ -23,9 +23,12 @@ namespace ClientSessions
     public struct CControlPanelItem { }
     public struct CControlPanelItemValue { }
     public struct CDataProviderData { }
+    public struct CDataProviderResourceData { }
     public struct CDataProviderServerResourceData { }
     public struct CDoorStatus { }
     public struct CErrorNotificationVideoWallCommandData { }
+    public struct CExternalServiceData { }
+    public struct CExternalServiceGroupData { }
     public struct CExternalServiceSearchRequest
     {
         public struct CItem { }

@@ -4,6 +4,7 @@
 namespace Installation
 {
     public struct CInstallationTaskRequest { }
+    public struct CProductVersion { }
     public struct CServerStatusData { }
     public struct CStatusData { }
 }

@@ -3,32 +3,31 @@
 
 public struct ATLSTRINGRESOURCEIMAGE { }
 public struct AccessControlEventReaderHandle { }
+public struct ActionVariantData { }
 public struct AdditionalFieldArray { }
 public struct ArchiveBlock { }
 public struct ArchiveLayoutArray { }
 public struct ArrayHeader { }
 public struct AtlArray { }
 public struct AuditBlock { }
-public struct AuditPolicyBlock
-{
-    public struct CNode { }
-}
+public struct AuditEntryArray { }
+public struct AuthNotificationVariantData { }
 public struct AvhBlockBrb { }
 public struct BackupDispatchHost { }
 public struct BackupHandle { }
 public struct BackupResultBuffer { }
+public struct BinaryDataNativeStruct { }
+public struct BookmarkEntryArray { }
+public struct BookmarkEscalationRuleStruct { }
 public struct BookmarkReaderHandle { }
 public struct BufferBase
 {
     public struct CNode { }
     public struct CPair { }
 }
+public struct ByteSpanBys { }
 public struct CAccessControlActionParameters { }
 public struct CAccessControlAxisDoorControllerConfigParameters { }
-public struct CAccessControlConfiguration
-{
-    public struct CSeverity { }
-}
 public struct CAccessControlDoorActionParameters { }
 public struct CAccessControlFeenicsConfigParameters { }
 public struct CAccessControlGallagherConfigParameters { }
@@ -37,6 +36,7 @@ public struct CAccessControlInnerRangeConfigParameters { }
 public struct CAccessControlNedapConfigParameters { }
 public struct CAccessControlRiscoLightSysConfigParameters { }
 public struct CActionData { }
+public struct CAnalyticsStatusData { }
 public struct CArchiveExportLayout { }
 public struct CArchiveSampleProviderSink { }
 public struct CArchiveTrackReaderGetMotionHeatmapRequestData { }
@@ -59,9 +59,10 @@ public struct CConnectionStatusHandlerWrapper
     public struct CNotifyAction { }
 }
 public struct CControlPanelActionRequest { }
+public struct CCounter { }
 public struct CCreateBookmarkParameters { }
 public struct CD2D1RectF { }
-public struct CDataProviderResourceData { }
+public struct CDescription { }
 public struct CDeviceDigitalOutputStateData { }
 public struct CDeviceDigitalOutputsData { }
 public struct CDeviceHealthStatusData { }
@@ -78,7 +79,6 @@ public struct CEventData { }
 public struct CEventsExportData { }
 public struct CExportSnapshotRequest { }
 public struct CExtenalServiceReportSessionHandlerWrapper { }
-public struct CExternalServiceGroupData { }
 public struct CExternalServiceSearchResponse { }
 public struct CGenericRTMPConfigData { }
 public struct CGetNotificationMethodsResponse { }
@@ -87,7 +87,11 @@ public struct CHeatmapProviderResponseHandler { }
 public struct CIdentifierTitlePairData { }
 public struct CIndicatorConfigData { }
 public struct CIndicatorData { }
+public struct CIndicatorStatesData { }
+public struct CInputDevice { }
+public struct CInputDeviceManager { }
 public struct CIpAddress { }
+public struct CItem { }
 public struct CMacAddress { }
 public struct CMailData { }
 public struct CMailServerData { }
@@ -107,11 +111,10 @@ public struct CNtpServerData { }
 public struct COpcClientActionParameters { }
 public struct COpcServerItemNode { }
 public struct COrionParameters { }
-public struct CPassword { }
 public struct CPermissionSet { }
-public struct CPoint { }
 public struct CPosDataParser
 {
+    public struct CDbValue { }
     public struct CItem { }
 }
 public struct CPosOverlayConfigData { }
@@ -126,11 +129,14 @@ public struct CRecordingScheduleData { }
 public struct CRecordingScheduleItemData { }
 public struct CRecordingServerConnectionEventParameter { }
 public struct CRectF { }
+public struct CSampleViewPort { }
 public struct CSaveLayoutSequenceToVideoWallScreenRequest { }
 public struct CScheduledEventParameter { }
+public struct CSecurityActionParameter { }
 public struct CSecurityOutput { }
 public struct CSecurityPartition { }
 public struct CSecurityZone { }
+public struct CServer { }
 public struct CServerAuditPolicyData { }
 public struct CServerBookmarkPolicyData { }
 public struct CServerTime { }
@@ -150,6 +156,7 @@ public struct CTour { }
 public struct CTourRoutePoint { }
 public struct CUpdateBookmarkRequest { }
 public struct CUserCalendarData { }
+public struct CUserPermissions { }
 public struct CUserPoliciesData { }
 public struct CUserRequestResponseData { }
 public struct CVcaCounterFilter { }
@@ -157,6 +164,7 @@ public struct CVcaCountersData { }
 public struct CVcaEventFilter { }
 public struct CVcaObjectFilter { }
 public struct CVcaProviderResponse { }
+public struct CVcaProviderSink_Callback { }
 public struct CVcaReportSessionHandlerWrapper { }
 public struct CVideoWallEventParameters { }
 public struct CVideoWallScreenSubscriptionData { }
@@ -164,42 +172,47 @@ public struct CWatchdogData { }
 public struct CapabilitiesChangedArgsRoot { }
 public struct ChannelBuffer { }
 public struct ChannelBufferHandle { }
-public struct ChannelCapabilitiesHandlerList
-{
-    public struct CManagedNotificationHandlerList { }
-}
 public struct ChannelCapabilitiesHandlerRoot { }
 public struct ChannelCapabilitiesRoot { }
 public struct ChannelNotificationArgsRoot { }
-public struct ChannelNotificationsHandlerList
-{
-    public struct CManagedNotificationHandlerList { }
-}
 public struct ChannelNotificationsHandlerRoot { }
 public struct ChannelNotificationsRoot { }
+public struct ChannelVariantData { }
+public struct ChannelVariantData2 { }
+public struct ClientUnitFields { }
+public struct ClientUnitGroupFields { }
 public struct ComHandle { }
+public struct ConditionVariantData { }
 public struct ConfigHandle { }
 public struct ConfigHandleAlt { }
+public struct ConfigVariantData2 { }
 public struct ConnectionHolder { }
 public struct ConnectionImpl { }
-public struct ConnectionStatusHandlerList
-{
-    public struct CManagedNotificationHandlerList { }
-}
 public struct ConnectionStatusHandlerRoot { }
 public struct ConnectionStatusNodeList
 {
     public struct CNode { }
 }
+public struct ConnectionVariantData { }
 public struct ControlPanelItemHolder { }
+public struct ControlPanelItemStruct { }
+public struct ControlPanelStruct { }
 public struct CounterList { }
-public struct CounterNodeList { }
+public struct CounterNodeList
+{
+    public struct CNode { }
+}
+public struct CounterOptionHolder { }
 public struct CriteriaSet
 {
     public struct CPair { }
 }
 public struct DataBlockAbg { }
 public struct DataBlockAlb { }
+public struct DataBlockAqz { }
+public struct DataBlockArf { }
+public struct DataBlockAtl { }
+public struct DataBlockAtm { }
 public struct DataBlockAtp { }
 public struct DataBlockBra { }
 public struct DataBlockBro { }
@@ -207,6 +220,7 @@ public struct DataBlockBsl { }
 public struct DataBlockBss { }
 public struct DataBlockBtf { }
 public struct DataBlockBti { }
+public struct DataBlockBzz { }
 public struct DataBlockWl { }
 public struct DataBlockWm { }
 public struct DataBlockWn { }
@@ -224,10 +238,13 @@ public struct DataBlockXi { }
 public struct DataBlockXo { }
 public struct DataBlockYt { }
 public struct DataBlockYu { }
+public struct DataSourceProfileVariants { }
+public struct DataSourceVariantData { }
 public struct DeviceButtonBuffer { }
+public struct DeviceNativeData { }
 public struct DigitalInputBuffer { }
-public struct DigitalOutputBuffer { }
 public struct DigitalOutputItems { }
+public struct DirectoryKeyVariantData { }
 public struct DispatchHost { }
 public struct DisposableBuffer { }
 public struct DomainStatusHandle { }
@@ -235,6 +252,7 @@ public struct DoubleMap
 {
     public struct CNode { }
 }
+public struct ElementBuffer20 { }
 public struct ElementBuffer280 { }
 public struct ElementBuffer8 { }
 public struct EntryMap
@@ -244,15 +262,26 @@ public struct EntryMap
 public struct EntryMapHolder { }
 public struct EntryValue { }
 public struct EventActionRuleHolder { }
+public struct EventActionRuleNativeStruct { }
 public struct EventEntriesPdfHandle { }
 public struct EventEntryArray { }
+public struct EventEntryHeader { }
 public struct EventHandlerHandle { }
-public struct EventNodeList { }
+public struct EventNativeStruct { }
+public struct EventNodeList
+{
+    public struct CNode { }
+}
 public struct EventScheduleItemHolder { }
+public struct EventValues { }
+public struct EventVariantData { }
 public struct ExportItemArray { }
+public struct ExternalDatabaseFields { }
 public struct ExternalDatabaseHolder { }
 public struct ExternalServiceBuffer { }
+public struct ExternalServiceItemsBase { }
 public struct ExternalServiceReportHandlerRoot { }
+public struct ExternalServiceVariantData { }
 public struct FilterArray { }
 public struct GCHandleRef { }
 public struct GcHandleA { }
@@ -263,8 +292,12 @@ public struct GcRootHandle { }
 public struct GcRootHandleB { }
 public struct GcRootHandleC { }
 public struct GrowableBuffer { }
+public struct GrowableResourceDataArray { }
+public struct GsmModemVariants { }
 public struct HINSTANCE__ { }
 public struct HRGN__ { }
+public struct HRSRC__ { }
+public struct HWND__ { }
 public struct HashTable { }
 public struct HashTable3
 {
@@ -277,9 +310,11 @@ public struct HashedPointerMap
 }
 public struct HeatmapRequestList { }
 public struct HeatmapResponseHandlerRoot { }
+public struct HttpsVariantData { }
 public struct IAccessControlEventReader { }
 public struct IArchiveSampleProvider { }
 public struct IArchiveStreamReader { }
+public struct IAtlStringMgr { }
 public struct IAudioModule { }
 public struct IAudioSession { }
 public struct IBookmarkReader { }
@@ -301,6 +336,7 @@ public struct IServerStatistic { }
 public struct IShapshotRender { }
 public struct IViewPortRender { }
 public struct IdentifierTitlePairArray { }
+public struct ImagesProviderSlot { }
 public struct InputButtonBuffer { }
 public struct InputHandle { }
 public struct IntervalReaderHandle { }
@@ -308,16 +344,25 @@ public struct ItemBuffer { }
 public struct ItemBufferHandle { }
 public struct ItemList { }
 public struct ItemStringHolder { }
-public struct LayoutViewPortArray { }
-public struct ListBuffer { }
+public struct LayoutVariantData { }
+public struct LprVariantData { }
+public struct MailServerVariantData { }
 public struct ManageArchiveHandlerRoot { }
 public struct ManagedHandleRoot { }
+public struct ManagedStatusHandlerList { }
 public struct MapStatusHandle { }
+public struct ModbusNativeData { }
 public struct MonitorInfoArray { }
 public struct MotionIntervalReaderHandle { }
+public struct MqttClientVariants { }
+public struct NativeChannelData { }
 public struct NativeManager { }
-public struct NativeWillData { }
+public struct NativeSecurityVariantArray { }
+public struct NativeSecurityVariantArrayDoor { }
+public struct NativeStorageData { }
+public struct NativeVariantData { }
 public struct NetworkBuffer { }
+public struct NetworkVariantData { }
 public struct NodeList2
 {
     public struct CNode { }
@@ -327,11 +372,23 @@ public struct NodeTree
     public struct CNode { }
     public struct CPair { }
 }
-public struct ObjectNodeList { }
+public struct OAuth2VariantData { }
+public struct ObjectNodeList
+{
+    public struct CNode { }
+}
+public struct ObjectSlot { }
+public struct OnvifChannelNativeData { }
+public struct OnvifChannelValues { }
+public struct OnvifNativeData { }
 public struct OnvifServerChannelHolder { }
-public struct OptionalWillHolder { }
+public struct OnvifServerValues { }
+public struct PerformanceCounterBlock { }
 public struct PermissionHolder { }
+public struct PermissionNativeData { }
+public struct PlayerBlockAvh { }
 public struct PoliciesHolder { }
+public struct PoliciesNativeStruct { }
 public struct PolicyBlock
 {
     public struct CNode { }
@@ -376,39 +433,72 @@ public struct PosProviderHandle { }
 public struct PosProviderSinkHandle { }
 public struct PresetList { }
 public struct PresetList2 { }
+public struct ProfileVariantData { }
+public struct PtzToursBlockAvf { }
 public struct QuickAccessHandle { }
 public struct QuickAccessItemHolder { }
+public struct QuickAccessItemStruct { }
+public struct RecordingEntryArray { }
+public struct RecordingEntryBlock { }
+public struct RecordingEntryList { }
 public struct RecordingScheduleItemHolder { }
+public struct RecordingScheduleItemTable { }
+public struct ReferenceHandle { }
 public struct RelationHolder { }
 public struct ReportItemArray { }
+public struct ReportVariantData { }
 public struct ResourceDataBlockWh { }
+public struct ResourceFolderRelationNative { }
 public struct ResourceHandle { }
 public struct ResourceIconHandle { }
 public struct ResourceIconHolder { }
+public struct ResourceIconStruct { }
 public struct ResponseEventHandle { }
 public struct RestoreHandle { }
 public struct SampleSinkHandle { }
+public struct ScheduleItemVariantData { }
+public struct ScheduleVariantData { }
 public struct ScheduledPermissionHolder { }
+public struct ScheduledPermissionNativeData { }
 public struct SequenceExplorerSiteHandle { }
 public struct ServerDirectoryKeyHolder { }
 public struct ServerStorageDirectoryHolder { }
 public struct ServerStorageHolder { }
+public struct ServerVariantData { }
 public struct ServiceHandle { }
+public struct ShareVideoHolder { }
 public struct SharedChannelHolder { }
+public struct SoftwareCounterNativeStruct { }
 public struct SourceItemHolder { }
+public struct Span { }
+public struct StorageBlockBrm { }
+public struct StorageDirectoryFields { }
 public struct StringArrayMap { }
 public struct StringBufferMap { }
 public struct StringQueryListRef { }
+public struct SubjectFrVariantData { }
+public struct SystemPolicyHolder { }
+public struct TagFields { }
 public struct TagHandle { }
+public struct TimeSeriesVariantData { }
 public struct TimelineResponseHandlerHandle { }
 public struct TourRoutePointArray { }
+public struct TrackReference { }
 public struct UniquePointer { }
+public struct UserFolderRelationNative { }
+public struct UserPolicyHolder { }
 public struct UserProfileHolder { }
+public struct UserVariantData { }
+public struct VariableNativeStruct { }
 public struct VariantList { }
+public struct VariantListHandle { }
+public struct VariantListHandleC { }
+public struct VariantListHandleF { }
+public struct VcaCounterNativeStruct { }
 public struct VcaProviderHandle { }
 public struct VcaProviderSinkHandle { }
 public struct VcaReportHandlerRoot { }
-public struct VideoWallItems { }
+public struct VideoWallVariantData { }
 public struct ViewPortMap
 {
     public struct CNode { }
@@ -416,6 +506,7 @@ public struct ViewPortMap
 }
 public struct ViewPortMapHolder { }
 public struct _GUID { }
+public struct _RTL_CRITICAL_SECTION { }
 public struct _SYSTEMTIME { }
 public struct __POSITION { }
 public struct aaa { }

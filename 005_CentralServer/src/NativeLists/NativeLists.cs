@@ -19,8 +19,14 @@ namespace NativeLists
     public struct ArrayHeader2
     {
         public struct CNode { }
+        public struct CPair { }
     }
     public struct AtlPointerArray { }
+    public struct AuditPolicyBlock
+    {
+        public struct CNode { }
+        public struct CPair { }
+    }
     public struct AutoLock { }
     public struct BatNodeList
     {
@@ -31,6 +37,7 @@ namespace NativeLists
     public struct BufferStorage { }
     public struct ByteArray { }
     public struct ByteArray2 { }
+    public struct ByteBuffer { }
     public struct ByteBuffer2 { }
     public struct CAtlException { }
     public struct CAtlPlex { }
@@ -45,6 +52,7 @@ namespace NativeLists
         public struct VariantEntry { }
     }
     public struct CRegKey { }
+    public struct CStringData { }
     public struct CameraList { }
     public struct ChannelArray { }
     public struct ChannelArrayBuffer { }
@@ -84,6 +92,7 @@ namespace NativeLists
     public struct DetectedModelArrayBuffer { }
     public struct DeviceOutputArray { }
     public struct DigitalInputItems { }
+    public struct DigitalOutputBuffer { }
     public struct DomainHandleList
     {
         public struct CNode { }
@@ -132,10 +141,14 @@ namespace NativeLists
     }
     public struct IpRangeArrayBuffer { }
     public struct LayoutList { }
+    public struct LayoutViewPortArray { }
+    public struct ListBuffer { }
     public struct ListPayload { }
     public struct NativeClientHandle { }
     public struct NativeCommandList { }
     public struct NativeDataHandle { }
+    public struct NativeDeviceHandle { }
+    public struct NativeDeviceManagerHandle { }
     public struct NativeManagerDataHandle { }
     public struct NodeHandleList
     {
@@ -191,6 +204,7 @@ namespace NativeLists
         public struct CNode { }
     }
     public struct ServerResourceDataArray { }
+    public struct SessionBlock { }
     public struct SeverityMap
     {
         public struct CNode { }
@@ -202,10 +216,13 @@ namespace NativeLists
     public struct StringRef { }
     public struct StructArrayBuffer { }
     public struct SubscriptionsArray { }
+    public struct TrackSourceBase { }
     public struct TwelveByteArrayBuffer { }
     public struct UpdateRequestArrayBuffer { }
     public struct ValueArray { }
     public struct VersionArrayBuffer { }
+    public struct VideoWallItems { }
+    public struct ViewPortBuffer { }
     public struct ahw { }
     public struct ai { }
     public struct aty

@@ -3,5 +3,6 @@
 
 namespace OpenVcaEngineDetector
 {
+    public struct CVcaClassInfo { }
     public struct DataBlockBsg { }
 }

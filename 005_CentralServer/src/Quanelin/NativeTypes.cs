@@ -7,4 +7,5 @@ namespace Quanelin
     public struct CControlPanelEventHandler { }
     public struct CIntervalStreamReaderHandlerWrapper { }
     public struct IManagedInvestigationPlayerHandlerWrapper { }
+    public struct Properties { }
 }

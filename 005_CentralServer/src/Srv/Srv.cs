@@ -3,7 +3,6 @@
 
 namespace Srv
 {
-    public struct CArchiveTrack { }
     public struct CChannelCapabilitiesChangedHandlerWrapper
     {
         public struct CCapabilitiesChangedNotifyAction { }
@@ -29,6 +28,18 @@ namespace Srv
         public struct CAction { }
     }
     public struct CPlayerUserData { }
+    public struct ChannelCapabilitiesHandlerList
+    {
+        public struct CManagedNotificationHandlerList { }
+    }
+    public struct ChannelNotificationsHandlerList
+    {
+        public struct CManagedNotificationHandlerList { }
+    }
+    public struct ConnectionStatusHandlerList
+    {
+        public struct CManagedNotificationHandlerList { }
+    }
     public struct IChannel { }
     public struct IControlPanel { }
     public struct IInvestigationPlayer { }

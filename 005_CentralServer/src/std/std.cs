@@ -3,14 +3,18 @@
 
 namespace std
 {
+    public struct NativeWillData { }
     public struct NodeAllocator { }
     public struct NodeIterator { }
     public struct NodeList { }
     public struct NodeTree { }
     public struct NodeTreeScope { }
     public struct OptionalCloudConnectionData { }
+    public struct OptionalWillHolder { }
     public struct TreeNode { }
     public struct ValuePair { }
     public struct _Not_a_node_tag { }
+    public struct abj { }
+    public struct acf { }
     public struct ut { }
 }

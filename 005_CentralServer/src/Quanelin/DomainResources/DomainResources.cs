@@ -1104,7 +1104,7 @@ namespace Quanelin.DomainResources
 
             // The raw type is kept in Type. Primary is true only for type 0, so any other value,
             // including unknown ones, counts as non-primary.
-            int type = track->Type;
+            int type = track->type;
             _type = (CArchiveTrack.Type)type;
             var isPrimary = (byte)(type == 0 ? 1 : 0);
             _primary = isPrimary != 0;

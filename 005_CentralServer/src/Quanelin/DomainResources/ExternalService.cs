@@ -17,7 +17,7 @@ namespace Quanelin.DomainResources
 
         private string _configuration = null;
 
-        internal unsafe void Init(CExternalServiceData* Data)
+        internal unsafe void Init(ClientSessions.CExternalServiceData* Data)
         {
             Init((CentralServer.CResourceData*)Data);
             // Type, criteria and configuration are UTF-16 string pointers at 28, 56 and 68; the

@@ -3,7 +3,12 @@
 
 namespace Srv.Export
 {
+    public struct CArchiveTrackExportSource { }
     public struct CArchiveTrackViewPort { }
+    public struct CCompositeEventEntryImagesProviderFactory
+    {
+        public struct CProviderData { }
+    }
     public struct CEventEntryExportData
     {
         public struct CAdditionalField { }
