@@ -3,7 +3,5 @@
 
 namespace CUdpVcaVideoMetaBase
 {
-    public struct CounterNative { }
-    public struct EventNative { }
     public struct ObjectNative { }
 }

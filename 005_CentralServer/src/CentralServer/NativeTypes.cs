@@ -10,11 +10,7 @@ namespace CentralServer
         public struct CSeverity { }
     }
     public struct CAccessControlData { }
-    public struct CAccessControlEntraPassConfigParameters { }
     public struct CAccessControlEventDescription { }
-    public struct CAccessControlGsfConfigParameters { }
-    public struct CAccessControlPaxtonConfigParameters { }
-    public struct CAccessControlSatelIntegraConfigParameters { }
     public struct CAccessControlSystemActionParameters { }
     public struct CArchiveStatisticData
     {
@@ -60,8 +56,6 @@ namespace CentralServer
     }
     public struct CCreatedIdentifierMapData { }
     public struct CDataSourceData { }
-    public struct CDataSourceEventParameters { }
-    public struct CDataSourceNetworkConfigData { }
     public struct CDataSourceProfileData { }
     public struct CDataSourceProfilePosConfigData
     {
@@ -77,13 +71,11 @@ namespace CentralServer
     public struct CDigitalOutputParameter { }
     public struct CErrorResponse { }
     public struct CEventActionRuleData { }
-    public struct CEventScheduleData { }
     public struct CEventScheduleItemData { }
     public struct CExecuteDeviceCommandRequestData { }
     public struct CExecuteDeviceCommandResponseData { }
     public struct CExportSnapshot { }
     public struct CExternalDatabaseData { }
-    public struct CExternalEventParameters { }
     public struct CExternalServiceActionParameter { }
     public struct CExternalServiceData { }
     public struct CExternalServiceEventData { }
@@ -146,13 +138,10 @@ namespace CentralServer
     public struct CPtzToursData { }
     public struct CQuickAccessItemData { }
     public struct CRecordingDiskCountersData { }
-    public struct CRecordingDiskStatusData { }
-    public struct CRecordingStreamStatusData { }
     public struct CRectangle { }
     public struct CRelationData { }
     public struct CRelationTypeDatas { }
     public struct CReportConfigData { }
-    public struct CReportConfigDataBase { }
     public struct CReportStatusData { }
     public struct CRequestOperationData { }
     public struct CResourceData { }
@@ -166,7 +155,6 @@ namespace CentralServer
     public struct CResourcesPermissionsData { }
     public struct CRestoreEventHandlerWrapper { }
     public struct CRunProgramData { }
-    public struct CScheduledPermissionData { }
     public struct CSequenceLayoutData { }
     public struct CServerConfigurationData { }
     public struct CServerData { }
@@ -179,16 +167,13 @@ namespace CentralServer
     public struct CServerStorageData { }
     public struct CServerStorageDirectoryData { }
     public struct CSharedChannelData { }
-    public struct CShowMessageParameters { }
     public struct CSmsData { }
     public struct CSnmpTrapParameters { }
     public struct CSoftwareCounterData { }
-    public struct CSourceData { }
     public struct CSourceItemData { }
     public struct CStartAudioOutput { }
     public struct CStatusProblem { }
     public struct CStorageDiskData { }
-    public struct CStreamNotificationData { }
     public struct CSubjectFrData { }
     public struct CSubjectLprData { }
     public struct CTagData { }

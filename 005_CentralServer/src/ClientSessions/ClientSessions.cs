@@ -20,12 +20,10 @@ namespace ClientSessions
     public struct CChannelItemData { }
     public struct CClientUnitData { }
     public struct CControlPanel { }
-    public struct CControlPanelItem { }
     public struct CControlPanelItemValue { }
     public struct CDataProviderData { }
     public struct CDataProviderResourceData { }
     public struct CDataProviderServerResourceData { }
-    public struct CDoorStatus { }
     public struct CErrorNotificationVideoWallCommandData { }
     public struct CExternalServiceData { }
     public struct CExternalServiceGroupData { }
@@ -38,26 +36,20 @@ namespace ClientSessions
         public struct CItem { }
     }
     public struct CHighlightOnMapVideoWallCommandData { }
-    public struct CIndicatorStatus { }
     public struct CLayoutData { }
     public struct CLayoutSequenceVideoWallCommandData { }
     public struct CLayoutTemplateData { }
     public struct COAuth2ClientAuthData { }
-    public struct COsdWatermark { }
     public struct CPopupObjectVideoWallCommandData { }
-    public struct CQuickAccessItem { }
     public struct CRelationData { }
     public struct CResourceData { }
-    public struct CResourceIcon { }
     public struct CSearchAccessControlCardHolderRequest { }
     public struct CSecurityAction { }
     public struct CSecurityItem { }
     public struct CSecurityItemData { }
     public struct CSecurityStatus { }
-    public struct CSecurityStatusValue { }
     public struct CServerData { }
     public struct CShowMessageCommandData { }
-    public struct CUserPasswordPolicies { }
     public struct CUserSessionStatusData { }
     public struct CUserSessionStatusResponse { }
     public struct CVcaCounterData { }

@@ -3,5 +3,4 @@
 
 namespace DataSources
 {
-    public struct CDataSourceStatus { }
 }

@@ -26,15 +26,6 @@ public struct BufferBase
     public struct CPair { }
 }
 public struct ByteSpanBys { }
-public struct CAccessControlActionParameters { }
-public struct CAccessControlAxisDoorControllerConfigParameters { }
-public struct CAccessControlDoorActionParameters { }
-public struct CAccessControlFeenicsConfigParameters { }
-public struct CAccessControlGallagherConfigParameters { }
-public struct CAccessControlGenericAdapterConfigParameters { }
-public struct CAccessControlInnerRangeConfigParameters { }
-public struct CAccessControlNedapConfigParameters { }
-public struct CAccessControlRiscoLightSysConfigParameters { }
 public struct CActionData { }
 public struct CAnalyticsStatusData { }
 public struct CArchiveExportLayout { }
@@ -42,13 +33,11 @@ public struct CArchiveSampleProviderSink { }
 public struct CArchiveTrackReaderGetMotionHeatmapRequestData { }
 public struct CAtlStringMgr { }
 public struct CAuditLogData { }
-public struct CAuthConfiguration { }
 public struct CCamioService { }
 public struct CChannelBase2 { }
 public struct CChannelDigitalInputsData { }
 public struct CClientMessage { }
 public struct CClientUpgradeResponse { }
-public struct CCloudServiceConfiguration { }
 public struct CComPortConfigData { }
 public struct CComTypeInfoHolder
 {
@@ -60,10 +49,8 @@ public struct CConnectionStatusHandlerWrapper
 }
 public struct CControlPanelActionRequest { }
 public struct CCounter { }
-public struct CCreateBookmarkParameters { }
 public struct CD2D1RectF { }
 public struct CDescription { }
-public struct CDeviceDigitalOutputStateData { }
 public struct CDeviceDigitalOutputsData { }
 public struct CDeviceHealthStatusData { }
 public struct CDewarpConfigData { }
@@ -74,7 +61,6 @@ public struct CDisplayMonitorInfo
 public struct CDoorConfigData { }
 public struct CDoorData { }
 public struct CDynamicTimeZone { }
-public struct CEventConditionData { }
 public struct CEventData { }
 public struct CEventsExportData { }
 public struct CExportSnapshotRequest { }
@@ -122,13 +108,9 @@ public struct CPosProviderSink { }
 public struct CPreset { }
 public struct CPresetArray { }
 public struct CReadTimelineResponseData { }
-public struct CRecordingGroupData { }
-public struct CRecordingProfileData { }
 public struct CRecordingProperties { }
 public struct CRecordingScheduleData { }
 public struct CRecordingScheduleItemData { }
-public struct CRecordingServerConnectionEventParameter { }
-public struct CRectF { }
 public struct CSampleViewPort { }
 public struct CSaveLayoutSequenceToVideoWallScreenRequest { }
 public struct CScheduledEventParameter { }
@@ -140,8 +122,6 @@ public struct CServer { }
 public struct CServerAuditPolicyData { }
 public struct CServerBookmarkPolicyData { }
 public struct CServerTime { }
-public struct CServerUserPoliciesData { }
-public struct CShareVideoConfiguration { }
 public struct CShareVideoResponse { }
 public struct CStopAudioOutput { }
 public struct CStorageConfigData { }
@@ -149,7 +129,6 @@ public struct CStorageDirectoryData { }
 public struct CStringFilter { }
 public struct CSubjectData { }
 public struct CSyslogServerData { }
-public struct CSystemPoliciesData { }
 public struct CTimeGroupingData { }
 public struct CTimelineProviderResponseHandler { }
 public struct CTour { }
@@ -157,7 +136,6 @@ public struct CTourRoutePoint { }
 public struct CUpdateBookmarkRequest { }
 public struct CUserCalendarData { }
 public struct CUserPermissions { }
-public struct CUserPoliciesData { }
 public struct CUserRequestResponseData { }
 public struct CVcaCounterFilter { }
 public struct CVcaCountersData { }
@@ -166,7 +144,6 @@ public struct CVcaObjectFilter { }
 public struct CVcaProviderResponse { }
 public struct CVcaProviderSink_Callback { }
 public struct CVcaReportSessionHandlerWrapper { }
-public struct CVideoWallEventParameters { }
 public struct CVideoWallScreenSubscriptionData { }
 public struct CWatchdogData { }
 public struct CapabilitiesChangedArgsRoot { }
@@ -507,7 +484,6 @@ public struct ViewPortMap
 public struct ViewPortMapHolder { }
 public struct _GUID { }
 public struct _RTL_CRITICAL_SECTION { }
-public struct _SYSTEMTIME { }
 public struct __POSITION { }
 public struct aaa { }
 public struct aab { }

@@ -3,11 +3,7 @@
 
 namespace ViewPortParameters
 {
-    public struct CDigitalPtzPosition { }
-    public struct CDigitalPtzPreset { }
     public struct CDigitalPtzPresets { }
     public struct CIntegerValue { }
-    public struct CNotificationSettings { }
-    public struct CNotificationSettings2 { }
     public struct CStringValue { }
 }

@@ -257,7 +257,7 @@ namespace Quanelin.DomainResources.ViewPortParameters
 
         internal void Fill(global::ViewPortParameters.CNotificationSettings2* d)
         {
-            d->IsDefaultAppearanceUsed = IsDefaultAppearanceUsed;
+            d->IsDefaultAppearanceUsed = (byte)(IsDefaultAppearanceUsed ? 1 : 0);
             d->X = X;
             d->Y = Y;
             d->Height = Height;
