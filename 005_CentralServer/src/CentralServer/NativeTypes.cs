@@ -144,7 +144,6 @@ namespace CentralServer
     public struct CReportConfigData { }
     public struct CReportStatusData { }
     public struct CRequestOperationData { }
-    public struct CResourceData { }
     public struct CResourceDatas { }
     public struct CResourceFolderRelationData { }
     public struct CResourceIconData { }

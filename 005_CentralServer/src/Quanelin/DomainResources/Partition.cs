@@ -15,7 +15,7 @@ namespace Quanelin.DomainResources
 		/// </summary>
 		internal unsafe void Init(ClientSessions.CSecurityItemData* Data)
 		{
-			base.Init((CResourceData*)Data);
+			base.Init((ClientSessions.CResourceData*)Data);
 			AccessControlId = Data->accessControlId;
 			if ((Data->actionsInitialized & 0x40u) != 0)
 			{

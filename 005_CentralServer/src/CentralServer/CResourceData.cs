@@ -1,0 +1,58 @@
+// Native resource record of the C++ client library (24 bytes, x86): the part every configuration
+// record starts with. CopyResourceData copies +4 to +20 and leaves +0 alone; the text at +16 is a
+// CString. The wrappers reach the same slots under several names, so those names overlap here.
+using System.Runtime.InteropServices;
+
+namespace CentralServer
+{
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
+    public unsafe struct CResourceData
+    {
+        public struct CObjectId
+        {
+            public int id;
+        }
+
+        public struct CObjectHeader
+        {
+            public int ObjectId;
+            public int ObjectVer;
+        }
+
+        public struct CVmsObjectHeader
+        {
+            public int g_nId;
+            public int g_nVersion;
+        }
+
+        public struct CName
+        {
+            public char* m_pData;
+        }
+
+        [FieldOffset(4)] public int _Id;
+        [FieldOffset(4)] public int id;
+        [FieldOffset(4)] public CObjectId objectId;
+        [FieldOffset(4)] public CObjectHeader ObjectHeader;
+        [FieldOffset(4)] public CVmsObjectHeader VmsObjectHeader;
+
+        [FieldOffset(8)] public int _ResourceVersion;
+        [FieldOffset(8)] public int iResourceVersion;
+        [FieldOffset(8)] public int resourceVersion;
+        [FieldOffset(8)] public int mVersion;
+
+        [FieldOffset(12)] public int _FolderId;
+        [FieldOffset(12)] public int dwFolderID;
+        [FieldOffset(12)] public int folerId;
+        [FieldOffset(12)] public int folder_id;
+        [FieldOffset(12)] public int g_nFolderId;
+        [FieldOffset(12)] public int FolderId;
+
+        [FieldOffset(16)] public char* _ResourceName;
+        [FieldOffset(16)] public char* sTitle;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(16)] public CName name;
+
+        [FieldOffset(20)] public RESOURCE_TYPE _ResourceType;
+    }
+}
