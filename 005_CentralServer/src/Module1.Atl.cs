@@ -233,6 +233,12 @@ internal partial class Module1
         return self;
     }
 
+    /// <summary>Assignment from another string object, as CopyResourceData calls it.</summary>
+    internal static unsafe StringRef* AssignWideString(StringRef* self, StringRef* source)
+    {
+        return AssignStringRef(self, source);
+    }
+
     internal static unsafe StringRef* ihv(StringRef* self, StringRef* source)
     {
         return AssignStringRef(self, source);

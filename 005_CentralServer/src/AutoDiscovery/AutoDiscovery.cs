@@ -9,7 +9,7 @@ namespace AutoDiscovery
     public struct CDetectedDevice { }
     public struct CDetectedDeviceArray { }
     public struct CDetectedModel { }
-    public struct CIpRangeArray
+    public partial struct CIpRangeArray
     {
         public struct CIPRange { }
     }

@@ -1,25 +1,26 @@
-// Native records of the C++ client library whose fields the managed wrappers read by name.
-// Fields follow the order of the C++ record as the wrappers read it; pointers are 4 bytes (x86).
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
 using System.Runtime.InteropServices;
 
 namespace CUdpVcaVideoMetaBase
 {
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CounterNative
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CounterNative
     {
-        public double Time;
-        public char* Name;
-        public int Value;
+        [FieldOffset(0)] public double Time;
+        [FieldOffset(8)] public char* Name;
+        [FieldOffset(12)] public int Value;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct EventNative
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct EventNative
     {
-        public double Time;
-        public char* Type;
-        public char* RuleName;
-        public char* Zones;
-        public char* ObjectClasses;
-        public char* Description;
+        [FieldOffset(0)] public double Time;
+        [FieldOffset(8)] public char* Type;
+        [FieldOffset(12)] public char* RuleName;
+        [FieldOffset(16)] public char* Zones;
+        [FieldOffset(20)] public char* ObjectClasses;
+        [FieldOffset(24)] public char* Description;
     }
 }

@@ -80,19 +80,4 @@ namespace CentralServer
         Scheduled = (int)CSObjectTypes.ScheduledPermission,
         ControlPanelItem = (int)CSObjectTypes.ControlPanelItem,
     }
-
-    /// <summary>Resource type code of a native resource record; values follow ResourceType.</summary>
-    public enum RESOURCE_TYPE
-    {
-    }
-
-    /// <summary>Installation package code; values follow InstallationPackages.</summary>
-    public enum InstallationPackageType
-    {
-    }
-
-    /// <summary>System configuration flags of the native policies record; values follow SystemConfigurationFlags.</summary>
-    public enum SystemConfigFlags
-    {
-    }
 }

@@ -1,81 +1,245 @@
-// Native records of the C++ client library whose fields the managed wrappers read by name.
-// Fields follow the order of the C++ record as the wrappers read it; pointers are 4 bytes (x86).
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
 using System.Runtime.InteropServices;
 
 namespace ClientSessions
 {
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CControlPanelItem
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CAccessControlData
     {
-        public int m_Id;
-        public int m_PanelId;
-        public char* m_szItemId;
-        public char* m_szTitle;
-        public int m_ItemTYpe;
-        public char* m_szIconData;
-        public int m_Index;
+        [FieldOffset(0)] public int m_Flags;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CDoorStatus
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CAccessControlEventData
     {
-        public int doorId;
-        public int lockState;
-        public int openState;
-        public int alertMask;
-        public double date;
+        [FieldOffset(0)] public int ResourceId;
+        [FieldOffset(4)] public char* ResourceTitle;
+        [FieldOffset(8)] public char* Description;
+        [FieldOffset(16)] public double Time;
+        [FieldOffset(24)] public double ReceivedTime;
+        [FieldOffset(32)] public char* CardId;
+        [FieldOffset(36)] public char* CardHolderId;
+        [FieldOffset(40)] public char* CardHolderName;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CIndicatorStatus
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CBookmarkCommentData
     {
-        public int m_IndicatorId;
-        public int m_State;
-        public char* m_szStateTitle;
-        public double m_Time;
-        public int m_Color;
-        public int m_Connected;
+        [FieldOffset(0)] public char* Description;
+        [FieldOffset(8)] public double Created;
+        [FieldOffset(16)] public int UserId;
+        [FieldOffset(20)] public char* UserName;
+        [FieldOffset(24)] public int Type;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct COsdWatermark
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CBookmarkData
     {
-        public int m_Id;
-        public char* m_szText;
+        [FieldOffset(0)] public long Id;
+        [FieldOffset(8)] public int ChannelId;
+        [FieldOffset(12)] public char* Title;
+        [FieldOffset(16)] public char* Description;
+        [FieldOffset(24)] public double DateFrom;
+        [FieldOffset(32)] public double DateTo;
+        [FieldOffset(40)] public double DateCreated;
+        [FieldOffset(48)] public double DateUpdated;
+        [FieldOffset(56)] public int Color;
+        [FieldOffset(60)] public int Severity;
+        [FieldOffset(64)] public int State;
+        [FieldOffset(68)] public int UserId;
+        [FieldOffset(72)] public char* UserName;
+        [FieldOffset(80)] public long Version;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CQuickAccessItem
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanel
     {
-        public int m_Id;
-        public int m_ResourceId;
-        public char* m_szQuickAccessId;
+        [FieldOffset(0)] public int m_ServerId;
+        [FieldOffset(4)] public int m_SharingMode;
+        [FieldOffset(8)] public int m_Type;
+        [FieldOffset(12)] public char* m_szUiData;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CResourceIcon
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanelItem
     {
-        public int m_Id;
-        public char* m_szIconData;
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public int m_PanelId;
+        [FieldOffset(8)] public char* m_szItemId;
+        [FieldOffset(12)] public char* m_szTitle;
+        [FieldOffset(16)] public int m_ItemTYpe;
+        [FieldOffset(20)] public char* m_szIconData;
+        [FieldOffset(24)] public int m_Index;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CSecurityStatusValue
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanelItemValue
     {
-        public int m_AccessControleItem;
-        public double m_UpdateTime;
-        public ulong m_StatusBits;
-        public int m_Color;
+        [FieldOffset(0)] public char* itemId;
+        [FieldOffset(4)] public int Class;
+        [FieldOffset(8)] public char* measurmentUnit;
+        [FieldOffset(16)] public double timestampAsDouble;
+        [FieldOffset(24)] public int colorAsInt;
+        [FieldOffset(28)] public int type;
+        [FieldOffset(32)] public long valueAsInt64;
+        [FieldOffset(40)] public double valueAsDouble;
+        [FieldOffset(48)] public char* valueAsStringPtr;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CUserPasswordPolicies
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CDoorStatus
     {
-        public int MinPasswordLength1;
-        public int MinDigitsInPassword;
-        public int MinSymbolsInPassword;
-        public int MinUpperCaseInPassword;
-        public int MinLowerCaseInPassword;
-        public int Policies;
+        [FieldOffset(0)] public int doorId;
+        [FieldOffset(4)] public int lockState;
+        [FieldOffset(8)] public int openState;
+        [FieldOffset(12)] public int alertMask;
+        [FieldOffset(16)] public double date;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CHighlightOnMapVideoWallCommandData
+    {
+        [FieldOffset(0)] public int ObjectId;
+        [FieldOffset(4)] public int MapId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CIndicatorStatus
+    {
+        [FieldOffset(0)] public int m_IndicatorId;
+        [FieldOffset(4)] public int m_State;
+        [FieldOffset(8)] public char* m_szStateTitle;
+        [FieldOffset(16)] public double m_Time;
+        [FieldOffset(24)] public int m_Color;
+        [FieldOffset(28)] public int m_Connected;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CLayoutData
+    {
+        [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public int Columns;
+        [FieldOffset(28)] public int Rows;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CLayoutTemplateData
+    {
+        [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public int Columns;
+        [FieldOffset(28)] public int Rows;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct COsdWatermark
+    {
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public char* m_szText;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CPopupObjectVideoWallCommandData
+    {
+        [FieldOffset(0)] public int ObjectId;
+        [FieldOffset(4)] public int ResourceType;
+        [FieldOffset(8)] public double Time;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CQuickAccessItem
+    {
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public int m_ResourceId;
+        [FieldOffset(8)] public char* m_szQuickAccessId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CRelationData
+    {
+        [FieldOffset(0)] public int ID;
+        [FieldOffset(4)] public int ParentId;
+        [FieldOffset(8)] public int ChildId;
+        [FieldOffset(12)] public int Version;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CResourceIcon
+    {
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public char* m_szIconData;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSecurityItem
+    {
+        [FieldOffset(4)] public int m_Id;
+        [FieldOffset(24)] public int m_AccessControlId;
+        [FieldOffset(28)] public int m_SharingMode;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSecurityItemData
+    {
+        [FieldOffset(0)] public int accessControlId;
+        [FieldOffset(4)] public uint actionsInitialized;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSecurityStatusValue
+    {
+        [FieldOffset(0)] public int m_AccessControleItem;
+        [FieldOffset(8)] public double m_UpdateTime;
+        [FieldOffset(16)] public ulong m_StatusBits;
+        [FieldOffset(24)] public int m_Color;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CShowMessageCommandData
+    {
+        [FieldOffset(0)] public char* Message;
+        [FieldOffset(4)] public int ChannelPaneId1;
+        [FieldOffset(8)] public int AudioId;
+        [FieldOffset(12)] public int RequestId;
+        [FieldOffset(16)] public int RequestTimeoutSeconds;
+        [FieldOffset(24)] public double EventTime;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CUserPasswordPolicies
+    {
+        [FieldOffset(0)] public int MinPasswordLength1;
+        [FieldOffset(4)] public int MinDigitsInPassword;
+        [FieldOffset(8)] public int MinSymbolsInPassword;
+        [FieldOffset(12)] public int MinUpperCaseInPassword;
+        [FieldOffset(16)] public int MinLowerCaseInPassword;
+        [FieldOffset(20)] public int Policies;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CVideoWallCommandData
+    {
+        [FieldOffset(0)] public int VideoWallId;
+        [FieldOffset(4)] public int ScreenId;
+        [FieldOffset(8)] public char* Initiator;
+        [FieldOffset(12)] public int Flags;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CVideoWallData
+    {
+        [FieldOffset(0)] public int RowCount;
+        [FieldOffset(4)] public int ColumnCount;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CViewPortVideoWallCommandData
+    {
+        [FieldOffset(0)] public int ViewPortIndex;
     }
 }

@@ -1,12 +1,13 @@
-// Native records of the C++ client library whose fields the managed wrappers read by name.
-// Fields follow the order of the C++ record as the wrappers read it; pointers are 4 bytes (x86).
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
 using System.Runtime.InteropServices;
 
 namespace DataSources
 {
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CDataSourceStatus
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CDataSourceStatus
     {
-        public double dtLastDataReceivingTime;
+        [FieldOffset(0)] public double dtLastDataReceivingTime;
     }
 }

@@ -6,6 +6,5 @@ namespace EventActionParameters
     public struct CModbusClientActionParameters { }
     public struct CModbusClientEventParameters { }
     public struct CMqttClientActionParameters { }
-    public struct CMqttClientEventParameters { }
     public struct CSmsMessageReceivedEventParameters { }
 }

@@ -3,7 +3,7 @@
 
 namespace ExternalServiceData
 {
-    public struct CReportRequest
+    public partial struct CReportRequest
     {
         public struct CItem { }
     }

@@ -5,6 +5,5 @@ namespace Installation
 {
     public struct CInstallationTaskRequest { }
     public struct CProductVersion { }
-    public struct CServerStatusData { }
     public struct CStatusData { }
 }

@@ -3,10 +3,9 @@
 
 namespace LicenseHelpers
 {
-    public struct CSimpleLicenseData
+    public partial struct CSimpleLicenseData
     {
         public struct CExtensionV2 { }
         public struct CExtensionV3 { }
-        public struct LicenseGroup { }
     }
 }

@@ -1,246 +1,399 @@
-// Native records of the C++ client library whose fields the managed wrappers read by name.
-// Fields follow the order of the C++ record as the wrappers read it; pointers are 4 bytes (x86).
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlActionParameters
-{
-    public int Code;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlAxisDoorControllerConfigParameters
-{
-    public int SyncIntervalInSeconds;
-    public bool SecureConnection;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlDoorActionParameters
-{
-    public int code;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlFeenicsConfigParameters
-{
-    public char* Instance;
-    public char* BaseEndpoint;
-    public int IncludeChildren;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlGallagherConfigParameters
-{
-    public char* ApiKey;
-    public char* actionConfigJson;
-    public int IntegrationLicense;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlGenericAdapterConfigParameters
-{
-    public bool Secure;
-    public int TempUnlockSeconds;
-    public int ConnectionTimeoutSeconds;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlInnerRangeConfigParameters
-{
-    public char* ApiKey;
-    public char* PathPrefix;
-    public byte Secure;
-    public int TempUnlockSeconds;
-    public int ConnectionTimeoutSeconds;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlNedapConfigParameters
-{
-    public int SoapPort;
-    public int SearchPageSize;
-    public int CommandTimeoutInSeconds;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAccessControlRiscoLightSysConfigParameters
-{
-    public char* RemoteAccessCode;
-    public char* RemoteId;
-    public int CommandTimeoutInSeconds;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CAuthConfiguration
-{
-    public int bEnabled;
-    public int tmTokenExpiration;
-    public int tmCodeExpiration;
-    public int tmNextCodeInterval;
-    public int bSkipForLocalAddress;
-    public char* szSubjectTemplate;
-    public char* szBodyTemplate;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CCloudServiceConfiguration
-{
-    public char* szApiKey;
-    public char* szApiSecretKey;
-    public char* szUserData;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CCreateBookmarkParameters
-{
-    public char* m_pstrTitle;
-    public char* m_pstrDescription;
-    public int m_nRequestTimeout;
-    public int m_nFlags;
-    public int m_nSeverity;
-    public int m_nTimeOffest;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CDeviceDigitalOutputStateData
-{
-    public char* id;
-    public CentralServer.DeviceDigitalOutputState.States state;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CEventConditionData
-{
-    public int ServerId;
-    public int DefaultState;
-    public int SaveState;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CRecordingGroupData
-{
-    public char* Title;
-    public int FolderID;
-    public int ResourceVersion;
-    public int RecordingProfileId;
-    public int ScheduleId;
-    public int PrerecordingTime;
-    public double MaxDuration;
-    public double MaxAmount;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CRecordingProfileData
-{
-    public char* Title;
-    public int FolderID;
-    public int ResourceVersion;
-    public int VideoRecording;
-    public double VideoFrameLimit;
-    public double AlertVideoFrameLimit;
-    public int AudioRecording;
-    public int AudioRecordingFlags;
-    public int VideoMotionRecording;
-    public int EventRecording;
-    public int VideoMetaRecording;
-    public int PostAlertInterval;
-    public int AlertOnMotion;
-}
-
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CRecordingServerConnectionEventParameter
-{
-    public int OnConnect;
-}
-
-/// <summary>Left, Top, Width and Height name the same slots as left, top, right and bottom.</summary>
 [StructLayout(LayoutKind.Explicit)]
-public unsafe struct CRectF
+public unsafe partial struct CAccessControlActionParameters
+{
+    [FieldOffset(0)] public int Code;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlAxisDoorControllerConfigParameters
+{
+    [FieldOffset(0)] public int SyncIntervalInSeconds;
+    [FieldOffset(4)] public bool SecureConnection;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlDoorActionParameters
+{
+    [FieldOffset(0)] public int code;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlFeenicsConfigParameters
+{
+    [FieldOffset(0)] public char* Instance;
+    [FieldOffset(4)] public char* BaseEndpoint;
+    [FieldOffset(8)] public int IncludeChildren;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlGallagherConfigParameters
+{
+    [FieldOffset(0)] public char* ApiKey;
+    [FieldOffset(4)] public char* actionConfigJson;
+    [FieldOffset(8)] public int IntegrationLicense;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlGenericAdapterConfigParameters
+{
+    [FieldOffset(0)] public bool Secure;
+    [FieldOffset(4)] public int TempUnlockSeconds;
+    [FieldOffset(8)] public int ConnectionTimeoutSeconds;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlInnerRangeConfigParameters
+{
+    [FieldOffset(0)] public char* ApiKey;
+    [FieldOffset(4)] public char* PathPrefix;
+    [FieldOffset(8)] public byte Secure;
+    [FieldOffset(12)] public int TempUnlockSeconds;
+    [FieldOffset(16)] public int ConnectionTimeoutSeconds;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlNedapConfigParameters
+{
+    [FieldOffset(0)] public int SoapPort;
+    [FieldOffset(4)] public int SearchPageSize;
+    [FieldOffset(8)] public int CommandTimeoutInSeconds;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAccessControlRiscoLightSysConfigParameters
+{
+    [FieldOffset(0)] public char* RemoteAccessCode;
+    [FieldOffset(4)] public char* RemoteId;
+    [FieldOffset(8)] public int CommandTimeoutInSeconds;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CAuthConfiguration
+{
+    [FieldOffset(0)] public int bEnabled;
+    [FieldOffset(4)] public int tmTokenExpiration;
+    [FieldOffset(8)] public int tmCodeExpiration;
+    [FieldOffset(12)] public int tmNextCodeInterval;
+    [FieldOffset(16)] public int bSkipForLocalAddress;
+    [FieldOffset(20)] public char* szSubjectTemplate;
+    [FieldOffset(24)] public char* szBodyTemplate;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CCloudServiceConfiguration
+{
+    [FieldOffset(0)] public char* szApiKey;
+    [FieldOffset(4)] public char* szApiSecretKey;
+    [FieldOffset(8)] public char* szUserData;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CCreateBookmarkParameters
+{
+    [FieldOffset(0)] public char* m_pstrTitle;
+    [FieldOffset(4)] public char* m_pstrDescription;
+    [FieldOffset(8)] public int m_nRequestTimeout;
+    [FieldOffset(12)] public int m_nFlags;
+    [FieldOffset(16)] public int m_nSeverity;
+    [FieldOffset(20)] public int m_nTimeOffest;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CD2D1RectF
+{
+    [FieldOffset(0)] public float left;
+    [FieldOffset(4)] public float top;
+    [FieldOffset(8)] public float right;
+    [FieldOffset(12)] public float bottom;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CDeviceHealthStatusData
+{
+    [FieldOffset(0)] public int nConfigurationUpdateResult;
+    [FieldOffset(4)] public int nResourceId;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CEventConditionData
+{
+    [FieldOffset(4)] public int Id;
+    [FieldOffset(24)] public int ServerId;
+    [FieldOffset(28)] public int DefaultState;
+    [FieldOffset(32)] public int SaveState;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CIdentifierTitlePairData
+{
+    [FieldOffset(0)] public int id;
+    [FieldOffset(4)] public char* title;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CMapData
+{
+    [FieldOffset(4)] public int id;
+    [FieldOffset(8)] public int mVersion;
+    [FieldOffset(12)] public int folder_id;
+    [FieldOffset(16)] public char* name;
+    [FieldOffset(24)] public int bkimageId;
+    [FieldOffset(28)] public char* ui_data;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CMapItemData
+{
+    [FieldOffset(4)] public int id;
+    [FieldOffset(8)] public int resourceId;
+    [FieldOffset(12)] public int type;
+    [FieldOffset(16)] public int trackable;
+    [FieldOffset(20)] public int linkedResourceId;
+    [FieldOffset(24)] public int linkedResourceId2;
+    [FieldOffset(28)] public char* ui_data;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CNetworkData
+{
+    [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+    [FieldOffset(12)] public int FolderId;
+    [FieldOffset(16)] public char* Title;
+    [FieldOffset(24)] public int CertId;
+    [FieldOffset(28)] public char* PublicIp;
+    [FieldOffset(32)] public char* LocalMask;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CRecordingGroupData
+{
+    [FieldOffset(4)] public int RecordingGroupId;
+    [FieldOffset(8)] public int ResourceVersion;
+    [FieldOffset(12)] public int FolderID;
+    [FieldOffset(16)] public char* Title;
+    [FieldOffset(48)] public int RecordingProfileId;
+    [FieldOffset(52)] public int ScheduleId;
+    [FieldOffset(56)] public int PrerecordingTime;
+    [FieldOffset(64)] public double MaxDuration;
+    [FieldOffset(72)] public double MaxAmount;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CRecordingProfileData
+{
+    [FieldOffset(4)] public int RecordingProfId;
+    [FieldOffset(8)] public int ResourceVersion;
+    [FieldOffset(12)] public int FolderID;
+    [FieldOffset(16)] public char* Title;
+    [FieldOffset(24)] public int VideoRecording;
+    [FieldOffset(32)] public double VideoFrameLimit;
+    [FieldOffset(40)] public double AlertVideoFrameLimit;
+    [FieldOffset(48)] public int AudioRecording;
+    [FieldOffset(52)] public int AudioRecordingFlags;
+    [FieldOffset(56)] public int VideoMotionRecording;
+    [FieldOffset(60)] public int EventRecording;
+    [FieldOffset(64)] public int VideoMetaRecording;
+    [FieldOffset(68)] public int PostAlertInterval;
+    [FieldOffset(72)] public int AlertOnMotion;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CRecordingScheduleData
+{
+    [FieldOffset(4)] public int id;
+    [FieldOffset(8)] public int mVersion;
+    [FieldOffset(12)] public int folder_id;
+    [FieldOffset(16)] public char* name;
+    [FieldOffset(24)] public int UserCalendarId;
+    [FieldOffset(28)] public int ServerRule;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CRecordingScheduleItemData
+{
+    [FieldOffset(0)] public int id;
+    [FieldOffset(4)] public int resourceId;
+    [FieldOffset(8)] public int time;
+    [FieldOffset(12)] public int recordingProfileResourceId;
+    [FieldOffset(16)] public int type;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CRecordingServerConnectionEventParameter
+{
+    [FieldOffset(0)] public int OnConnect;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CRectF
 {
     [FieldOffset(0)] public double left;
-    [FieldOffset(0)] public double Left;
     [FieldOffset(8)] public double top;
-    [FieldOffset(8)] public double Top;
     [FieldOffset(16)] public double right;
-    [FieldOffset(16)] public double Width;
     [FieldOffset(24)] public double bottom;
-    [FieldOffset(24)] public double Height;
+    [FieldOffset(32)] public double Left;
+    [FieldOffset(40)] public double Top;
+    [FieldOffset(48)] public double Width;
+    [FieldOffset(56)] public double Height;
 }
 
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CServerUserPoliciesData
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CServer
 {
-    public uint minPasswordLength;
-    public uint minDigitsInPassword;
-    public uint minSymbolsInPassword;
-    public uint minUppercaseLettersInPassword;
-    public uint minLowercaseLettersInPassword;
-    public uint minDaysBetweenPasswordChange;
-    public uint passwordExpirationPeriod;
-    public uint daysBeforePasswordExpirationWarning;
-    public uint numberPreviousPasswordsToRemember;
-    public uint maxLoginRetriesBeforeLockingOutAccount;
-    public uint accountLockTime;
-    public uint numberOfMultipleLogins;
-    public uint userSecurityManagementConfigFlags;
+    public unsafe struct CSyslogServer
+    {
+        public int nMode;
+        public int nProtocol;
+        public int nPort;
+        public int nFormat;
+        public char* Host;
+    }
+
+    public unsafe struct CMDnsServer
+    {
+        public tServerConfigurationMode nMode;
+    }
+
+    [FieldOffset(0)] public char* ip;
+    [FieldOffset(4)] public int nPasswordSize;
+    [FieldOffset(8)] public CentralServer.CPassword password;
+    [FieldOffset(16)] public tServerSyncMode eSyncMode;
+    [FieldOffset(20)] public int nFailoverClusterId;
+    [FieldOffset(24)] public int nFailoverServerId;
+    [FieldOffset(28)] public int nFailoverTimeout;
+    [FieldOffset(32)] public int nFailoverRecoveryTimeout;
+    [FieldOffset(36)] public int bFailoverAutoRecovery;
+    [FieldOffset(40)] public int nFailoverSafeLoadTimeout;
+    [FieldOffset(44)] public int bIsWatchdogEnabled;
+    [FieldOffset(48)] public int nWatchdogGraceInterval;
+    [FieldOffset(52)] public int nWatchdogRebootInterval;
+    [FieldOffset(56)] public int nWatchdogRebootFailureCount;
+    [FieldOffset(60)] public int bIsWatchdogPeriodicRestartEnabled;
+    [FieldOffset(64)] public int bIsWatchdogTimeIntervalEnabled;
+    [FieldOffset(72)] public double dWatchdogPeriodicRestartPeriod;
+    [FieldOffset(80)] public double dWatchdogMaintenanceRestartFromTime;
+    [FieldOffset(88)] public double dWatchdogMaintenanceRestartToTime;
+    [FieldOffset(96)] public int bIsWatchdogUsedCommitedBytesRatioThresholdEnabled;
+    [FieldOffset(104)] public double dWatchdogUsedCommitedBytesRatioThreshold;
+    [FieldOffset(112)] public int bIsWatchdogProcessPrivateBytesRatioThresholdEnabled;
+    [FieldOffset(120)] public double dWatchdogProcessPrivateBytesRatioThreshold;
+    [FieldOffset(128)] public int bIsWatchdogPoolNonpagedMemoryThresholdEnabled;
+    [FieldOffset(136)] public double dWatchdogPoolNonpagedMBytesThreshold;
+    [FieldOffset(144)] public int bIsWatchdogProcessVirtualMemoryThresholdEnabled;
+    [FieldOffset(152)] public double dWatchdogProcessVirtualMBytesThreshold;
+    [FieldOffset(160)] public int nWatchdogMaintenanceRestartDayOfWeek;
+    [FieldOffset(164)] public char* Host;
+    [FieldOffset(168)] public tServerRoles eRoles;
+    [FieldOffset(172)] public int nIsStorageInitialized;
+    [FieldOffset(176)] public double dMaximalDuration;
+    [FieldOffset(184)] public int nIsEraserTimeIntervalAvailable;
+    [FieldOffset(192)] public double dEraserTimeIntervalFromTime;
+    [FieldOffset(200)] public double dEraserTimeIntervalToTime;
+    [FieldOffset(208)] public int nFallbackStorageActivationTimeout;
+    [FieldOffset(212)] public int nWritableDirectoryUnavailabilityTimeout;
+    [FieldOffset(216)] public tNTPServerConfigMode nNTPServerConfigurationMode;
+    [FieldOffset(220)] public char* NTPServer;
+    [FieldOffset(224)] public int nUpdateNTPServerInterval;
+    [FieldOffset(228)] public int nVAHistoryDatabaseId;
+    [FieldOffset(232)] public _GUID VideoSharingGuid;
+    [FieldOffset(248)] public CServer.CSyslogServer SyslogServer;
+    [FieldOffset(268)] public CServer.CMDnsServer MDnsServer;
 }
 
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CShareVideoConfiguration
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CServerAuditPolicyData
 {
-    public int _Mode;
-    public char* _pServiceUrl;
-    public char* _pConfigJson;
-    public int _SessionExpirationTimeSeconds;
-    public int _CodeExpirationTimeSeconds;
-    public int _NextCodeIntervalSeconds;
-    public int _MailServerId;
-    public int _Flags;
-    public int _MaxSharingTimeMinutes;
-    public int _MaxClipDurationSeconds;
-    public char* _pCodeSubjectTemplate;
-    public char* _pCodeBodyTemplate;
-    public char* _pLinkSubjectTemplate;
-    public char* _pLinkBodyTemplate;
-    public int _Gateway;
+    [FieldOffset(0)] public int MaxRecordsToHold;
+    [FieldOffset(4)] public int MaxDaysToHold;
 }
 
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CSystemPoliciesData
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CServerUserPoliciesData
 {
-    public uint bAllowArchiveDeletion;
-    public uint tmRecentArchiveInvisTime;
-    public uint tmDetailedArchiveAuditInterval;
-    public uint eEncryptionCipher;
-    public uint eCloudPushNotificationFlags;
-    public uint eSystemConfigurationFlags;
+    [FieldOffset(0)] public uint minPasswordLength;
+    [FieldOffset(4)] public uint minDigitsInPassword;
+    [FieldOffset(8)] public uint minSymbolsInPassword;
+    [FieldOffset(12)] public uint minUppercaseLettersInPassword;
+    [FieldOffset(16)] public uint minLowercaseLettersInPassword;
+    [FieldOffset(20)] public uint minDaysBetweenPasswordChange;
+    [FieldOffset(24)] public uint passwordExpirationPeriod;
+    [FieldOffset(28)] public uint daysBeforePasswordExpirationWarning;
+    [FieldOffset(32)] public uint numberPreviousPasswordsToRemember;
+    [FieldOffset(36)] public uint maxLoginRetriesBeforeLockingOutAccount;
+    [FieldOffset(40)] public uint accountLockTime;
+    [FieldOffset(44)] public uint numberOfMultipleLogins;
+    [FieldOffset(48)] public uint userSecurityManagementConfigFlags;
 }
 
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CUserPoliciesData
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CShareVideoConfiguration
 {
-    public int NumberOfMultipleLogins;
+    [FieldOffset(0)] public int _Mode;
+    [FieldOffset(4)] public char* _pServiceUrl;
+    [FieldOffset(8)] public char* _pConfigJson;
+    [FieldOffset(12)] public int _SessionExpirationTimeSeconds;
+    [FieldOffset(16)] public int _CodeExpirationTimeSeconds;
+    [FieldOffset(20)] public int _NextCodeIntervalSeconds;
+    [FieldOffset(28)] public int _MailServerId;
+    [FieldOffset(32)] public int _Flags;
+    [FieldOffset(36)] public char* _pCodeSubjectTemplate;
+    [FieldOffset(40)] public char* _pCodeBodyTemplate;
+    [FieldOffset(44)] public char* _pLinkSubjectTemplate;
+    [FieldOffset(48)] public char* _pLinkBodyTemplate;
+    [FieldOffset(52)] public int _MaxSharingTimeMinutes;
+    [FieldOffset(56)] public int _MaxClipDurationSeconds;
+    [FieldOffset(24)] public int _Gateway;
 }
 
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct CVideoWallEventParameters
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CSystemPoliciesData
 {
-    public int ScreenId;
-    public int ViewportId;
-    public int ObjectId;
-    public int Mode;
+    [FieldOffset(0)] public uint bAllowArchiveDeletion;
+    [FieldOffset(4)] public uint tmRecentArchiveInvisTime;
+    [FieldOffset(8)] public uint tmDetailedArchiveAuditInterval;
+    [FieldOffset(12)] public uint eEncryptionCipher;
+    [FieldOffset(16)] public uint eCloudPushNotificationFlags;
+    [FieldOffset(20)] public uint eSystemConfigurationFlags;
 }
 
-[StructLayout(LayoutKind.Sequential)]
-public unsafe struct _SYSTEMTIME
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CUserCalendarData
 {
-    public ushort wYear;
-    public ushort wMonth;
-    public ushort wDay;
-    public ushort wDayOfWeek;
-    public ushort wHour;
-    public ushort wMinute;
-    public ushort wSecond;
-    public ushort wMilliseconds;
+    [FieldOffset(4)] public int id;
+    [FieldOffset(8)] public int mVersion;
+    [FieldOffset(12)] public int folder_id;
+    [FieldOffset(16)] public char* name;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CUserPoliciesData
+{
+    [FieldOffset(0)] public int NumberOfMultipleLogins;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CVideoWallEventParameters
+{
+    [FieldOffset(0)] public int ScreenId;
+    [FieldOffset(4)] public int ViewportId;
+    [FieldOffset(8)] public int ObjectId;
+    [FieldOffset(12)] public int Mode;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct _SYSTEMTIME
+{
+    [FieldOffset(0)] public ushort wYear;
+    [FieldOffset(2)] public ushort wMonth;
+    [FieldOffset(4)] public ushort wDay;
+    [FieldOffset(6)] public ushort wDayOfWeek;
+    [FieldOffset(8)] public ushort wHour;
+    [FieldOffset(10)] public ushort wMinute;
+    [FieldOffset(12)] public ushort wSecond;
+    [FieldOffset(14)] public ushort wMilliseconds;
 }

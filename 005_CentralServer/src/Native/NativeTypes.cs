@@ -20,13 +20,12 @@ public struct BinaryDataNativeStruct { }
 public struct BookmarkEntryArray { }
 public struct BookmarkEscalationRuleStruct { }
 public struct BookmarkReaderHandle { }
-public struct BufferBase
+public partial struct BufferBase
 {
     public struct CNode { }
     public struct CPair { }
 }
 public struct ByteSpanBys { }
-public struct CActionData { }
 public struct CAnalyticsStatusData { }
 public struct CArchiveExportLayout { }
 public struct CArchiveSampleProviderSink { }
@@ -39,29 +38,26 @@ public struct CChannelDigitalInputsData { }
 public struct CClientMessage { }
 public struct CClientUpgradeResponse { }
 public struct CComPortConfigData { }
-public struct CComTypeInfoHolder
+public partial struct CComTypeInfoHolder
 {
     public struct stringdispid { }
 }
-public struct CConnectionStatusHandlerWrapper
+public partial struct CConnectionStatusHandlerWrapper
 {
     public struct CNotifyAction { }
 }
 public struct CControlPanelActionRequest { }
 public struct CCounter { }
-public struct CD2D1RectF { }
 public struct CDescription { }
 public struct CDeviceDigitalOutputsData { }
-public struct CDeviceHealthStatusData { }
 public struct CDewarpConfigData { }
-public struct CDisplayMonitorInfo
+public partial struct CDisplayMonitorInfo
 {
     public struct CItem { }
 }
 public struct CDoorConfigData { }
 public struct CDoorData { }
 public struct CDynamicTimeZone { }
-public struct CEventData { }
 public struct CEventsExportData { }
 public struct CExportSnapshotRequest { }
 public struct CExtenalServiceReportSessionHandlerWrapper { }
@@ -70,7 +66,6 @@ public struct CGenericRTMPConfigData { }
 public struct CGetNotificationMethodsResponse { }
 public struct CHandle { }
 public struct CHeatmapProviderResponseHandler { }
-public struct CIdentifierTitlePairData { }
 public struct CIndicatorConfigData { }
 public struct CIndicatorData { }
 public struct CIndicatorStatesData { }
@@ -80,25 +75,21 @@ public struct CIpAddress { }
 public struct CItem { }
 public struct CMacAddress { }
 public struct CMailData { }
-public struct CMailServerData { }
 public struct CManageArchiveHandlerWrapper { }
 public struct CManageArchiveResponse { }
-public struct CMapData { }
-public struct CMapItemData { }
 public struct CModbusClientData { }
 public struct CMotionDetectorData { }
 public struct CMutex { }
 public struct CNativeConnectionEventHandler { }
 public struct CNetworkAdapterInformation { }
 public struct CNetworkAdapterInformationList { }
-public struct CNetworkData { }
 public struct CNilStringData { }
 public struct CNtpServerData { }
 public struct COpcClientActionParameters { }
 public struct COpcServerItemNode { }
 public struct COrionParameters { }
 public struct CPermissionSet { }
-public struct CPosDataParser
+public partial struct CPosDataParser
 {
     public struct CDbValue { }
     public struct CItem { }
@@ -109,8 +100,6 @@ public struct CPreset { }
 public struct CPresetArray { }
 public struct CReadTimelineResponseData { }
 public struct CRecordingProperties { }
-public struct CRecordingScheduleData { }
-public struct CRecordingScheduleItemData { }
 public struct CSampleViewPort { }
 public struct CSaveLayoutSequenceToVideoWallScreenRequest { }
 public struct CScheduledEventParameter { }
@@ -118,8 +107,6 @@ public struct CSecurityActionParameter { }
 public struct CSecurityOutput { }
 public struct CSecurityPartition { }
 public struct CSecurityZone { }
-public struct CServer { }
-public struct CServerAuditPolicyData { }
 public struct CServerBookmarkPolicyData { }
 public struct CServerTime { }
 public struct CShareVideoResponse { }
@@ -134,7 +121,6 @@ public struct CTimelineProviderResponseHandler { }
 public struct CTour { }
 public struct CTourRoutePoint { }
 public struct CUpdateBookmarkRequest { }
-public struct CUserCalendarData { }
 public struct CUserPermissions { }
 public struct CUserRequestResponseData { }
 public struct CVcaCounterFilter { }
@@ -166,7 +152,7 @@ public struct ConfigVariantData2 { }
 public struct ConnectionHolder { }
 public struct ConnectionImpl { }
 public struct ConnectionStatusHandlerRoot { }
-public struct ConnectionStatusNodeList
+public partial struct ConnectionStatusNodeList
 {
     public struct CNode { }
 }
@@ -175,12 +161,12 @@ public struct ControlPanelItemHolder { }
 public struct ControlPanelItemStruct { }
 public struct ControlPanelStruct { }
 public struct CounterList { }
-public struct CounterNodeList
+public partial struct CounterNodeList
 {
     public struct CNode { }
 }
 public struct CounterOptionHolder { }
-public struct CriteriaSet
+public partial struct CriteriaSet
 {
     public struct CPair { }
 }
@@ -225,14 +211,14 @@ public struct DirectoryKeyVariantData { }
 public struct DispatchHost { }
 public struct DisposableBuffer { }
 public struct DomainStatusHandle { }
-public struct DoubleMap
+public partial struct DoubleMap
 {
     public struct CNode { }
 }
 public struct ElementBuffer20 { }
 public struct ElementBuffer280 { }
 public struct ElementBuffer8 { }
-public struct EntryMap
+public partial struct EntryMap
 {
     public struct CNode { }
 }
@@ -245,7 +231,7 @@ public struct EventEntryArray { }
 public struct EventEntryHeader { }
 public struct EventHandlerHandle { }
 public struct EventNativeStruct { }
-public struct EventNodeList
+public partial struct EventNodeList
 {
     public struct CNode { }
 }
@@ -276,11 +262,11 @@ public struct HRGN__ { }
 public struct HRSRC__ { }
 public struct HWND__ { }
 public struct HashTable { }
-public struct HashTable3
+public partial struct HashTable3
 {
     public struct CNode { }
 }
-public struct HashedPointerMap
+public partial struct HashedPointerMap
 {
     public struct CNode { }
     public struct CPair { }
@@ -301,7 +287,7 @@ public struct IDomain { }
 public struct IDomains { }
 public struct IEventEntryImagesData { }
 public struct IEventEntryImagesProvider { }
-public struct IExportManagerSite
+public partial struct IExportManagerSite
 {
     public struct CItemsUpdatedEventArgs { }
 }
@@ -340,17 +326,17 @@ public struct NativeStorageData { }
 public struct NativeVariantData { }
 public struct NetworkBuffer { }
 public struct NetworkVariantData { }
-public struct NodeList2
+public partial struct NodeList2
 {
     public struct CNode { }
 }
-public struct NodeTree
+public partial struct NodeTree
 {
     public struct CNode { }
     public struct CPair { }
 }
 public struct OAuth2VariantData { }
-public struct ObjectNodeList
+public partial struct ObjectNodeList
 {
     public struct CNode { }
 }
@@ -366,7 +352,7 @@ public struct PermissionNativeData { }
 public struct PlayerBlockAvh { }
 public struct PoliciesHolder { }
 public struct PoliciesNativeStruct { }
-public struct PolicyBlock
+public partial struct PolicyBlock
 {
     public struct CNode { }
 }
@@ -476,7 +462,7 @@ public struct VcaProviderHandle { }
 public struct VcaProviderSinkHandle { }
 public struct VcaReportHandlerRoot { }
 public struct VideoWallVariantData { }
-public struct ViewPortMap
+public partial struct ViewPortMap
 {
     public struct CNode { }
     public struct CPair { }

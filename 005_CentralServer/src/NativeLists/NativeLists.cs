@@ -7,7 +7,7 @@ namespace NativeLists
     public struct AccessControlItemActionArray { }
     public struct AccessControlItemArray { }
     public struct AccessControlItemStatusArray { }
-    public struct AdapterListBlockBzd
+    public partial struct AdapterListBlockBzd
     {
         public struct CNode { }
     }
@@ -16,19 +16,18 @@ namespace NativeLists
     public struct ArrayBlock { }
     public struct ArrayBlock2 { }
     public struct ArrayBlock3 { }
-    public struct ArrayHeader2
+    public partial struct ArrayHeader2
     {
         public struct CNode { }
         public struct CPair { }
     }
     public struct AtlPointerArray { }
-    public struct AuditPolicyBlock
+    public partial struct AuditPolicyBlock
     {
         public struct CNode { }
-        public struct CPair { }
     }
     public struct AutoLock { }
-    public struct BatNodeList
+    public partial struct BatNodeList
     {
         public struct CNode { }
     }
@@ -44,7 +43,7 @@ namespace NativeLists
     public struct CComCriticalSection { }
     public struct CComObjectRootBase { }
     public struct CComVariant { }
-    public struct CComVariantArray
+    public partial struct CComVariantArray
     {
         public struct ComRefSlotA { }
         public struct ComRefSlotB { }
@@ -58,8 +57,7 @@ namespace NativeLists
     public struct ChannelArrayBuffer { }
     public struct ChannelItemDataArray { }
     public struct ClientUnitArray { }
-    public struct ComBstr { }
-    public struct ComPortBlockAmh
+    public partial struct ComPortBlockAmh
     {
         public struct CNode { }
     }
@@ -67,7 +65,7 @@ namespace NativeLists
     public struct ControlPanelItemArray { }
     public struct ControlPanelPosition { }
     public struct CredentialArrayBuffer { }
-    public struct CriticalSection
+    public partial struct CriticalSection
     {
         public struct Scope { }
     }
@@ -81,7 +79,7 @@ namespace NativeLists
     public struct DataBlockArs { }
     public struct DataBlockAsi { }
     public struct DataBlockBzv { }
-    public struct DataBlockCal
+    public partial struct DataBlockCal
     {
         public struct CNode { }
     }
@@ -93,11 +91,11 @@ namespace NativeLists
     public struct DeviceOutputArray { }
     public struct DigitalInputItems { }
     public struct DigitalOutputBuffer { }
-    public struct DomainHandleList
+    public partial struct DomainHandleList
     {
         public struct CNode { }
     }
-    public struct DoubleKeyMapTree
+    public partial struct DoubleKeyMapTree
     {
         public struct CNode { }
         public struct CPair { }
@@ -107,12 +105,12 @@ namespace NativeLists
     public struct ElementHandle { }
     public struct EventEntryImageArray { }
     public struct ExternalServiceEventBuffer { }
-    public struct ExternalServiceItems
+    public partial struct ExternalServiceItems
     {
         public struct CNode { }
     }
     public struct FloatArray { }
-    public struct GuidKeyMap
+    public partial struct GuidKeyMap
     {
         public struct CNode { }
         public struct CPair { }
@@ -120,22 +118,22 @@ namespace NativeLists
     public struct HashTable2 { }
     public struct IdentifierCollector { }
     public struct IdentifierListView { }
-    public struct IdentifierMapAiq
+    public partial struct IdentifierMapAiq
     {
         public struct CNode { }
     }
     public struct IndexedList { }
     public struct IndicatorStatusArray { }
-    public struct InstallationBlockBzo
+    public partial struct InstallationBlockBzo
     {
         public struct CNode { }
     }
     public struct InstallationPackageHashTable { }
-    public struct IntKeyMap
+    public partial struct IntKeyMap
     {
         public struct CNode { }
     }
-    public struct IntTree
+    public partial struct IntTree
     {
         public struct CNode { }
     }
@@ -150,20 +148,19 @@ namespace NativeLists
     public struct NativeDeviceHandle { }
     public struct NativeDeviceManagerHandle { }
     public struct NativeManagerDataHandle { }
-    public struct NodeHandleList
+    public partial struct NodeHandleList
     {
         public struct CNode { }
     }
-    public struct NodeList
+    public partial struct NodeList
     {
-        public struct CNode { }
         public struct CPair { }
     }
-    public struct NodeListA
+    public partial struct NodeListA
     {
         public struct CNode { }
     }
-    public struct NodeListD
+    public partial struct NodeListD
     {
         public struct CNode { }
     }
@@ -171,7 +168,7 @@ namespace NativeLists
     public struct OsdWatermarkArray { }
     public struct PairList { }
     public struct PointerArrayBuffer { }
-    public struct PointerHashMap
+    public partial struct PointerHashMap
     {
         public struct CNode { }
     }
@@ -179,7 +176,7 @@ namespace NativeLists
     public struct PooledBlockXn { }
     public struct PositionNode { }
     public struct PositionNodeOld { }
-    public struct ProviderDataPool
+    public partial struct ProviderDataPool
     {
         public struct CNode { }
     }
@@ -187,7 +184,7 @@ namespace NativeLists
     public struct RecordArray { }
     public struct RecordBuffer { }
     public struct RecordList { }
-    public struct RefCountedList
+    public partial struct RefCountedList
     {
         public struct CNode { }
     }
@@ -199,13 +196,13 @@ namespace NativeLists
     public struct ResourceIconArray { }
     public struct RetainableQueue { }
     public struct SearchRequestArray { }
-    public struct ServerDataPool
+    public partial struct ServerDataPool
     {
         public struct CNode { }
     }
     public struct ServerResourceDataArray { }
     public struct SessionBlock { }
-    public struct SeverityMap
+    public partial struct SeverityMap
     {
         public struct CNode { }
     }
@@ -213,7 +210,6 @@ namespace NativeLists
     public struct StatusValueArray { }
     public struct StreamArrayBuffer { }
     public struct StringArrayBuffer { }
-    public struct StringRef { }
     public struct StructArrayBuffer { }
     public struct SubscriptionsArray { }
     public struct TrackSourceBase { }
@@ -225,7 +221,7 @@ namespace NativeLists
     public struct ViewPortBuffer { }
     public struct ahw { }
     public struct ai { }
-    public struct aty
+    public partial struct aty
     {
         public struct CNode { }
     }

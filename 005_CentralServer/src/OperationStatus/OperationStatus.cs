@@ -3,8 +3,4 @@
 
 namespace OperationStatus
 {
-    public struct CloudOperationData { }
-    public struct ExternalAuditOperationData { }
-    public struct OperationStatusEntry { }
-    public struct VaHistoryOperationData { }
 }

@@ -3,15 +3,15 @@
 
 namespace Srv
 {
-    public struct CChannelCapabilitiesChangedHandlerWrapper
+    public partial struct CChannelCapabilitiesChangedHandlerWrapper
     {
         public struct CCapabilitiesChangedNotifyAction { }
     }
-    public struct CChannelNotificationsHandlerWrapper
+    public partial struct CChannelNotificationsHandlerWrapper
     {
         public struct CNotificationNotifyAction { }
     }
-    public struct CDomainStatusHandlerWrapper
+    public partial struct CDomainStatusHandlerWrapper
     {
         public struct CAlertBookmarksAction { }
         public struct CExternalServiceEventAction { }
@@ -23,20 +23,20 @@ namespace Srv
         public struct CVideoWallAction { }
     }
     public struct CInvestigationPlayerHandlerWrapper { }
-    public struct CMapStatusHandlerWrapper
+    public partial struct CMapStatusHandlerWrapper
     {
         public struct CAction { }
     }
     public struct CPlayerUserData { }
-    public struct ChannelCapabilitiesHandlerList
+    public partial struct ChannelCapabilitiesHandlerList
     {
         public struct CManagedNotificationHandlerList { }
     }
-    public struct ChannelNotificationsHandlerList
+    public partial struct ChannelNotificationsHandlerList
     {
         public struct CManagedNotificationHandlerList { }
     }
-    public struct ConnectionStatusHandlerList
+    public partial struct ConnectionStatusHandlerList
     {
         public struct CManagedNotificationHandlerList { }
     }
@@ -49,11 +49,11 @@ namespace Srv
     public struct IStreamIntervalReader { }
     public struct IVcaProvider { }
     public struct IVcaReportDataSession { }
-    public struct MapStatusHandlerList
+    public partial struct MapStatusHandlerList
     {
         public struct CManagedNotificationHandlerList { }
     }
-    public struct bjo
+    public partial struct bjo
     {
         public struct CManagedNotificationHandlerList { }
     }

@@ -1,40 +1,41 @@
-// Native records of the C++ client library whose fields the managed wrappers read by name.
-// Fields follow the order of the C++ record as the wrappers read it; pointers are 4 bytes (x86).
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
 using System.Runtime.InteropServices;
 
 namespace ViewPortParameters
 {
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CDigitalPtzPosition
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CDigitalPtzPosition
     {
-        public double Pan;
-        public double Tilt;
-        public double Zoom;
-        public int Mode;
+        [FieldOffset(0)] public double Pan;
+        [FieldOffset(8)] public double Tilt;
+        [FieldOffset(16)] public double Zoom;
+        [FieldOffset(24)] public int Mode;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CDigitalPtzPreset
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CDigitalPtzPreset
     {
-        public ViewPortParameters.CDigitalPtzPosition Position;
-        public char* sId;
-        public char* sTitle;
+        [FieldOffset(0)] public ViewPortParameters.CDigitalPtzPosition Position;
+        [FieldOffset(32)] public char* sId;
+        [FieldOffset(36)] public char* sTitle;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CNotificationSettings
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CNotificationSettings
     {
-        public int Enabled;
+        [FieldOffset(0)] public int Enabled;
     }
 
-    [StructLayout(LayoutKind.Sequential)]
-    public unsafe struct CNotificationSettings2
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CNotificationSettings2
     {
-        public byte IsDefaultAppearanceUsed;
-        public double X;
-        public double Y;
-        public double Width;
-        public double Height;
-        public double Scaling;
+        [FieldOffset(0)] public byte IsDefaultAppearanceUsed;
+        [FieldOffset(8)] public double X;
+        [FieldOffset(16)] public double Y;
+        [FieldOffset(24)] public double Width;
+        [FieldOffset(32)] public double Height;
+        [FieldOffset(40)] public double Scaling;
     }
 }

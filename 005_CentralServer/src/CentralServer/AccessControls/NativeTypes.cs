@@ -7,9 +7,7 @@ namespace CentralServer.AccessControls
     public struct CAccessControlAction { }
     public struct CAccessControlParameter { }
     public struct CAccessControlStatus { }
-    public struct CAccessControlStatusData
+    public partial struct CAccessControlStatusData
     {
-        public struct CDescription { }
     }
-    public struct CAccessControlStatusValue { }
 }

@@ -5,16 +5,15 @@ namespace Srv.Export
 {
     public struct CArchiveTrackExportSource { }
     public struct CArchiveTrackViewPort { }
-    public struct CCompositeEventEntryImagesProviderFactory
+    public partial struct CCompositeEventEntryImagesProviderFactory
     {
         public struct CProviderData { }
     }
-    public struct CEventEntryExportData
+    public partial struct CEventEntryExportData
     {
         public struct CAdditionalField { }
     }
     public struct CEventEntryImage { }
-    public struct CExportManagerItem { }
     public struct CViewPort { }
     public struct EventEntriesExporter { }
     public struct IExportManager { }

@@ -1,0 +1,16 @@
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
+using System.Runtime.InteropServices;
+
+namespace EventActionParameters
+{
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CMqttClientEventParameters
+    {
+        [FieldOffset(0)] public char* topic;
+        [FieldOffset(4)] public char* msg;
+        [FieldOffset(8)] public int QoS;
+        [FieldOffset(12)] public int IsRegularExpression;
+    }
+}

@@ -1,0 +1,27 @@
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
+using System.Runtime.InteropServices;
+
+namespace LicenseHelpers
+{
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSimpleLicenseData
+    {
+        [FieldOffset(0)] public int ChannelCount;
+        [FieldOffset(4)] public int VAChannelCount;
+        [FieldOffset(8)] public int FeatureFlags;
+        [FieldOffset(12)] public int FeatureFlags2;
+        [FieldOffset(16)] public int Type;
+        [FieldOffset(24)] public double ExpirationDate;
+        [FieldOffset(32)] public double EndOfSupportDate;
+        [FieldOffset(40)] public _GUID PurchaseId;
+
+        [StructLayout(LayoutKind.Explicit)]
+        public unsafe partial struct LicenseGroup
+        {
+            [FieldOffset(0)] public int LicenseList;
+            [FieldOffset(4)] public int LicensePrecondition;
+        }
+    }
+}
