@@ -8,9 +8,6 @@ using NativeLists;
 
 internal partial class Module1
 {
-    [DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void free(void* p0);
-
     /// <summary>
     /// Removes nCount cameras starting at iElement, then slides the tail down so the list stays
     /// contiguous. Each element is 28 bytes. For example, with size 10, iElement 3 and nCount 2,

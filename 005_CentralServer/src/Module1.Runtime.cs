@@ -8,6 +8,9 @@ using System.Security;
 /// </summary>
 internal partial class Module1
 {
+    [DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void free(void* p0);
+
     [DllImport("msvcrt.dll", EntryPoint = "calloc", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* calloc(uint count, uint size);
 

@@ -307,7 +307,7 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CNameIdentifierPairData
     {
-        [FieldOffset(0)] public int id;
+        [FieldOffset(0)] public char* id;
         [FieldOffset(4)] public char* title;
     }
 
