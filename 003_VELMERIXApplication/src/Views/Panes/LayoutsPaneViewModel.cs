@@ -28,8 +28,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using VELMERIX.Application.Properties;
-using VELMERIX.Controls.MainFrame;
-using VELMERIX.Controls.ViewPortContainer;
 using MessageBox = VELMERIX.Controls.MessageBox;
 
 namespace VELMERIX.Application.Views.Panes

@@ -6,7 +6,6 @@ using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.UI.Controls.Ribbon;
 using VELMERIX.Controls.Behaviors;
 using VELMERIX.Shared.Visibility;
-using VELMERIX.Controls.ViewModels.Navigation;
 
 namespace VELMERIX.Application.Views.Layouts.ArchiveSequence
 { 

@@ -1,7 +1,6 @@
 using System.Windows;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using VELMERIX.Controls.MVVM;
-using VELMERIX.Controls.ViewModels.Navigation;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
 using Quanelin.Proto.Archive;

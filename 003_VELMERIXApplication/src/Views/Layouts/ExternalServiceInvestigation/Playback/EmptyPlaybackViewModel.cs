@@ -4,6 +4,7 @@ namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playba
     using VELMERIX.Application.Services.Persistence;
     using VELMERIX.Application.Services.Player;
     using VELMERIX.Application.Services.Server.Camera;
+    using VELMERIX.Controls.MVVM;
 
     /// <summary>
     /// Adds nothing to ViewModel; all behaviour comes from the base class.

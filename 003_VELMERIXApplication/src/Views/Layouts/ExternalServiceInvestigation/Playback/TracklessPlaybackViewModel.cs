@@ -3,6 +3,7 @@ using VELMERIX.Application.Services.Libraries;
 using VELMERIX.Application.Services.Libraries.Commands;
 using VELMERIX.Common;
 using VELMERIX.Controls.Behaviors;
+using VELMERIX.Controls.MVVM;
 using System.Windows;
 
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using VELMERIX.Common;
 
-namespace VELMERIX.Application.Views
+namespace VELMERIX.Controls.MVVM
 {
     /// <summary>
     /// Carries the new title to TitleChanged subscribers; raised only when the value actually
@@ -28,6 +28,8 @@ namespace VELMERIX.Application.Views
     public class ViewModel : NotifyPropertyChanged
     {
         private string _title = "";
+        private bool _isEnabled = true;
+        private object _tag;
         private PropertyForwarder _titlePropertyForwarder;
 
         /// <summary>
@@ -60,6 +62,21 @@ namespace VELMERIX.Application.Views
 
         public string Name { get; protected set; }
         public string Icon { get; protected set; }
+
+        /// <summary>
+        /// Any value the owner keeps with the item, e.g. the enum value behind a choice in a list.
+        /// </summary>
+        public object Tag
+        {
+            get { return _tag; }
+            set { SetProperty(ref _tag, value, "Tag"); }
+        }
+
+        public bool IsEnabled
+        {
+            get { return _isEnabled; }
+            set { if (SetProperty(ref _isEnabled, value, "IsEnabled")) OnIsEnabledChanged(); }
+        }
 
         public virtual void Select()
         {
@@ -100,6 +117,10 @@ namespace VELMERIX.Application.Views
         protected virtual void OnTitleChanged(TitleChangedEventArgs e)
         {
             if (em != null) em(this, e);
+        }
+
+        protected virtual void OnIsEnabledChanged()
+        {
         }
     }
 }

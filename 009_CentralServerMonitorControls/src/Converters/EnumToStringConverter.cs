@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Windows.Data;
 using Quanelin.Localization;
 
-namespace VELMERIX.Application.Views.Converters
+namespace VELMERIX.Controls.Converters
 {
 	//--------------------------------------------------------------------------
 	public class EnumToStringConverter : IValueConverter
@@ -16,7 +16,14 @@ namespace VELMERIX.Application.Views.Converters
 		{
 			// A null value throws here, and a value that is not an enum fails this cast before the
 			// IsEnum check is reached.
-			var eValue = (Enum)value;
+			return Convert((Enum)value);
+		}
+
+		//----------------------------------------------------------------------
+		public static string Convert(Enum value)
+		//----------------------------------------------------------------------
+		{
+			var eValue = value;
 			Type type = value.GetType();
 			if (!type.IsEnum)
 				throw new ArgumentException($"Type '{type}' is not Enum");

@@ -1,0 +1,37 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace VELMERIX.Controls
+{
+    /// <summary>
+    /// The text box of a search: Escape clears it, and IsLoading tells that a search runs.
+    /// </summary>
+    public class SearchTextBox : TextBox
+    {
+        public static readonly DependencyProperty IsLoadingProperty = DependencyProperty.Register(
+            nameof(IsLoading), typeof(bool), typeof(SearchTextBox), new FrameworkPropertyMetadata(false, OnIsLoadingChanged));
+
+        public bool IsLoading
+        {
+            get { return (bool)GetValue(IsLoadingProperty); }
+            set { SetValue(IsLoadingProperty, value); }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.Key == Key.Escape && !string.IsNullOrEmpty(Text))
+            {
+                Clear();
+                e.Handled = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+
+        private static void OnIsLoadingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((SearchTextBox)d).Cursor = (bool)e.NewValue ? Cursors.AppStarting : null;
+        }
+    }
+}
