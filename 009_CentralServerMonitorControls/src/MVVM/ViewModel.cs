@@ -102,7 +102,9 @@ namespace VELMERIX.Controls.MVVM
             }
             else
             {
-                // The old forwarder is replaced here without being released.
+                // The old forwarder is released first, so the previous source stops writing Title.
+                if (_titlePropertyForwarder != null)
+                    _titlePropertyForwarder.Release();
                 _titlePropertyForwarder = PropertyForwarder.Create(
                     source, sourceProperty,
                     this, () => Title);
