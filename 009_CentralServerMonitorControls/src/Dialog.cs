@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
+using VELMERIX.Controls.Windows;
 
 namespace VELMERIX.Controls
 {
@@ -11,7 +12,7 @@ namespace VELMERIX.Controls
     /// the model sets DialogResult, and Escape or the close button close it only while the model
     /// allows.
     /// </summary>
-    public class Dialog : Window
+    public class Dialog : WindowEx
     {
         private readonly DialogViewModel _viewModel;
         private bool _isModal;
