@@ -4,12 +4,10 @@ using System.Runtime.InteropServices;
 using System.Security;
 using CentralServer;
 using ViewPortParameters;
+using NativeLists;
 
 internal partial class Module1
 {
-    [DllImport("msvcrt.dll", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void free(void* p0);
-
     /// <summary>
     /// Removes nCount cameras starting at iElement, then slides the tail down so the list stays
     /// contiguous. Each element is 28 bytes. For example, with size 10, iElement 3 and nCount 2,
@@ -219,7 +217,7 @@ internal partial class Module1
     /// will is present. An existing will is destroyed first so its resources are not leaked by the
     /// move. The flag is set only after the move-construct has finished.
     /// </summary>
-    internal static unsafe CMqttClientData.CWill* AssignWillHolder(NativeWillData* holder, CMqttClientData.CWill* will)
+    internal static unsafe CMqttClientData.CWill* AssignWillHolder(std.NativeWillData* holder, CMqttClientData.CWill* will)
     {
         if (*(byte*)((int)holder + 16) != 0)
         {
@@ -269,7 +267,7 @@ internal partial class Module1
     /// assigned. If only _Right holds one, it is constructed in place. If only target holds one, it
     /// is destroyed. If neither does, nothing happens.
     /// </summary>
-    internal static unsafe void CopyOptionalWill(OptionalWillHolder* target, OptionalWillHolder* _Right)
+    internal static unsafe void CopyOptionalWill(std.OptionalWillHolder* target, std.OptionalWillHolder* _Right)
     {
         if (*(byte*)((int)_Right + 16) != 0)
         {

@@ -1,0 +1,245 @@
+// Native records of the C++ client library whose fields the managed wrappers read by name (x86 layout:
+// 4-byte pointers). Offsets follow the record's Copy function where the native code has one; names the
+// wrappers use for one slot overlap.
+using System.Runtime.InteropServices;
+
+namespace ClientSessions
+{
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CAccessControlData
+    {
+        [FieldOffset(0)] public int m_Flags;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CAccessControlEventData
+    {
+        [FieldOffset(0)] public int ResourceId;
+        [FieldOffset(4)] public char* ResourceTitle;
+        [FieldOffset(8)] public char* Description;
+        [FieldOffset(16)] public double Time;
+        [FieldOffset(24)] public double ReceivedTime;
+        [FieldOffset(32)] public char* CardId;
+        [FieldOffset(36)] public char* CardHolderId;
+        [FieldOffset(40)] public char* CardHolderName;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CBookmarkCommentData
+    {
+        [FieldOffset(0)] public char* Description;
+        [FieldOffset(8)] public double Created;
+        [FieldOffset(16)] public int UserId;
+        [FieldOffset(20)] public char* UserName;
+        [FieldOffset(24)] public int Type;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CBookmarkData
+    {
+        [FieldOffset(0)] public long Id;
+        [FieldOffset(8)] public int ChannelId;
+        [FieldOffset(12)] public char* Title;
+        [FieldOffset(16)] public char* Description;
+        [FieldOffset(24)] public double DateFrom;
+        [FieldOffset(32)] public double DateTo;
+        [FieldOffset(40)] public double DateCreated;
+        [FieldOffset(48)] public double DateUpdated;
+        [FieldOffset(56)] public int Color;
+        [FieldOffset(60)] public int Severity;
+        [FieldOffset(64)] public int State;
+        [FieldOffset(68)] public int UserId;
+        [FieldOffset(72)] public char* UserName;
+        [FieldOffset(80)] public long Version;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanel
+    {
+        [FieldOffset(0)] public int m_ServerId;
+        [FieldOffset(4)] public int m_SharingMode;
+        [FieldOffset(8)] public int m_Type;
+        [FieldOffset(12)] public char* m_szUiData;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanelItem
+    {
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public int m_PanelId;
+        [FieldOffset(8)] public char* m_szItemId;
+        [FieldOffset(12)] public char* m_szTitle;
+        [FieldOffset(16)] public int m_ItemTYpe;
+        [FieldOffset(20)] public char* m_szIconData;
+        [FieldOffset(24)] public int m_Index;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanelItemValue
+    {
+        [FieldOffset(0)] public char* itemId;
+        [FieldOffset(4)] public int Class;
+        [FieldOffset(8)] public char* measurmentUnit;
+        [FieldOffset(16)] public double timestampAsDouble;
+        [FieldOffset(24)] public int colorAsInt;
+        [FieldOffset(28)] public int type;
+        [FieldOffset(32)] public long valueAsInt64;
+        [FieldOffset(40)] public double valueAsDouble;
+        [FieldOffset(48)] public char* valueAsStringPtr;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CDoorStatus
+    {
+        [FieldOffset(0)] public int doorId;
+        [FieldOffset(4)] public int lockState;
+        [FieldOffset(8)] public int openState;
+        [FieldOffset(12)] public int alertMask;
+        [FieldOffset(16)] public double date;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CHighlightOnMapVideoWallCommandData
+    {
+        [FieldOffset(0)] public int ObjectId;
+        [FieldOffset(4)] public int MapId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CIndicatorStatus
+    {
+        [FieldOffset(0)] public int m_IndicatorId;
+        [FieldOffset(4)] public int m_State;
+        [FieldOffset(8)] public char* m_szStateTitle;
+        [FieldOffset(16)] public double m_Time;
+        [FieldOffset(24)] public int m_Color;
+        [FieldOffset(28)] public int m_Connected;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CLayoutData
+    {
+        [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public int Columns;
+        [FieldOffset(28)] public int Rows;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CLayoutTemplateData
+    {
+        [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public int Columns;
+        [FieldOffset(28)] public int Rows;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct COsdWatermark
+    {
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public char* m_szText;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CPopupObjectVideoWallCommandData
+    {
+        [FieldOffset(0)] public int ObjectId;
+        [FieldOffset(4)] public int ResourceType;
+        [FieldOffset(8)] public double Time;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CQuickAccessItem
+    {
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public int m_ResourceId;
+        [FieldOffset(8)] public char* m_szQuickAccessId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CRelationData
+    {
+        [FieldOffset(0)] public int ID;
+        [FieldOffset(4)] public int ParentId;
+        [FieldOffset(8)] public int ChildId;
+        [FieldOffset(12)] public int Version;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CResourceIcon
+    {
+        [FieldOffset(0)] public int m_Id;
+        [FieldOffset(4)] public char* m_szIconData;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSecurityItem
+    {
+        [FieldOffset(4)] public int m_Id;
+        [FieldOffset(24)] public int m_AccessControlId;
+        [FieldOffset(28)] public int m_SharingMode;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSecurityItemData
+    {
+        [FieldOffset(0)] public int accessControlId;
+        [FieldOffset(4)] public uint actionsInitialized;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSecurityStatusValue
+    {
+        [FieldOffset(0)] public int m_AccessControleItem;
+        [FieldOffset(8)] public double m_UpdateTime;
+        [FieldOffset(16)] public ulong m_StatusBits;
+        [FieldOffset(24)] public int m_Color;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CShowMessageCommandData
+    {
+        [FieldOffset(0)] public char* Message;
+        [FieldOffset(4)] public int ChannelPaneId1;
+        [FieldOffset(8)] public int AudioId;
+        [FieldOffset(12)] public int RequestId;
+        [FieldOffset(16)] public int RequestTimeoutSeconds;
+        [FieldOffset(24)] public double EventTime;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CUserPasswordPolicies
+    {
+        [FieldOffset(0)] public int MinPasswordLength1;
+        [FieldOffset(4)] public int MinDigitsInPassword;
+        [FieldOffset(8)] public int MinSymbolsInPassword;
+        [FieldOffset(12)] public int MinUpperCaseInPassword;
+        [FieldOffset(16)] public int MinLowerCaseInPassword;
+        [FieldOffset(20)] public int Policies;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CVideoWallCommandData
+    {
+        [FieldOffset(0)] public int VideoWallId;
+        [FieldOffset(4)] public int ScreenId;
+        [FieldOffset(8)] public char* Initiator;
+        [FieldOffset(12)] public int Flags;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CVideoWallData
+    {
+        [FieldOffset(0)] public int RowCount;
+        [FieldOffset(4)] public int ColumnCount;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CViewPortVideoWallCommandData
+    {
+        [FieldOffset(0)] public int ViewPortIndex;
+    }
+}

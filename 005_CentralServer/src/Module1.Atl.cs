@@ -1,0 +1,210 @@
+using System;
+using System.Runtime.InteropServices;
+using NativeLists;
+
+/// <summary>
+/// The C++ runtime and ATL helpers the native code relies on: operator new and delete, the
+/// HRESULT throw, checked size arithmetic, and the reference-counted string (CString) over its
+/// 16-byte header. The header sits just before the characters: string manager at +0, length at
+/// +4, capacity at +8 and reference count at +12; a negative count marks a locked buffer.
+/// </summary>
+internal partial class Module1
+{
+    private const int StringHeaderBytes = 16;
+    private const int E_OUTOFMEMORY_HR = -2147024882;
+    private const int E_INVALIDARG_HR = -2147024809;
+
+    private static unsafe IAtlStringMgr* s_defaultStringManager;
+    private static unsafe CNilStringData* s_nilString;
+
+    /// <summary>
+    /// Throws the exception that stands for the HRESULT (E_OUTOFMEMORY gives OutOfMemoryException,
+    /// E_INVALIDARG ArgumentException, others COMException). It never returns.
+    /// </summary>
+    internal static void ThrowHResult(int hr)
+    {
+        throw Marshal.GetExceptionForHR(hr) ?? new COMException(null, hr);
+    }
+
+    internal static void iht(int hr)
+    {
+        ThrowHResult(hr);
+    }
+
+    internal static void AtlThrow(int hr)
+    {
+        ThrowHResult(hr);
+    }
+
+    internal static void ThrowAtlException(int hr)
+    {
+        ThrowHResult(hr);
+    }
+
+    /// <summary>operator new: a zero-byte request still gets a distinct block.</summary>
+    internal static unsafe void* @new(uint size)
+    {
+        void* p = malloc(size == 0u ? 1u : size);
+        if (p == null)
+        {
+            throw new OutOfMemoryException();
+        }
+        return p;
+    }
+
+    internal static unsafe void delete(void* p)
+    {
+        free(p);
+    }
+
+    /// <summary>Sized operator delete; the size is only a hint.</summary>
+    internal static unsafe void delete(void* p, uint size)
+    {
+        free(p);
+    }
+
+    /// <summary>Adds two counts, raising E_INVALIDARG when the sum does not fit.</summary>
+    internal static uint CheckedAdd(uint left, uint right)
+    {
+        uint sum = left + right;
+        if (sum < left)
+        {
+            ThrowHResult(E_INVALIDARG_HR);
+        }
+        return sum;
+    }
+
+    internal static uint lna(uint left, uint right)
+    {
+        return CheckedAdd(left, right);
+    }
+
+    internal static uint lna(int left, int right)
+    {
+        return CheckedAdd((uint)left, (uint)right);
+    }
+
+    /// <summary>The process-wide string manager every string header points at.</summary>
+    internal static unsafe IAtlStringMgr* GetDefaultStringManager()
+    {
+        if (s_defaultStringManager == null)
+        {
+            s_defaultStringManager = (IAtlStringMgr*)@new(4u);
+            *(int*)s_defaultStringManager = 0;
+        }
+        return s_defaultStringManager;
+    }
+
+    internal static unsafe IAtlStringMgr* ihd()
+    {
+        return GetDefaultStringManager();
+    }
+
+    /// <summary>The shared empty string of the manager; its count of 2 keeps it from being freed.</summary>
+    private static unsafe CNilStringData* GetNilString()
+    {
+        if (s_nilString == null)
+        {
+            CStringData* nil = AllocateStringData(0);
+            *(int*)((byte*)nil + 12) = 2;
+            s_nilString = (CNilStringData*)nil;
+        }
+        return s_nilString;
+    }
+
+    private static unsafe CStringData* HeaderOf(StringRef* self)
+    {
+        return (CStringData*)(*(int*)self - StringHeaderBytes);
+    }
+
+    private static unsafe void AttachHeader(StringRef* self, CStringData* data)
+    {
+        *(int*)self = (int)data + StringHeaderBytes;
+    }
+
+    /// <summary>A new unshared header with room for nChars characters and an empty text.</summary>
+    private static unsafe CStringData* AllocateStringData(int nChars)
+    {
+        CStringData* data = (CStringData*)malloc((uint)(StringHeaderBytes + (nChars + 1) * 2));
+        if (data == null)
+        {
+            ThrowHResult(E_OUTOFMEMORY_HR);
+        }
+        *(int*)data = (int)GetDefaultStringManager();
+        *(int*)((byte*)data + 4) = 0;
+        *(int*)((byte*)data + 8) = nChars;
+        *(int*)((byte*)data + 12) = 1;
+        *(short*)((byte*)data + StringHeaderBytes) = 0;
+        return data;
+    }
+
+    /// <summary>Drops one reference; the last one (or the only holder of a locked buffer) frees it.</summary>
+    internal static unsafe void ReleaseStringData(CStringData* data)
+    {
+        int* refs = (int*)((byte*)data + 12);
+        *refs = *refs - 1;
+        if (*refs <= 0 && data != (CStringData*)GetNilString())
+        {
+            free(data);
+        }
+    }
+
+    internal static unsafe void ReleaseStringData(int data)
+    {
+        ReleaseStringData((CStringData*)data);
+    }
+
+    internal static unsafe void ihx(CStringData* data)
+    {
+        ReleaseStringData(data);
+    }
+
+    internal static unsafe void ihx(int data)
+    {
+        ReleaseStringData((CStringData*)data);
+    }
+
+    /// <summary>
+    /// Shares an unlocked header by counting one more reference; a locked one is copied into a new
+    /// header, because its holder may still write into it.
+    /// </summary>
+    internal static unsafe CStringData* CloneStringData(CStringData* data)
+    {
+        int* refs = (int*)((byte*)data + 12);
+        if (*refs >= 0)
+        {
+            *refs = *refs + 1;
+            return data;
+        }
+        int length = *(int*)((byte*)data + 4);
+        CStringData* copy = AllocateStringData(length);
+        memmove((byte*)copy + StringHeaderBytes, (byte*)data + StringHeaderBytes, (uint)(length + 1) * 2u);
+        *(int*)((byte*)copy + 4) = length;
+        return copy;
+    }
+
+    internal static unsafe CStringData* CloneStringData(int data)
+    {
+        return CloneStringData((CStringData*)data);
+    }
+
+    /// <summary>Binds a string to the manager's empty text (the string constructor).</summary>
+    internal static unsafe void InitEmptyString(StringRef* self, IAtlStringMgr* manager)
+    {
+        CNilStringData* nil = GetNilString();
+        *(int*)((byte*)nil + 12) = *(int*)((byte*)nil + 12) + 1;
+        AttachHeader(self, (CStringData*)nil);
+    }
+
+    internal static unsafe void igv(StringRef* self, IAtlStringMgr* manager)
+    {
+        InitEmptyString(self, manager);
+    }
+
+    /// <summary>Copy construction: the new string shares the source's text.</summary>
+    internal static unsafe StringRef* CopyStringRef(StringRef* self, StringRef* source)
+    {
+        AttachHeader(self, CloneStringData(HeaderOf(source)));
+        return self;
+    }
+}
