@@ -43,5 +43,15 @@ namespace VELMERIX.Common.IPC
         Marshal.FreeHGlobal(buffer);
       }
     }
+
+    /// <summary>
+    /// Reads the string that SendString sent, from the lParam of the WM_COPYDATA message the
+    /// receiving window gets.
+    /// </summary>
+    public static string ReadString(IntPtr lParam)
+    {
+      var data = (COPYDATASTRUCT)Marshal.PtrToStructure(lParam, typeof(COPYDATASTRUCT));
+      return Marshal.PtrToStringUni(data.lpData, data.cbData / 2).TrimEnd('\0');
+    }
   }
 }

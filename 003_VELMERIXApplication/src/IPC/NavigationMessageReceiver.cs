@@ -1,9 +1,9 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using Newtonsoft.Json;
 using Ralsavel.Diagnostics;
+using VELMERIX.Common.IPC;
 
 namespace VELMERIX.Application.IPC
 {
@@ -16,14 +16,6 @@ namespace VELMERIX.Application.IPC
 	public sealed class NavigationMessageReceiver : IDisposable
 	{
 		private const int WM_COPYDATA = 0x004A;
-
-		[StructLayout(LayoutKind.Sequential)]
-		private struct COPYDATASTRUCT
-		{
-			public IntPtr dwData;
-			public int cbData;
-			public IntPtr lpData;
-		}
 
 		private readonly HwndSource _source;
 		private readonly Action<NavigationMessage> _onMessage;
@@ -50,8 +42,7 @@ namespace VELMERIX.Application.IPC
 			handled = true;
 			try
 			{
-				var data = (COPYDATASTRUCT)Marshal.PtrToStructure(lParam, typeof(COPYDATASTRUCT));
-				string json = Marshal.PtrToStringUni(data.lpData, data.cbData / 2).TrimEnd('\0');
+				string json = CopyData.ReadString(lParam);
 				Trace.Write("Received message: {0}", json);
 
 				// The sender waits until this returns, so the navigation runs after it.
