@@ -20,7 +20,7 @@ namespace VELMERIX.Application.Domains
 		/// </summary>
 		public static Dispatcher Dispatcher => Domain.Dispatcher;
 
-		public static ApplicationMode ApplicationMode { get; private set; }
+		public static ApplicationMode ApplicationMode { get; private set; } = ApplicationMode.Monitor;
 
 		public static bool IsPortablePlayer => ApplicationMode == ApplicationMode.PortablePlayer;
 
@@ -46,13 +46,8 @@ namespace VELMERIX.Application.Domains
 			return Domain.ResolveService<T>();
 		}
 
-		/// <summary>
-		/// The key "portableplayer" on the command line starts the program as the portable player.
-		/// </summary>
 		public static void ActivateDomain(IApplication application, CommandLineArguments startupArgs)
 		{
-			ApplicationMode = startupArgs.HasKey("portableplayer") ? ApplicationMode.PortablePlayer : ApplicationMode.Monitor;
-
 			Domain = new Domain(application, PersistentDataPath);
 			Domain.Activate();
 		}
