@@ -5362,5 +5362,137 @@ namespace VELMERIX.Application.Properties {
                 return ResourceManager.GetString("VisualizationSectionDividers_weeks", resourceCulture);
             }
         }
+        
+        public static string STR_AddPlateTagDialogViewModel_CommandDescription {
+            get {
+                return ResourceManager.GetString("STR_AddPlateTagDialogViewModel_CommandDescription", resourceCulture);
+            }
+        }
+        
+        public static string STR_AddPlateTagDialogViewModel_Tag {
+            get {
+                return ResourceManager.GetString("STR_AddPlateTagDialogViewModel_Tag", resourceCulture);
+            }
+        }
+        
+        public static string STR_AddPlateTagDialogViewModel_Title {
+            get {
+                return ResourceManager.GetString("STR_AddPlateTagDialogViewModel_Title", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_AddServerButton_Text {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_AddServerButton_Text", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_CloseButton_Text {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_CloseButton_Text", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_ExistsStatus {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_ExistsStatus", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_Hint {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_Hint", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_HintAddUserNameAndPassword {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_HintAddUserNameAndPassword", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_HintExists {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_HintExists", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_HintOpenServerWebInterface {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_HintOpenServerWebInterface", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_HintResetUserNameAndPassword {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_HintResetUserNameAndPassword", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_HintUseUserNameAndPassword {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_HintUseUserNameAndPassword", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_HintUsername {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_HintUsername", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_OpenInBrowser {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_OpenInBrowser", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_Password {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_Password", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_RefreshButton_Text {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_RefreshButton_Text", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_UseUsernameAndPassword {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_UseUsernameAndPassword", resourceCulture);
+            }
+        }
+        
+        public static string STR_FindServerView_Username {
+            get {
+                return ResourceManager.GetString("STR_FindServerView_Username", resourceCulture);
+            }
+        }
+        
+        public static string STR_NotificationUpdated_DaysAgo_Format {
+            get {
+                return ResourceManager.GetString("STR_NotificationUpdated_DaysAgo_Format", resourceCulture);
+            }
+        }
+        
+        public static string STR_NotificationUpdated_HoursAgo_Format {
+            get {
+                return ResourceManager.GetString("STR_NotificationUpdated_HoursAgo_Format", resourceCulture);
+            }
+        }
+        
+        public static string STR_NotificationUpdated_JustNow {
+            get {
+                return ResourceManager.GetString("STR_NotificationUpdated_JustNow", resourceCulture);
+            }
+        }
+        
+        public static string STR_NotificationUpdated_MinutesAgo_Format {
+            get {
+                return ResourceManager.GetString("STR_NotificationUpdated_MinutesAgo_Format", resourceCulture);
+            }
+        }
     }
 }
