@@ -207,4 +207,61 @@ internal partial class Module1
         AttachHeader(self, CloneStringData(HeaderOf(source)));
         return self;
     }
+
+    /// <summary>Makes the string empty; a locked buffer keeps its memory, others go back to the shared empty text.</summary>
+    internal static unsafe void EmptyString(StringRef* self)
+    {
+        CStringData* oldData = HeaderOf(self);
+        if (*(int*)((byte*)oldData + 4) == 0)
+        {
+            return;
+        }
+        if (*(int*)((byte*)oldData + 12) < 0)
+        {
+            SetStringLength(self, 0);
+        }
+        else
+        {
+            ReleaseStringData(oldData);
+            InitEmptyString(self, (IAtlStringMgr*)*(int*)oldData);
+        }
+    }
+
+    internal static unsafe void EraseString(ElementHandle* self)
+    {
+        EmptyString((StringRef*)self);
+    }
+
+    private static unsafe void SetStringLength(StringRef* self, int nLength)
+    {
+        CStringData* data = HeaderOf(self);
+        if (nLength < 0 || nLength > *(int*)((byte*)data + 8))
+        {
+            ThrowAtlException(E_INVALIDARG_HR);
+        }
+        *(int*)((byte*)data + 4) = nLength;
+        *(short*)(*(int*)self + nLength * 2) = 0;
+    }
+
+    /// <summary>Empties a password text; the caller zeroes its length word.</summary>
+    internal static unsafe void ResetPasswordString(ElementHandle* password)
+    {
+        EmptyString((StringRef*)password);
+    }
+
+    internal static unsafe void ReleaseElement(ElementHandle* password)
+    {
+        EmptyString((StringRef*)password);
+    }
+
+    internal static unsafe void knq(ElementHandle* password)
+    {
+        EmptyString((StringRef*)password);
+    }
+
+    /// <summary>Destroys a password member: its text goes; the caller frees the 8-byte block.</summary>
+    internal static unsafe void DestroyPassword(CentralServer.CPassword* password)
+    {
+        ReleaseStringData(*(int*)password - StringHeaderBytes);
+    }
 }

@@ -46,41 +46,6 @@ internal partial class Module1
         return AssignStringRef(self, source);
     }
 
-    /// <summary>Makes the string empty; a locked buffer keeps its memory, others go back to the shared empty text.</summary>
-    internal static unsafe void EmptyString(StringRef* self)
-    {
-        CStringData* oldData = HeaderOf(self);
-        if (*(int*)((byte*)oldData + 4) == 0)
-        {
-            return;
-        }
-        if (*(int*)((byte*)oldData + 12) < 0)
-        {
-            SetStringLength(self, 0);
-        }
-        else
-        {
-            ReleaseStringData(oldData);
-            InitEmptyString(self, (IAtlStringMgr*)*(int*)oldData);
-        }
-    }
-
-    internal static unsafe void EraseString(ElementHandle* self)
-    {
-        EmptyString((StringRef*)self);
-    }
-
-    private static unsafe void SetStringLength(StringRef* self, int nLength)
-    {
-        CStringData* data = HeaderOf(self);
-        if (nLength < 0 || nLength > *(int*)((byte*)data + 8))
-        {
-            ThrowAtlException(E_INVALIDARG_HR);
-        }
-        *(int*)((byte*)data + 4) = nLength;
-        *(short*)(*(int*)self + nLength * 2) = 0;
-    }
-
     /// <summary>
     /// Sets the text to nLength characters from pszSrc. The source may lie inside the string's own
     /// buffer; a null source with a nonzero length raises E_INVALIDARG.
