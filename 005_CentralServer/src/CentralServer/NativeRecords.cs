@@ -246,13 +246,23 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CExternalServiceReportConfigData
     {
-        [FieldOffset(0)] public char* additionalDataFormular;
+        public unsafe struct CArray
+        {
+            public void* ptr;
+            public int count;
+            public int maxCount;
+            public int growBy;
+        }
 
-        [StructLayout(LayoutKind.Explicit)]
+        [FieldOffset(48)] public CentralServer.CExternalServiceReportConfigData.CArray externalServices;
+        [FieldOffset(64)] public char* additionalDataFormular;
+
+        [StructLayout(LayoutKind.Explicit, Size = 24)]
         public unsafe partial struct CItem
         {
             [FieldOffset(0)] public int serviceId;
             [FieldOffset(4)] public char* name;
+            [FieldOffset(8)] public CentralServer.CExternalServiceReportConfigData.CArray targets;
         }
     }
 
@@ -449,7 +459,7 @@ namespace CentralServer
         [FieldOffset(52)] public char* m_pstrReportParameters;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 48)]
     public unsafe partial struct CReportConfigDataBase
     {
         [FieldOffset(0)] public int weekdays;

@@ -128,7 +128,7 @@ public unsafe partial struct CEventConditionData
     [FieldOffset(32)] public int SaveState;
 }
 
-[StructLayout(LayoutKind.Explicit)]
+[StructLayout(LayoutKind.Explicit, Size = 8)]
 public unsafe partial struct CIdentifierTitlePairData
 {
     [FieldOffset(0)] public int id;
