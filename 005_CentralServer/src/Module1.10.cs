@@ -517,7 +517,7 @@ internal partial class Module1 {
             int index;
             NativeLists.ProviderDataPool.CNode* node;
             uint blockSize;
-            NativeLists.CAtlPlex* plex = CreatePlex((NativeLists.CAtlPlex**)((nint)pool + 12), (uint)(*(int*)((nint)pool + 20)), 32u);
+            NativeLists.CAtlPlex* plex = AllocPlex((NativeLists.CAtlPlex**)((nint)pool + 12), (uint)(*(int*)((nint)pool + 20)), 32u);
             if (plex == null) {
                 ThrowHResult(-2147024882);
             }

@@ -137,7 +137,7 @@ internal partial class Module1{
 
 				item_Check = (ClientSessions.CChannelData*)(offset + ((nint)(*(int*)Items)));
 
-				item = CreateDefaultInstance<Channel>();
+				item = CreateDefaultInstance<Quanelin.DomainResources.Channel>();
 				item.Init(item_Check);
 				// ReadChannelStatusChanges reads the same 52-byte channel records, with the change
 				// type at offset 24.
@@ -722,7 +722,7 @@ internal partial class Module1{
 
 				item_Check = (ClientSessions.CControlPanel*)(offset + ((nint)(*(int*)Items)));
 
-				item = CreateDefaultInstance<ControlPanel>();
+				item = CreateDefaultInstance<Quanelin.DomainResources.ControlPanel>();
 				item.Init(item_Check);
 				changeType = (uint)(*(int*)(((int)item_Check) + 24));
 				if (changeType == 0) {
@@ -866,7 +866,7 @@ internal partial class Module1{
 
 				item_Check = (ClientSessions.CChannelData*)(offset + ((nint)(*(int*)Items)));
 
-				item = CreateDefaultInstance<ChannelStatus>();
+				item = CreateDefaultInstance<Quanelin.DomainResources.ChannelStatus>();
 				item.Init(item_Check);
 				changeType = (uint)(*(int*)(((int)item_Check) + 24));
 				if (changeType == 0) {

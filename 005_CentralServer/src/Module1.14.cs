@@ -60,7 +60,7 @@ internal partial class Module1
 	{
 		if (*(int*)((int)b + 16) == 0)
 		{
-			CAtlPlex* num = CreatePlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
+			CAtlPlex* num = AllocPlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
 			if (num == null)
 			{
 				// E_OUTOFMEMORY (0x8007000E) is raised if the block cannot be created.
@@ -84,7 +84,7 @@ internal partial class Module1
 	{
 		if (*(int*)((int)b + 16) == 0)
 		{
-			CAtlPlex* num = CreatePlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
+			CAtlPlex* num = AllocPlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
 			if (num == null)
 			{
 				AtlThrow(-2147024882);
@@ -248,7 +248,7 @@ internal partial class Module1
 	{
 		if (*(int*)((int)b + 16) == 0)
 		{
-			CAtlPlex* num = CreatePlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
+			CAtlPlex* num = AllocPlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
 			if (num == null)
 			{
 				AtlThrow(-2147024882);
@@ -614,7 +614,7 @@ internal partial class Module1
 		uint num = (uint)(*(int*)b);
 		if (num != 0)
 		{
-			DestroyVcaCounterDataItems((CVcaCounterData*)num, (uint)(*((int*)b + 1)));
+			DestroyVcaCounterDataItems((ClientSessions.CVcaCounterData*)num, (uint)(*((int*)b + 1)));
 			free((void*)(*(int*)b));
 		}
 	}

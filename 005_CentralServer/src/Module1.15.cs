@@ -666,7 +666,7 @@ internal partial class Module1
 		// as the block size at offset 20.
 		if (*(void**)((nint)list + 16) == null)
 		{
-			NativeLists.CAtlPlex* block = CreatePlex((NativeLists.CAtlPlex**)((nint)list + 12), *(uint*)((nint)list + 20), 12u);
+			NativeLists.CAtlPlex* block = AllocPlex((NativeLists.CAtlPlex**)((nint)list + 12), *(uint*)((nint)list + 20), 12u);
 			if (block == null)
 			{
 				// A failed allocation throws E_OUTOFMEMORY.
@@ -689,7 +689,7 @@ internal partial class Module1
 	{
 		if (*(void**)((nint)list + 16) == null)
 		{
-			NativeLists.CAtlPlex* block = CreatePlex((NativeLists.CAtlPlex**)((nint)list + 12), *(uint*)((nint)list + 20), 12u);
+			NativeLists.CAtlPlex* block = AllocPlex((NativeLists.CAtlPlex**)((nint)list + 12), *(uint*)((nint)list + 20), 12u);
 			if (block == null)
 			{
 				// A failed allocation throws E_OUTOFMEMORY.

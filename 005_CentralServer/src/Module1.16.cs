@@ -60,7 +60,7 @@ internal partial class Module1
 	{
 		// A null pointer means nothing was ever allocated. The count is then not read, and the
 		// release does nothing.
-		CItem* items = *(CItem**)buffer;
+		CentralServer.CExternalServiceReportConfigData.CItem* items = *(CentralServer.CExternalServiceReportConfigData.CItem**)buffer;
 		if (items != null)
 		{
 			// Must run before free. After free the elements can no longer be reached to release
