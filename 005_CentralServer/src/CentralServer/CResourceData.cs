@@ -25,11 +25,6 @@ namespace CentralServer
             public int g_nVersion;
         }
 
-        public struct CName
-        {
-            public char* m_pData;
-        }
-
         [FieldOffset(4)] public int _Id;
         [FieldOffset(4)] public int id;
         [FieldOffset(4)] public CObjectId objectId;
@@ -50,8 +45,8 @@ namespace CentralServer
 
         [FieldOffset(16)] public char* _ResourceName;
         [FieldOffset(16)] public char* sTitle;
-        [FieldOffset(16)] public char* Title;
-        [FieldOffset(16)] public CName name;
+        [FieldOffset(16)] public NativeLists.StringRef Title;
+        [FieldOffset(16)] public NativeLists.StringRef name;
 
         [FieldOffset(20)] public RESOURCE_TYPE _ResourceType;
     }

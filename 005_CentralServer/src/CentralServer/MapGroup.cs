@@ -125,7 +125,7 @@ namespace CentralServer
         public virtual unsafe String Title
         {
             // Reads the native name up to its terminating null character.
-            get { return new string(m_pData->name.m_pData); }
+            get { return new string(m_pData->name); }
         }
         public virtual unsafe Int32 FolderId
         {
