@@ -304,6 +304,26 @@ namespace CentralServer
     }
 
     [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CLayoutData
+    {
+        [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public int Columns;
+        [FieldOffset(28)] public int Rows;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CLayoutTemplateData
+    {
+        [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public int Columns;
+        [FieldOffset(28)] public int Rows;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CLayoutViewPortData
     {
         [FieldOffset(0)] public int m_ObjectId;

@@ -77,8 +77,6 @@ namespace CentralServer
     {
         public struct CItem { }
     }
-    public struct CLayoutData { }
-    public struct CLayoutTemplateData { }
     public struct CLensArrayData { }
     public struct CLensData { }
     public struct CLocalServerConfigData { }
