@@ -884,6 +884,16 @@ namespace CentralServer
     {
         public DataChannelGroupTyped() : base(OBJECT_TYPE.OBJECT_TYPE_DATA_CHANNEL_GROUP) { }
     }
+    /// <summary>
+    /// data channel group resource
+    /// </summary>
+    public class DataChannelGroup : DataChannelGroupTyped
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.DataChannelGroup; }
+        }
+    }
 }
 namespace VMS.Shared
 {

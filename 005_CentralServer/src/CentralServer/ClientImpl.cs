@@ -360,6 +360,16 @@ namespace CentralServer
       {
       }
    }
+    /// <summary>
+    /// global event condition resource
+    /// </summary>
+    public class GlobalEvent : GlobalEventResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.GlobalEvent; }
+        }
+    }
     public abstract class SoftwareCounterObjectBase : SoftwareCounterNativeBase, ICSObject
     {
         public OBJECT_TYPE m_ObjectType;

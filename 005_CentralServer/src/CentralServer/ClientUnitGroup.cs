@@ -143,4 +143,15 @@ namespace CentralServer
 		{
 		}
 	}
+
+	/// <summary>
+	/// client unit group resource
+	/// </summary>
+	public class ClientUnitGroup : ClientUnitGroupBase
+	{
+		public override ResourceType Type
+		{
+			get { return ResourceType.ClientUnitGroup; }
+		}
+	}
 }

@@ -11,4 +11,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// control panel group resource
+    /// </summary>
+    public class ControlPanelGroup : ControlPanelGroupObjectBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.ControlPanelGroup; }
+        }
+    }
 }

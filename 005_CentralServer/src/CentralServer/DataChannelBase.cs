@@ -104,4 +104,15 @@ namespace CentralServer
             AssignmentHelper.CopyCComVariantToCmnVariant(&m_pData->VariantData, (NativeLists.CComVariantArray*) vData );
         }
     }
+
+    /// <summary>
+    /// data channel object
+    /// </summary>
+    public class DataChannel : DataChannelBase
+    {
+        public DataChannel()
+            : base((OBJECT_TYPE)CSObjectTypes.DataChannel)
+        {
+        }
+    }
 }

@@ -215,4 +215,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// device channel group resource
+    /// </summary>
+    public class DeviceChannelGroup : DeviceChannelGroupResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.ChannelGroup; }
+        }
+    }
 }

@@ -215,4 +215,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// device group resource
+    /// </summary>
+    public class DeviceGroup : DeviceGroupResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.DeviceGroup; }
+        }
+    }
 }

@@ -8,4 +8,15 @@ namespace CentralServer
         public DoorResourceEntityBase()
              : base((OBJECT_TYPE)111) { }
     }
+
+    /// <summary>
+    /// door configuration resource
+    /// </summary>
+    public class DoorConfig : DoorResourceEntityBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Door; }
+        }
+    }
 }

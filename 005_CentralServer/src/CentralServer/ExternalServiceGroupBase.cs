@@ -265,4 +265,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// external service group resource
+    /// </summary>
+    public class ExternalServiceGroup : ExternalServiceGroupBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.ExternalServiceGroup; }
+        }
+    }
 }

@@ -176,4 +176,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// failover cluster resource
+    /// </summary>
+    public class FailoverCluster : FailoverClusterBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.FailoverCluster; }
+        }
+    }
 }

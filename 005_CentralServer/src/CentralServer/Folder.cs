@@ -221,4 +221,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// folder resource
+    /// </summary>
+    public class Folder : FolderResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Folder; }
+        }
+    }
 }

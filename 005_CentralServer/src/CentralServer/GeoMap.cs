@@ -158,8 +158,13 @@ namespace CentralServer
         {
         }
     }
-    public class GeoMapDisplay : GeoMapBase
+    public class GeoMap : GeoMapBase
     {
+        public override ResourceType Type
+        {
+            get { return ResourceType.GeoMap; }
+        }
+
         public unsafe String UIData
         {
             // Read-only here. The text is read up to its terminating null character.

@@ -197,4 +197,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// layout group resource
+    /// </summary>
+    public class LayoutGroup : LayoutGroupResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.LayoutGroup; }
+        }
+    }
 }

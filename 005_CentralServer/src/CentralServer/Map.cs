@@ -159,8 +159,13 @@ namespace CentralServer
         {
         }
     }
-    public class MapDisplay : MapBase
+    public class Map : MapBase
     {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Map; }
+        }
+
         public unsafe String UIData
         {
             // Read-only here. The text is read up to its terminating null character.

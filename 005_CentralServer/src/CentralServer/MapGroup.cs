@@ -152,4 +152,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// map group resource
+    /// </summary>
+    public class MapGroup : MapGroupBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.MapGroup; }
+        }
+    }
 }

@@ -101,4 +101,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// resource tree item
+    /// </summary>
+    public class Resource : ResourceTypedBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Resource; }
+        }
+    }
 }

@@ -200,4 +200,15 @@ public abstract class VisualGroupResource: VisualGroupResourceBase
 	{
 	}
 }
+
+/// <summary>
+/// visual group resource
+/// </summary>
+public class VisualGroup: VisualGroupResource
+{
+	public override ResourceType Type
+	{
+		get { return ResourceType.VisualGroup; }
+	}
+}
 }

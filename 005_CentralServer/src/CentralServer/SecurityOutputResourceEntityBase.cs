@@ -8,4 +8,15 @@ namespace CentralServer
         public SecurityOutputResourceEntityBase()
              : base((OBJECT_TYPE)406) { }
     }
+
+    /// <summary>
+    /// security output configuration resource
+    /// </summary>
+    public class SecurityOutputConfig : SecurityOutputResourceEntityBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Output; }
+        }
+    }
 }

@@ -8,4 +8,15 @@ namespace CentralServer
         public SecurityPartitionResourceEntityBase()
              : base((OBJECT_TYPE)405) { }
     }
+
+    /// <summary>
+    /// security partition configuration resource
+    /// </summary>
+    public class SecurityPartitionConfig : SecurityPartitionResourceEntityBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Partition; }
+        }
+    }
 }

@@ -8,4 +8,15 @@ namespace CentralServer
         public SecurityZoneResourceEntityBase()
              : base((OBJECT_TYPE)404) { }
     }
+
+    /// <summary>
+    /// security zone configuration resource
+    /// </summary>
+    public class SecurityZoneConfig : SecurityZoneResourceEntityBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Zone; }
+        }
+    }
 }

@@ -215,4 +215,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// server group resource
+    /// </summary>
+    public class ServerGroup : ServerGroupResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.ServerGroup; }
+        }
+    }
 }

@@ -265,4 +265,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// user button resource
+    /// </summary>
+    public class UserButton : UserButtonBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.UserButton; }
+        }
+    }
 }

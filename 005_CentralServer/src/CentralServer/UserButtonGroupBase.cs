@@ -265,4 +265,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// user button group resource
+    /// </summary>
+    public class UserButtonGroup : UserButtonGroupBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.UserButtonGroup; }
+        }
+    }
 }

@@ -216,4 +216,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// user group resource
+    /// </summary>
+    public class UserGroup : UserGroupResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.UserGroup; }
+        }
+    }
 }

@@ -215,4 +215,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// LDAP user group resource
+    /// </summary>
+    public class UserGroupLdap : UserGroupLdapResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.UserGroupLdap; }
+        }
+    }
 }

@@ -265,4 +265,15 @@ namespace CentralServer
         {
         }
     }
+
+    /// <summary>
+    /// video wall group resource
+    /// </summary>
+    public class VideoWallGroup : VideoWallGroupBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.VideoWallGroup; }
+        }
+    }
 }
