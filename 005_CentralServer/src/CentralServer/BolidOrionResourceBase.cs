@@ -7,6 +7,11 @@ namespace CentralServer
     /// </summary>
     public abstract class BolidOrionResourceBase : BolidOrionObjectBase, IResource
     {
+        protected BolidOrionResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// A new managed string is built on every read; changing it does not update the native
         /// data.

@@ -8,6 +8,11 @@ namespace CentralServer
     /// </summary>
     public abstract class BookmarkEscalationResourceBase : BookmarkEscalationRuleBase, IResource
     {
+        protected BookmarkEscalationResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get

@@ -139,6 +139,11 @@ namespace CentralServer
 
     public abstract class SubjectLprResource : SubjectLprObject, IResource
     {
+        protected SubjectLprResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
@@ -353,6 +358,11 @@ namespace CentralServer
 
     public abstract class SubjectFrResource : SubjectFrObject, IResource
     {
+        protected SubjectFrResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
@@ -660,6 +670,11 @@ namespace CentralServer
 
     public abstract class AuthNotificationResource : AuthNotificationObject, IResource
     {
+        protected AuthNotificationResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
@@ -845,6 +860,11 @@ namespace CentralServer
 
     public abstract class DataChannelGroupResource : DataChannelGroupObject, IResource
     {
+        protected DataChannelGroupResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
@@ -1028,6 +1048,11 @@ namespace CentralServer
 
     public abstract class TimeSeriesDatabaseResource : TimeSeriesDatabaseObject, IResource
     {
+        protected TimeSeriesDatabaseResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
@@ -1229,6 +1254,11 @@ namespace CentralServer
 
     public abstract class OAuth2ProviderResource : OAuth2ProviderObject, IResource
     {
+        protected OAuth2ProviderResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 

@@ -309,6 +309,11 @@ namespace CentralServer
     }
     public abstract class GlobalEventResourceBase : GlobalEventObjectBase, IResource
     {
+        protected GlobalEventResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get
@@ -493,6 +498,11 @@ namespace CentralServer
     }
     public abstract class SoftwareCounterResourceBase : SoftwareCounterObjectBase, IResource
     {
+        protected SoftwareCounterResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get
@@ -723,6 +733,11 @@ namespace CentralServer
     }
     public abstract class VcaCounterResourceBase : VcaCounterObjectBase, IResource
     {
+        protected VcaCounterResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get
@@ -929,6 +944,11 @@ namespace CentralServer
     }
     public abstract class VariableResourceBase : VariableObjectBase, IResource
     {
+        protected VariableResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get

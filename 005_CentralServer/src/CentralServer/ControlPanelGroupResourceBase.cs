@@ -8,6 +8,11 @@ namespace CentralServer
     /// </summary>
     public abstract class ControlPanelGroupResourceBase : ControlPanelGroupBase, IResource
     {
+        protected ControlPanelGroupResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get

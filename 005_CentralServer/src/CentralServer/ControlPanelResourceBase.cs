@@ -8,6 +8,11 @@ namespace CentralServer
     /// </summary>
     public abstract class ControlPanelResourceBase : ControlPanelBase, IResource
     {
+        protected ControlPanelResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get

@@ -5,6 +5,11 @@ namespace CentralServer
     /// </summary>
     public abstract class DoorResourceBase : DoorObjectBase, IResource
     {
+        protected DoorResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// A new managed string is built on every read.
         /// </summary>

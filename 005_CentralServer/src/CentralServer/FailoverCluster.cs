@@ -129,6 +129,11 @@ namespace CentralServer
 
     public abstract class FailoverClusterResourceBase : FailoverClusterObjectBase, IResource
     {
+        protected FailoverClusterResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get

@@ -14,6 +14,11 @@ namespace CentralServer
 	/// </summary>
 	public class Server : ServerResource
 	{
+		public override ResourceType Type
+		{
+			get { return ResourceType.Server; }
+		}
+
 		//-----------------------------------------------------------
 		/// <summary>
 		/// IP address

@@ -5,6 +5,11 @@ namespace CentralServer;
 
 public class Layout : LayoutBase
 {
+    public override ResourceType Type
+    {
+        get { return ResourceType.Layout; }
+    }
+
     /// <summary>
     /// Rows at offset 24 and columns at 28 are read and written directly in the native record.
     /// Nothing checks their range.

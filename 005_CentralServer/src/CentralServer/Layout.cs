@@ -133,6 +133,11 @@ namespace CentralServer
 
     public abstract class LayoutResourceBase : LayoutObjectBase, IResource
     {
+        protected LayoutResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get

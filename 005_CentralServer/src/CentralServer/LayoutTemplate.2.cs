@@ -5,6 +5,11 @@ namespace CentralServer;
 
 public class LayoutTemplate : LayoutTemplateBase
 {
+    public override ResourceType Type
+    {
+        get { return ResourceType.LayoutTemplate; }
+    }
+
     /// <summary>
     /// Row and column counts live at offsets 24 and 28 of the native record and are written
     /// straight through, with no range check.

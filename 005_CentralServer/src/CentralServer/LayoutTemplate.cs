@@ -136,6 +136,11 @@ namespace CentralServer
 
     public abstract class LayoutTemplateResourceBase : LayoutTemplateObjectBase, IResource
     {
+        protected LayoutTemplateResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// Title is read-only here and is copied into a new string on every get.
         /// </summary>

@@ -7,6 +7,11 @@ namespace CentralServer
     /// <summary>Абстрактный базовый класс ресурса.</summary>
     public abstract class MqttResourceBase : MqttObjectBase, IResource
     {
+        protected MqttResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// Resource header: version at 4, id at 8, title pointer at 16, folder id at 20.
         /// </summary>

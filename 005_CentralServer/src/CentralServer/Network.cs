@@ -126,6 +126,11 @@ namespace CentralServer
 
     public abstract class NetworkResourceBase : NetworkObjectBase, IResource
     {
+        protected NetworkResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get
@@ -173,6 +178,11 @@ namespace CentralServer
 
     public partial class Network : NetworkBase
     {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Network; }
+        }
+
         /// <summary>
         /// PublicIp and LocalMask are read-only copies of the native text.
         /// </summary>

@@ -7,6 +7,11 @@ namespace CentralServer
     /// <summary>Абстрактный базовый класс ресурса.</summary>
     public abstract class ResourceObjectBase5 : ServerObjectBase, IResource
     {
+        protected ResourceObjectBase5(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// Resource header: version at 4, id at 8, title pointer at 16, folder id at 20.
         /// </summary>

@@ -7,6 +7,11 @@ namespace CentralServer
     /// </summary>
     public abstract class ResourceObjectBase7 : AccessControlObjectBase, IResource
     {
+        protected ResourceObjectBase7(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// Builds a new managed string from the native character pointer on each read, so edits to
         /// the result do not reach native memory.

@@ -5,6 +5,11 @@ namespace CentralServer
     /// </summary>
     public abstract class SecurityOutputResourceBase : SecurityOutputObjectBase, IResource
     {
+        protected SecurityOutputResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// A new managed string is built on every read.
         /// </summary>

@@ -5,6 +5,11 @@ namespace CentralServer
     /// </summary>
     public abstract class SecurityPartitionResourceBase : SecurityPartitionObjectBase, IResource
     {
+        protected SecurityPartitionResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// A new managed string is built on every read.
         /// </summary>

@@ -11,6 +11,11 @@ namespace CentralServer
     /// </summary>
     public class User : UserResource 
     {
+        public override ResourceType Type
+        {
+            get { return ResourceType.User; }
+        }
+
         #region Properties
         #region CUserData
         /// <summary>

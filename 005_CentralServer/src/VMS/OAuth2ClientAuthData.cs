@@ -1,3 +1,6 @@
+using OAuth2ProviderType = CentralServer.OAuth2AuthProvider.ProviderTypes;
+using OAuth2AuthGrantType = CentralServer.OAuth2AuthProvider.GrantTypes;
+
 namespace VMS
 {
     public partial class OAuth2ClientAuthData

@@ -8,6 +8,11 @@ namespace Quanelin.DomainResources
         private int _accessControlId;
         private bool _isActionsPermitted;
 
+        protected AccessControlItem(CentralServer.ResourceType type)
+            : base(type)
+        {
+        }
+
         public int AccessControlId { get => _accessControlId; set => _accessControlId = value; }
         public bool IsActionsPermitted { get => _isActionsPermitted; set => _isActionsPermitted = value; }
 
