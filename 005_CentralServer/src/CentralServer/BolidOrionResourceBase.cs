@@ -16,7 +16,11 @@ namespace CentralServer
         /// A new managed string is built on every read; changing it does not update the native
         /// data.
         /// </summary>
-        public virtual unsafe string Title => new string(*(char**)((nint)m_pData + 16));
+        public virtual unsafe string Title
+        {
+            get => new string(*(char**)((nint)m_pData + 16));
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
         public virtual unsafe int FolderId
         {
             get => *(int*)((nint)m_pData + 20);

@@ -11,6 +11,11 @@ namespace CentralServer
     /// </summary>
     public class BookmarkEscalationRule: BookmarkEscalationObjectBase, IEnableable
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         public virtual unsafe bool IsEnabled
         {
             [return: MarshalAs(UnmanagedType.U1)]

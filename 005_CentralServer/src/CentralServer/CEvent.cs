@@ -16,7 +16,11 @@ namespace CentralServer
         /// <summary>
         /// Builds a new managed string on every read; there is no setter.
         /// </summary>
-        public virtual unsafe string Title => new string(m_pData->GetResConstTitleStringsHeader().pString);
+        public virtual unsafe string Title
+        {
+            get => new string(m_pData->GetResConstTitleStringsHeader().pString);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {

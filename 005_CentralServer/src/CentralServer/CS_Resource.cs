@@ -22,6 +22,7 @@ namespace CentralServer
                 // changes.
                 return new String(((CResourceData*)m_pData)->sTitle);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe Int32 FolderId

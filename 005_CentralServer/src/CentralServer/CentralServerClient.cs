@@ -21,6 +21,16 @@ namespace CentralServer
     /// </summary>
     public abstract class SubjectLprObject : SubjectLprNative, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected SubjectLprObject(OBJECT_TYPE ObjectType)
@@ -151,6 +161,7 @@ namespace CentralServer
                 // the result never writes back to the record.
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -252,6 +263,16 @@ namespace CentralServer
     /// </summary>
     public abstract class SubjectFrObject : VMS.Shared.DisposableSubjectFr, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected SubjectFrObject(OBJECT_TYPE ObjectType)
@@ -368,6 +389,7 @@ namespace CentralServer
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -563,6 +585,16 @@ namespace CentralServer
 
     public abstract class AuthNotificationObject : VMS.Shared.DisposableAuthNotification, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected AuthNotificationObject(OBJECT_TYPE ObjectType)
@@ -680,6 +712,7 @@ namespace CentralServer
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -761,6 +794,16 @@ namespace CentralServer
 
     public abstract class DataChannelGroupObject : VMS.Shared.DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected DataChannelGroupObject(OBJECT_TYPE ObjectType)
@@ -870,6 +913,7 @@ namespace CentralServer
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -950,6 +994,16 @@ namespace CentralServer
 
     public abstract class TimeSeriesDatabaseObject : VMS.Shared.DisposableTimeSeriesDatabase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected TimeSeriesDatabaseObject(OBJECT_TYPE ObjectType)
@@ -1058,6 +1112,7 @@ namespace CentralServer
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -1156,6 +1211,16 @@ namespace CentralServer
 
     public abstract class OAuth2ProviderObject : VMS.Shared.DisposableOAuth2Provider, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected OAuth2ProviderObject(OBJECT_TYPE ObjectType)
@@ -1264,6 +1329,7 @@ namespace CentralServer
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {

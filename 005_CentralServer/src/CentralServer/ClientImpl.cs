@@ -15,6 +15,16 @@ namespace CentralServer
 {
     public abstract class BinaryDataObjectBase : BinaryDataNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -180,6 +190,16 @@ namespace CentralServer
     }
     public abstract class GlobalEventObjectBase : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -322,6 +342,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -377,6 +398,16 @@ namespace CentralServer
     }
     public abstract class SoftwareCounterObjectBase : SoftwareCounterNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -511,6 +542,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -614,6 +646,16 @@ namespace CentralServer
     }
     public abstract class VcaCounterObjectBase : VcaCounterNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -746,6 +788,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -791,6 +834,11 @@ namespace CentralServer
    }
     public class VcaCounter : VcaCounterResource
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         public unsafe int ParentId
         {
             get
@@ -826,6 +874,16 @@ namespace CentralServer
     }
     public abstract class VariableObjectBase : VariableNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -957,6 +1015,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -1002,6 +1061,11 @@ namespace CentralServer
    }
     public class Variable : VariableResource
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         public unsafe int ParentId
         {
             get
@@ -1071,6 +1135,16 @@ namespace CentralServer
     }
     public abstract class EventActionRuleObjectBase : EventActionRuleNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         virtual public unsafe int Id
         {
             [SecurityCritical]

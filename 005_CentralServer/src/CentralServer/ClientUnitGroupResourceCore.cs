@@ -21,6 +21,7 @@ namespace CentralServer
 					return new string(*(char**)((byte*)m_pData + 16));
 				}
 			}
+			set { unsafe { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); } }
 		}
 		public virtual int FolderId
 		{

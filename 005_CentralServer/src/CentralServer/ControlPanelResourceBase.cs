@@ -19,6 +19,7 @@ namespace CentralServer
             {
                 return new string(*(char**) ((byte*) this.m_pData + 16));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId

@@ -6,6 +6,11 @@ namespace CentralServer
 {
     public class DataEntry : DataResourceBase, IEnableable
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         protected DataEntry( OBJECT_TYPE Type) : base(Type) { } 
 
         #region IEnableable

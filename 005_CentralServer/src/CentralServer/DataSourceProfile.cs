@@ -196,6 +196,16 @@ namespace CentralServer
     /// </summary>
     public abstract class DataSourceProfileBase : VMS.Shared.DataSourceProfileNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected DataSourceProfileBase(OBJECT_TYPE ObjectType)
@@ -295,7 +305,11 @@ namespace CentralServer
         {
         }
 
-        public virtual unsafe string Title => new string((char*)this.m_pData->m_pstrTitle);
+        public virtual unsafe string Title
+        {
+            get => new string((char*)this.m_pData->m_pstrTitle);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {

@@ -6,6 +6,11 @@ namespace CentralServer
 {
     public class Device : DeviceResourceBase
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         public unsafe Int32 ModelId
         {
             get {

@@ -6,6 +6,11 @@ namespace CentralServer
 {
     public class DeviceEntry : DeviceResourceBase2, IEnableable
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         protected DeviceEntry( OBJECT_TYPE Type) : base(Type) { } 
 
         #region IEnableable

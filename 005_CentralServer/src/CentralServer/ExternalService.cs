@@ -10,6 +10,11 @@ namespace CentralServer
     /// </summary>
     public class ExternalService : ExternalServiceEnableableBase
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         /// <summary>
         /// Filled elsewhere in the assembly and exposed read-only through CamioServiceType. It is
         /// null until then.

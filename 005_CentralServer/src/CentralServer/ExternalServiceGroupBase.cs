@@ -9,6 +9,16 @@ namespace CentralServer
     /// </summary>
     public abstract class ExternalServiceGroupObjectBase : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -195,6 +205,7 @@ namespace CentralServer
 
                 return new string((char*)*(int*)nPtr);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         /// <summary>

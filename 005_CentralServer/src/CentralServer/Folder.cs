@@ -8,6 +8,16 @@ namespace CentralServer
     /// </summary>
     public abstract class FolderObjectBase : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         /// <summary>
         /// type of the object
         /// </summary>
@@ -171,6 +181,7 @@ namespace CentralServer
                     return new string(m_pData->_ResourceName);
                 }
             }
+            set { unsafe { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); } }
         }
 
         public virtual Int32 FolderId

@@ -9,6 +9,16 @@ namespace CentralServer
     /// </summary>
     public abstract class LayoutTemplateObjectBase : VMS.Shared.UnmanagedLayoutTemplateHolder, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
 
         public OBJECT_TYPE m_ObjectType;
 
@@ -150,6 +160,7 @@ namespace CentralServer
             {
                 return new string(m_pData->Title);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId

@@ -8,6 +8,16 @@ namespace CentralServer
     /// </summary>
     public abstract class MapObjectBase : MapDataHandle, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE             m_ObjectType; //object type
         protected DatabaseType         _DatabaseType;
         #region constructor
@@ -135,6 +145,7 @@ namespace CentralServer
         {
             // Reads the native name up to its terminating null character.
             get { return new string(m_pData->name); }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe Int32 FolderId
         {

@@ -14,7 +14,11 @@ namespace CentralServer
         /// <summary>
         /// Resource header: version at 4, id at 8, title pointer at 16, folder id at 20.
         /// </summary>
-        public virtual unsafe string Title => new string(*(char**)((long)m_pData + 16L));
+        public virtual unsafe string Title
+        {
+            get => new string(*(char**)((long)m_pData + 16L));
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
         public virtual unsafe int FolderId
         {
             get => *(int*)((long)m_pData + 20L);

@@ -8,6 +8,16 @@ namespace CentralServer
     /// </summary>
     public abstract class NetworkObjectBase : VMS.Shared.UnmanagedNetworkHolder, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -137,6 +147,7 @@ namespace CentralServer
             {
                 return new string(m_pData->Title);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId

@@ -20,6 +20,7 @@ namespace CentralServer
                     return new string(m_pData->_ResourceName);
                 }
             }
+            set { unsafe { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); } }
         }
 
         public virtual Int32 FolderId

@@ -10,6 +10,16 @@ namespace CentralServer
 /// </summary>
 public abstract class VisualGroupBase: DisposableBase, ICSObject
 {
+	public virtual byte[] SerializeToByteArray()
+	{
+		return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+	}
+
+	public virtual int GetParentResourceId()
+	{
+		return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+	}
+
 	public OBJECT_TYPE m_ObjectType;
 	protected DatabaseType _DatabaseType;
 	
@@ -158,6 +168,7 @@ public abstract class VisualGroupResourceBase: VisualGroupBase, IResource
 			// are not reflected in it.
 			return new string((char*)((*(global::CentralServer.CResourceData*)m_pData).Title.m_T)); 
 		}
+		set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
 	} 
 
 	public virtual unsafe int FolderId

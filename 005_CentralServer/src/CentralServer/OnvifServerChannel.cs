@@ -4,6 +4,11 @@ namespace CentralServer
     /// <summary>Канал сервера онвиф.</summary>
     public partial class OnvifServerChannel : OnvifChannelObjectBase
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         /// <summary>
         /// Parent id at 12 and channel id at 16 follow the id at 4.
         /// </summary>

@@ -12,6 +12,11 @@ namespace CentralServer
 {
     public partial class Relation: VersionedObject
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         /// <summary>
         /// Both IDs read and write native memory directly, so they may only be used while the
         /// native data is allocated, not after Dispose.
@@ -40,6 +45,16 @@ namespace CentralServer
 
     public abstract class ObjectBase: NativeDisposable, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 

@@ -8,6 +8,16 @@ namespace CentralServer
     /// </summary>
     public abstract class ResourceObjectBase : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         /// <summary>
         /// type of the object
         /// </summary>

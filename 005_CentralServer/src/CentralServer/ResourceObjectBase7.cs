@@ -16,7 +16,11 @@ namespace CentralServer
         /// Builds a new managed string from the native character pointer on each read, so edits to
         /// the result do not reach native memory.
         /// </summary>
-        public virtual unsafe string Title => new string(*(char**)((nint)m_pData + 16));
+        public virtual unsafe string Title
+        {
+            get => new string(*(char**)((nint)m_pData + 16));
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
         public virtual unsafe int FolderId
         {
             get => *(int*)((nint)m_pData + 20);

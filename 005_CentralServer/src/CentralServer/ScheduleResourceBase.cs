@@ -16,7 +16,11 @@ namespace CentralServer
         /// <summary>
         /// New string built from the native title on each read.
         /// </summary>
-        public virtual unsafe string Title => new string(m_pData->GetResConstTitleStringsHeader().pString);
+        public virtual unsafe string Title
+        {
+            get => new string(m_pData->GetResConstTitleStringsHeader().pString);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {

@@ -18,6 +18,10 @@ namespace CentralServer
         /// <summary>
         /// The system id is copied into a new string on every read.
         /// </summary>
-        public virtual unsafe string SystemId => new string(*(char**)((nint)m_pData + 36));
+        public virtual unsafe string SystemId
+        {
+            get => new string(*(char**)((nint)m_pData + 36));
+            set => global::CentralServer.CSObjectRecord.SetString((byte*)m_pData + 36, value);
+        }
     }
 }

@@ -13,7 +13,11 @@ namespace CentralServer
         /// <summary>
         /// A new managed string is built on every read.
         /// </summary>
-        public virtual unsafe string Title => new string(*(char**)((nint)m_pData + 16));
+        public virtual unsafe string Title
+        {
+            get => new string(*(char**)((nint)m_pData + 16));
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
         public virtual unsafe int FolderId
         {
             get => *(int*)((nint)m_pData + 20);

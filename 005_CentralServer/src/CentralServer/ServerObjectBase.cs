@@ -7,6 +7,16 @@ namespace CentralServer
     /// <summary>Абстрактный базовый класс объекта конфигурации.</summary>
     public abstract class ServerObjectBase : NativeObjectBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         /// <summary>
         /// Raw type code; ObjectType exposes it cast to CSObjectTypes.
         /// </summary>

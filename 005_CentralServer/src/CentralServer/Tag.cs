@@ -10,6 +10,16 @@ namespace CentralServer
     /// </summary>
     public abstract class TagCore : TagNative, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
 		public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -150,6 +160,7 @@ namespace CentralServer
 					return new string(*(char**)((byte*)m_pData + 16));
 				}
 			}
+			set { unsafe { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); } }
 		}
 		public virtual int FolderId
 		{

@@ -13,6 +13,16 @@ namespace CentralServer
     /// </remarks>
     public abstract class VideoWallObjectBase : NativeObjectBase2, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         /// <summary>
         /// Kept as the native enum and cast to CSObjectTypes on read, so the two enums must keep
         /// matching numeric values.

@@ -40,6 +40,7 @@ namespace CentralServer
 
                 return new string((char*)*(int*)nPtr);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         /// <summary>

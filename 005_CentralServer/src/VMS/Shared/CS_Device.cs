@@ -48,6 +48,16 @@ namespace CentralServer
     /// </summary>
     public abstract class DeviceObjectBase : VMS.Shared.DeviceDisposable, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType = 0;
 
         protected DatabaseType _DatabaseType;

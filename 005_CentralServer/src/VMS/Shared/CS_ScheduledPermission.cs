@@ -50,6 +50,16 @@ namespace CentralServer
     /// </summary>
     public abstract class ScheduledPermissionBase : VMS.Shared.ScheduledPermissionDisposable, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType = 0;
 
         protected DatabaseType _DatabaseType;

@@ -55,6 +55,16 @@ namespace CentralServer
     /// </summary>
     public abstract class SharedChannelBase : VMS.Shared.NativeDisposable2, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -229,6 +239,16 @@ namespace CentralServer
     /// </summary>
     public abstract class DataSourceBase : VMS.Shared.DataSourceNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -331,7 +351,11 @@ namespace CentralServer
         /// <summary>
         /// Builds a new string from the native null-terminated title on every read.
         /// </summary>
-        public virtual unsafe string Title => new string((char*)this.m_pData->m_pstrTitle);
+        public virtual unsafe string Title
+        {
+            get => new string((char*)this.m_pData->m_pstrTitle);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {

@@ -33,6 +33,16 @@ namespace CentralServer
 {
 	public abstract class HttpsCertificateBase : VMS.Shared.NativeHttpsCertificateBase, ICSObject
 	{
+		public virtual byte[] SerializeToByteArray()
+		{
+			return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+		}
+
+		public virtual int GetParentResourceId()
+		{
+			return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+		}
+
 		public OBJECT_TYPE			m_ObjectType;
 		protected DatabaseType		_DatabaseType;
 
@@ -142,6 +152,7 @@ namespace CentralServer
 		public virtual unsafe string Title
 		{
 			get { return new string( m_pData->Title ); }
+			set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
 		}
 
 		public virtual unsafe int FolderId

@@ -46,6 +46,16 @@ namespace CentralServer
     /// </summary>
     public abstract class CentralObjectBase2 : IndicatorConfigDataHandle, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -143,7 +153,11 @@ namespace CentralServer
         /// Reads a fresh managed copy of the native title each time; a null title pointer would
         /// throw here.
         /// </summary>
-        public virtual unsafe string Title => new string(*(char**)((byte*)m_pData + 16));
+        public virtual unsafe string Title
+        {
+            get => new string(*(char**)((byte*)m_pData + 16));
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {
@@ -288,6 +302,16 @@ namespace CentralServer
 
     public abstract class ChannelItemBase : NativeDataWrapper, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;

@@ -34,6 +34,16 @@ namespace CentralServer
 {
     public abstract class ReportConfigBase2 : VMS.Shared.ReportConfigNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected ReportConfigBase2(OBJECT_TYPE ObjectType)
@@ -133,7 +143,11 @@ namespace CentralServer
         {
         }
 
-        public virtual unsafe string Title => new string((char*)this.m_pData->m_pstrTitle);
+        public virtual unsafe string Title
+        {
+            get => new string((char*)this.m_pData->m_pstrTitle);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {

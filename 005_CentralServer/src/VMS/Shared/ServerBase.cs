@@ -31,6 +31,16 @@ namespace CentralServer
     /// </summary>
     public abstract class ServerBase : NativeServerHolder, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -180,6 +190,7 @@ namespace CentralServer
                 // Makes a managed copy of the native title.
                 return new string((char*)((*(global::CentralServer.CResourceData*)m_pData).Title.m_T));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId

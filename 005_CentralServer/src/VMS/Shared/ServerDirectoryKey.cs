@@ -33,6 +33,16 @@ namespace CentralServer
 {
 	public abstract class DirectoryKeyBase : VMS.Shared.NativeDirectoryKeyBase, ICSObject
 	{
+		public virtual byte[] SerializeToByteArray()
+		{
+			return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+		}
+
+		public virtual int GetParentResourceId()
+		{
+			return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+		}
+
 		public OBJECT_TYPE			m_ObjectType;
 		protected DatabaseType		_DatabaseType;
 

@@ -31,6 +31,16 @@ namespace CentralServer
     /// </summary>
     public abstract class UserBase : NativeUserHolder, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -171,6 +181,7 @@ namespace CentralServer
             {
                 return new string((char*)((*(global::CentralServer.CResourceData*)m_pData).Title.m_T));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId
