@@ -280,6 +280,16 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public unsafe void Release()
+        {
+            DVRServerCentral.ICentralServerHostPing* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
+        }
     }
 }
 namespace CentralServer
@@ -1609,6 +1619,16 @@ namespace VMS.Shared
         {
             this.Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        public unsafe void Release()
+        {
+            DVRServerCentral.ICentralServerNetworkDevicesSearch* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
         }
     }
 }

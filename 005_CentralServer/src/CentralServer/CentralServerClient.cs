@@ -246,6 +246,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DisposableSubjectFr()
+        {
+            m_pData = (CentralServer.CSubjectFrData*)NativeRecord.Allocate(sizeof(CentralServer.CSubjectFrData), 52);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CSubjectFrData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSubjectFrData), 52);
+            }
+        }
     }
 }
 namespace CentralServer
@@ -571,6 +586,21 @@ namespace VMS.Shared
         {
             Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        protected unsafe DisposableAuthNotification()
+        {
+            m_pData = (CentralServer.CAuthNotificationData*)NativeRecord.Allocate(sizeof(CentralServer.CAuthNotificationData), 32);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CAuthNotificationData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CAuthNotificationData), 32);
+            }
         }
     }
 }
@@ -981,6 +1011,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DisposableTimeSeriesDatabase()
+        {
+            m_pData = (CentralServer.CTimeSeriesDatabaseData*)NativeRecord.Allocate(sizeof(CentralServer.CTimeSeriesDatabaseData), 32);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CTimeSeriesDatabaseData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CTimeSeriesDatabaseData), 32);
+            }
+        }
     }
 }
 namespace CentralServer
@@ -1197,6 +1242,21 @@ namespace VMS.Shared
         {
             Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        protected unsafe DisposableOAuth2Provider()
+        {
+            m_pData = (CentralServer.COAuth2AuthProviderData*)NativeRecord.Allocate(sizeof(CentralServer.COAuth2AuthProviderData), 32);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.COAuth2AuthProviderData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.COAuth2AuthProviderData), 32);
+            }
         }
     }
 }

@@ -185,6 +185,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DataSourceProfileNativeBase()
+        {
+            m_pData = (CentralServer.CDataSourceProfileData*)NativeRecord.Allocate(sizeof(CentralServer.CDataSourceProfileData), 32);
+        }
+
+        private unsafe void FreeProfileNative()
+        {
+            CentralServer.CDataSourceProfileData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CDataSourceProfileData), 32);
+            }
+        }
     }
 }
 

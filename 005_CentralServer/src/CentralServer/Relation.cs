@@ -234,5 +234,20 @@ namespace VMS.Shared
             // The native data has already been released, so the finalizer does not need to run.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeDisposable()
+        {
+            m_pData = (CentralServer.CRelationData*)NativeRecord.Allocate(sizeof(CentralServer.CRelationData), 4);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CRelationData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CRelationData), 4);
+            }
+        }
     }
 }

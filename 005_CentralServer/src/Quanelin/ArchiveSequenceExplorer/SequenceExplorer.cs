@@ -64,6 +64,16 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			Srv.ArchiveSequenceExplorer.ISequenceExplorer* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 
 	public unsafe partial class NativeSequenceExplorerSite: IDisposable
@@ -90,6 +100,16 @@ namespace VMS.Shared
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		public unsafe void Release()
+		{
+			Quanelin.ArchiveSequenceExplorer.CSequenceExplorerSite* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
 		}
 	}
 }

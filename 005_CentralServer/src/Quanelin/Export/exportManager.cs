@@ -113,6 +113,16 @@ namespace VMS.Shared
             }
             return;
         }
+
+        public unsafe void Release()
+        {
+            Srv.Export.IExportManager* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
+        }
     }
 
     public partial class ExportManagerSiteHandle : IDisposable
@@ -145,6 +155,16 @@ namespace VMS.Shared
                 this.Release();
             }
             return;
+        }
+
+        public unsafe void Release()
+        {
+            Quanelin.Export.CExportManagerSite* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
         }
     }
 }

@@ -39,5 +39,20 @@ namespace VMS.Shared
         /// Raw pointer without ownership transfer; do not use it after Dispose.
         /// </summary>
         internal unsafe CActionData* GetData() => this.m_pData;
+
+        protected unsafe ActionDataWrapper()
+        {
+            m_pData = (CActionData*)NativeRecord.Allocate(sizeof(CActionData), 32);
+        }
+
+        private unsafe void FreeData()
+        {
+            CActionData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CActionData), 32);
+            }
+        }
     }
 }

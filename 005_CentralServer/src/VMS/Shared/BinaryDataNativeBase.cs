@@ -33,5 +33,20 @@ namespace VMS.Shared
         {
             return m_pData;
         }
+
+        protected unsafe BinaryDataNativeBase()
+        {
+            m_pData = (CentralServer.CBinaryData*)NativeRecord.Allocate(sizeof(CentralServer.CBinaryData), 20);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CBinaryData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CBinaryData), 20, 12);
+            }
+        }
     }
 }

@@ -33,5 +33,20 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe BolidOrionNativeBase()
+        {
+            m_pData = (CBolidOrionConfigData*)NativeRecord.Allocate(sizeof(CBolidOrionConfigData), 64);
+        }
+
+        private unsafe void tgl()
+        {
+            CBolidOrionConfigData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CBolidOrionConfigData), 64, 16, 40, 48, 52);
+            }
+        }
     }
 }

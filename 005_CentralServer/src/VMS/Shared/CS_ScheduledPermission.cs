@@ -39,6 +39,21 @@ namespace VMS.Shared
             // running a second time from the finalizer.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe ScheduledPermissionDisposable()
+        {
+            m_pData = (CentralServer.CScheduledPermissionData*)NativeRecord.Allocate(sizeof(CentralServer.CScheduledPermissionData), 12);
+        }
+
+        private unsafe void VMS_Object_Destroy()
+        {
+            CentralServer.CScheduledPermissionData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CScheduledPermissionData), 12);
+            }
+        }
     }
 }
 

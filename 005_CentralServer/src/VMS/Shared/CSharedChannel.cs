@@ -24,6 +24,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeDisposable2()
+        {
+            m_pData = (CentralServer.CSharedChannelData*)NativeRecord.Allocate(sizeof(CentralServer.CSharedChannelData), 4);
+        }
+
+        private unsafe void FreeNative()
+        {
+            CentralServer.CSharedChannelData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSharedChannelData), 4);
+            }
+        }
     }
 
     public partial class DataSourceNativeBase : IDisposable
@@ -43,6 +58,21 @@ namespace VMS.Shared
         {
             Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        protected unsafe DataSourceNativeBase()
+        {
+            m_pData = (CentralServer.CDataSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CDataSourceData), 32);
+        }
+
+        private unsafe void FreeDataSourceNative()
+        {
+            CentralServer.CDataSourceData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CDataSourceData), 32);
+            }
         }
     }
 }

@@ -43,5 +43,20 @@ namespace VMS.Shared
 		{
 			Dispose(false);
 		}
+
+		public unsafe void Release()
+		{
+			Srv.CChannelCapabilitiesChangedHandlerWrapper* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
+		public unsafe Srv.CChannelCapabilitiesChangedHandlerWrapper* op_MemberSelection()
+		{
+			return m_pInterface;
+		}
 	}
 }

@@ -43,5 +43,20 @@ namespace VMS.Shared
 		{
 			Dispose(false);
 		}
+
+		public unsafe void Release()
+		{
+			Srv.CChannelNotificationsHandlerWrapper* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
+		public unsafe Srv.CChannelNotificationsHandlerWrapper* op_MemberSelection()
+		{
+			return m_pInterface;
+		}
 	}
 }

@@ -34,5 +34,20 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        protected unsafe ConditionDataWrapper()
+        {
+            m_pData = (CEventConditionData*)NativeRecord.Allocate(sizeof(CEventConditionData), 32);
+        }
+
+        private unsafe void FreeData()
+        {
+            CEventConditionData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CEventConditionData), 32);
+            }
+        }
     }
 }

@@ -20,6 +20,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeConnectionHolder()
+        {
+            m_pData = (CentralServer.CConnectionData*)NativeRecord.Allocate(sizeof(CentralServer.CConnectionData), 12);
+        }
+
+        private unsafe void smp()
+        {
+            CentralServer.CConnectionData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CConnectionData), 12);
+            }
+        }
     }
 }
 

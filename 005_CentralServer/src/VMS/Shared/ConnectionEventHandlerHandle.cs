@@ -33,5 +33,15 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			CNativeConnectionEventHandler* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }

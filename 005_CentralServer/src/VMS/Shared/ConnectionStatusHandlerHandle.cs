@@ -58,5 +58,20 @@ namespace VMS.Shared
 			// Compares the raw address with zero; no native call is made.
 			return (nint)m_pInterface != 0;
 		}
+
+    	public unsafe void Release()
+    	{
+    		CConnectionStatusHandlerWrapper* p = m_pInterface;
+    		if (p != null)
+    		{
+    			m_pInterface = null;
+    			System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+    		}
+    	}
+
+    	public unsafe CConnectionStatusHandlerWrapper* op_MemberSelection()
+    	{
+    		return m_pInterface;
+    	}
 	}
 }

@@ -41,5 +41,20 @@ namespace VMS.Shared
         {
             return m_pData;
         }
+
+        protected unsafe DisposableBase()
+        {
+            m_pData = (CentralServer.CResourceData*)NativeRecord.Allocate(sizeof(CentralServer.CResourceData), 104);
+        }
+
+        private unsafe void InternalDispose()
+        {
+            CentralServer.CResourceData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CResourceData), 104, 16);
+            }
+        }
     }
 }

@@ -23,5 +23,20 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DisposablePermission()
+        {
+            m_pData = (CentralServer.CPermissionData*)NativeRecord.Allocate(sizeof(CentralServer.CPermissionData), 16);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CPermissionData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CPermissionData), 16);
+            }
+        }
     }
 }

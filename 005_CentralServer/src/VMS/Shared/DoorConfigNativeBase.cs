@@ -33,5 +33,20 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DoorConfigNativeBase()
+        {
+            m_pData = (CDoorConfigData*)NativeRecord.Allocate(sizeof(CDoorConfigData), 44);
+        }
+
+        private unsafe void tgn()
+        {
+            CDoorConfigData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CDoorConfigData), 44, 16, 36);
+            }
+        }
     }
 }

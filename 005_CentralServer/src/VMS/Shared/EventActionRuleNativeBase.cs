@@ -40,5 +40,15 @@ namespace VMS.Shared
             // Prevents a second release from the finalizer.
             GC.SuppressFinalize(this);
         }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CEventActionRuleData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CEventActionRuleData), 12);
+            }
+        }
     }
 }

@@ -39,5 +39,20 @@ namespace VMS.Shared
         /// Raw pointer without ownership transfer; do not use it after Dispose.
         /// </summary>
         internal unsafe CEventData* GetData() => this.m_pData;
+
+        protected unsafe EventDataWrapper()
+        {
+            m_pData = (CEventData*)NativeRecord.Allocate(sizeof(CEventData), 32);
+        }
+
+        private unsafe void FreeData()
+        {
+            CEventData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CEventData), 32);
+            }
+        }
     }
 }

@@ -26,6 +26,21 @@ namespace VMS.Shared
 			// Keeps the finalizer from releasing the data again after an explicit Dispose.
 			GC.SuppressFinalize( this );
 		}
+
+		protected unsafe NativeHttpsCertificateBase()
+		{
+			m_pData = (CentralServer.CHttpsCertificateData*)NativeRecord.Allocate(sizeof(CentralServer.CHttpsCertificateData), 4);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.CHttpsCertificateData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CHttpsCertificateData), 4);
+			}
+		}
 	}
 }
 

@@ -54,5 +54,21 @@ namespace VMS.Shared
         {
             return m_pInterface;
         }
+
+        public unsafe void Attach(IImageRenderDataSource* pValue)
+        {
+            Release();
+            m_pInterface = pValue;
+        }
+
+        public unsafe void Release()
+        {
+            IImageRenderDataSource* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
+        }
     }
 }

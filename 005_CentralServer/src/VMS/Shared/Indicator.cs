@@ -35,6 +35,21 @@ namespace VMS.Shared
             // FreeData from running a second time.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeDataWrapper()
+        {
+            m_pData = (CentralServer.CSourceItemData*)NativeRecord.Allocate(sizeof(CentralServer.CSourceItemData), 88);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CSourceItemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSourceItemData), 88);
+            }
+        }
     }
 }
 

@@ -37,5 +37,20 @@ namespace VMS.Shared
             }
         }
         #endregion
+
+        protected unsafe IndicatorConfigDataHandle()
+        {
+            m_pData = (CIndicatorConfigData*)NativeRecord.Allocate(sizeof(CIndicatorConfigData), 56);
+        }
+
+        private unsafe void DisposeContext()
+        {
+            CIndicatorConfigData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CIndicatorConfigData), 56, 16);
+            }
+        }
     }
 }

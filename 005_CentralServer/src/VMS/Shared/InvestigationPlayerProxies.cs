@@ -45,6 +45,16 @@ namespace VMS.Shared
             }
             return;
         }
+
+        public unsafe void Release()
+        {
+            Srv.IInvestigationPlayer* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
+        }
     }
 
     public partial class ManagedInvestigationPlayerHandle : IDisposable
@@ -77,6 +87,16 @@ namespace VMS.Shared
                 this.Release();
             }
             return;
+        }
+
+        public unsafe void Release()
+        {
+            Quanelin.IManagedInvestigationPlayerHandlerWrapper* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
         }
     }
 }

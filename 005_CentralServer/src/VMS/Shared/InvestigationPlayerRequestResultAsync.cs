@@ -46,6 +46,16 @@ namespace VMS.Shared
                 this.Release();
             }
         }
+
+        public unsafe void Release()
+        {
+            DVRArchiveInvestigation.IRequestResultAsync* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
+        }
     }
 }
 

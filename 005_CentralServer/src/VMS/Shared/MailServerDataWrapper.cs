@@ -34,5 +34,20 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        protected unsafe MailServerDataWrapper()
+        {
+            m_pData = (CMailServerData*)NativeRecord.Allocate(sizeof(CMailServerData), 32);
+        }
+
+        private unsafe void FreeData()
+        {
+            CMailServerData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CMailServerData), 32);
+            }
+        }
     }
 }

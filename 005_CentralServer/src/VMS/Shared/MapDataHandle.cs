@@ -44,5 +44,20 @@ namespace VMS.Shared
         internal unsafe CMapData* GetData()
             => m_pData;
         #endregion
+
+        protected unsafe MapDataHandle()
+        {
+            m_pData = (CMapData*)NativeRecord.Allocate(sizeof(CMapData), 4);
+        }
+
+        private unsafe void DisposeContext()
+        {
+            CMapData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CMapData), 4);
+            }
+        }
     }
 }

@@ -44,5 +44,20 @@ namespace VMS.Shared
         internal unsafe CMapItemData* GetData()
             => m_pData;
         #endregion
+
+        protected unsafe MapItemDataHandle()
+        {
+            m_pData = (CMapItemData*)NativeRecord.Allocate(sizeof(CMapItemData), 4);
+        }
+
+        private unsafe void DisposeContext()
+        {
+            CMapItemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CMapItemData), 4);
+            }
+        }
     }
 }

@@ -37,5 +37,20 @@ namespace VMS.Shared
 		{
 			Dispose(false);
 		}
+
+		public unsafe void Release()
+		{
+			Srv.CMapStatusHandlerWrapper* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
+		public unsafe Srv.CMapStatusHandlerWrapper* op_MemberSelection()
+		{
+			return m_pInterface;
+		}
 	}
 }

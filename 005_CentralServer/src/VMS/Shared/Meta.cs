@@ -37,6 +37,16 @@ namespace VMS.Shared
 			Dispose(true);
 			System.GC.SuppressFinalize(this);
 		}
+
+		private unsafe void _FinalRelease()
+		{
+			CentralServer.CExternalDatabaseData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CExternalDatabaseData), 32, 20, 24);
+			}
+		}
 	}
 	public partial class ClientUnitNative : System.IDisposable
 	{
@@ -51,6 +61,21 @@ namespace VMS.Shared
 		{
 			Dispose(true);
 			System.GC.SuppressFinalize(this);
+		}
+
+		protected unsafe ClientUnitNative()
+		{
+			m_pData = (CentralServer.CClientUnitData*)NativeRecord.Allocate(sizeof(CentralServer.CClientUnitData), 40);
+		}
+
+		private unsafe void _FinalRelease()
+		{
+			CentralServer.CClientUnitData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CClientUnitData), 40, 16, 32);
+			}
 		}
 	}
 	public partial class TagNative : System.IDisposable
@@ -67,6 +92,21 @@ namespace VMS.Shared
 			Dispose(true);
 			System.GC.SuppressFinalize(this);
 		}
+
+		protected unsafe TagNative()
+		{
+			m_pData = (CentralServer.CTagData*)NativeRecord.Allocate(sizeof(CentralServer.CTagData), 44);
+		}
+
+		private unsafe void _FinalRelease()
+		{
+			CentralServer.CTagData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CTagData), 44, 16, 32);
+			}
+		}
 	}
 	public partial class SubjectLprNative : System.IDisposable
 	{
@@ -81,6 +121,21 @@ namespace VMS.Shared
 		{
 			Dispose(true);
 			System.GC.SuppressFinalize(this);
+		}
+
+		protected unsafe SubjectLprNative()
+		{
+			m_pData = (CentralServer.CSubjectLprData*)NativeRecord.Allocate(sizeof(CentralServer.CSubjectLprData), 52);
+		}
+
+		private unsafe void _FinalRelease()
+		{
+			CentralServer.CSubjectLprData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CSubjectLprData), 52);
+			}
 		}
 	}
 }

@@ -31,5 +31,20 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        protected unsafe NativeBookmarkRuleHolder()
+        {
+            m_pData = (CentralServer.CBookmarkEscalationRuleData*)NativeRecord.Allocate(sizeof(CentralServer.CBookmarkEscalationRuleData), 88);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CBookmarkEscalationRuleData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CBookmarkEscalationRuleData), 88, 16, 64);
+            }
+        }
     }
 }

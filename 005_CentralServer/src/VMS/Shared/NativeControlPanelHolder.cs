@@ -32,5 +32,20 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        protected unsafe NativeControlPanelHolder()
+        {
+            m_pData = (CentralServer.CControlPanelData*)NativeRecord.Allocate(sizeof(CentralServer.CControlPanelData), 48);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CControlPanelData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CControlPanelData), 48, 16, 40);
+            }
+        }
     }
 }

@@ -44,5 +44,15 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CControlPanelItemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CControlPanelItemData), 44, 20, 24, 32);
+            }
+        }
     }
 }

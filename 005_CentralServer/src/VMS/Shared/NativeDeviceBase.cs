@@ -28,5 +28,20 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		protected unsafe NativeDeviceBase()
+		{
+			m_pData = (NativeLists.NativeDataHandle*)NativeRecord.Allocate(sizeof(NativeLists.NativeDataHandle), 72);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			NativeLists.NativeDataHandle* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(NativeLists.NativeDataHandle), 72);
+			}
+		}
 	}
 }

@@ -27,5 +27,20 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		protected unsafe NativeDeviceManagerBase()
+		{
+			m_pData = (NativeLists.NativeManagerDataHandle*)NativeRecord.Allocate(sizeof(NativeLists.NativeManagerDataHandle), 4);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			NativeLists.NativeManagerDataHandle* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(NativeLists.NativeManagerDataHandle), 4);
+			}
+		}
 	}
 }

@@ -22,5 +22,20 @@ namespace VMS.Shared
             // Reached only if the release did not throw.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeGroupHandle()
+        {
+            m_pData = (CRecordingGroupData*)NativeRecord.Allocate(sizeof(CRecordingGroupData), 4);
+        }
+
+        private unsafe void ReleaseGroupData()
+        {
+            CRecordingGroupData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CRecordingGroupData), 4);
+            }
+        }
     }
 }

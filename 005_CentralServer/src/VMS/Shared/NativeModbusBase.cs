@@ -44,5 +44,20 @@ namespace VMS.Shared
             // repeated from it.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeModbusBase()
+        {
+            m_pData = (CModbusClientData*)NativeRecord.Allocate(sizeof(CModbusClientData), 52);
+        }
+
+        private unsafe void tay()
+        {
+            CModbusClientData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CModbusClientData), 52, 16, 36);
+            }
+        }
     }
 }

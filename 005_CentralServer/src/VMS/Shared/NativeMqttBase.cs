@@ -45,5 +45,20 @@ namespace VMS.Shared
             // repeated from it.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeMqttBase()
+        {
+            m_pData = (CMqttClientData*)NativeRecord.Allocate(sizeof(CMqttClientData), 100);
+        }
+
+        private unsafe void taw()
+        {
+            CMqttClientData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CMqttClientData), 100, 16, 36, 44, 48, 52, 60);
+            }
+        }
     }
 }

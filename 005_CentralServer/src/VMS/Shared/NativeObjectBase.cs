@@ -45,5 +45,20 @@ namespace VMS.Shared
             // repeated from it.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeObjectBase()
+        {
+            m_pData = (CGsmModemData*)NativeRecord.Allocate(sizeof(CGsmModemData), 72);
+        }
+
+        private unsafe void tam()
+        {
+            CGsmModemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CGsmModemData), 72, 16);
+            }
+        }
     }
 }

@@ -28,5 +28,20 @@ namespace VMS.Shared
             // The native block is already released above, so the finalizer does not need to run.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeObjectBase2()
+        {
+            m_pData = (CentralServer.CVideoWallData*)NativeRecord.Allocate(sizeof(CentralServer.CVideoWallData), 60);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CVideoWallData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CVideoWallData), 60, 16);
+            }
+        }
     }
 }

@@ -45,5 +45,20 @@ namespace VMS.Shared
             // repeated from it.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeOnvifBase()
+        {
+            m_pData = (COnvifServerData*)NativeRecord.Allocate(sizeof(COnvifServerData), 56);
+        }
+
+        private unsafe void tbc()
+        {
+            COnvifServerData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(COnvifServerData), 56, 16);
+            }
+        }
     }
 }

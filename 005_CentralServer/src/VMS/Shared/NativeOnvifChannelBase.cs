@@ -45,5 +45,20 @@ namespace VMS.Shared
             // repeated from it.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeOnvifChannelBase()
+        {
+            m_pData = (COnvifServerChannelData*)NativeRecord.Allocate(sizeof(COnvifServerChannelData), 24);
+        }
+
+        private unsafe void tba()
+        {
+            COnvifServerChannelData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(COnvifServerChannelData), 24);
+            }
+        }
     }
 }

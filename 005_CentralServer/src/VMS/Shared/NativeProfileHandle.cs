@@ -22,5 +22,20 @@ namespace VMS.Shared
             // Reached only if the release did not throw.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeProfileHandle()
+        {
+            m_pData = (CRecordingProfileData*)NativeRecord.Allocate(sizeof(CRecordingProfileData), 4);
+        }
+
+        private unsafe void ReleaseProfileData()
+        {
+            CRecordingProfileData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CRecordingProfileData), 4);
+            }
+        }
     }
 }

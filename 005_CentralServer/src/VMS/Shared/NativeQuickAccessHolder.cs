@@ -46,5 +46,15 @@ namespace VMS.Shared
             // The native record is already released, so finalization is skipped.
             GC.SuppressFinalize((object) this);
         }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CQuickAccessItemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CQuickAccessItemData), 24, 16);
+            }
+        }
     }
 }

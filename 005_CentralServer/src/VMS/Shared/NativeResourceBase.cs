@@ -34,5 +34,20 @@ namespace VMS.Shared
             GC.SuppressFinalize(this);
         }
         internal unsafe CAccessControlData* GetData() => m_pData;
+
+        protected unsafe NativeResourceBase()
+        {
+            m_pData = (CAccessControlData*)NativeRecord.Allocate(sizeof(CAccessControlData), 76);
+        }
+
+        private unsafe void tgj()
+        {
+            CAccessControlData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CAccessControlData), 76, 16, 40, 48, 52, 60, 68);
+            }
+        }
     }
 }

@@ -45,5 +45,15 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CResourceIconData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CResourceIconData), 24, 16);
+            }
+        }
     }
 }

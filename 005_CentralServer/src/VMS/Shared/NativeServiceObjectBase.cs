@@ -35,5 +35,20 @@ namespace VMS.Shared
             // disposed.
             return m_pData;
         }
+
+        protected unsafe NativeServiceObjectBase()
+        {
+            m_pData = (CentralServer.CExternalServiceData*)NativeRecord.Allocate(sizeof(CentralServer.CExternalServiceData), 108);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CExternalServiceData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CExternalServiceData), 108, 16);
+            }
+        }
     }
 }

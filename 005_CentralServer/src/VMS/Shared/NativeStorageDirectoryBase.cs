@@ -26,5 +26,20 @@ namespace VMS.Shared
 			Dispose( true );
 			GC.SuppressFinalize( this );
 		}
+
+		protected unsafe NativeStorageDirectoryBase()
+		{
+			m_pData = (CentralServer.CServerStorageDirectoryData*)NativeRecord.Allocate(sizeof(CentralServer.CServerStorageDirectoryData), 12);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.CServerStorageDirectoryData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CServerStorageDirectoryData), 12);
+			}
+		}
 	}
 }

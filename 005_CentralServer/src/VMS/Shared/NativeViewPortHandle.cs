@@ -56,5 +56,15 @@ namespace VMS.Shared
 			// avoid a second Release.
 			GC.SuppressFinalize(this);
 		}
+
+    	public unsafe void Release()
+    	{
+    		IViewPortRender* p = m_pInterface;
+    		if (p != null)
+    		{
+    			m_pInterface = null;
+    			System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+    		}
+    	}
 	}
 }

@@ -39,5 +39,15 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        public unsafe void Release()
+        {
+            DVRServerCentral.ICentralServerNetworkServerSearch* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
+        }
     }
 }

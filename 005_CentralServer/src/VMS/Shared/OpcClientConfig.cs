@@ -32,6 +32,21 @@ namespace VMS.Shared
 			// Dispose.
 			GC.SuppressFinalize( this );
 		}
+
+		protected unsafe NativeDataObjectBase()
+		{
+			m_pData = (CentralServer.COpcClientConfigData*)NativeRecord.Allocate(sizeof(CentralServer.COpcClientConfigData), 4);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.COpcClientConfigData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.COpcClientConfigData), 4);
+			}
+		}
 	}
 }
 

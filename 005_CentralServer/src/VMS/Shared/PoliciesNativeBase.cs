@@ -44,5 +44,20 @@ namespace VMS.Shared
             // the same native record a second time.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe PoliciesNativeBase()
+        {
+            m_pData = (CentralServer.CPoliciesData*)NativeRecord.Allocate(sizeof(CentralServer.CPoliciesData), 268);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CPoliciesData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CPoliciesData), 268, 168);
+            }
+        }
     }
 }

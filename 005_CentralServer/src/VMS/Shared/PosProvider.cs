@@ -45,6 +45,16 @@ namespace VMS.Shared
 			// Stops the finalizer from releasing the same interface a second time.
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			CPosProviderSink* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 
 	public partial class NativePosProvider : IDisposable
@@ -79,6 +89,16 @@ namespace VMS.Shared
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		public unsafe void Release()
+		{
+			Srv.ExternalData.IPosProvider* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
 		}
 	}
 }

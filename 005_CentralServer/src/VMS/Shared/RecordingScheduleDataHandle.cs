@@ -37,5 +37,20 @@ namespace VMS.Shared
             }
         }
         #endregion
+
+        protected unsafe RecordingScheduleDataHandle()
+        {
+            m_pData = (CRecordingScheduleData*)NativeRecord.Allocate(sizeof(CRecordingScheduleData), 4);
+        }
+
+        private unsafe void DisposeContext()
+        {
+            CRecordingScheduleData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CRecordingScheduleData), 4);
+            }
+        }
     }
 }

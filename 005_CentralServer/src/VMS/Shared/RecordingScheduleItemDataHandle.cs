@@ -37,5 +37,20 @@ namespace VMS.Shared
             }
         }
         #endregion
+
+        protected unsafe RecordingScheduleItemDataHandle()
+        {
+            m_pData = (CRecordingScheduleItemData*)NativeRecord.Allocate(sizeof(CRecordingScheduleItemData), 4);
+        }
+
+        private unsafe void DisposeContext()
+        {
+            CRecordingScheduleItemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CRecordingScheduleItemData), 4);
+            }
+        }
     }
 }

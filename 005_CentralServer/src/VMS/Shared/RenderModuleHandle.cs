@@ -42,5 +42,15 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			VideoClient.IRenderModule* p = m_pValue;
+			if (p != null)
+			{
+				m_pValue = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }

@@ -27,6 +27,21 @@ namespace VMS.Shared
         {
             return m_pData;
         }
+
+        protected unsafe ReportConfigNativeBase()
+        {
+            m_pData = (CentralServer.CReportConfigData*)NativeRecord.Allocate(sizeof(CentralServer.CReportConfigData), 32);
+        }
+
+        private unsafe void FreeReportNative()
+        {
+            CentralServer.CReportConfigData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CReportConfigData), 32);
+            }
+        }
     }
 }
 

@@ -30,5 +30,20 @@ namespace VMS.Shared
 
             GC.SuppressFinalize(this);
         }
+
+		protected unsafe ResourceFolderRelationNativeBase()
+		{
+			m_pData = (CentralServer.CResourceFolderRelationData*)NativeRecord.Allocate(sizeof(CentralServer.CResourceFolderRelationData), 24);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.CResourceFolderRelationData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CResourceFolderRelationData), 24);
+			}
+		}
     }
 }

@@ -34,5 +34,20 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        protected unsafe ScheduleDataWrapper()
+        {
+            m_pData = (CEventScheduleData*)NativeRecord.Allocate(sizeof(CEventScheduleData), 32);
+        }
+
+        private unsafe void FreeData()
+        {
+            CEventScheduleData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CEventScheduleData), 32);
+            }
+        }
     }
 }

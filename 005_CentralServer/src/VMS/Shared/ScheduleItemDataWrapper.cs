@@ -34,5 +34,20 @@ namespace VMS.Shared
             this.Dispose(true);
             GC.SuppressFinalize((object) this);
         }
+
+        protected unsafe ScheduleItemDataWrapper()
+        {
+            m_pData = (CEventScheduleItemData*)NativeRecord.Allocate(sizeof(CEventScheduleItemData), 12);
+        }
+
+        private unsafe void FreeData()
+        {
+            CEventScheduleItemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CEventScheduleItemData), 12);
+            }
+        }
     }
 }

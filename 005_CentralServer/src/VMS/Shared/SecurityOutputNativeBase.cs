@@ -33,5 +33,20 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe SecurityOutputNativeBase()
+        {
+            m_pData = (CSecurityOutput*)NativeRecord.Allocate(sizeof(CSecurityOutput), 44);
+        }
+
+        private unsafe void tgt()
+        {
+            CSecurityOutput* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CSecurityOutput), 44, 16, 36);
+            }
+        }
     }
 }

@@ -33,5 +33,20 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe SecurityPartitionNativeBase()
+        {
+            m_pData = (CSecurityPartition*)NativeRecord.Allocate(sizeof(CSecurityPartition), 44);
+        }
+
+        private unsafe void tgr()
+        {
+            CSecurityPartition* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CSecurityPartition), 44, 16, 36);
+            }
+        }
     }
 }

@@ -33,5 +33,20 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe SecurityZoneNativeBase()
+        {
+            m_pData = (CSecurityZone*)NativeRecord.Allocate(sizeof(CSecurityZone), 44);
+        }
+
+        private unsafe void tgp()
+        {
+            CSecurityZone* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CSecurityZone), 44, 16, 36);
+            }
+        }
     }
 }

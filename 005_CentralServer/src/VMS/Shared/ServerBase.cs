@@ -20,6 +20,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeServerHolder()
+        {
+            m_pData = (CentralServer.CServerData*)NativeRecord.Allocate(sizeof(CentralServer.CServerData), 32);
+        }
+
+        private unsafe void smr()
+        {
+            CentralServer.CServerData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CServerData), 32);
+            }
+        }
     }
 }
 

@@ -32,5 +32,15 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			DVRServerCentral.ICSServerClient* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }

@@ -34,5 +34,15 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		private unsafe void Release()
+		{
+			ServerConnection.CServerConnection* p = m_pValue;
+			if (p != null)
+			{
+				m_pValue = null;
+				NativeRecord.Free(p, sizeof(ServerConnection.CServerConnection), 4);
+			}
+		}
 	}
 }

@@ -26,6 +26,21 @@ namespace VMS.Shared
 			// Keeps the finalizer from releasing the data again.
 			GC.SuppressFinalize( this );
 		}
+
+		protected unsafe NativeDirectoryKeyBase()
+		{
+			m_pData = (CentralServer.CServerDirectoryKeyData*)NativeRecord.Allocate(sizeof(CentralServer.CServerDirectoryKeyData), 4);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.CServerDirectoryKeyData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CServerDirectoryKeyData), 4);
+			}
+		}
 	}
 }
 

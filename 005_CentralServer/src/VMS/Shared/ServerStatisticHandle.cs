@@ -48,5 +48,15 @@ namespace VMS.Shared
 
             GC.SuppressFinalize(this);
         }
+
+		public unsafe void Release()
+		{
+			IServerStatistic* p = m_pValue;
+			if (p != null)
+			{
+				m_pValue = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
     }
 }

@@ -30,6 +30,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeServerStorageWrapper()
+        {
+            m_pData = (CentralServer.CServerStorageData*)NativeRecord.Allocate(sizeof(CentralServer.CServerStorageData), 24);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CServerStorageData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CServerStorageData), 24, 16);
+            }
+        }
     }
 }
 

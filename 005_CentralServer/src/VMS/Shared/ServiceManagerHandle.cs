@@ -46,4 +46,19 @@ public partial class ServiceManagerHandle : IDisposable
 		// Dispose has already freed the native side, so finalization is not needed.
 		GC.SuppressFinalize(this);
 	}
+
+	public unsafe void Release()
+	{
+		WindowsTime.CServiceManager* p = m_pInterface;
+		if (p != null)
+		{
+			m_pInterface = null;
+			System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+		}
+	}
+
+	public unsafe WindowsTime.CServiceManager* op_MemberSelection()
+	{
+		return m_pInterface;
+	}
 }

@@ -57,5 +57,15 @@ namespace VMS.Shared
                 Release();
             }
         }
+
+        public unsafe void Release()
+        {
+            IShapshotRender* p = m_pInterface;
+            if (p != null)
+            {
+                m_pInterface = null;
+                System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+            }
+        }
     }
 }

@@ -25,5 +25,20 @@ namespace VMS.Shared
             // Prevents a second release from the finalizer.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe SoftwareCounterNativeBase()
+        {
+            m_pData = (CentralServer.CSoftwareCounterData*)NativeRecord.Allocate(sizeof(CentralServer.CSoftwareCounterData), 48);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CSoftwareCounterData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSoftwareCounterData), 48, 16);
+            }
+        }
     }
 }

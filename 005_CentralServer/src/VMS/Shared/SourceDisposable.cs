@@ -32,5 +32,20 @@ namespace VMS.Shared
             // Prevents a second destroy from the finalizer after an explicit Dispose.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe SourceDisposable()
+        {
+            m_pData = (CentralServer.CSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CSourceData), 4);
+        }
+
+        private unsafe void VMS_Object_Destroy()
+        {
+            CentralServer.CSourceData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSourceData), 4);
+            }
+        }
     }
 }

@@ -40,5 +40,20 @@ namespace VMS.Shared
             Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe UnmanagedNetworkHolder()
+        {
+            m_pData = (CNetworkData*)NativeRecord.Allocate(sizeof(CNetworkData), 32);
+        }
+
+        private unsafe void Destroy()
+        {
+            CNetworkData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CNetworkData), 32);
+            }
+        }
     }
 }

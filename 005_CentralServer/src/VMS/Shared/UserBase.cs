@@ -20,6 +20,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeUserHolder()
+        {
+            m_pData = (CentralServer.CUserData*)NativeRecord.Allocate(sizeof(CentralServer.CUserData), 32);
+        }
+
+        private unsafe void smn()
+        {
+            CentralServer.CUserData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CUserData), 32);
+            }
+        }
     }
 }
 

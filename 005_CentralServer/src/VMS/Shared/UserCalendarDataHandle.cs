@@ -38,5 +38,20 @@ namespace VMS.Shared
             }
         }
         #endregion
+
+        protected unsafe UserCalendarDataHandle()
+        {
+            m_pData = (CUserCalendarData*)NativeRecord.Allocate(sizeof(CUserCalendarData), 4);
+        }
+
+        private unsafe void DisposeContext()
+        {
+            CUserCalendarData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CUserCalendarData), 4);
+            }
+        }
     }
 }

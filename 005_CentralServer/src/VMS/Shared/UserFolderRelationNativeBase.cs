@@ -24,5 +24,20 @@ namespace VMS.Shared
 			this.Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		protected unsafe UserFolderRelationNativeBase()
+		{
+			m_pData = (CentralServer.CUserFolderRelationData*)NativeRecord.Allocate(sizeof(CentralServer.CUserFolderRelationData), 24);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.CUserFolderRelationData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CUserFolderRelationData), 24);
+			}
+		}
 	}
 }

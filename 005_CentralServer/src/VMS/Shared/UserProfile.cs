@@ -30,6 +30,21 @@ namespace VMS.Shared
             // Keeps the finalizer from freeing the same native record a second time.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeUserProfileWrapper()
+        {
+            m_pData = (CentralServer.CUserProfileData*)NativeRecord.Allocate(sizeof(CentralServer.CUserProfileData), 32);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CUserProfileData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CUserProfileData), 32);
+            }
+        }
     }
 }
 

@@ -25,5 +25,20 @@ namespace VMS.Shared
             // Prevents a second release from the finalizer.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe VariableNativeBase()
+        {
+            m_pData = (CentralServer.CVariableData*)NativeRecord.Allocate(sizeof(CentralServer.CVariableData), 56);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CVariableData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CVariableData), 56, 16, 36, 40, 44);
+            }
+        }
     }
 }

@@ -25,5 +25,20 @@ namespace VMS.Shared
             // Prevents a second release from the finalizer.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe VcaCounterNativeBase()
+        {
+            m_pData = (CentralServer.CVcaCounterData*)NativeRecord.Allocate(sizeof(CentralServer.CVcaCounterData), 44);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CVcaCounterData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CVcaCounterData), 44, 16, 32, 36);
+            }
+        }
     }
 }

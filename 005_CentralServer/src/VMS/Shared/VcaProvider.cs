@@ -32,6 +32,16 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			Quanelin.Vca.CVcaProviderSink* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 
 	public unsafe partial class NativeVcaProvider : IDisposable
@@ -61,6 +71,16 @@ namespace VMS.Shared
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		public unsafe void Release()
+		{
+			Srv.IVcaProvider* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
 		}
 	}
 }

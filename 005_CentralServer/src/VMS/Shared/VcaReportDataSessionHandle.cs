@@ -37,5 +37,15 @@ namespace VMS.Shared
 		{
 			Dispose(false);
 		}
+
+		public unsafe void Release()
+		{
+			Srv.IVcaReportDataSession* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }

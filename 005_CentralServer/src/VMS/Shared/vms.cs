@@ -50,6 +50,16 @@ namespace VMS.Shared
 			// second time on the finalizer thread.
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			Quanelin.CIntervalStreamReaderHandlerWrapper* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 
 	public partial class NativeStreamIntervalReader : IDisposable
@@ -90,6 +100,16 @@ namespace VMS.Shared
 			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
+
+		public unsafe void Release()
+		{
+			Srv.IStreamIntervalReader* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 
 	public partial class NativeMotionIntervalReader : IDisposable
@@ -121,6 +141,16 @@ namespace VMS.Shared
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		public unsafe void Release()
+		{
+			Srv.IMotionIntervalReader* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
 		}
 	}
 }

@@ -1,0 +1,43 @@
+namespace VMS.Shared
+{
+    /// <summary>
+    /// Allocation and release of the native records the wrappers own, in the way the wrappers
+    /// whose both halves stand do it: the block comes from Module1.@new, each string member is
+    /// released through its string data 16 bytes before the text (Module1.ihx), and the block goes
+    /// back through Module1.delete.
+    /// </summary>
+    internal static unsafe class NativeRecord
+    {
+        /// <summary>
+        /// A zeroed block of the record's size, or of minSize where the wrappers read further into
+        /// it than the declared record reaches.
+        /// </summary>
+        internal static void* Allocate(int recordSize, int minSize)
+        {
+            int size = recordSize > minSize ? recordSize : minSize;
+            byte* p = (byte*)Module1.@new((uint)size);
+            for (int i = 0; i < size; i++)
+            {
+                p[i] = 0;
+            }
+            return p;
+        }
+
+        /// <summary>
+        /// Releases the strings at stringOffsets and the block. A string member that was never
+        /// assigned still holds the zero Allocate left, and has nothing to release.
+        /// </summary>
+        internal static void Free(void* pData, int recordSize, int minSize, params int[] stringOffsets)
+        {
+            foreach (int offset in stringOffsets)
+            {
+                int pszData = *(int*)((byte*)pData + offset);
+                if (pszData != 0)
+                {
+                    Module1.ihx(pszData - 16);
+                }
+            }
+            Module1.delete(pData, (uint)(recordSize > minSize ? recordSize : minSize));
+        }
+    }
+}
