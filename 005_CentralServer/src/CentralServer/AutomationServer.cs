@@ -8,6 +8,11 @@ namespace CentralServer
     /// m_pData, so the offsets must match that record's layout.
     /// </summary>
     public class ResourceFolderRelation : VersionedResourceFolderRelationBase {
+        public ResourceFolderRelation()
+            : base((OBJECT_TYPE)CSObjectTypes.ResourceFolderRelation)
+        {
+        }
+
             /// <summary>
             /// Reads and writes the int at byte offset 12 of the native record. m_pData must point
             /// to a live record at least 16 bytes long, because nothing here checks the pointer or

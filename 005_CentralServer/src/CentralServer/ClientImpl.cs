@@ -101,7 +101,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -156,6 +156,11 @@ namespace CentralServer
     /// </summary>
     public partial class BinaryData : BinaryDataObjectBase
     {
+        public BinaryData()
+            : base((OBJECT_TYPE)CSObjectTypes.BinaryData)
+        {
+        }
+
         private bool dataLoaded_;
         private byte[] data_;
 
@@ -283,7 +288,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -484,7 +489,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -732,7 +737,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -959,7 +964,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -1228,7 +1233,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;

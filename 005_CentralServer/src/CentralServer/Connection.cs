@@ -10,6 +10,11 @@ namespace CentralServer
     /// </summary>
     public class Connection : ConnectionBase
     {
+        public Connection()
+            : base((OBJECT_TYPE)CSObjectTypes.Connection)
+        {
+        }
+
 
         public unsafe int ResourceId
         {

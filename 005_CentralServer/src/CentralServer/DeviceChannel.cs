@@ -10,6 +10,11 @@ namespace CentralServer
     /// </summary>
     public unsafe class DeviceChannel : DeviceEntry
     {
+        public DeviceChannel()
+            : base((OBJECT_TYPE)CSObjectTypes.Channel)
+        {
+        }
+
         [Flags]
         public enum ChannelFlag
         {

@@ -8,6 +8,11 @@ namespace CentralServer
     /// </summary>
     public class EventActionRule : EventActionRuleObjectBase, IEnableable
     {
+        public EventActionRule()
+            : base((OBJECT_TYPE)CSObjectTypes.EventActionRule)
+        {
+        }
+
         /// <summary>
         /// One day in milliseconds: 24 * 60 * 60 * 1000 = 86,400,000, which still fits in an int.
         /// </summary>

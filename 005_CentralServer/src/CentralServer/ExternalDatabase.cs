@@ -151,6 +151,11 @@ namespace CentralServer
 
     public partial class ExternalDatabase : ExternalDatabaseBase, IEnableable
     {
+        public ExternalDatabase()
+            : base((OBJECT_TYPE)CSObjectTypes.ExternalDatabase)
+        {
+        }
+
 		/// <summary>
 		/// Stored as an int at offset 12; values outside this list are cast through unchanged.
 		/// </summary>

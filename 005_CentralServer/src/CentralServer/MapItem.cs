@@ -128,6 +128,11 @@ namespace CentralServer
     }
     public partial class MapItem : MapItemObjectBase
     {
+        public MapItem()
+            : base((OBJECT_TYPE)CSObjectTypes.MapItem)
+        {
+        }
+
         public unsafe int ResourceId
         {
             set

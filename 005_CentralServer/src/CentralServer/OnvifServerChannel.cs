@@ -4,6 +4,11 @@ namespace CentralServer
     /// <summary>Канал сервера онвиф.</summary>
     public partial class OnvifServerChannel : OnvifChannelObjectBase
     {
+        public OnvifServerChannel()
+            : base((OBJECT_TYPE)CSObjectTypes.OnvifServerChannel)
+        {
+        }
+
         public override int GetParentResourceId()
         {
             return ParentId;

@@ -7,6 +7,11 @@ namespace CentralServer
     /// </summary>
     public class Permission : VersionedPermissionBase
     {  
+        public Permission()
+            : base((OBJECT_TYPE)CSObjectTypes.Permission)
+        {
+        }
+
         #region Member fields
 
         public unsafe int RecipientId

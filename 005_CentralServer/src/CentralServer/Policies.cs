@@ -136,7 +136,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -186,6 +186,11 @@ namespace CentralServer
 
     public partial class Policies : PoliciesObjectBase
     {
+        public Policies()
+            : base((OBJECT_TYPE)CSObjectTypes.Policies)
+        {
+        }
+
         public unsafe ServerUserPolicies GetUserPolicies()
         {
             // The returned wrapper points into this record at offset 12 and is only valid while

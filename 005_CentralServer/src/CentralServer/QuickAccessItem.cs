@@ -3,6 +3,11 @@ namespace CentralServer
 {
     public partial class QuickAccessItem : QuickAccessItemBase
     {
+        public QuickAccessItem()
+            : base((OBJECT_TYPE)CSObjectTypes.QuickAccessItem)
+        {
+        }
+
         public unsafe int ResourceId
         {
             get

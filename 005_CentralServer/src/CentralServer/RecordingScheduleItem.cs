@@ -140,6 +140,11 @@ namespace CentralServer
     }
     public partial class RecordingScheduleItem : RecordingScheduleItemObjectBase
     {
+        public RecordingScheduleItem()
+            : base((OBJECT_TYPE)CSObjectTypes.RecordingScheduleItem)
+        {
+        }
+
         public unsafe int ResourceId
         {
             set

@@ -12,6 +12,11 @@ namespace CentralServer
 {
     public partial class Relation: VersionedObject
     {
+        public Relation()
+            : base((OBJECT_TYPE)CSObjectTypes.Relation)
+        {
+        }
+
         public override int GetParentResourceId()
         {
             return ParentId;

@@ -3,6 +3,11 @@ namespace CentralServer
 {
     public partial class ResourceIcon : ResourceIconBase
     {
+        public ResourceIcon()
+            : base((OBJECT_TYPE)CSObjectTypes.ResourceIcon)
+        {
+        }
+
         public unsafe int ResourceId
         {
             get

@@ -5,6 +5,11 @@ namespace CentralServer
 {
     public class ScheduledPermission : VersionedScheduledPermissionBase
     {
+        public ScheduledPermission()
+            : base((OBJECT_TYPE)CSObjectTypes.ScheduledPermission)
+        {
+        }
+
         public unsafe Int32 RecipientId
         {
             get

@@ -8,6 +8,11 @@ namespace CentralServer
 {
 	public partial class StorageDirectory : StorageDirectoryBase
 	{
+		public StorageDirectory()
+			: base((OBJECT_TYPE)CSObjectTypes.StorageDirectory)
+		{
+		}
+
 		/// <summary>
 		/// Stored as a plain int in the native record at byte offset 40, so the setter writes
 		/// straight into native memory with no range check.

@@ -143,6 +143,11 @@ namespace CentralServer
 
 	public partial class UserFolderRelation : VersionedUserFolderRelationBase
     {
+		public UserFolderRelation()
+			: base((OBJECT_TYPE)CSObjectTypes.UserFolderRelation)
+		{
+		}
+
 		public unsafe int UserOrGroupId
 		{
 			get => *(int*)((void*)((IntPtr)this.m_pData + 12));

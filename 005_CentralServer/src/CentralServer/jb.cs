@@ -94,6 +94,11 @@ namespace CentralServer
     /// </summary>
     public class EventScheduleItem: ScheduleItemObjectBase
     {
+        public EventScheduleItem()
+            : base((OBJECT_TYPE)CSObjectTypes.EventScheduleItem)
+        {
+        }
+
         public unsafe int ResourceId
         {
             get { return m_pData->ResourceId; }

@@ -204,6 +204,11 @@ namespace CentralServer
 
     public partial class SharedChannel : SharedChannelBase, IEnableable
     {
+        public SharedChannel()
+            : base((OBJECT_TYPE)CSObjectTypes.SharedChannel)
+        {
+        }
+
         public unsafe bool UseSubstream
         {
             // Any nonzero native value counts as true here, while IsEnabled accepts only exactly

@@ -392,6 +392,11 @@ namespace CentralServer
 
     public partial class ChannelItem : ChannelItemBase
     {
+        public ChannelItem()
+            : base((OBJECT_TYPE)CSObjectTypes.ChannelItem)
+        {
+        }
+
         private Overlay _overlay;
 
         public unsafe ItemTypes ItemType

@@ -162,6 +162,11 @@ namespace CentralServer
 	/// </summary>
 	public class DirectoryKey : DirectoryKeyBase
 	{
+		public DirectoryKey()
+			: base((OBJECT_TYPE)CSObjectTypes.DirectoryKey)
+		{
+		}
+
 		/// <summary>
 		/// The id of the server that this key unlocks.
 		/// </summary>

@@ -134,6 +134,11 @@ namespace CentralServer
 
     public partial class ServerStorage : ServerStorageBase
     {
+        public ServerStorage()
+            : base((OBJECT_TYPE)CSObjectTypes.ServerStorage)
+        {
+        }
+
         public unsafe int ServerId
         {
             get => *(int*)((byte*)m_pData + 12);

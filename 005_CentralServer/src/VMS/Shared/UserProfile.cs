@@ -134,6 +134,11 @@ namespace CentralServer
 
     public partial class UserProfile : UserProfileBase
     {
+        public UserProfile()
+            : base((OBJECT_TYPE)CSObjectTypes.UserProfile)
+        {
+        }
+
         public unsafe int ResourceId
         {
             get => *(int*)((byte*)m_pData + 8);
