@@ -34,7 +34,7 @@ namespace Quanelin.Localization
 				{
 					throw new InvalidOperationException(String.Format("Resource \"{0}\" is missing", TableResourceName));
 				}
-				using (var reader = new StreamReader(stream))
+				using (var reader = new System.IO.StreamReader(stream))
 				{
 					string line;
 					while ((line = reader.ReadLine()) != null)
