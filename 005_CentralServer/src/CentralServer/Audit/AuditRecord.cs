@@ -12,7 +12,7 @@ namespace CentralServer.Audit
 	/// </summary>
 	public class AuditRecord : IDisposable
 	{
-		private readonly AuditLogDataPtr _data;
+		private readonly AuditLogDataPtr _data = new AuditLogDataPtr();
 		private EventClass _class;
 		private EventType _event;
 		private EventSubclass _subclass;
