@@ -56,6 +56,20 @@ namespace CentralServer
             BodyTemplate = new string(c->szBodyTemplate);
         }
 
+        /// <summary>
+        /// Writes the settings back into the native configuration, flags as 1 or 0.
+        /// </summary>
+        internal void Fill(CAuthConfiguration * c)
+        {
+            c->bEnabled = Enabled ? 1 : 0;
+            c->tmTokenExpiration = TokenExpirationTimeSeconds;
+            c->tmCodeExpiration = CodeExpirationTimeSeconds;
+            c->tmNextCodeInterval = NextCodeIntervalSeconds;
+            c->bSkipForLocalAddress = SkipForLocalAddress ? 1 : 0;
+            CSObjectRecord.SetString(&c->szSubjectTemplate, SubjectTemplate);
+            CSObjectRecord.SetString(&c->szBodyTemplate, BodyTemplate);
+        }
+
         public AuthServiceConfiguration()
         {
         }

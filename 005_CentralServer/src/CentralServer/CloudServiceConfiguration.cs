@@ -32,6 +32,16 @@ namespace CentralServer
             UserData = new string(c->szUserData);
         }
 
+        /// <summary>
+        /// Writes the three strings back into the native configuration.
+        /// </summary>
+        internal void Fill(CCloudServiceConfiguration* c)
+        {
+            CSObjectRecord.SetString(&c->szApiKey, ApiKey);
+            CSObjectRecord.SetString(&c->szApiSecretKey, ApiSecretKey);
+            CSObjectRecord.SetString(&c->szUserData, UserData);
+        }
+
         public CloudServiceConfiguration()
         {
         }

@@ -43,6 +43,18 @@ public class LayoutViewPort
         _Rect = rect;
     }
 
+    /// <summary>
+    /// Writes the object id and the rectangle back at the offsets the constructor reads.
+    /// </summary>
+    internal unsafe void Fill(CLayoutViewPortData* Data)
+    {
+        *(int*)Data = _ObjectId;
+        *(double*)((byte*)Data + 8) = _Rect.X;
+        *(double*)((byte*)Data + 16) = _Rect.Y;
+        *(double*)((byte*)Data + 24) = _Rect.Width;
+        *(double*)((byte*)Data + 32) = _Rect.Height;
+    }
+
     public LayoutViewPort()
     {
     }

@@ -166,6 +166,28 @@ namespace CentralServer
         }
 
         /// <summary>
+        /// Writes the settings back into the native configuration.
+        /// </summary>
+        internal unsafe void Fill(CShareVideoConfiguration * c)
+        {
+            c->_Mode = (int)_Mode;
+            CSObjectRecord.SetString(&c->_pServiceUrl, _ServiceUrl);
+            CSObjectRecord.SetString(&c->_pConfigJson, _ConfigJson);
+            c->_SessionExpirationTimeSeconds = _SessionExpirationTimeSeconds;
+            c->_CodeExpirationTimeSeconds = _CodeExpirationTimeSeconds;
+            c->_NextCodeIntervalSeconds = _NextCodeIntervalSeconds;
+            c->_MailServerId = _MailServerId;
+            c->_Flags = (int)_Flags;
+            c->_MaxSharingTimeMinutes = _MaxSharingTimeMinutes;
+            c->_MaxClipDurationSeconds = _MaxClipDurationSeconds;
+            CSObjectRecord.SetString(&c->_pCodeSubjectTemplate, _CodeSubjectTemplate);
+            CSObjectRecord.SetString(&c->_pCodeBodyTemplate, _CodeBodyTemplate);
+            CSObjectRecord.SetString(&c->_pLinkSubjectTemplate, _LinkSubjectTemplate);
+            CSObjectRecord.SetString(&c->_pLinkBodyTemplate, _LinkBodyTemplate);
+            c->_Gateway = (int)_Gateway;
+        }
+
+        /// <summary>
         /// Leaves strings null and all numbers and modes zero, which means Disabled for both Mode
         /// and Gateway.
         /// </summary>

@@ -114,6 +114,25 @@ namespace CentralServer
             }
         }
 
+        /// <summary>
+        /// Writes the screen back at the offsets the constructor reads, appending one native
+        /// sequence slot per sequence layout in list order.
+        /// </summary>
+        internal unsafe void Fill(CVideoWallScreenData* Data)
+        {
+            *(int*)Data = m_nId;
+            CSObjectRecord.SetString((byte*)Data + 4, m_sTitle);
+            *(double*)((nint)Data + 8) = m_rect.X;
+            *(double*)((nint)Data + 16) = m_rect.Y;
+            *(double*)((nint)Data + 24) = m_rect.Width;
+            *(double*)((nint)Data + 32) = m_rect.Height;
+            foreach (SequenceLayout sequence in m_listSequence)
+            {
+                CSequenceLayoutData* d = Module1.GetSequenceLayoutAt((NativeLists.LayoutList*)((nint)Data + 40));
+                sequence.Fill(d);
+            }
+        }
+
 		/// <summary>
 		/// Title stays null and Rect stays empty until they are set.
 		/// </summary>
