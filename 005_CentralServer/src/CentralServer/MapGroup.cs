@@ -135,7 +135,7 @@ namespace CentralServer
         public virtual unsafe String Title
         {
             // Reads the native name up to its terminating null character.
-            get { return new string(m_pData->name); }
+            get { return new string(m_pData->name.m_pData); }
             set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe Int32 FolderId
