@@ -30,7 +30,7 @@ namespace CentralServer
 
         public virtual unsafe int ResourceVersion => m_pData->GetResConstTitleStringsHeader().nVersion;
 
-        public virtual ResourceType Type { get; } = ResourceType.EVENT;
+        public virtual ResourceType Type { get; } = ResourceType.Event;
 
         public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor) => DataAccessor.SetDataPtr((CResourceData*) m_pData);
     }

@@ -258,7 +258,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CSubjectFrData), 52);
+                NativeRecord.Free(p, sizeof(CentralServer.CSubjectFrData), 52, 16);
             }
         }
     }
@@ -599,7 +599,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CAuthNotificationData), 32);
+                NativeRecord.Free(p, sizeof(CentralServer.CAuthNotificationData), 32, 16);
             }
         }
     }
@@ -1023,7 +1023,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CTimeSeriesDatabaseData), 32);
+                NativeRecord.Free(p, sizeof(CentralServer.CTimeSeriesDatabaseData), 32, 16);
             }
         }
     }
@@ -1255,7 +1255,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.COAuth2AuthProviderData), 32);
+                NativeRecord.Free(p, sizeof(CentralServer.COAuth2AuthProviderData), 32, 16);
             }
         }
     }

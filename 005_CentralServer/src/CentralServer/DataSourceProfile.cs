@@ -197,7 +197,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CDataSourceProfileData), 32);
+                NativeRecord.Free(p, sizeof(CentralServer.CDataSourceProfileData), 32, 16);
             }
         }
     }

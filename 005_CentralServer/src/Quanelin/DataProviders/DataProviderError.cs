@@ -12,7 +12,7 @@ namespace Quanelin.DataProviders
         /// <summary>
         /// Error code.
         /// </summary>
-        public ServerErrorCode ErrorCode { get; set; } = ServerErrorCode.OperationSucceed;
+        public ServerErrorCode ErrorCode { get; set; } = ServerErrorCode.OK;
 
         /// <summary>
         /// Error description.

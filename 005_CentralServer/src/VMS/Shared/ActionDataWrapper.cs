@@ -51,7 +51,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CActionData), 32);
+                NativeRecord.Free(p, sizeof(CActionData), 32, 16);
             }
         }
     }

@@ -37,6 +37,21 @@ namespace VMS.Shared
             // Keeps the finalizer from destroying the native record a second time.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DeviceDisposable()
+        {
+            m_pData = (CentralServer.CDeviceData*)NativeRecord.Allocate(sizeof(CentralServer.CDeviceData), 72);
+        }
+
+        private unsafe void VMS_Object_Destroy()
+        {
+            CentralServer.CDeviceData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CDeviceData), 72, 16);
+            }
+        }
     }
 }
 

@@ -71,7 +71,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CDataSourceData), 32);
+                NativeRecord.Free(p, sizeof(CentralServer.CDataSourceData), 32, 16);
             }
         }
     }

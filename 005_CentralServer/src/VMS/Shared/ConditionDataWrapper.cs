@@ -46,7 +46,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CEventConditionData), 32);
+                NativeRecord.Free(p, sizeof(CEventConditionData), 32, 16);
             }
         }
     }

@@ -51,7 +51,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CEventData), 32);
+                NativeRecord.Free(p, sizeof(CEventData), 32, 16);
             }
         }
     }

@@ -38,7 +38,7 @@ namespace VMS.Shared
 			if (p != null)
 			{
 				m_pData = null;
-				NativeRecord.Free(p, sizeof(CentralServer.CHttpsCertificateData), 4);
+				NativeRecord.Free(p, sizeof(CentralServer.CHttpsCertificateData), 4, 16);
 			}
 		}
 	}

@@ -56,7 +56,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CMapData), 4);
+                NativeRecord.Free(p, sizeof(CMapData), 4, 16);
             }
         }
     }

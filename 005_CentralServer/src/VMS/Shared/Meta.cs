@@ -134,7 +134,7 @@ namespace VMS.Shared
 			if (p != null)
 			{
 				m_pData = null;
-				NativeRecord.Free(p, sizeof(CentralServer.CSubjectLprData), 52);
+				NativeRecord.Free(p, sizeof(CentralServer.CSubjectLprData), 52, 16);
 			}
 		}
 	}

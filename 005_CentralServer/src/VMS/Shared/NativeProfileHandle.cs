@@ -34,7 +34,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CRecordingProfileData), 4);
+                NativeRecord.Free(p, sizeof(CRecordingProfileData), 4, 16);
             }
         }
     }

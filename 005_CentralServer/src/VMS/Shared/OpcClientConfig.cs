@@ -44,7 +44,7 @@ namespace VMS.Shared
 			if (p != null)
 			{
 				m_pData = null;
-				NativeRecord.Free(p, sizeof(CentralServer.COpcClientConfigData), 4);
+				NativeRecord.Free(p, sizeof(CentralServer.COpcClientConfigData), 4, 16);
 			}
 		}
 	}

@@ -49,7 +49,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CRecordingScheduleData), 4);
+                NativeRecord.Free(p, sizeof(CRecordingScheduleData), 4, 16);
             }
         }
     }

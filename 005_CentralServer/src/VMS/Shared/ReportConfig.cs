@@ -39,7 +39,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CReportConfigData), 32);
+                NativeRecord.Free(p, sizeof(CentralServer.CReportConfigData), 32, 16);
             }
         }
     }

@@ -41,5 +41,20 @@ namespace VMS.Shared
             Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe UnmanagedLayoutHolder()
+        {
+            m_pData = (CLayoutData*)NativeRecord.Allocate(sizeof(CLayoutData), 56);
+        }
+
+        private unsafe void Destroy()
+        {
+            CLayoutData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CLayoutData), 56, 16);
+            }
+        }
     }
 }

@@ -40,5 +40,20 @@ namespace VMS.Shared
             Dispose(disposing: true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe UnmanagedLayoutTemplateHolder()
+        {
+            m_pData = (CLayoutTemplateData*)NativeRecord.Allocate(sizeof(CLayoutTemplateData), 56);
+        }
+
+        private unsafe void Destroy()
+        {
+            CLayoutTemplateData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CLayoutTemplateData), 56, 16);
+            }
+        }
     }
 }

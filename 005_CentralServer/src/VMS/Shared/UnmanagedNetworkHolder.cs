@@ -52,7 +52,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CNetworkData), 32);
+                NativeRecord.Free(p, sizeof(CNetworkData), 32, 16);
             }
         }
     }

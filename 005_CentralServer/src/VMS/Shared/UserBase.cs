@@ -32,7 +32,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CUserData), 32);
+                NativeRecord.Free(p, sizeof(CentralServer.CUserData), 32, 16);
             }
         }
     }

@@ -50,7 +50,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CUserCalendarData), 4);
+                NativeRecord.Free(p, sizeof(CUserCalendarData), 4, 16);
             }
         }
     }
