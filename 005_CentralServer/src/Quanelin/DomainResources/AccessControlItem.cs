@@ -7,6 +7,7 @@ namespace Quanelin.DomainResources
     {
         private int _accessControlId;
         private bool _isActionsPermitted;
+        private System.Collections.Generic.List<AccessControlItemAction> _actions = new System.Collections.Generic.List<AccessControlItemAction>();
 
         protected AccessControlItem(CentralServer.ResourceType type)
             : base(type)
@@ -15,6 +16,7 @@ namespace Quanelin.DomainResources
 
         public int AccessControlId { get => _accessControlId; set => _accessControlId = value; }
         public bool IsActionsPermitted { get => _isActionsPermitted; set => _isActionsPermitted = value; }
+        public System.Collections.Generic.List<AccessControlItemAction> Actions { get => _actions; }
 
         internal void Init(ClientSessions.CSecurityItem* Data)
         {

@@ -101,6 +101,14 @@ namespace Quanelin.DomainResources
         }
 
         /// <summary>
+        /// Reads the native action record at the address an item's action list holds.
+        /// </summary>
+        internal unsafe AccessControlItemAction(int pData) : this()
+        {
+            Init((CSecurityAction*)pData);
+        }
+
+        /// <summary>
         /// Creates unique action identifier.
         /// </summary>
         /// <remarks>
