@@ -1051,6 +1051,11 @@ namespace CentralServer
         /// </summary>
         CrossLinkAdvanced = 102,
         /// <summary>
+        /// Named by License.GetModelLicenseName; its number is not in the source, 103 continues
+        /// the block of CrossLinkBasic and CrossLinkAdvanced.
+        /// </summary>
+        CrossWalk = 103,
+        /// <summary>
         /// Starts the 1000+ block. The numbering has gaps (1002 to 1004 are not used here), so do
         /// not assume a contiguous range when checking validity.
         /// </summary>

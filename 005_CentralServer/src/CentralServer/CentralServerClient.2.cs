@@ -196,6 +196,25 @@ namespace CentralServer
                 return VMS.Shared.Conversion.FromGUID(&this.m_pData->PurchaseId);
             }
         }
+        /// <summary>
+        /// Count of each model license, read from the license record's model license array, whose
+        /// 8-byte entries hold the license and its count.
+        /// </summary>
+        public unsafe Dictionary<ModelLicenses, int> ModelLicenses
+        {
+            get
+            {
+                var result = new Dictionary<ModelLicenses, int>();
+                var licenses = &this.m_pData->ModelLicenses;
+                for (uint i = 0, e = (uint)licenses->Size; i != e; i++)
+                {
+                    if (i >= (uint)licenses->Size) { Module.RaiseAtlException(-2147024809); break; }
+                    var l = (LicenseHelpers.CSimpleLicenseData.ModelLicense*)(((byte*)licenses->First) + (i * 8u));
+                    result[(CentralServer.ModelLicenses)l->License] = l->Count;
+                }
+                return result;
+            }
+        }
         public unsafe List<Tuple<ModelLicenses, ModelLicenses>> ModelGroupLicenses
         {
             get
@@ -297,6 +316,14 @@ namespace CentralServer
     public partial class HostPing : IDisposable
     {
         private readonly HostPingHandle m_pHostPing;
+
+        /// <summary>
+        /// Releases the native ping this object holds; the handle itself is disposed after it.
+        /// </summary>
+        private void Release()
+        {
+            m_pHostPing.Release();
+        }
 
         /// <summary>
         /// Releases this object first, and the finally block disposes the wrapped ping handle even

@@ -492,7 +492,7 @@ namespace CentralServer
             for (uint i = 0; i != Datum->TagArray.size; ++i)
             {
                 CNameIdentifierPairData* Name = (CNameIdentifierPairData*)Datum->TagArray.pData + i;
-                m_Tags.Add(new TitleIdPair(Name->id, new string(Name->title)));
+                m_Tags.Add(new TitleIdPair(Name->title, Name->id));
             }
         }
         /// <summary>
