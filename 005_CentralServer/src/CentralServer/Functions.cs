@@ -19,6 +19,14 @@ namespace CentralServer
 			get { return ResourceType.Server; }
 		}
 
+		/// <summary>
+		/// Erases the text of a native password in place.
+		/// </summary>
+		private static unsafe void Cleanup(NativeLists.ElementHandle* pPassword)
+		{
+			Module1.EraseString(pPassword);
+		}
+
 		//-----------------------------------------------------------
 		/// <summary>
 		/// IP address
