@@ -44,6 +44,21 @@ namespace CentralServer
     /// </summary>
     public class ChannelDigitalInput : TitleIdPair
     {
+        public ChannelDigitalInput()
+        {
+        }
+
+        /// <summary>
+        /// Reads the 16-byte native input record as its copy does: the id and title strings at 0
+        /// and 4, the enabled flag at 8 and the state support flag at 12.
+        /// </summary>
+        internal unsafe ChannelDigitalInput(CChannelDigitalInputData* Data)
+            : base(*(char**)((byte*)Data + 4), *(char**)Data)
+        {
+            m_bEnabled = *(int*)((byte*)Data + 8) != 0;
+            m_bStateSupported = *(int*)((byte*)Data + 12) != 0;
+        }
+
         Boolean m_bEnabled;
 
         public Boolean IsEnabled

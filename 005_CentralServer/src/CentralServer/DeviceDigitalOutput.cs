@@ -67,6 +67,35 @@ namespace CentralServer
 
         #endregion Data members
 
+        public DeviceDigitalOutput()
+        {
+        }
+
+        /// <summary>
+        /// Reads the 52-byte native output record as its copy does: the id, title and internal id
+        /// strings at 0, 4 and 8, the enabled flag, capabilities, mode and pulse time at 12 to 24,
+        /// the pulse time in seconds at 28, the list of pulse times at 32 (data, count) and the idle
+        /// state at 48.
+        /// </summary>
+        internal unsafe DeviceDigitalOutput(CDeviceDigitalOutputData* Data)
+            : base(*(char**)((byte*)Data + 4), *(char**)Data)
+        {
+            m_InternalId = new string(*(char**)((byte*)Data + 8));
+            m_IsEnabled = *(int*)((byte*)Data + 12) != 0;
+            m_Capabilities = (Capability)(*(int*)((byte*)Data + 16));
+            m_Modes = (Modes)(*(int*)((byte*)Data + 20));
+            m_PulseTimeMsec = *(int*)((byte*)Data + 24);
+            m_PulseTimeSec = *(float*)((byte*)Data + 28);
+            m_PulseTimeListSec = new List<float>();
+            float* pulseTimes = (float*)*(int*)((byte*)Data + 32);
+            int count = *(int*)((byte*)Data + 36);
+            for (int i = 0; i < count; i++)
+            {
+                m_PulseTimeListSec.Add(pulseTimes[i]);
+            }
+            m_idleState = *(int*)((byte*)Data + 48) != 0;
+        }
+
         /// <summary>
         /// The list is copied, so editing the clone's PulseTimeList leaves the original untouched.
         /// PulseTimeList must not be null, because the List constructor throws on null.

@@ -68,7 +68,7 @@ namespace CentralServer
             CScheduledPermissionData* pData = ((CScheduledPermissionData*)m_pData);
             // The flags span two 32-bit words. dwFlags maps to Value and dwFlags2 to Value2, and
             // SetFlags must keep the same pairing.
-            return new Flags<UserPermissions>((UserPermissions)pData->dwFlags, (UserPermissions)pData->dwFlags2);
+            return new Flags<UserPermissions>(pData->dwFlags, pData->dwFlags2);
         }
 
         public unsafe void SetFlags(Flags<UserPermissions> flags)
