@@ -25,7 +25,7 @@ namespace Quanelin.DomainResources
 
         private int _replSource;
 
-        private ChannelStatus _status;
+        private Quanelin.ChannelStatus _status;
 
         internal unsafe void Init(CChannelData* Data)
         {
@@ -43,11 +43,36 @@ namespace Quanelin.DomainResources
             _channelPassive = isPassive != 0;
             // The same raw status is kept unchanged, so values other than 1 and 3 still reach
             // callers through Status.
-            _status = (ChannelStatus)(*(int*)((long)Data + 44));
+            _status = (Quanelin.ChannelStatus)(*(int*)((long)Data + 44));
             // The permissions block at offset 36 becomes capabilities; the live and archive flags
             // are read separately through the Module1 helpers.
             _permittedCapabilities = GetPermittedCapabilities((CUserPermissions*)((long)Data + 36));
             _replSource = *(int*)((long)Data + 48);
+        }
+
+        /// <summary>
+        /// The channel operations the user's permission words (two 32-bit words, bit n of word
+        /// n / 32 for permission n) allow.
+        /// </summary>
+        private static unsafe ChannelCapabilities GetPermittedCapabilities(CUserPermissions* Permissions)
+        {
+            var permissions = new Flags<UserPermissions>(*(int*)Permissions, *((int*)Permissions + 1));
+            ChannelCapabilities capabilities = ChannelCapabilities.None;
+            if (permissions.IsFlagSet(UserPermissions.Ptz))
+                capabilities |= ChannelCapabilities.ControlPtzFlags;
+            if (permissions.IsFlagSet(UserPermissions.UsePtzPresets))
+                capabilities |= ChannelCapabilities.ActivatePreset;
+            if (permissions.IsFlagSet(UserPermissions.ManagePtzPresets))
+                capabilities |= ChannelCapabilities.ManagePresetsFlags;
+            if (permissions.IsFlagSet(UserPermissions.UsePtzTours))
+                capabilities |= ChannelCapabilities.ControlTour;
+            if (permissions.IsFlagSet(UserPermissions.ManagePtzTours))
+                capabilities |= ChannelCapabilities.ManageTours;
+            if (permissions.IsFlagSet(UserPermissions.ListenLiveAudio))
+                capabilities |= ChannelCapabilities.InputAudio;
+            if (permissions.IsFlagSet(UserPermissions.ViewSendAudio))
+                capabilities |= ChannelCapabilities.OutputAudio;
+            return capabilities;
         }
 
         public string SystemId
@@ -138,7 +163,7 @@ namespace Quanelin.DomainResources
             }
         }
 
-        public ChannelStatus Status
+        public Quanelin.ChannelStatus Status
         {
             get
             {
