@@ -201,6 +201,16 @@ namespace CentralServer
 		private const int PasswordStatusEncrypted = 2;
 
 		internal unsafe CPassword* m_pPassword;
+
+		/// <summary>
+		/// Owns a password record of its own (the 8-byte string and status the camera record keeps
+		/// at 20), which CopyFrom fills from the native camera.
+		/// </summary>
+		internal unsafe CamioCamera(CCamioCamera* Data)
+		{
+			m_pPassword = (CPassword*)VMS.Shared.NativeRecord.Allocate(sizeof(CPassword), 8, 0);
+			CopyFrom(Data);
+		}
 			
 		/// <summary>
 		/// Frees the native password once and nulls the pointer, so a second call or a second

@@ -249,7 +249,7 @@ namespace VMS.Shared
 
         protected unsafe DisposableSubjectFr()
         {
-            m_pData = (CentralServer.CSubjectFrData*)NativeRecord.Allocate(sizeof(CentralServer.CSubjectFrData), 52);
+            m_pData = (CentralServer.CSubjectFrData*)NativeRecord.Allocate(sizeof(CentralServer.CSubjectFrData), 52, 16);
         }
 
         private unsafe void ReleaseData()
@@ -590,7 +590,7 @@ namespace VMS.Shared
 
         protected unsafe DisposableAuthNotification()
         {
-            m_pData = (CentralServer.CAuthNotificationData*)NativeRecord.Allocate(sizeof(CentralServer.CAuthNotificationData), 32);
+            m_pData = (CentralServer.CAuthNotificationData*)NativeRecord.Allocate(sizeof(CentralServer.CAuthNotificationData), 32, 16);
         }
 
         private unsafe void ReleaseData()
@@ -1014,7 +1014,7 @@ namespace VMS.Shared
 
         protected unsafe DisposableTimeSeriesDatabase()
         {
-            m_pData = (CentralServer.CTimeSeriesDatabaseData*)NativeRecord.Allocate(sizeof(CentralServer.CTimeSeriesDatabaseData), 32);
+            m_pData = (CentralServer.CTimeSeriesDatabaseData*)NativeRecord.Allocate(sizeof(CentralServer.CTimeSeriesDatabaseData), 32, 16);
         }
 
         private unsafe void ReleaseData()
@@ -1246,7 +1246,7 @@ namespace VMS.Shared
 
         protected unsafe DisposableOAuth2Provider()
         {
-            m_pData = (CentralServer.COAuth2AuthProviderData*)NativeRecord.Allocate(sizeof(CentralServer.COAuth2AuthProviderData), 32);
+            m_pData = (CentralServer.COAuth2AuthProviderData*)NativeRecord.Allocate(sizeof(CentralServer.COAuth2AuthProviderData), 32, 16);
         }
 
         private unsafe void ReleaseData()

@@ -188,7 +188,7 @@ namespace VMS.Shared
 
         protected unsafe DataSourceProfileNativeBase()
         {
-            m_pData = (CentralServer.CDataSourceProfileData*)NativeRecord.Allocate(sizeof(CentralServer.CDataSourceProfileData), 32);
+            m_pData = (CentralServer.CDataSourceProfileData*)NativeRecord.Allocate(sizeof(CentralServer.CDataSourceProfileData), 32, 16);
         }
 
         private unsafe void FreeProfileNative()

@@ -13,7 +13,22 @@ namespace CentralServer.Audit
 
         public unsafe AuditLogDataPtr()
         {
-            m_pData = (CAuditLogData*)NativeRecord.Allocate(sizeof(CAuditLogData), 4);
+            m_pData = (CAuditLogData*)NativeRecord.Allocate(sizeof(CAuditLogData), 4, StringOffsets());
+        }
+
+        /// <summary>
+        /// Offsets of the record's string members: the user name, the two resource titles, the
+        /// three JSON texts and the remote address.
+        /// </summary>
+        private static unsafe int[] StringOffsets()
+        {
+            CAuditLogData* p = null;
+            return new int[]
+            {
+                (int)((byte*)&p->userName - (byte*)p), (int)((byte*)&p->resTitle1 - (byte*)p), (int)((byte*)&p->resTitle2 - (byte*)p),
+                (int)((byte*)&p->json1 - (byte*)p), (int)((byte*)&p->json2 - (byte*)p), (int)((byte*)&p->json3 - (byte*)p),
+                (int)((byte*)&p->remote - (byte*)p),
+            };
         }
 
         public unsafe CAuditLogData* op_MemberSelection()
@@ -32,10 +47,7 @@ namespace CentralServer.Audit
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CAuditLogData), 4,
-                    (int)((byte*)&p->userName - (byte*)p), (int)((byte*)&p->resTitle1 - (byte*)p), (int)((byte*)&p->resTitle2 - (byte*)p),
-                    (int)((byte*)&p->json1 - (byte*)p), (int)((byte*)&p->json2 - (byte*)p), (int)((byte*)&p->json3 - (byte*)p),
-                    (int)((byte*)&p->remote - (byte*)p));
+                NativeRecord.Free(p, sizeof(CAuditLogData), 4, StringOffsets());
             }
         }
     }

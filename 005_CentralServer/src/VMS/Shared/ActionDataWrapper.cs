@@ -42,7 +42,7 @@ namespace VMS.Shared
 
         protected unsafe ActionDataWrapper()
         {
-            m_pData = (CActionData*)NativeRecord.Allocate(sizeof(CActionData), 32);
+            m_pData = (CActionData*)NativeRecord.Allocate(sizeof(CActionData), 32, 16);
         }
 
         private unsafe void FreeData()

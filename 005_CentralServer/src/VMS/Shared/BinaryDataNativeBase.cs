@@ -36,7 +36,7 @@ namespace VMS.Shared
 
         protected unsafe BinaryDataNativeBase()
         {
-            m_pData = (CentralServer.CBinaryData*)NativeRecord.Allocate(sizeof(CentralServer.CBinaryData), 20);
+            m_pData = (CentralServer.CBinaryData*)NativeRecord.Allocate(sizeof(CentralServer.CBinaryData), 20, 12);
         }
 
         private unsafe void ReleaseData()

@@ -36,7 +36,7 @@ namespace VMS.Shared
 
         protected unsafe BolidOrionNativeBase()
         {
-            m_pData = (CBolidOrionConfigData*)NativeRecord.Allocate(sizeof(CBolidOrionConfigData), 64);
+            m_pData = (CBolidOrionConfigData*)NativeRecord.Allocate(sizeof(CBolidOrionConfigData), 64, 16, 40, 48, 52);
         }
 
         private unsafe void tgl()

@@ -40,7 +40,7 @@ namespace VMS.Shared
 
         protected unsafe DeviceDisposable()
         {
-            m_pData = (CentralServer.CDeviceData*)NativeRecord.Allocate(sizeof(CentralServer.CDeviceData), 72);
+            m_pData = (CentralServer.CDeviceData*)NativeRecord.Allocate(sizeof(CentralServer.CDeviceData), 72, 16);
         }
 
         private unsafe void VMS_Object_Destroy()

@@ -62,7 +62,7 @@ namespace VMS.Shared
 
         protected unsafe DataSourceNativeBase()
         {
-            m_pData = (CentralServer.CDataSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CDataSourceData), 32);
+            m_pData = (CentralServer.CDataSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CDataSourceData), 32, 16);
         }
 
         private unsafe void FreeDataSourceNative()

@@ -37,7 +37,7 @@ namespace VMS.Shared
 
         protected unsafe ConditionDataWrapper()
         {
-            m_pData = (CEventConditionData*)NativeRecord.Allocate(sizeof(CEventConditionData), 32);
+            m_pData = (CEventConditionData*)NativeRecord.Allocate(sizeof(CEventConditionData), 32, 16);
         }
 
         private unsafe void FreeData()

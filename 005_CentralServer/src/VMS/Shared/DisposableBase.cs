@@ -44,7 +44,7 @@ namespace VMS.Shared
 
         protected unsafe DisposableBase()
         {
-            m_pData = (CentralServer.CResourceData*)NativeRecord.Allocate(sizeof(CentralServer.CResourceData), 104);
+            m_pData = (CentralServer.CResourceData*)NativeRecord.Allocate(sizeof(CentralServer.CResourceData), 104, 16);
         }
 
         private unsafe void InternalDispose()

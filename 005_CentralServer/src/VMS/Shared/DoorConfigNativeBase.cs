@@ -36,7 +36,7 @@ namespace VMS.Shared
 
         protected unsafe DoorConfigNativeBase()
         {
-            m_pData = (CDoorConfigData*)NativeRecord.Allocate(sizeof(CDoorConfigData), 44);
+            m_pData = (CDoorConfigData*)NativeRecord.Allocate(sizeof(CDoorConfigData), 44, 16, 36);
         }
 
         private unsafe void tgn()

@@ -42,7 +42,7 @@ namespace VMS.Shared
 
         protected unsafe EventDataWrapper()
         {
-            m_pData = (CEventData*)NativeRecord.Allocate(sizeof(CEventData), 32);
+            m_pData = (CEventData*)NativeRecord.Allocate(sizeof(CEventData), 32, 16);
         }
 
         private unsafe void FreeData()

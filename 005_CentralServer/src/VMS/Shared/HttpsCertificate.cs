@@ -29,7 +29,7 @@ namespace VMS.Shared
 
 		protected unsafe NativeHttpsCertificateBase()
 		{
-			m_pData = (CentralServer.CHttpsCertificateData*)NativeRecord.Allocate(sizeof(CentralServer.CHttpsCertificateData), 4);
+			m_pData = (CentralServer.CHttpsCertificateData*)NativeRecord.Allocate(sizeof(CentralServer.CHttpsCertificateData), 4, 16);
 		}
 
 		private unsafe void ReleaseData()

@@ -40,7 +40,7 @@ namespace VMS.Shared
 
         protected unsafe IndicatorConfigDataHandle()
         {
-            m_pData = (CIndicatorConfigData*)NativeRecord.Allocate(sizeof(CIndicatorConfigData), 56);
+            m_pData = (CIndicatorConfigData*)NativeRecord.Allocate(sizeof(CIndicatorConfigData), 56, 16);
         }
 
         private unsafe void DisposeContext()

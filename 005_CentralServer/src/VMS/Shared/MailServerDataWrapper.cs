@@ -37,7 +37,7 @@ namespace VMS.Shared
 
         protected unsafe MailServerDataWrapper()
         {
-            m_pData = (CMailServerData*)NativeRecord.Allocate(sizeof(CMailServerData), 32);
+            m_pData = (CMailServerData*)NativeRecord.Allocate(sizeof(CMailServerData), 32, 16);
         }
 
         private unsafe void FreeData()

@@ -47,7 +47,7 @@ namespace VMS.Shared
 
         protected unsafe MapDataHandle()
         {
-            m_pData = (CMapData*)NativeRecord.Allocate(sizeof(CMapData), 4);
+            m_pData = (CMapData*)NativeRecord.Allocate(sizeof(CMapData), 4, 16);
         }
 
         private unsafe void DisposeContext()

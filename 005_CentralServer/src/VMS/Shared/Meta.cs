@@ -65,7 +65,7 @@ namespace VMS.Shared
 
 		protected unsafe ClientUnitNative()
 		{
-			m_pData = (CentralServer.CClientUnitData*)NativeRecord.Allocate(sizeof(CentralServer.CClientUnitData), 40);
+			m_pData = (CentralServer.CClientUnitData*)NativeRecord.Allocate(sizeof(CentralServer.CClientUnitData), 40, 16, 32);
 		}
 
 		private unsafe void _FinalRelease()
@@ -95,7 +95,7 @@ namespace VMS.Shared
 
 		protected unsafe TagNative()
 		{
-			m_pData = (CentralServer.CTagData*)NativeRecord.Allocate(sizeof(CentralServer.CTagData), 44);
+			m_pData = (CentralServer.CTagData*)NativeRecord.Allocate(sizeof(CentralServer.CTagData), 44, 16, 32);
 		}
 
 		private unsafe void _FinalRelease()
@@ -125,7 +125,7 @@ namespace VMS.Shared
 
 		protected unsafe SubjectLprNative()
 		{
-			m_pData = (CentralServer.CSubjectLprData*)NativeRecord.Allocate(sizeof(CentralServer.CSubjectLprData), 52);
+			m_pData = (CentralServer.CSubjectLprData*)NativeRecord.Allocate(sizeof(CentralServer.CSubjectLprData), 52, 16);
 		}
 
 		private unsafe void _FinalRelease()

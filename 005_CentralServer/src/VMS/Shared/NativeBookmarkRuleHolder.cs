@@ -34,7 +34,7 @@ namespace VMS.Shared
 
         protected unsafe NativeBookmarkRuleHolder()
         {
-            m_pData = (CentralServer.CBookmarkEscalationRuleData*)NativeRecord.Allocate(sizeof(CentralServer.CBookmarkEscalationRuleData), 88);
+            m_pData = (CentralServer.CBookmarkEscalationRuleData*)NativeRecord.Allocate(sizeof(CentralServer.CBookmarkEscalationRuleData), 88, 16, 64);
         }
 
         private unsafe void ReleaseData()

@@ -35,7 +35,7 @@ namespace VMS.Shared
 
         protected unsafe NativeControlPanelHolder()
         {
-            m_pData = (CentralServer.CControlPanelData*)NativeRecord.Allocate(sizeof(CentralServer.CControlPanelData), 48);
+            m_pData = (CentralServer.CControlPanelData*)NativeRecord.Allocate(sizeof(CentralServer.CControlPanelData), 48, 16, 40);
         }
 
         private unsafe void ReleaseData()

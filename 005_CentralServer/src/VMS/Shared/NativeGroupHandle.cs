@@ -25,7 +25,7 @@ namespace VMS.Shared
 
         protected unsafe NativeGroupHandle()
         {
-            m_pData = (CRecordingGroupData*)NativeRecord.Allocate(sizeof(CRecordingGroupData), 4);
+            m_pData = (CRecordingGroupData*)NativeRecord.Allocate(sizeof(CRecordingGroupData), 4, 16);
         }
 
         private unsafe void ReleaseGroupData()

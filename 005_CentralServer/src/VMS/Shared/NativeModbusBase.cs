@@ -47,7 +47,7 @@ namespace VMS.Shared
 
         protected unsafe NativeModbusBase()
         {
-            m_pData = (CModbusClientData*)NativeRecord.Allocate(sizeof(CModbusClientData), 52);
+            m_pData = (CModbusClientData*)NativeRecord.Allocate(sizeof(CModbusClientData), 52, 16, 36);
         }
 
         private unsafe void tay()

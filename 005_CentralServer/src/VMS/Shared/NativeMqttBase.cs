@@ -48,7 +48,7 @@ namespace VMS.Shared
 
         protected unsafe NativeMqttBase()
         {
-            m_pData = (CMqttClientData*)NativeRecord.Allocate(sizeof(CMqttClientData), 100);
+            m_pData = (CMqttClientData*)NativeRecord.Allocate(sizeof(CMqttClientData), 100, 16, 36, 44, 48, 52, 60);
         }
 
         private unsafe void taw()

@@ -48,7 +48,7 @@ namespace VMS.Shared
 
         protected unsafe NativeObjectBase()
         {
-            m_pData = (CGsmModemData*)NativeRecord.Allocate(sizeof(CGsmModemData), 72);
+            m_pData = (CGsmModemData*)NativeRecord.Allocate(sizeof(CGsmModemData), 72, 16);
         }
 
         private unsafe void tam()

@@ -31,7 +31,7 @@ namespace VMS.Shared
 
         protected unsafe NativeObjectBase2()
         {
-            m_pData = (CentralServer.CVideoWallData*)NativeRecord.Allocate(sizeof(CentralServer.CVideoWallData), 60);
+            m_pData = (CentralServer.CVideoWallData*)NativeRecord.Allocate(sizeof(CentralServer.CVideoWallData), 60, 16);
         }
 
         private unsafe void ReleaseData()

@@ -48,7 +48,7 @@ namespace VMS.Shared
 
         protected unsafe NativeOnvifBase()
         {
-            m_pData = (COnvifServerData*)NativeRecord.Allocate(sizeof(COnvifServerData), 56);
+            m_pData = (COnvifServerData*)NativeRecord.Allocate(sizeof(COnvifServerData), 56, 16);
         }
 
         private unsafe void tbc()

@@ -25,7 +25,7 @@ namespace VMS.Shared
 
         protected unsafe NativeProfileHandle()
         {
-            m_pData = (CRecordingProfileData*)NativeRecord.Allocate(sizeof(CRecordingProfileData), 4);
+            m_pData = (CRecordingProfileData*)NativeRecord.Allocate(sizeof(CRecordingProfileData), 4, 16);
         }
 
         private unsafe void ReleaseProfileData()

@@ -10,22 +10,27 @@ namespace VMS.Shared
     {
         /// <summary>
         /// A zeroed block of the record's size, or of minSize where the wrappers read further into
-        /// it than the declared record reaches.
+        /// it than the declared record reaches, whose string members at stringOffsets hold the
+        /// empty string, as the string constructor leaves them.
         /// </summary>
-        internal static void* Allocate(int recordSize, int minSize)
+        internal static void* Allocate(int recordSize, int minSize, params int[] stringOffsets)
         {
-            int size = recordSize > minSize ? recordSize : minSize;
+            int size = Size(recordSize, minSize, stringOffsets);
             byte* p = (byte*)Module1.@new((uint)size);
             for (int i = 0; i < size; i++)
             {
                 p[i] = 0;
             }
+            foreach (int offset in stringOffsets)
+            {
+                Module1.InitEmptyString((NativeLists.StringRef*)(p + offset), Module1.GetDefaultStringManager());
+            }
             return p;
         }
 
         /// <summary>
-        /// Releases the strings at stringOffsets and the block. A string member that was never
-        /// assigned still holds the zero Allocate left, and has nothing to release.
+        /// Releases the strings at stringOffsets and the block. A string member that holds no string
+        /// data (zero) has nothing to release.
         /// </summary>
         internal static void Free(void* pData, int recordSize, int minSize, params int[] stringOffsets)
         {
@@ -37,7 +42,20 @@ namespace VMS.Shared
                     Module1.ihx(pszData - 16);
                 }
             }
-            Module1.delete(pData, (uint)(recordSize > minSize ? recordSize : minSize));
+            Module1.delete(pData, (uint)Size(recordSize, minSize, stringOffsets));
+        }
+
+        private static int Size(int recordSize, int minSize, int[] stringOffsets)
+        {
+            int size = recordSize > minSize ? recordSize : minSize;
+            foreach (int offset in stringOffsets)
+            {
+                if (offset + 4 > size)
+                {
+                    size = offset + 4;
+                }
+            }
+            return size;
         }
     }
 }

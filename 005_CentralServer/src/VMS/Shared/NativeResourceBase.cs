@@ -37,7 +37,7 @@ namespace VMS.Shared
 
         protected unsafe NativeResourceBase()
         {
-            m_pData = (CAccessControlData*)NativeRecord.Allocate(sizeof(CAccessControlData), 76);
+            m_pData = (CAccessControlData*)NativeRecord.Allocate(sizeof(CAccessControlData), 76, 16, 40, 48, 52, 60, 68);
         }
 
         private unsafe void tgj()

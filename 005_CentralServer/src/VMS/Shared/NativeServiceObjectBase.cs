@@ -38,7 +38,7 @@ namespace VMS.Shared
 
         protected unsafe NativeServiceObjectBase()
         {
-            m_pData = (CentralServer.CExternalServiceData*)NativeRecord.Allocate(sizeof(CentralServer.CExternalServiceData), 108);
+            m_pData = (CentralServer.CExternalServiceData*)NativeRecord.Allocate(sizeof(CentralServer.CExternalServiceData), 108, 16);
         }
 
         private unsafe void ReleaseData()

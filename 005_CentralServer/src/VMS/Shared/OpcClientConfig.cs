@@ -35,7 +35,7 @@ namespace VMS.Shared
 
 		protected unsafe NativeDataObjectBase()
 		{
-			m_pData = (CentralServer.COpcClientConfigData*)NativeRecord.Allocate(sizeof(CentralServer.COpcClientConfigData), 4);
+			m_pData = (CentralServer.COpcClientConfigData*)NativeRecord.Allocate(sizeof(CentralServer.COpcClientConfigData), 4, 16);
 		}
 
 		private unsafe void ReleaseData()

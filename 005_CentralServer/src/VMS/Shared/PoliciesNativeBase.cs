@@ -47,7 +47,7 @@ namespace VMS.Shared
 
         protected unsafe PoliciesNativeBase()
         {
-            m_pData = (CentralServer.CPoliciesData*)NativeRecord.Allocate(sizeof(CentralServer.CPoliciesData), 268);
+            m_pData = (CentralServer.CPoliciesData*)NativeRecord.Allocate(sizeof(CentralServer.CPoliciesData), 268, 168);
         }
 
         private unsafe void ReleaseData()

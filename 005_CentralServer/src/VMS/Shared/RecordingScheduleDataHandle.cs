@@ -40,7 +40,7 @@ namespace VMS.Shared
 
         protected unsafe RecordingScheduleDataHandle()
         {
-            m_pData = (CRecordingScheduleData*)NativeRecord.Allocate(sizeof(CRecordingScheduleData), 4);
+            m_pData = (CRecordingScheduleData*)NativeRecord.Allocate(sizeof(CRecordingScheduleData), 4, 16);
         }
 
         private unsafe void DisposeContext()

@@ -30,7 +30,7 @@ namespace VMS.Shared
 
         protected unsafe ReportConfigNativeBase()
         {
-            m_pData = (CentralServer.CReportConfigData*)NativeRecord.Allocate(sizeof(CentralServer.CReportConfigData), 32);
+            m_pData = (CentralServer.CReportConfigData*)NativeRecord.Allocate(sizeof(CentralServer.CReportConfigData), 32, 16);
         }
 
         private unsafe void FreeReportNative()

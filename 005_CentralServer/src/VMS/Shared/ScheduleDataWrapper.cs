@@ -37,7 +37,7 @@ namespace VMS.Shared
 
         protected unsafe ScheduleDataWrapper()
         {
-            m_pData = (CEventScheduleData*)NativeRecord.Allocate(sizeof(CEventScheduleData), 32);
+            m_pData = (CEventScheduleData*)NativeRecord.Allocate(sizeof(CEventScheduleData), 32, 16);
         }
 
         private unsafe void FreeData()

@@ -36,7 +36,7 @@ namespace VMS.Shared
 
         protected unsafe SecurityOutputNativeBase()
         {
-            m_pData = (CSecurityOutput*)NativeRecord.Allocate(sizeof(CSecurityOutput), 44);
+            m_pData = (CSecurityOutput*)NativeRecord.Allocate(sizeof(CSecurityOutput), 44, 16, 36);
         }
 
         private unsafe void tgt()

@@ -36,7 +36,7 @@ namespace VMS.Shared
 
         protected unsafe SecurityPartitionNativeBase()
         {
-            m_pData = (CSecurityPartition*)NativeRecord.Allocate(sizeof(CSecurityPartition), 44);
+            m_pData = (CSecurityPartition*)NativeRecord.Allocate(sizeof(CSecurityPartition), 44, 16, 36);
         }
 
         private unsafe void tgr()

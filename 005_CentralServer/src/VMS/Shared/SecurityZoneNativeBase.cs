@@ -36,7 +36,7 @@ namespace VMS.Shared
 
         protected unsafe SecurityZoneNativeBase()
         {
-            m_pData = (CSecurityZone*)NativeRecord.Allocate(sizeof(CSecurityZone), 44);
+            m_pData = (CSecurityZone*)NativeRecord.Allocate(sizeof(CSecurityZone), 44, 16, 36);
         }
 
         private unsafe void tgp()

@@ -23,7 +23,7 @@ namespace VMS.Shared
 
         protected unsafe NativeServerHolder()
         {
-            m_pData = (CentralServer.CServerData*)NativeRecord.Allocate(sizeof(CentralServer.CServerData), 32);
+            m_pData = (CentralServer.CServerData*)NativeRecord.Allocate(sizeof(CentralServer.CServerData), 32, 16);
         }
 
         private unsafe void smr()

@@ -33,7 +33,7 @@ namespace VMS.Shared
 
         protected unsafe NativeServerStorageWrapper()
         {
-            m_pData = (CentralServer.CServerStorageData*)NativeRecord.Allocate(sizeof(CentralServer.CServerStorageData), 24);
+            m_pData = (CentralServer.CServerStorageData*)NativeRecord.Allocate(sizeof(CentralServer.CServerStorageData), 24, 16);
         }
 
         private unsafe void FreeData()

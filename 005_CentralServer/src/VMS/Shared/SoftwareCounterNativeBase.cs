@@ -28,7 +28,7 @@ namespace VMS.Shared
 
         protected unsafe SoftwareCounterNativeBase()
         {
-            m_pData = (CentralServer.CSoftwareCounterData*)NativeRecord.Allocate(sizeof(CentralServer.CSoftwareCounterData), 48);
+            m_pData = (CentralServer.CSoftwareCounterData*)NativeRecord.Allocate(sizeof(CentralServer.CSoftwareCounterData), 48, 16);
         }
 
         private unsafe void ReleaseData()

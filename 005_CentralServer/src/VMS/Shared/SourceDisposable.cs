@@ -35,7 +35,7 @@ namespace VMS.Shared
 
         protected unsafe SourceDisposable()
         {
-            m_pData = (CentralServer.CSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CSourceData), 4);
+            m_pData = (CentralServer.CSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CSourceData), 4, 16);
         }
 
         private unsafe void VMS_Object_Destroy()

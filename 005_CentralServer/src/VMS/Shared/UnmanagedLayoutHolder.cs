@@ -44,7 +44,7 @@ namespace VMS.Shared
 
         protected unsafe UnmanagedLayoutHolder()
         {
-            m_pData = (CLayoutData*)NativeRecord.Allocate(sizeof(CLayoutData), 56);
+            m_pData = (CLayoutData*)NativeRecord.Allocate(sizeof(CLayoutData), 56, 16);
         }
 
         private unsafe void Destroy()

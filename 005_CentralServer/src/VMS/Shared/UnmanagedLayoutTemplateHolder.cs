@@ -43,7 +43,7 @@ namespace VMS.Shared
 
         protected unsafe UnmanagedLayoutTemplateHolder()
         {
-            m_pData = (CLayoutTemplateData*)NativeRecord.Allocate(sizeof(CLayoutTemplateData), 56);
+            m_pData = (CLayoutTemplateData*)NativeRecord.Allocate(sizeof(CLayoutTemplateData), 56, 16);
         }
 
         private unsafe void Destroy()

@@ -43,7 +43,7 @@ namespace VMS.Shared
 
         protected unsafe UnmanagedNetworkHolder()
         {
-            m_pData = (CNetworkData*)NativeRecord.Allocate(sizeof(CNetworkData), 32);
+            m_pData = (CNetworkData*)NativeRecord.Allocate(sizeof(CNetworkData), 32, 16);
         }
 
         private unsafe void Destroy()

@@ -23,7 +23,7 @@ namespace VMS.Shared
 
         protected unsafe NativeUserHolder()
         {
-            m_pData = (CentralServer.CUserData*)NativeRecord.Allocate(sizeof(CentralServer.CUserData), 32);
+            m_pData = (CentralServer.CUserData*)NativeRecord.Allocate(sizeof(CentralServer.CUserData), 32, 16);
         }
 
         private unsafe void smn()

@@ -41,7 +41,7 @@ namespace VMS.Shared
 
         protected unsafe UserCalendarDataHandle()
         {
-            m_pData = (CUserCalendarData*)NativeRecord.Allocate(sizeof(CUserCalendarData), 4);
+            m_pData = (CUserCalendarData*)NativeRecord.Allocate(sizeof(CUserCalendarData), 4, 16);
         }
 
         private unsafe void DisposeContext()

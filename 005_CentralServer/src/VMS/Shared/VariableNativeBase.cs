@@ -28,7 +28,7 @@ namespace VMS.Shared
 
         protected unsafe VariableNativeBase()
         {
-            m_pData = (CentralServer.CVariableData*)NativeRecord.Allocate(sizeof(CentralServer.CVariableData), 56);
+            m_pData = (CentralServer.CVariableData*)NativeRecord.Allocate(sizeof(CentralServer.CVariableData), 56, 16, 36, 40, 44);
         }
 
         private unsafe void ReleaseData()

@@ -28,7 +28,7 @@ namespace VMS.Shared
 
         protected unsafe VcaCounterNativeBase()
         {
-            m_pData = (CentralServer.CVcaCounterData*)NativeRecord.Allocate(sizeof(CentralServer.CVcaCounterData), 44);
+            m_pData = (CentralServer.CVcaCounterData*)NativeRecord.Allocate(sizeof(CentralServer.CVcaCounterData), 44, 16, 32, 36);
         }
 
         private unsafe void ReleaseData()

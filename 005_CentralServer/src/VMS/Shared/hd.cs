@@ -14,7 +14,7 @@ namespace VMS.Shared
 
         protected unsafe hd()
         {
-            m_pData = (CStorageDirectoryData*)NativeRecord.Allocate(sizeof(CStorageDirectoryData), 24);
+            m_pData = (CStorageDirectoryData*)NativeRecord.Allocate(sizeof(CStorageDirectoryData), 24, 0, 8, 12);
         }
 
         ~hd()
