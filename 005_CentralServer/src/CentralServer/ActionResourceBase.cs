@@ -16,7 +16,11 @@ namespace CentralServer
         /// <summary>
         /// Copies the native title into a new string on each read.
         /// </summary>
-        public virtual unsafe string Title => new string(m_pData->GetResConstTitleStringsHeader().pString);
+        public virtual unsafe string Title
+        {
+            get => new string(m_pData->GetResConstTitleStringsHeader().pString);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {
@@ -26,7 +30,7 @@ namespace CentralServer
 
         public virtual unsafe int ResourceVersion => m_pData->GetResConstTitleStringsHeader().nVersion;
 
-        public virtual ResourceType Type { get; } = ResourceType.ACTION;
+        public virtual ResourceType Type { get; } = ResourceType.Action;
 
         public virtual unsafe void AccessToData(IResourceDataAccessor DataAccessor) => DataAccessor.SetDataPtr((CResourceData*) m_pData);
     }

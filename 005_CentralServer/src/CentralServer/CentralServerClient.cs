@@ -21,6 +21,16 @@ namespace CentralServer
     /// </summary>
     public abstract class SubjectLprObject : SubjectLprNative, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected SubjectLprObject(OBJECT_TYPE ObjectType)
@@ -138,6 +148,11 @@ namespace CentralServer
 
     public abstract class SubjectLprResource : SubjectLprObject, IResource
     {
+        protected SubjectLprResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
@@ -146,6 +161,7 @@ namespace CentralServer
                 // the result never writes back to the record.
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -230,6 +246,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DisposableSubjectFr()
+        {
+            m_pData = (CentralServer.CSubjectFrData*)NativeRecord.Allocate(sizeof(CentralServer.CSubjectFrData), 52, 16);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CSubjectFrData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSubjectFrData), 52, 16);
+            }
+        }
     }
 }
 namespace CentralServer
@@ -247,6 +278,16 @@ namespace CentralServer
     /// </summary>
     public abstract class SubjectFrObject : VMS.Shared.DisposableSubjectFr, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected SubjectFrObject(OBJECT_TYPE ObjectType)
@@ -352,12 +393,18 @@ namespace CentralServer
 
     public abstract class SubjectFrResource : SubjectFrObject, IResource
     {
+        protected SubjectFrResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -445,7 +492,7 @@ namespace CentralServer
             for (uint i = 0; i != Datum->TagArray.size; ++i)
             {
                 CNameIdentifierPairData* Name = (CNameIdentifierPairData*)Datum->TagArray.pData + i;
-                m_Tags.Add(new TitleIdPair(Name->id, new string(Name->title)));
+                m_Tags.Add(new TitleIdPair(Name->title, Name->id));
             }
         }
         /// <summary>
@@ -540,6 +587,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DisposableAuthNotification()
+        {
+            m_pData = (CentralServer.CAuthNotificationData*)NativeRecord.Allocate(sizeof(CentralServer.CAuthNotificationData), 32, 16);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CAuthNotificationData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CAuthNotificationData), 32, 16);
+            }
+        }
     }
 }
 namespace CentralServer
@@ -553,6 +615,16 @@ namespace CentralServer
 
     public abstract class AuthNotificationObject : VMS.Shared.DisposableAuthNotification, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected AuthNotificationObject(OBJECT_TYPE ObjectType)
@@ -659,12 +731,18 @@ namespace CentralServer
 
     public abstract class AuthNotificationResource : AuthNotificationObject, IResource
     {
+        protected AuthNotificationResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -746,6 +824,16 @@ namespace CentralServer
 
     public abstract class DataChannelGroupObject : VMS.Shared.DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected DataChannelGroupObject(OBJECT_TYPE ObjectType)
@@ -844,12 +932,18 @@ namespace CentralServer
 
     public abstract class DataChannelGroupResource : DataChannelGroupObject, IResource
     {
+        protected DataChannelGroupResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -883,6 +977,16 @@ namespace CentralServer
     {
         public DataChannelGroupTyped() : base(OBJECT_TYPE.OBJECT_TYPE_DATA_CHANNEL_GROUP) { }
     }
+    /// <summary>
+    /// data channel group resource
+    /// </summary>
+    public class DataChannelGroup : DataChannelGroupTyped
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.DataChannelGroup; }
+        }
+    }
 }
 namespace VMS.Shared
 {
@@ -907,6 +1011,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DisposableTimeSeriesDatabase()
+        {
+            m_pData = (CentralServer.CTimeSeriesDatabaseData*)NativeRecord.Allocate(sizeof(CentralServer.CTimeSeriesDatabaseData), 32, 16);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.CTimeSeriesDatabaseData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CTimeSeriesDatabaseData), 32, 16);
+            }
+        }
     }
 }
 namespace CentralServer
@@ -920,6 +1039,16 @@ namespace CentralServer
 
     public abstract class TimeSeriesDatabaseObject : VMS.Shared.DisposableTimeSeriesDatabase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected TimeSeriesDatabaseObject(OBJECT_TYPE ObjectType)
@@ -1017,12 +1146,18 @@ namespace CentralServer
 
     public abstract class TimeSeriesDatabaseResource : TimeSeriesDatabaseObject, IResource
     {
+        protected TimeSeriesDatabaseResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {
@@ -1108,6 +1243,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DisposableOAuth2Provider()
+        {
+            m_pData = (CentralServer.COAuth2AuthProviderData*)NativeRecord.Allocate(sizeof(CentralServer.COAuth2AuthProviderData), 32, 16);
+        }
+
+        private unsafe void ReleaseData()
+        {
+            CentralServer.COAuth2AuthProviderData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.COAuth2AuthProviderData), 32, 16);
+            }
+        }
     }
 }
 namespace CentralServer
@@ -1121,6 +1271,16 @@ namespace CentralServer
 
     public abstract class OAuth2ProviderObject : VMS.Shared.DisposableOAuth2Provider, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected OAuth2ProviderObject(OBJECT_TYPE ObjectType)
@@ -1218,12 +1378,18 @@ namespace CentralServer
 
     public abstract class OAuth2ProviderResource : OAuth2ProviderObject, IResource
     {
+        protected OAuth2ProviderResource(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title 
         { 
             get 
             {
                 return new String(m_pData->name.m_pData); 
             } 
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         public virtual unsafe int FolderId
         {

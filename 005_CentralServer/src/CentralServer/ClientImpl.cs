@@ -15,6 +15,16 @@ namespace CentralServer
 {
     public abstract class BinaryDataObjectBase : BinaryDataNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -91,7 +101,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -146,6 +156,11 @@ namespace CentralServer
     /// </summary>
     public partial class BinaryData : BinaryDataObjectBase
     {
+        public BinaryData()
+            : base((OBJECT_TYPE)CSObjectTypes.BinaryData)
+        {
+        }
+
         private bool dataLoaded_;
         private byte[] data_;
 
@@ -180,6 +195,16 @@ namespace CentralServer
     }
     public abstract class GlobalEventObjectBase : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -263,7 +288,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -309,6 +334,11 @@ namespace CentralServer
     }
     public abstract class GlobalEventResourceBase : GlobalEventObjectBase, IResource
     {
+        protected GlobalEventResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get
@@ -317,6 +347,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -360,8 +391,28 @@ namespace CentralServer
       {
       }
    }
+    /// <summary>
+    /// global event condition resource
+    /// </summary>
+    public class GlobalEvent : GlobalEventResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.GlobalEvent; }
+        }
+    }
     public abstract class SoftwareCounterObjectBase : SoftwareCounterNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -438,7 +489,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -483,6 +534,11 @@ namespace CentralServer
     }
     public abstract class SoftwareCounterResourceBase : SoftwareCounterObjectBase, IResource
     {
+        protected SoftwareCounterResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get
@@ -491,6 +547,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -594,6 +651,16 @@ namespace CentralServer
     }
     public abstract class VcaCounterObjectBase : VcaCounterNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -670,7 +737,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -713,6 +780,11 @@ namespace CentralServer
     }
     public abstract class VcaCounterResourceBase : VcaCounterObjectBase, IResource
     {
+        protected VcaCounterResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get
@@ -721,6 +793,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -766,6 +839,11 @@ namespace CentralServer
    }
     public class VcaCounter : VcaCounterResource
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         public unsafe int ParentId
         {
             get
@@ -801,6 +879,16 @@ namespace CentralServer
     }
     public abstract class VariableObjectBase : VariableNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -876,7 +964,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -919,6 +1007,11 @@ namespace CentralServer
     }
     public abstract class VariableResourceBase : VariableObjectBase, IResource
     {
+        protected VariableResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         virtual public unsafe string Title
         {
             get
@@ -927,6 +1020,7 @@ namespace CentralServer
                 // string.
                 return new string(*(char**)((long)this.m_pData + 16L));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
         virtual public unsafe int FolderId
         {
@@ -972,6 +1066,11 @@ namespace CentralServer
    }
     public class Variable : VariableResource
     {
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         public unsafe int ParentId
         {
             get
@@ -1041,6 +1140,16 @@ namespace CentralServer
     }
     public abstract class EventActionRuleObjectBase : EventActionRuleNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         virtual public unsafe int Id
         {
             [SecurityCritical]
@@ -1124,7 +1233,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;

@@ -9,6 +9,16 @@ namespace CentralServer
     /// </summary>
     public abstract class ClientUnitGroupCore : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
 		public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -141,6 +151,17 @@ namespace CentralServer
 	{
 		public ClientUnitGroupBase() : base(OBJECT_TYPE.ClientUnitGroup)
 		{
+		}
+	}
+
+	/// <summary>
+	/// client unit group resource
+	/// </summary>
+	public class ClientUnitGroup : ClientUnitGroupBase
+	{
+		public override ResourceType Type
+		{
+			get { return ResourceType.ClientUnitGroup; }
 		}
 	}
 }

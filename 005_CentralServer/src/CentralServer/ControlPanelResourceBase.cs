@@ -8,12 +8,18 @@ namespace CentralServer
     /// </summary>
     public abstract class ControlPanelResourceBase : ControlPanelBase, IResource
     {
+        protected ControlPanelResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get
             {
                 return new string(*(char**) ((byte*) this.m_pData + 16));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId

@@ -10,6 +10,16 @@ namespace CentralServer
     /// </summary>
     public abstract class DataChannelBase : SourceDisposable, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -102,6 +112,17 @@ namespace CentralServer
         internal unsafe void SetAsVariant(tagVARIANT* vData)
         {
             AssignmentHelper.CopyCComVariantToCmnVariant(&m_pData->VariantData, (NativeLists.CComVariantArray*) vData );
+        }
+    }
+
+    /// <summary>
+    /// data channel object
+    /// </summary>
+    public class DataChannel : DataChannelBase
+    {
+        public DataChannel()
+            : base((OBJECT_TYPE)CSObjectTypes.DataChannel)
+        {
         }
     }
 }

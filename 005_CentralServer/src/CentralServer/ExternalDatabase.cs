@@ -10,6 +10,16 @@ namespace CentralServer
     /// </summary>
     public abstract class ExternalDatabaseBase : ExternalDatabaseNative, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
 		public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -141,6 +151,11 @@ namespace CentralServer
 
     public partial class ExternalDatabase : ExternalDatabaseBase, IEnableable
     {
+        public ExternalDatabase()
+            : base((OBJECT_TYPE)CSObjectTypes.ExternalDatabase)
+        {
+        }
+
 		/// <summary>
 		/// Stored as an int at offset 12; values outside this list are cast through unchanged.
 		/// </summary>

@@ -9,6 +9,16 @@ namespace CentralServer
     /// </summary>
     public abstract class FailoverClusterObjectBase : VMS.Shared.DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
 
         public OBJECT_TYPE m_ObjectType;
 
@@ -129,12 +139,18 @@ namespace CentralServer
 
     public abstract class FailoverClusterResourceBase : FailoverClusterObjectBase, IResource
     {
+        protected FailoverClusterResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get
             {
                 return new string(m_pData->Title);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId
@@ -174,6 +190,17 @@ namespace CentralServer
         public FailoverClusterBase()
             : base(OBJECT_TYPE.OT_FAILOVER_CLUSTER)
         {
+        }
+    }
+
+    /// <summary>
+    /// failover cluster resource
+    /// </summary>
+    public class FailoverCluster : FailoverClusterBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.FailoverCluster; }
         }
     }
 }

@@ -8,6 +8,16 @@ namespace CentralServer
     /// </summary>
     public abstract class FolderObjectBase : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         /// <summary>
         /// type of the object
         /// </summary>
@@ -171,6 +181,7 @@ namespace CentralServer
                     return new string(m_pData->_ResourceName);
                 }
             }
+            set { unsafe { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); } }
         }
 
         public virtual Int32 FolderId
@@ -219,6 +230,17 @@ namespace CentralServer
         public FolderResource()
             : base(OBJECT_TYPE.OBJECT_FOLDER)
         {
+        }
+    }
+
+    /// <summary>
+    /// folder resource
+    /// </summary>
+    public class Folder : FolderResource
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Folder; }
         }
     }
 }

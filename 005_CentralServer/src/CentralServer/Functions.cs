@@ -14,6 +14,19 @@ namespace CentralServer
 	/// </summary>
 	public class Server : ServerResource
 	{
+		public override ResourceType Type
+		{
+			get { return ResourceType.Server; }
+		}
+
+		/// <summary>
+		/// Erases the text of a native password in place.
+		/// </summary>
+		private static unsafe void Cleanup(NativeLists.ElementHandle* pPassword)
+		{
+			Module1.EraseString(pPassword);
+		}
+
 		//-----------------------------------------------------------
 		/// <summary>
 		/// IP address

@@ -9,6 +9,16 @@ namespace CentralServer
     /// </summary>
     public abstract class LayoutObjectBase : VMS.Shared.UnmanagedLayoutHolder, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
 
         public OBJECT_TYPE m_ObjectType;
 
@@ -133,12 +143,18 @@ namespace CentralServer
 
     public abstract class LayoutResourceBase : LayoutObjectBase, IResource
     {
+        protected LayoutResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get
             {
                 return new string(m_pData->Title);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId

@@ -8,6 +8,16 @@ namespace CentralServer
     /// </summary>
     public abstract class NetworkObjectBase : VMS.Shared.UnmanagedNetworkHolder, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -126,12 +136,18 @@ namespace CentralServer
 
     public abstract class NetworkResourceBase : NetworkObjectBase, IResource
     {
+        protected NetworkResourceBase(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         public virtual unsafe string Title
         {
             get
             {
                 return new string(m_pData->Title);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId
@@ -173,6 +189,11 @@ namespace CentralServer
 
     public partial class Network : NetworkBase
     {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Network; }
+        }
+
         /// <summary>
         /// PublicIp and LocalMask are read-only copies of the native text.
         /// </summary>

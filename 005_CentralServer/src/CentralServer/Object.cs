@@ -20,6 +20,7 @@ namespace CentralServer
                     return new string(m_pData->_ResourceName);
                 }
             }
+            set { unsafe { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); } }
         }
 
         public virtual Int32 FolderId
@@ -99,6 +100,17 @@ namespace CentralServer
         public ResourceTypedBase()
             : base(OBJECT_TYPE.OBJECT_RESOURCE)
         {
+        }
+    }
+
+    /// <summary>
+    /// resource tree item
+    /// </summary>
+    public class Resource : ResourceTypedBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.Resource; }
         }
     }
 }

@@ -4,6 +4,16 @@ namespace CentralServer
     /// <summary>Канал сервера онвиф.</summary>
     public partial class OnvifServerChannel : OnvifChannelObjectBase
     {
+        public OnvifServerChannel()
+            : base((OBJECT_TYPE)CSObjectTypes.OnvifServerChannel)
+        {
+        }
+
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         /// <summary>
         /// Parent id at 12 and channel id at 16 follow the id at 4.
         /// </summary>

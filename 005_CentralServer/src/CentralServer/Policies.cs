@@ -21,6 +21,16 @@ namespace CentralServer
     
     public abstract class PoliciesObjectBase : PoliciesNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         /// <summary>
         /// Object type
         /// </summary>
@@ -126,7 +136,7 @@ namespace CentralServer
         {
             get
             {
-                ObjectId objectId;
+                ObjectId objectId = new ObjectId();
 
                 int id = Id;
                 CSObjectTypes objectType = ObjectType;
@@ -176,6 +186,11 @@ namespace CentralServer
 
     public partial class Policies : PoliciesObjectBase
     {
+        public Policies()
+            : base((OBJECT_TYPE)CSObjectTypes.Policies)
+        {
+        }
+
         public unsafe ServerUserPolicies GetUserPolicies()
         {
             // The returned wrapper points into this record at offset 12 and is only valid while

@@ -8,6 +8,16 @@ namespace CentralServer
     /// </summary>
     public abstract class RecordingScheduleItemObjectBase : RecordingScheduleItemDataHandle, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE             m_ObjectType; //object type
         protected DatabaseType         _DatabaseType;
         #region constructor
@@ -130,6 +140,11 @@ namespace CentralServer
     }
     public partial class RecordingScheduleItem : RecordingScheduleItemObjectBase
     {
+        public RecordingScheduleItem()
+            : base((OBJECT_TYPE)CSObjectTypes.RecordingScheduleItem)
+        {
+        }
+
         public unsafe int ResourceId
         {
             set

@@ -12,6 +12,16 @@ namespace CentralServer
 {
     public partial class Relation: VersionedObject
     {
+        public Relation()
+            : base((OBJECT_TYPE)CSObjectTypes.Relation)
+        {
+        }
+
+        public override int GetParentResourceId()
+        {
+            return ParentId;
+        }
+
         /// <summary>
         /// Both IDs read and write native memory directly, so they may only be used while the
         /// native data is allocated, not after Dispose.
@@ -40,6 +50,16 @@ namespace CentralServer
 
     public abstract class ObjectBase: NativeDisposable, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -218,6 +238,21 @@ namespace VMS.Shared
             Dispose(true);
             // The native data has already been released, so the finalizer does not need to run.
             GC.SuppressFinalize(this);
+        }
+
+        protected unsafe NativeDisposable()
+        {
+            m_pData = (CentralServer.CRelationData*)NativeRecord.Allocate(sizeof(CentralServer.CRelationData), 4);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CRelationData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CRelationData), 4);
+            }
         }
     }
 }

@@ -6,10 +6,19 @@ namespace CentralServer
     /// <summary>Абстрактный базовый класс ресурса.</summary>
     public abstract class ResourceObjectBase5 : ServerObjectBase, IResource
     {
+        protected ResourceObjectBase5(OBJECT_TYPE ObjectType)
+            : base(ObjectType)
+        {
+        }
+
         /// <summary>
         /// Resource header: version at 4, id at 8, title pointer at 16, folder id at 20.
         /// </summary>
-        public virtual unsafe string Title => new string(*(char**)((long)m_pData + 16L));
+        public virtual unsafe string Title
+        {
+            get => new string(*(char**)((long)m_pData + 16L));
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
         public virtual unsafe int FolderId
         {
             get => *(int*)((long)m_pData + 20L);

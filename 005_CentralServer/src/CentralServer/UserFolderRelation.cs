@@ -11,6 +11,16 @@ namespace CentralServer
     /// </summary>
     public abstract class UserFolderRelationBase : UserFolderRelationNativeBase, ICSObject
 	{
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
 		public OBJECT_TYPE m_ObjectType;
 
 		protected DatabaseType _DatabaseType;
@@ -133,6 +143,11 @@ namespace CentralServer
 
 	public partial class UserFolderRelation : VersionedUserFolderRelationBase
     {
+		public UserFolderRelation()
+			: base((OBJECT_TYPE)CSObjectTypes.UserFolderRelation)
+		{
+		}
+
 		public unsafe int UserOrGroupId
 		{
 			get => *(int*)((void*)((IntPtr)this.m_pData + 12));

@@ -9,6 +9,16 @@ namespace CentralServer
     /// </summary>
     public abstract class VideoWallGroupObjectBase : DisposableBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -195,6 +205,7 @@ namespace CentralServer
 
                 return new string((char*)*(int*)nPtr);
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         /// <summary>
@@ -263,6 +274,17 @@ namespace CentralServer
         public VideoWallGroupBase() :
             base(OBJECT_TYPE.VideoWallGroup)
         {
+        }
+    }
+
+    /// <summary>
+    /// video wall group resource
+    /// </summary>
+    public class VideoWallGroup : VideoWallGroupBase
+    {
+        public override ResourceType Type
+        {
+            get { return ResourceType.VideoWallGroup; }
         }
     }
 }

@@ -11,6 +11,16 @@ namespace CentralServer
     /// </summary>
     public abstract class ScheduleItemObjectBase: ScheduleItemDataWrapper, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -84,6 +94,11 @@ namespace CentralServer
     /// </summary>
     public class EventScheduleItem: ScheduleItemObjectBase
     {
+        public EventScheduleItem()
+            : base((OBJECT_TYPE)CSObjectTypes.EventScheduleItem)
+        {
+        }
+
         public unsafe int ResourceId
         {
             get { return m_pData->ResourceId; }

@@ -37,6 +37,21 @@ namespace VMS.Shared
             // Keeps the finalizer from destroying the native record a second time.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DeviceDisposable()
+        {
+            m_pData = (CentralServer.CDeviceData*)NativeRecord.Allocate(sizeof(CentralServer.CDeviceData), 72, 16);
+        }
+
+        private unsafe void VMS_Object_Destroy()
+        {
+            CentralServer.CDeviceData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CDeviceData), 72, 16);
+            }
+        }
     }
 }
 
@@ -48,6 +63,16 @@ namespace CentralServer
     /// </summary>
     public abstract class DeviceObjectBase : VMS.Shared.DeviceDisposable, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType = 0;
 
         protected DatabaseType _DatabaseType;

@@ -24,6 +24,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeDisposable2()
+        {
+            m_pData = (CentralServer.CSharedChannelData*)NativeRecord.Allocate(sizeof(CentralServer.CSharedChannelData), 4);
+        }
+
+        private unsafe void FreeNative()
+        {
+            CentralServer.CSharedChannelData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSharedChannelData), 4);
+            }
+        }
     }
 
     public partial class DataSourceNativeBase : IDisposable
@@ -44,6 +59,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe DataSourceNativeBase()
+        {
+            m_pData = (CentralServer.CDataSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CDataSourceData), 32, 16);
+        }
+
+        private unsafe void FreeDataSourceNative()
+        {
+            CentralServer.CDataSourceData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CDataSourceData), 32, 16);
+            }
+        }
     }
 }
 
@@ -55,6 +85,16 @@ namespace CentralServer
     /// </summary>
     public abstract class SharedChannelBase : VMS.Shared.NativeDisposable2, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -164,6 +204,11 @@ namespace CentralServer
 
     public partial class SharedChannel : SharedChannelBase, IEnableable
     {
+        public SharedChannel()
+            : base((OBJECT_TYPE)CSObjectTypes.SharedChannel)
+        {
+        }
+
         public unsafe bool UseSubstream
         {
             // Any nonzero native value counts as true here, while IsEnabled accepts only exactly
@@ -229,6 +274,16 @@ namespace CentralServer
     /// </summary>
     public abstract class DataSourceBase : VMS.Shared.DataSourceNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -331,7 +386,11 @@ namespace CentralServer
         /// <summary>
         /// Builds a new string from the native null-terminated title on every read.
         /// </summary>
-        public virtual unsafe string Title => new string((char*)this.m_pData->m_pstrTitle);
+        public virtual unsafe string Title
+        {
+            get => new string((char*)this.m_pData->m_pstrTitle);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {

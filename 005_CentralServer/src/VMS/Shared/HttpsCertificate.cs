@@ -26,6 +26,21 @@ namespace VMS.Shared
 			// Keeps the finalizer from releasing the data again after an explicit Dispose.
 			GC.SuppressFinalize( this );
 		}
+
+		protected unsafe NativeHttpsCertificateBase()
+		{
+			m_pData = (CentralServer.CHttpsCertificateData*)NativeRecord.Allocate(sizeof(CentralServer.CHttpsCertificateData), 4, 16);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.CHttpsCertificateData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CHttpsCertificateData), 4, 16);
+			}
+		}
 	}
 }
 
@@ -33,6 +48,16 @@ namespace CentralServer
 {
 	public abstract class HttpsCertificateBase : VMS.Shared.NativeHttpsCertificateBase, ICSObject
 	{
+		public virtual byte[] SerializeToByteArray()
+		{
+			return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+		}
+
+		public virtual int GetParentResourceId()
+		{
+			return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+		}
+
 		public OBJECT_TYPE			m_ObjectType;
 		protected DatabaseType		_DatabaseType;
 
@@ -142,6 +167,7 @@ namespace CentralServer
 		public virtual unsafe string Title
 		{
 			get { return new string( m_pData->Title ); }
+			set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
 		}
 
 		public virtual unsafe int FolderId

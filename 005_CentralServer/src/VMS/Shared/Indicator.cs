@@ -35,6 +35,21 @@ namespace VMS.Shared
             // FreeData from running a second time.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeDataWrapper()
+        {
+            m_pData = (CentralServer.CSourceItemData*)NativeRecord.Allocate(sizeof(CentralServer.CSourceItemData), 88);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CSourceItemData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CSourceItemData), 88);
+            }
+        }
     }
 }
 
@@ -46,6 +61,16 @@ namespace CentralServer
     /// </summary>
     public abstract class CentralObjectBase2 : IndicatorConfigDataHandle, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -143,7 +168,11 @@ namespace CentralServer
         /// Reads a fresh managed copy of the native title each time; a null title pointer would
         /// throw here.
         /// </summary>
-        public virtual unsafe string Title => new string(*(char**)((byte*)m_pData + 16));
+        public virtual unsafe string Title
+        {
+            get => new string(*(char**)((byte*)m_pData + 16));
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {
@@ -288,6 +317,16 @@ namespace CentralServer
 
     public abstract class ChannelItemBase : NativeDataWrapper, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -353,6 +392,11 @@ namespace CentralServer
 
     public partial class ChannelItem : ChannelItemBase
     {
+        public ChannelItem()
+            : base((OBJECT_TYPE)CSObjectTypes.ChannelItem)
+        {
+        }
+
         private Overlay _overlay;
 
         public unsafe ItemTypes ItemType

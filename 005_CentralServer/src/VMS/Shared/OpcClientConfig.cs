@@ -32,6 +32,21 @@ namespace VMS.Shared
 			// Dispose.
 			GC.SuppressFinalize( this );
 		}
+
+		protected unsafe NativeDataObjectBase()
+		{
+			m_pData = (CentralServer.COpcClientConfigData*)NativeRecord.Allocate(sizeof(CentralServer.COpcClientConfigData), 4, 16);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.COpcClientConfigData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.COpcClientConfigData), 4, 16);
+			}
+		}
 	}
 }
 
@@ -39,6 +54,16 @@ namespace CentralServer
 {
 	public abstract class OpcClientConfigBase : VMS.Shared.NativeDataObjectBase, ICSObject
 	{
+		public virtual byte[] SerializeToByteArray()
+		{
+			return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+		}
+
+		public virtual int GetParentResourceId()
+		{
+			return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+		}
+
 		public OBJECT_TYPE			m_ObjectType;
 		protected DatabaseType		_DatabaseType;
 
@@ -142,6 +167,7 @@ namespace CentralServer
 		public virtual unsafe string Title
 		{
 			get { return new string( m_pData->Title ); }
+			set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
 		}
 
 		public virtual unsafe int FolderId

@@ -27,6 +27,21 @@ namespace VMS.Shared
         {
             return m_pData;
         }
+
+        protected unsafe ReportConfigNativeBase()
+        {
+            m_pData = (CentralServer.CReportConfigData*)NativeRecord.Allocate(sizeof(CentralServer.CReportConfigData), 32, 16);
+        }
+
+        private unsafe void FreeReportNative()
+        {
+            CentralServer.CReportConfigData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CReportConfigData), 32, 16);
+            }
+        }
     }
 }
 
@@ -34,6 +49,16 @@ namespace CentralServer
 {
     public abstract class ReportConfigBase2 : VMS.Shared.ReportConfigNativeBase, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
         protected ReportConfigBase2(OBJECT_TYPE ObjectType)
@@ -133,7 +158,11 @@ namespace CentralServer
         {
         }
 
-        public virtual unsafe string Title => new string((char*)this.m_pData->m_pstrTitle);
+        public virtual unsafe string Title
+        {
+            get => new string((char*)this.m_pData->m_pstrTitle);
+            set => global::CentralServer.CSObjectRecord.SetTitle(m_pData, value);
+        }
 
         public virtual unsafe int FolderId
         {

@@ -26,6 +26,21 @@ namespace VMS.Shared
 			// Keeps the finalizer from releasing the data again.
 			GC.SuppressFinalize( this );
 		}
+
+		protected unsafe NativeDirectoryKeyBase()
+		{
+			m_pData = (CentralServer.CServerDirectoryKeyData*)NativeRecord.Allocate(sizeof(CentralServer.CServerDirectoryKeyData), 4);
+		}
+
+		private unsafe void ReleaseData()
+		{
+			CentralServer.CServerDirectoryKeyData* p = m_pData;
+			if (p != null)
+			{
+				m_pData = null;
+				NativeRecord.Free(p, sizeof(CentralServer.CServerDirectoryKeyData), 4);
+			}
+		}
 	}
 }
 
@@ -33,6 +48,16 @@ namespace CentralServer
 {
 	public abstract class DirectoryKeyBase : VMS.Shared.NativeDirectoryKeyBase, ICSObject
 	{
+		public virtual byte[] SerializeToByteArray()
+		{
+			return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+		}
+
+		public virtual int GetParentResourceId()
+		{
+			return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+		}
+
 		public OBJECT_TYPE			m_ObjectType;
 		protected DatabaseType		_DatabaseType;
 
@@ -137,6 +162,11 @@ namespace CentralServer
 	/// </summary>
 	public class DirectoryKey : DirectoryKeyBase
 	{
+		public DirectoryKey()
+			: base((OBJECT_TYPE)CSObjectTypes.DirectoryKey)
+		{
+		}
+
 		/// <summary>
 		/// The id of the server that this key unlocks.
 		/// </summary>

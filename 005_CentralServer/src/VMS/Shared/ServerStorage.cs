@@ -30,6 +30,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeServerStorageWrapper()
+        {
+            m_pData = (CentralServer.CServerStorageData*)NativeRecord.Allocate(sizeof(CentralServer.CServerStorageData), 24, 16);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CServerStorageData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CServerStorageData), 24, 16);
+            }
+        }
     }
 }
 
@@ -37,6 +52,16 @@ namespace CentralServer
 {
     public abstract class ServerStorageBase : NativeServerStorageWrapper, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -109,6 +134,11 @@ namespace CentralServer
 
     public partial class ServerStorage : ServerStorageBase
     {
+        public ServerStorage()
+            : base((OBJECT_TYPE)CSObjectTypes.ServerStorage)
+        {
+        }
+
         public unsafe int ServerId
         {
             get => *(int*)((byte*)m_pData + 12);

@@ -20,6 +20,21 @@ namespace VMS.Shared
             Dispose(true);
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeUserHolder()
+        {
+            m_pData = (CentralServer.CUserData*)NativeRecord.Allocate(sizeof(CentralServer.CUserData), 32, 16);
+        }
+
+        private unsafe void smn()
+        {
+            CentralServer.CUserData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CUserData), 32, 16);
+            }
+        }
     }
 }
 
@@ -31,6 +46,16 @@ namespace CentralServer
     /// </summary>
     public abstract class UserBase : NativeUserHolder, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
         protected DatabaseType _DatabaseType;
 
@@ -171,6 +196,7 @@ namespace CentralServer
             {
                 return new string((char*)((*(global::CentralServer.CResourceData*)m_pData).Title.m_T));
             }
+            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
 
         public virtual unsafe int FolderId

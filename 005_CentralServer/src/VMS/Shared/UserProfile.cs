@@ -30,6 +30,21 @@ namespace VMS.Shared
             // Keeps the finalizer from freeing the same native record a second time.
             GC.SuppressFinalize(this);
         }
+
+        protected unsafe NativeUserProfileWrapper()
+        {
+            m_pData = (CentralServer.CUserProfileData*)NativeRecord.Allocate(sizeof(CentralServer.CUserProfileData), 32);
+        }
+
+        private unsafe void FreeData()
+        {
+            CentralServer.CUserProfileData* p = m_pData;
+            if (p != null)
+            {
+                m_pData = null;
+                NativeRecord.Free(p, sizeof(CentralServer.CUserProfileData), 32);
+            }
+        }
     }
 }
 
@@ -37,6 +52,16 @@ namespace CentralServer
 {
     public abstract class UserProfileBase : NativeUserProfileWrapper, ICSObject
     {
+        public virtual byte[] SerializeToByteArray()
+        {
+            return global::CentralServer.CSObjectRecord.SerializeToByteArray(this);
+        }
+
+        public virtual int GetParentResourceId()
+        {
+            return global::CentralServer.CSObjectRecord.GetParentResourceId(this);
+        }
+
         public OBJECT_TYPE m_ObjectType;
 
         protected DatabaseType _DatabaseType;
@@ -109,6 +134,11 @@ namespace CentralServer
 
     public partial class UserProfile : UserProfileBase
     {
+        public UserProfile()
+            : base((OBJECT_TYPE)CSObjectTypes.UserProfile)
+        {
+        }
+
         public unsafe int ResourceId
         {
             get => *(int*)((byte*)m_pData + 8);
