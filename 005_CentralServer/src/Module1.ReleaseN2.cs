@@ -1,0 +1,169 @@
+using NativeLists;
+
+/// <summary>
+/// Destructors of records and of the arrays that hold them. What a record owns follows its copy
+/// function: the members copied with AssignStringRef are its strings (the resource part owns the
+/// title at +16); everything else is a plain value. An array releases each element and then its
+/// block.
+/// </summary>
+internal partial class Module1
+{
+    private const int ResourceTitleOffset = 16;
+
+    private static unsafe void ReleaseStringAtN2(void* record, int offset)
+    {
+        ReleaseStringData(*(int*)((byte*)record + offset) - StringHeaderBytes);
+    }
+
+    /// <summary>The element block of an array; null when it has none.</summary>
+    private static unsafe byte* ArrayDataN2(void* array)
+    {
+        return *(byte**)array;
+    }
+
+    private static unsafe uint ArrayCountN2(void* array)
+    {
+        return *(uint*)((byte*)array + 4);
+    }
+
+    /// <summary>Access-control item (see CopySecurityItem): the strings at +36 and +16.</summary>
+    internal static unsafe void ResetSecurityItem(ClientSessions.CSecurityItem* item)
+    {
+        ReleaseStringAtN2(item, 36);
+        ReleaseStringAtN2(item, ResourceTitleOffset);
+    }
+
+    /// <summary>Access-control record (see CopyAccessControlData).</summary>
+    internal static unsafe void ReleaseAccessControlData(CentralServer.CAccessControlData* data)
+    {
+        ReleaseStringAtN2(data, 68);
+        ReleaseStringAtN2(data, 60);
+        ReleaseStringAtN2(data, 52);
+        ReleaseStringAtN2(data, 48);
+        ReleaseStringAtN2(data, 40);
+        ReleaseStringAtN2(data, ResourceTitleOffset);
+    }
+
+    /// <summary>Report configuration (see CopyReportConfigData).</summary>
+    internal static unsafe void ReleaseReportConfigData(CentralServer.CReportConfigData* data)
+    {
+        ReleaseStringAtN2(data, 52);
+        ReleaseStringAtN2(data, 40);
+        ReleaseStringAtN2(data, ResourceTitleOffset);
+    }
+
+    /// <summary>Changed resources: 28-byte records, the resource part and the change type.</summary>
+    internal static unsafe void ReleaseAqqData(DataBlockAqq* array)
+    {
+        byte* items = ArrayDataN2(array);
+        if (items != null)
+        {
+            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            {
+                ReleaseStringAtN2(items + i * 28u, ResourceTitleOffset);
+            }
+            free(items);
+        }
+    }
+
+    /// <summary>Changed layout templates: 60-byte records.</summary>
+    internal static unsafe void ReleaseAquData(DataBlockAqu* array)
+    {
+        byte* items = ArrayDataN2(array);
+        if (items != null)
+        {
+            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            {
+                ReleaseLayoutTemplateData((ClientSessions.CLayoutTemplateData*)(items + i * 60u));
+            }
+            free(items);
+        }
+    }
+
+    /// <summary>Changed layouts: 60-byte records.</summary>
+    internal static unsafe void ReleaseAqvData(DataBlockAqv* array)
+    {
+        byte* items = ArrayDataN2(array);
+        if (items != null)
+        {
+            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            {
+                ReleaseLayoutData((ClientSessions.CLayoutData*)(items + i * 60u));
+            }
+            free(items);
+        }
+    }
+
+    /// <summary>Changed video walls: 64-byte records.</summary>
+    internal static unsafe void ReleaseAqwData(DataBlockAqw* array)
+    {
+        byte* items = ArrayDataN2(array);
+        if (items != null)
+        {
+            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            {
+                ReleaseVideoWallData((ClientSessions.CVideoWallData*)(items + i * 64u));
+            }
+            free(items);
+        }
+    }
+
+    /// <summary>Changed access-control items: 40-byte records.</summary>
+    internal static unsafe void ReleaseAccessControlItemArray(AccessControlItemArray* array)
+    {
+        byte* items = ArrayDataN2(array);
+        if (items != null)
+        {
+            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            {
+                ResetSecurityItem((ClientSessions.CSecurityItem*)(items + i * 40u));
+            }
+            free(items);
+        }
+    }
+
+    /// <summary>
+    /// Changed client units: 36-byte records (see CopyClientUnitData), the configuration text at
+    /// +32 and the title.
+    /// </summary>
+    internal static unsafe void ReleaseClientUnitArray(ClientUnitArray* array)
+    {
+        byte* items = ArrayDataN2(array);
+        if (items != null)
+        {
+            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            {
+                byte* item = items + i * 36u;
+                ReleaseStringAtN2(item, 32);
+                ReleaseStringAtN2(item, ResourceTitleOffset);
+            }
+            free(items);
+        }
+    }
+
+    /// <summary>Camera events: the array's own resize to zero destructs and frees them.</summary>
+    internal static unsafe void ReleaseArsData(DataBlockArs* array)
+    {
+        ResizeEventList(array, 0u, -1);
+    }
+
+    internal static unsafe void ReleaseBzvData(DataBlockBzv* array)
+    {
+        SetVcaClassInfoCount(array, 0u, -1);
+    }
+
+    internal static unsafe void ReleaseCredentialArrayBuffer(CredentialArrayBuffer* array)
+    {
+        ResizeCredentialArray(array, 0u, -1);
+    }
+
+    /// <summary>A block of plain bytes: one free.</summary>
+    internal static unsafe void ReleaseByteSpan(ByteSpanBys* span)
+    {
+        void* data = *(void**)span;
+        if (data != null)
+        {
+            free(data);
+        }
+    }
+}
