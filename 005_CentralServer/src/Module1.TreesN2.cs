@@ -492,6 +492,11 @@ internal partial class Module1
     {
         byte* header = (byte*)map;
         uint nBins = *(uint*)(header + 8);
+        if (nBins == 0u)
+        {
+            nBins = PickHashSizeN2(map, 0u);
+            *(uint*)(header + 8) = nBins;
+        }
         uint bin = (uint)key % nBins;
         byte** bins = *(byte***)header;
         if (bins != null)
