@@ -1,0 +1,688 @@
+using System;
+using System.Runtime.InteropServices;
+using NativeLists;
+
+/// <summary>
+/// Container internals the native code reaches through short names: growing array buffers,
+/// moving and constructing their elements, the ordered trees (in-order steps, node recycling),
+/// the node lists (CAtlList: head, tail, count, blocks, free list, block size) and the hash maps
+/// (bins, count, bin count, load factors, rehash thresholds, lock count, block size, blocks, free
+/// list).
+/// </summary>
+internal partial class Module1
+{
+    /// <summary>
+    /// Makes room for nNewSize elements of an array (data, count, capacity, grow-by) without
+    /// changing its count. The first buffer takes the larger of the grow step and the request; a
+    /// grow step of 0 grows by half the capacity or by the shortfall, whichever is larger. The
+    /// elements move bitwise to the new buffer. Only a failed allocation gives false, and then the
+    /// array is left as it was.
+    /// </summary>
+    private static unsafe bool GrowRecordBuffer(void* list, uint nNewSize, uint elementSize)
+    {
+        uint* header = (uint*)list;
+        uint capacity = header[2];
+        if (nNewSize <= capacity)
+        {
+            return true;
+        }
+        if (*(void**)list == null)
+        {
+            uint first = header[3] <= nNewSize ? nNewSize : header[3];
+            void* buffer = calloc(first, elementSize);
+            *(void**)list = buffer;
+            if (buffer == null)
+            {
+                return false;
+            }
+            header[2] = first;
+            return true;
+        }
+        uint growBy = header[3];
+        if (growBy == 0u)
+        {
+            growBy = capacity >> 1;
+            if (nNewSize - capacity > growBy)
+            {
+                growBy = nNewSize - capacity;
+            }
+        }
+        uint newCapacity = growBy + capacity;
+        if (nNewSize >= newCapacity)
+        {
+            newCapacity = nNewSize;
+        }
+        void* data = calloc(newCapacity, elementSize);
+        if (data == null)
+        {
+            return false;
+        }
+        MoveRecordBytes(data, *(void**)list, header[1] * elementSize);
+        free(*(void**)list);
+        *(void**)list = data;
+        header[2] = newCapacity;
+        return true;
+    }
+
+    /// <summary>Moves raw element bytes (memmove_s); a failed copy raises its HRESULT.</summary>
+    private static unsafe void MoveRecordBytes(void* pDest, void* pSrc, uint nBytes)
+    {
+        CheckCopyResult(SafeMemoryCopy(pDest, nBytes, pSrc, nBytes));
+    }
+
+    /// <summary>
+    /// Default-constructs nElements records in place: plain members start at zero and each text
+    /// member at the given offsets starts as the shared empty string.
+    /// </summary>
+    private static unsafe void ConstructRecords(void* pElements, uint nElements, uint elementSize, params int[] stringOffsets)
+    {
+        byte* element = (byte*)pElements;
+        for (uint remaining = nElements; remaining > 0u; remaining--)
+        {
+            new Span<byte>(element, (int)elementSize).Clear();
+            foreach (int offset in stringOffsets)
+            {
+                InitStringAt(element, offset);
+            }
+            element += elementSize;
+        }
+    }
+
+    /// <summary>
+    /// Sets the count of an array of plain elements: new slots start at zero, a shrink only lowers
+    /// the count, and size zero frees the buffer.
+    /// </summary>
+    private static unsafe bool ResizePlainRecords(void* list, uint nNewSize, int nGrowBy, uint elementSize)
+    {
+        uint* header = (uint*)list;
+        if (nGrowBy != -1)
+        {
+            header[3] = (uint)nGrowBy;
+        }
+        if (nNewSize == 0u)
+        {
+            if (*(void**)list != null)
+            {
+                free(*(void**)list);
+                *(void**)list = null;
+            }
+            header[1] = 0u;
+            header[2] = 0u;
+            return true;
+        }
+        if (nNewSize > header[2] && !GrowRecordBuffer(list, nNewSize, elementSize))
+        {
+            return false;
+        }
+        uint size = header[1];
+        if (nNewSize > size)
+        {
+            ConstructRecords(*(byte**)list + size * elementSize, nNewSize - size, elementSize);
+        }
+        header[1] = nNewSize;
+        return true;
+    }
+
+    internal static unsafe void lat(CentralServer.CCounterReportConfigData.CCounter* pDest, CentralServer.CCounterReportConfigData.CCounter* pSrc, uint nElements)
+    {
+        MoveRecordBytes(pDest, pSrc, nElements * 12u);
+    }
+
+    internal static unsafe void las(ClientSessions.CBookmarkCommentData* pDest, ClientSessions.CBookmarkCommentData* pSrc, uint nElements)
+    {
+        MoveRecordBytes(pDest, pSrc, nElements * 32u);
+    }
+
+    internal static unsafe bool lgp(ItemList* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 24u);
+    }
+
+    internal static unsafe bool lgr(ChannelBuffer* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 8u);
+    }
+
+    internal static unsafe bool lgz(PresetList* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 40u);
+    }
+
+    internal static unsafe bool lhc(PairList* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 8u);
+    }
+
+    internal static unsafe bool lhj(RecordList* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 32u);
+    }
+
+    internal static unsafe bool lhl(CameraList* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 28u);
+    }
+
+    internal static unsafe bool lhn(DataBlockArs* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 8u);
+    }
+
+    internal static unsafe bool lhp(AddressArray* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 20u);
+    }
+
+    internal static unsafe bool lhr(BufferArray* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 16u);
+    }
+
+    internal static unsafe bool lht(DataBlockAsi* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 8u);
+    }
+
+    /// <summary>Sets the count of the 4-byte integer list; new values start at zero.</summary>
+    internal static unsafe bool lhv(IndexedList* list, uint nNewSize, int nGrowBy)
+    {
+        return ResizePlainRecords(list, nNewSize, nGrowBy, 4u);
+    }
+
+    internal static unsafe bool qjq(AccessControlItemActionArray* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 44u);
+    }
+
+    internal static unsafe bool qju(ChannelItemDataArray* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 96u);
+    }
+
+    internal static unsafe bool qka(DataProviderArray* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 32u);
+    }
+
+    internal static unsafe bool qkc(ServerResourceDataArray* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 20u);
+    }
+
+    internal static unsafe bool qke(QuickAccessItemArray* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 16u);
+    }
+
+    internal static unsafe bool qkg(OsdWatermarkArray* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 12u);
+    }
+
+    internal static unsafe bool qkk(ControlPanelItemArray* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 32u);
+    }
+
+    internal static unsafe bool qla(DataBlockBzv* b, uint nNewSize)
+    {
+        return GrowRecordBuffer(b, nNewSize, 8u);
+    }
+
+    /// <summary>Points (16 bytes, two coordinates) start at the origin.</summary>
+    internal static unsafe void lhb(CentralServer.CPoint* pElements, uint nElements)
+    {
+        ConstructRecords(pElements, nElements, 16u);
+    }
+
+    /// <summary>Plain 8-byte pairs start at zero.</summary>
+    internal static unsafe void lhd(byte* pElements, uint nElements)
+    {
+        ConstructRecords(pElements, nElements, 8u);
+    }
+
+    /// <summary>Plain 32-byte records start at zero.</summary>
+    internal static unsafe void lhk(byte* pElements, uint nElements)
+    {
+        ConstructRecords(pElements, nElements, 32u);
+    }
+
+    /// <summary>New integer slots start at zero.</summary>
+    internal static unsafe void lmy(int* pElements, uint nElements)
+    {
+        ConstructRecords(pElements, nElements, 4u);
+    }
+
+    /// <summary>New 4-byte buffer slots start at zero.</summary>
+    internal static unsafe void muy(int pElements, uint nElements)
+    {
+        ConstructRecords((void*)pElements, nElements, 4u);
+    }
+
+    /// <summary>New string slots start as the shared empty string.</summary>
+    internal static unsafe void loj(ElementHandle* pElements, uint nElements)
+    {
+        ConstructRecords(pElements, nElements, 4u, 0);
+    }
+
+    /// <summary>Report items (56 bytes) are built by InitializeVcaReportItem.</summary>
+    internal static unsafe void nvk(VcaData.CReportItem* pElements, uint nElements)
+    {
+        for (uint i = 0u; i < nElements; i++)
+        {
+            InitializeVcaReportItem((VcaData.CReportItem*)((byte*)pElements + i * 56u));
+        }
+    }
+
+    /// <summary>Sets the count of a string array (the CAtlArray SetCount).</summary>
+    internal static unsafe bool lok(ObjectArrayHolder* array, uint nNewSize, int nGrowBy)
+    {
+        return ResizeStringArray(array, nNewSize, nGrowBy);
+    }
+
+    /// <summary>
+    /// Copies a string array (CAtlArray Copy): the target takes the source's count, and each of
+    /// its strings is assigned from the string at the same index.
+    /// </summary>
+    internal static unsafe void kni(ObjectArrayHolder* array, ObjectArrayHolder* source)
+    {
+        uint count = *(uint*)((byte*)source + 4);
+        if (!ResizeStringArray(array, count, -1))
+        {
+            iht(E_OUTOFMEMORY_HR);
+        }
+        for (uint i = 0u; i < count; i++)
+        {
+            AssignStringRef((StringRef*)(*(int*)array + (int)(i * 4u)), (StringRef*)(*(int*)source + (int)(i * 4u)));
+        }
+    }
+
+    /// <summary>CAtlPlex::Create: one block of nMax elements behind the block header, linked first.</summary>
+    internal static unsafe CAtlPlex* lms(CAtlPlex** head, uint nMax, uint cbElement)
+    {
+        return AllocPlex(head, nMax, cbElement);
+    }
+
+    /// <summary>
+    /// The next node in key order: the leftmost node of the right subtree, or else the first
+    /// ancestor reached from its left side. The links sit at leftOffset (left, right, parent); the
+    /// tree's sentinel is at +20. The last node gives null.
+    /// </summary>
+    private static unsafe void* StepTreeNode(void* tree, void* pNode, int leftOffset, bool forward)
+    {
+        if (pNode == null)
+        {
+            return null;
+        }
+        void* nil = *(void**)((byte*)tree + 20);
+        int near = forward ? leftOffset + 4 : leftOffset;
+        int far = forward ? leftOffset : leftOffset + 4;
+        void* child = *(void**)((byte*)pNode + near);
+        if (child != nil && child != null)
+        {
+            void* node = child;
+            while (true)
+            {
+                void* next = *(void**)((byte*)node + far);
+                if (next == nil || next == null)
+                {
+                    return node;
+                }
+                node = next;
+            }
+        }
+        void* parent = *(void**)((byte*)pNode + leftOffset + 8);
+        while (parent != nil && parent != null && pNode == *(void**)((byte*)parent + near))
+        {
+            pNode = parent;
+            parent = *(void**)((byte*)pNode + leftOffset + 8);
+        }
+        return parent == nil ? null : parent;
+    }
+
+    /// <summary>
+    /// Puts a tree node whose key and value own nothing back on the free list (its left link
+    /// carries the list); the count at +4 drops by one.
+    /// </summary>
+    private static unsafe void RecycleTreeNode(void* tree, void* pNode, int leftOffset)
+    {
+        if (pNode == null)
+        {
+            iht(E_FAIL_HR);
+        }
+        *(int*)((byte*)pNode + leftOffset) = *(int*)((byte*)tree + 8);
+        *(int*)((byte*)tree + 8) = (int)pNode;
+        *(int*)((byte*)tree + 4) -= 1;
+    }
+
+    private const int E_FAIL_HR = -2147467259;
+
+    internal static unsafe IntKeyMap.CNode* lgx(IntKeyMap* map, IntKeyMap.CNode* pNode)
+    {
+        return (IntKeyMap.CNode*)StepTreeNode(map, pNode, 12, true);
+    }
+
+    internal static unsafe void lgt(IntKeyMap* map, IntKeyMap.CNode* pNode)
+    {
+        RecycleTreeNode(map, pNode, 12);
+    }
+
+    internal static unsafe SeverityMap.CNode* lhi(SeverityMap* map, SeverityMap.CNode* pNode)
+    {
+        return (SeverityMap.CNode*)StepTreeNode(map, pNode, 12, true);
+    }
+
+    internal static unsafe void lhe(SeverityMap* map, SeverityMap.CNode* pNode)
+    {
+        RecycleTreeNode(map, pNode, 12);
+    }
+
+    internal static unsafe InstallationBlockBzo.CNode* qkw(InstallationBlockBzo* b, InstallationBlockBzo.CNode* pNode)
+    {
+        return (InstallationBlockBzo.CNode*)StepTreeNode(b, pNode, 28, true);
+    }
+
+    internal static unsafe GuidKeyMap.CNode* qky(GuidKeyMap* b, GuidKeyMap.CNode* pNode)
+    {
+        return (GuidKeyMap.CNode*)StepTreeNode(b, pNode, 24, true);
+    }
+
+    internal static unsafe DataBlockCal.CNode* qlg(DataBlockCal* b, DataBlockCal.CNode* pNode)
+    {
+        return (DataBlockCal.CNode*)StepTreeNode(b, pNode, 12, true);
+    }
+
+    /// <summary>The node before pNode in key order, or null at the first one.</summary>
+    internal static unsafe ViewPortMap.CNode* rwe(ViewPortMap* self, ViewPortMap.CNode* pNode)
+    {
+        return (ViewPortMap.CNode*)StepTreeNode(self, pNode, 28, false);
+    }
+
+    internal static unsafe EntryMap.CNode* rwj(EntryMap* self, EntryMap.CNode* pNode)
+    {
+        return (EntryMap.CNode*)StepTreeNode(self, pNode, 12, false);
+    }
+
+    /// <summary>Entry nodes hold a 4-byte key and a 4-byte value; neither owns anything.</summary>
+    internal static unsafe void rwu(EntryMap* self, EntryMap.CNode* pNode)
+    {
+        RecycleTreeNode(self, pNode, 12);
+    }
+
+    /// <summary>
+    /// A new entry node (24 bytes: key, value, colour, left, right, parent) from the free list,
+    /// which is refilled with a block of the map's block size when empty. The node starts red with
+    /// all links at the sentinel, which is made on first use; the count grows by one.
+    /// </summary>
+    internal static unsafe EntryMap.CNode* rwo(EntryMap* self, uint key, EntryValue* value)
+    {
+        byte* map = (byte*)self;
+        if (*(int*)(map + 8) == 0)
+        {
+            if (*(int*)(map + 20) == 0)
+            {
+                byte* nil = (byte*)calloc(1u, 24u);
+                if (nil == null)
+                {
+                    iht(E_OUTOFMEMORY_HR);
+                }
+                *(int*)(nil + 8) = 1;
+                *(int*)(nil + 12) = (int)nil;
+                *(int*)(nil + 16) = (int)nil;
+                *(int*)(nil + 20) = (int)nil;
+                *(int*)(map + 20) = (int)nil;
+                *(int*)map = (int)nil;
+            }
+            uint blockSize = *(uint*)(map + 16);
+            CAtlPlex* block = AllocPlex((CAtlPlex**)(map + 12), blockSize, 24u);
+            if (block == null)
+            {
+                iht(E_OUTOFMEMORY_HR);
+            }
+            byte* node = (byte*)block + 8 + (blockSize - 1u) * 24u;
+            for (int i = (int)blockSize - 1; i >= 0; i--)
+            {
+                *(int*)(node + 12) = *(int*)(map + 8);
+                *(int*)(map + 8) = (int)node;
+                node -= 24;
+            }
+        }
+        byte* fresh = (byte*)*(int*)(map + 8);
+        *(int*)(map + 8) = *(int*)(fresh + 12);
+        *(uint*)fresh = key;
+        *(int*)(fresh + 4) = *(int*)value;
+        *(int*)(fresh + 8) = 0;
+        int sentinel = *(int*)(map + 20);
+        *(int*)(fresh + 12) = sentinel;
+        *(int*)(fresh + 16) = sentinel;
+        *(int*)(fresh + 20) = sentinel;
+        *(int*)(map + 4) += 1;
+        return (EntryMap.CNode*)fresh;
+    }
+
+    /// <summary>
+    /// Frees every node of a list (next at 0, previous at 4, element at 8) after its element has
+    /// been torn down, then the block chain, and leaves the list empty.
+    /// </summary>
+    private static unsafe void RemoveAllListNodes(void* list, delegate*<byte*, void> destroyElement)
+    {
+        byte* header = (byte*)list;
+        byte* node = (byte*)*(int*)header;
+        while (*(int*)(header + 8) > 0 && node != null)
+        {
+            byte* next = (byte*)*(int*)node;
+            destroyElement(node + 8);
+            *(int*)(header + 8) -= 1;
+            node = next;
+        }
+        *(int*)(header + 8) = 0;
+        *(int*)header = 0;
+        *(int*)(header + 4) = 0;
+        *(int*)(header + 16) = 0;
+        CAtlPlex* block = (CAtlPlex*)*(int*)(header + 12);
+        while (block != null)
+        {
+            CAtlPlex* nextBlock = (CAtlPlex*)*(int*)block;
+            free(block);
+            block = nextBlock;
+        }
+        *(int*)(header + 12) = 0;
+    }
+
+    private static unsafe void ReleaseStringElement(byte* element)
+    {
+        ReleaseStringAt(element, 0);
+    }
+
+    private static unsafe void ReleaseStringListElement(byte* element)
+    {
+        lsn((ComPortBlockAmh*)element);
+    }
+
+    private static unsafe void FreeHandleElement(byte* element)
+    {
+        FreeDomainStatusHandle((DomainStatusHandle*)element);
+    }
+
+    /// <summary>Empties a list of strings.</summary>
+    internal static unsafe void lsn(ComPortBlockAmh* list)
+    {
+        RemoveAllListNodes(list, &ReleaseStringElement);
+    }
+
+    /// <summary>Empties a list whose elements are string lists (a string query is one).</summary>
+    internal static unsafe void lsi(BatNodeList* list)
+    {
+        RemoveAllListNodes(list, &ReleaseStringListElement);
+    }
+
+    /// <summary>Empties a list of handler handles, freeing each handle.</summary>
+    internal static unsafe void ner(DomainHandleList* b)
+    {
+        RemoveAllListNodes(b, &FreeHandleElement);
+    }
+
+    internal static unsafe void net(NodeHandleList* b)
+    {
+        RemoveAllListNodes(b, &FreeHandleElement);
+    }
+
+    /// <summary>
+    /// Appends a copy of the handle (a new handle to the same handler) at the tail of the list;
+    /// an empty free list is refilled with a new block of nodes first.
+    /// </summary>
+    internal static unsafe __POSITION* neq(DomainHandleList* b, DomainStatusHandle* element)
+    {
+        byte* list = (byte*)b;
+        if (*(int*)(list + 16) == 0)
+        {
+            NewDomainHandleNodeBlock(b);
+        }
+        byte* node = (byte*)*(int*)(list + 16);
+        *(int*)(list + 16) = *(int*)node;
+        CopyDomainStatusHandle((DomainStatusHandle*)(node + 8), element);
+        *(int*)node = 0;
+        *(int*)(node + 4) = *(int*)(list + 4);
+        *(int*)(list + 8) += 1;
+        if (*(int*)(list + 4) != 0)
+        {
+            *(int*)*(int*)(list + 4) = (int)node;
+        }
+        else
+        {
+            *(int*)list = (int)node;
+        }
+        *(int*)(list + 4) = (int)node;
+        return (__POSITION*)node;
+    }
+
+    /// <summary>
+    /// The bin count for nElements at the map's optimal load (at +12): the first prime at or above
+    /// nElements / load, and at least 17.
+    /// </summary>
+    private static unsafe uint PickBinCount(void* table, uint nElements)
+    {
+        double wanted = nElements / (double)*(float*)((byte*)table + 12);
+        uint bins = wanted >= uint.MaxValue ? uint.MaxValue : (uint)wanted;
+        if (bins < 17u)
+        {
+            return 17u;
+        }
+        for (uint candidate = bins | 1u; candidate >= bins; candidate += 2u)
+        {
+            bool prime = true;
+            for (uint divisor = 3u; divisor <= candidate / divisor; divisor += 2u)
+            {
+                if (candidate % divisor == 0u)
+                {
+                    prime = false;
+                    break;
+                }
+            }
+            if (prime)
+            {
+                return candidate;
+            }
+        }
+        return bins;
+    }
+
+    internal static unsafe uint mtv(HashTable* self, uint nElements)
+    {
+        return PickBinCount(self, nElements);
+    }
+
+    internal static unsafe uint qko(InstallationPackageHashTable* b, uint nElements)
+    {
+        return PickBinCount(b, nElements);
+    }
+
+    internal static unsafe uint qlk(HashTable2* b, uint nElements)
+    {
+        return PickBinCount(b, nElements);
+    }
+
+    internal static unsafe uint rym(HashTable3* self, uint nElements)
+    {
+        return PickBinCount(self, nElements);
+    }
+
+    /// <summary>The rehash thresholds of the installation package map, as UpdateHashSizes sets them.</summary>
+    internal static unsafe void qkr(InstallationPackageHashTable* b)
+    {
+        UpdateHashSizes((HashTable*)b);
+    }
+
+    internal static unsafe void qln(HashTable2* b)
+    {
+        UpdateHashSizes((HashTable*)b);
+    }
+
+    /// <summary>
+    /// Rehashes into nBins bins (0 picks the size for the current count). A map whose bins are not
+    /// made yet only takes the new bin count. Each node's next link is at 12 and its hash at 16,
+    /// and it moves to the bin hash % nBins.
+    /// </summary>
+    internal static unsafe void ryp(HashTable3* self, uint nBins)
+    {
+        byte* map = (byte*)self;
+        if (nBins == 0u)
+        {
+            nBins = rym(self, *(uint*)(map + 4));
+        }
+        if (nBins == *(uint*)(map + 8))
+        {
+            return;
+        }
+        int* oldBins = (int*)*(int*)map;
+        if (oldBins == null)
+        {
+            *(uint*)(map + 8) = nBins;
+            ComputeHashBucketCount(self);
+            return;
+        }
+        int* bins = (int*)calloc(nBins, 4u);
+        if (bins == null)
+        {
+            iht(E_OUTOFMEMORY_HR);
+        }
+        uint oldCount = *(uint*)(map + 8);
+        for (uint i = 0u; i < oldCount; i++)
+        {
+            byte* node = (byte*)oldBins[i];
+            while (node != null)
+            {
+                byte* next = (byte*)*(int*)(node + 12);
+                uint bin = *(uint*)(node + 16) % nBins;
+                *(int*)(node + 12) = bins[bin];
+                bins[bin] = (int)node;
+                node = next;
+            }
+        }
+        free(oldBins);
+        *(int*)map = (int)bins;
+        *(uint*)(map + 8) = nBins;
+        ComputeHashBucketCount(self);
+    }
+
+    /// <summary>
+    /// Registers a function to run when the application domain unloads or the process exits
+    /// (_atexit_m). It runs once; 0 reports success.
+    /// </summary>
+    internal static unsafe int _atexit_m(delegate*<void> func)
+    {
+        IntPtr target = (IntPtr)func;
+        int done = 0;
+        EventHandler handler = null;
+        handler = (sender, args) =>
+        {
+            if (System.Threading.Interlocked.Exchange(ref done, 1) == 0)
+            {
+                ((delegate*<void>)target)();
+            }
+        };
+        AppDomain.CurrentDomain.DomainUnload += handler;
+        AppDomain.CurrentDomain.ProcessExit += handler;
+        return 0;
+    }
+}
