@@ -74,7 +74,7 @@ internal partial class Module1
     /// Default-constructs nElements records in place: plain members start at zero and each text
     /// member at the given offsets starts as the shared empty string.
     /// </summary>
-    private static unsafe void ConstructRecords(void* pElements, uint nElements, uint elementSize, params int[] stringOffsets)
+    private static unsafe void ConstructRecordRange(void* pElements, uint nElements, uint elementSize, params int[] stringOffsets)
     {
         byte* element = (byte*)pElements;
         for (uint remaining = nElements; remaining > 0u; remaining--)
@@ -117,7 +117,7 @@ internal partial class Module1
         uint size = header[1];
         if (nNewSize > size)
         {
-            ConstructRecords(*(byte**)list + size * elementSize, nNewSize - size, elementSize);
+            ConstructRecordRange(*(byte**)list + size * elementSize, nNewSize - size, elementSize);
         }
         header[1] = nNewSize;
         return true;
@@ -232,37 +232,37 @@ internal partial class Module1
     /// <summary>Points (16 bytes, two coordinates) start at the origin.</summary>
     internal static unsafe void lhb(CentralServer.CPoint* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 16u);
+        ConstructRecordRange(pElements, nElements, 16u);
     }
 
     /// <summary>Plain 8-byte pairs start at zero.</summary>
     internal static unsafe void lhd(byte* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 8u);
+        ConstructRecordRange(pElements, nElements, 8u);
     }
 
     /// <summary>Plain 32-byte records start at zero.</summary>
     internal static unsafe void lhk(byte* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 32u);
+        ConstructRecordRange(pElements, nElements, 32u);
     }
 
     /// <summary>New integer slots start at zero.</summary>
     internal static unsafe void lmy(int* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 4u);
+        ConstructRecordRange(pElements, nElements, 4u);
     }
 
     /// <summary>New 4-byte buffer slots start at zero.</summary>
     internal static unsafe void muy(int pElements, uint nElements)
     {
-        ConstructRecords((void*)pElements, nElements, 4u);
+        ConstructRecordRange((void*)pElements, nElements, 4u);
     }
 
     /// <summary>New string slots start as the shared empty string.</summary>
     internal static unsafe void loj(ElementHandle* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 4u, 0);
+        ConstructRecordRange(pElements, nElements, 4u, 0);
     }
 
     /// <summary>Report items (56 bytes) are built by InitializeVcaReportItem.</summary>

@@ -42,7 +42,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void lgq(CentralServer.CExternalServiceReportConfigData.CItem* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 24u, 4);
+        ConstructRecordRange(pElements, nElements, 24u, 4);
     }
 
     internal static unsafe void lak(CentralServer.CExternalServiceReportConfigData.CItem* item)
@@ -54,13 +54,13 @@ internal partial class Module1
     /// <summary>Indicator state (8 bytes): state text at 0, then a value.</summary>
     internal static unsafe void lgs(CentralServer.CIndicatorStateData* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 8u, 0);
+        ConstructRecordRange(pElements, nElements, 8u, 0);
     }
 
     /// <summary>Bookmark comment (32 bytes): description at 0, creation time, user id, user name at 20, type.</summary>
     internal static unsafe void lgy(ClientSessions.CBookmarkCommentData* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 32u, 0, 20);
+        ConstructRecordRange(pElements, nElements, 32u, 0, 20);
     }
 
     internal static unsafe void* kzx(ClientSessions.CBookmarkCommentData* comment, uint flags)
@@ -76,7 +76,7 @@ internal partial class Module1
     /// <summary>Digital PTZ preset (40 bytes): the position, then id and title texts at 32 and 36.</summary>
     internal static unsafe void lha(ViewPortParameters.CDigitalPtzPreset* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 40u, 32, 36);
+        ConstructRecordRange(pElements, nElements, 40u, 32, 36);
     }
 
     internal static unsafe void lal(ViewPortParameters.CDigitalPtzPreset* preset)
@@ -90,7 +90,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void lhm(CentralServer.CCamioCamera* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 28u, 0, 4, 12, 16, 20);
+        ConstructRecordRange(pElements, nElements, 28u, 0, 4, 12, 16, 20);
     }
 
     internal static unsafe void lam(CentralServer.CCamioCamera* camera)
@@ -101,7 +101,7 @@ internal partial class Module1
     /// <summary>Event of the cloud analytics service (8 bytes): identifier and query texts.</summary>
     internal static unsafe void lho(CentralServer.CCamioEvent* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 8u, 0, 4);
+        ConstructRecordRange(pElements, nElements, 8u, 0, 4);
     }
 
     internal static unsafe void* laa(CentralServer.CCamioEvent* cameraEvent, uint flags)
@@ -126,7 +126,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void lhq(CentralServer.CDataSourceProfilePosConfigData.CRule* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 20u, 0, 8, 12, 16);
+        ConstructRecordRange(pElements, nElements, 20u, 0, 8, 12, 16);
     }
 
     internal static unsafe void lan(CentralServer.CDataSourceProfilePosConfigData.CRule* rule)
@@ -137,7 +137,7 @@ internal partial class Module1
     /// <summary>GSM modem custom command (16 bytes): its text at 0, the rest plain values.</summary>
     internal static unsafe void lhs(CentralServer.CGsmModemData.CCustomCommand* pElements, uint nElements)
     {
-        ConstructRecords(pElements, nElements, 16u, 0);
+        ConstructRecordRange(pElements, nElements, 16u, 0);
     }
 
     /// <summary>Name and identifier pairs are built by isy.</summary>
@@ -179,7 +179,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void qjr(int pElements, uint nElements)
     {
-        ConstructRecords((void*)pElements, nElements, 44u, 12, 16, 20);
+        ConstructRecordRange((void*)pElements, nElements, 44u, 12, 16, 20);
     }
 
     internal static unsafe void qdr(ClientSessions.CSecurityAction* action)
@@ -191,13 +191,13 @@ internal partial class Module1
     /// <summary>Quick access item (16 bytes): its text at 12.</summary>
     internal static unsafe void qkf(int pElements, uint nElements)
     {
-        ConstructRecords((void*)pElements, nElements, 16u, 12);
+        ConstructRecordRange((void*)pElements, nElements, 16u, 12);
     }
 
     /// <summary>OSD watermark (12 bytes): its text at 8.</summary>
     internal static unsafe void qkh(int pElements, uint nElements)
     {
-        ConstructRecords((void*)pElements, nElements, 12u, 8);
+        ConstructRecordRange((void*)pElements, nElements, 12u, 8);
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void qkb(int pElements, uint nElements)
     {
-        ConstructRecords((void*)pElements, nElements, 32u, 4, 28);
+        ConstructRecordRange((void*)pElements, nElements, 32u, 4, 28);
     }
 
     internal static unsafe void qdu(ClientSessions.CDataProviderData* provider)
@@ -217,7 +217,7 @@ internal partial class Module1
     /// <summary>Data provider resource (20 bytes): 8-bit item and provider id texts at 4 and 12, resource id at 8.</summary>
     internal static unsafe void qkd(int pElements, uint nElements)
     {
-        ConstructRecords((void*)pElements, nElements, 20u, 4, 12);
+        ConstructRecordRange((void*)pElements, nElements, 20u, 4, 12);
     }
 
     internal static unsafe void qec(ClientSessions.CDataProviderResourceData* resource)
@@ -249,5 +249,263 @@ internal partial class Module1
         ReleaseStringsAt(result, 56, 44, 40);
         SetBackupFileCount((ArrayHeader*)((byte*)result + 24), 0u, -1);
         ReleaseStringsAt(result, 8, 4);
+    }
+
+    /// <summary>
+    /// Recording storage directory (24 bytes): path text at 0, quota at 4, user name at 8, the
+    /// password (text at 12, state word at 16) and the storage id at 20.
+    /// </summary>
+    internal static unsafe CStorageDirectoryData* ejk(CStorageDirectoryData* self)
+    {
+        ConstructRecordRange(self, 1u, 24u, 0, 8, 12);
+        return self;
+    }
+
+    /// <summary>Copy construction: the texts are shared with the source, the values copied.</summary>
+    internal static unsafe CStorageDirectoryData* evs(CStorageDirectoryData* self, CStorageDirectoryData* source)
+    {
+        CopyStringRef((StringRef*)self, (StringRef*)source);
+        *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
+        CopyStringRef((StringRef*)((byte*)self + 8), (StringRef*)((byte*)source + 8));
+        CopyStringRef((StringRef*)((byte*)self + 12), (StringRef*)((byte*)source + 12));
+        *(int*)((byte*)self + 16) = *(int*)((byte*)source + 16);
+        *(int*)((byte*)self + 20) = *(int*)((byte*)source + 20);
+        return self;
+    }
+
+    private static unsafe void ConstructStorageDirectory(byte* element)
+    {
+        ejk((CStorageDirectoryData*)element);
+    }
+
+    private static unsafe void DestroyStorageDirectory(byte* element)
+    {
+        ReleaseStringsAt(element, 12, 8, 0);
+    }
+
+    /// <summary>Empties a password: its text goes and its state word becomes 0 (not set).</summary>
+    internal static unsafe void ehk(CentralServer.CPassword* password)
+    {
+        EmptyString((StringRef*)password);
+        *(int*)((byte*)password + 4) = 0;
+    }
+
+    /// <summary>Sets the count of the storage directory list (24-byte directories).</summary>
+    internal static unsafe bool ffk(ATL.rj* list, uint nNewSize, int nGrowBy)
+    {
+        return ResizeRecordArray(list, nNewSize, nGrowBy, 24u, &ConstructStorageDirectory, &DestroyStorageDirectory);
+    }
+
+    /// <summary>
+    /// Copy construction of the recording storage settings: maximal duration, eraser flag and its
+    /// day-time interval, the directory list at 32 (each directory copied) and the fallback
+    /// activation timeout at 48.
+    /// </summary>
+    internal static unsafe CStorageConfigData* eig(CStorageConfigData* self, CStorageConfigData* source)
+    {
+        memmove(self, source, 32u);
+        byte* list = (byte*)self + 32;
+        byte* sourceList = (byte*)source + 32;
+        new System.Span<byte>(list, 16).Clear();
+        *(int*)(list + 12) = *(int*)(sourceList + 12);
+        uint count = *(uint*)(sourceList + 4);
+        if (!ResizeRecordArray(list, count, -1, 24u, null, &DestroyStorageDirectory))
+        {
+            iht(E_OUTOFMEMORY_HR);
+        }
+        for (uint i = 0u; i < count; i++)
+        {
+            evs((CStorageDirectoryData*)(*(byte**)list + i * 24u), (CStorageDirectoryData*)(*(byte**)sourceList + i * 24u));
+        }
+        *(int*)((byte*)self + 48) = *(int*)((byte*)source + 48);
+        return self;
+    }
+
+    internal static void ful(int hr)
+    {
+        AtlThrow(hr);
+    }
+
+    /// <summary>Group records are resource records: the copy is CopyResourceData's.</summary>
+    internal static unsafe CentralServer.CResourceData* iph(CentralServer.CResourceData* self, CentralServer.CResourceData* source)
+    {
+        return CopyResourceData(self, source);
+    }
+
+    /// <summary>
+    /// Sets the count of an array: new elements are built by construct (or left zeroed when it is
+    /// null), dropped ones torn down by destroy, and size zero frees the buffer.
+    /// </summary>
+    private static unsafe bool ResizeRecordArray(void* list, uint nNewSize, int nGrowBy, uint elementSize, delegate*<byte*, void> construct, delegate*<byte*, void> destroy)
+    {
+        uint* header = (uint*)list;
+        if (nGrowBy != -1)
+        {
+            header[3] = (uint)nGrowBy;
+        }
+        uint size = header[1];
+        if (nNewSize < size || nNewSize == 0u)
+        {
+            for (uint i = nNewSize; i < size; i++)
+            {
+                destroy(*(byte**)list + i * elementSize);
+            }
+            header[1] = nNewSize;
+            if (nNewSize == 0u)
+            {
+                if (*(void**)list != null)
+                {
+                    free(*(void**)list);
+                    *(void**)list = null;
+                }
+                header[2] = 0u;
+            }
+            return true;
+        }
+        if (nNewSize > header[2] && !GrowRecordBuffer(list, nNewSize, elementSize))
+        {
+            return false;
+        }
+        for (uint i = size; i < nNewSize; i++)
+        {
+            byte* element = *(byte**)list + i * elementSize;
+            new System.Span<byte>(element, (int)elementSize).Clear();
+            if (construct != null)
+            {
+                construct(element);
+            }
+        }
+        header[1] = nNewSize;
+        return true;
+    }
+
+    /// <summary>Adds an identifier at the end of the list and gives its index.</summary>
+    internal static unsafe uint knj(IdentifierCollector* list, int value)
+    {
+        uint index = *(uint*)((byte*)list + 4);
+        if (!SetIntArraySize(list, CheckedAdd(index, 1u), -1))
+        {
+            iht(E_OUTOFMEMORY_HR);
+        }
+        *(int*)(*(int*)list + (int)(index * 4u)) = value;
+        return index;
+    }
+
+    /// <summary>
+    /// Destroys an identifier map (a hash map whose nodes own nothing): the bins and every node
+    /// block are freed and the map is left empty.
+    /// </summary>
+    internal static unsafe void kny(IdentifierMapAiq* map)
+    {
+        void* bins = *(void**)map;
+        if (bins != null)
+        {
+            free(bins);
+        }
+        *(int*)map = 0;
+        *(int*)((byte*)map + 4) = 0;
+        FreeIdentifierHashPlexes(map);
+    }
+
+    /// <summary>Additional field of an exported event (8 bytes): title and value texts.</summary>
+    internal static unsafe void* mtf(Srv.Export.CEventEntryExportData.CAdditionalField* field, uint flags)
+    {
+        ReleaseStringsAt(field, 4, 0);
+        if ((flags & 1u) != 0)
+        {
+            delete(field, 8u);
+        }
+        return field;
+    }
+
+    internal static unsafe Srv.Export.CEventEntryExportData.CAdditionalField* lux(Srv.Export.CEventEntryExportData.CAdditionalField* self, Srv.Export.CEventEntryExportData.CAdditionalField* source)
+    {
+        CopyStringRef((StringRef*)self, (StringRef*)source);
+        CopyStringRef((StringRef*)((byte*)self + 4), (StringRef*)((byte*)source + 4));
+        return self;
+    }
+
+    /// <summary>Calls IUnknown::AddRef or Release (vtable slots 1 and 2) of a COM object.</summary>
+    private static unsafe void ComAddRef(void* p)
+    {
+        ((delegate* unmanaged[Stdcall]<void*, uint>)(*(void***)p)[1])(p);
+    }
+
+    private static unsafe void ComRelease(void* p)
+    {
+        ((delegate* unmanaged[Stdcall]<void*, uint>)(*(void***)p)[2])(p);
+    }
+
+    /// <summary>COM pointer assignment: the new object is referenced before the old one is released.</summary>
+    private static unsafe void AssignComPointer(void** slot, void* p)
+    {
+        if (*slot == p)
+        {
+            return;
+        }
+        if (p != null)
+        {
+            ComAddRef(p);
+        }
+        void* old = *slot;
+        *slot = p;
+        if (old != null)
+        {
+            ComRelease(old);
+        }
+    }
+
+    /// <summary>The exported event's images provider (the COM pointer at 0).</summary>
+    internal static unsafe void mcc(EventEntryHeader* self, IEventEntryImagesProvider* pImagesProvider)
+    {
+        AssignComPointer((void**)self, pImagesProvider);
+    }
+
+    /// <summary>The exported event's images data (the COM pointer at 4).</summary>
+    internal static unsafe void mqy(ImagesProviderSlot* self, IEventEntryImagesData* pImagesData)
+    {
+        AssignComPointer((void**)self, pImagesData);
+    }
+
+    /// <summary>
+    /// Exported event (40 bytes): images provider and images data COM pointers, time at 8, title
+    /// and source texts at 16 and 20, and the additional fields at 24.
+    /// </summary>
+    internal static unsafe void mtp(Srv.Export.CEventEntryExportData* pElements, uint nElements)
+    {
+        ConstructRecordRange(pElements, nElements, 40u, 16, 20);
+    }
+
+    internal static unsafe void mti(Srv.Export.CEventEntryExportData* entry)
+    {
+        FreeAdditionalFields((AdditionalFieldArray*)((byte*)entry + 24));
+        ReleaseStringsAt(entry, 20, 16);
+        AssignComPointer((void**)((byte*)entry + 4), null);
+        AssignComPointer((void**)entry, null);
+    }
+
+    /// <summary>
+    /// Exported archive layout (88 bytes): two coordinates, the view port list at 16, and the
+    /// track source at 32 whose track (texts at 4, 12 and 24 of it) starts at 40.
+    /// </summary>
+    internal static unsafe void mtq(CArchiveExportLayout* pElements, uint nElements)
+    {
+        ConstructRecordRange(pElements, nElements, 88u, 44, 52, 64);
+    }
+
+    internal static unsafe void mtj(CArchiveExportLayout* layout)
+    {
+        ReleaseStringsAt(layout, 64, 52, 44);
+        ReleaseTrackBuffer((ArrayBlock3*)((byte*)layout + 16), false);
+    }
+
+    /// <summary>
+    /// Destroys the key and value of a string-keyed map node: the key text at 0 and the value, an
+    /// array of texts at 4 (as SetMapEntry fills it).
+    /// </summary>
+    internal static unsafe void nvg(ArrayHeader2.CPair* pair)
+    {
+        ResizeStringArray((ObjectArrayHolder*)((byte*)pair + 4), 0u, -1);
+        ReleaseStringAt(pair, 0);
     }
 }
