@@ -119,10 +119,12 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit, Size = 64)]
     public unsafe partial struct CBackupResultData
     {
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
         public unsafe struct CFiles
         {
-            public void* pData;
-            public int Size;
+            [FieldOffset(0)] public void* pData;
+            [FieldOffset(0)] public void* First;
+            [FieldOffset(4)] public int Size;
         }
 
         [FieldOffset(0)] public int Error;
@@ -540,11 +542,17 @@ namespace CentralServer
         [FieldOffset(40)] public double Time;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>
+    /// A server's performance status (40 bytes): the time at 0, the error code at 8 and the map of
+    /// counter types to values at 12, as InitPerformanceStatus and ReleaseServerPerformanceStatus
+    /// reach them.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 40)]
     public unsafe partial struct CServerPerformanceStatusData
     {
-        [FieldOffset(0)] public int nErrorCode;
-        [FieldOffset(8)] public double dTime;
+        [FieldOffset(0)] public double dTime;
+        [FieldOffset(8)] public int nErrorCode;
+        [FieldOffset(12)] public DoubleMap m_Values;
     }
 
     [StructLayout(LayoutKind.Explicit)]

@@ -305,11 +305,16 @@ public unsafe partial struct CServer
     [FieldOffset(268)] public CServer.CMDnsServer MDnsServer;
 }
 
-[StructLayout(LayoutKind.Explicit)]
+/// <summary>
+/// The audit policy (32 bytes): the ignored event types as a map at 0, then the two limits at 24
+/// and 28, as CopyPoliciesData copies them.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 32)]
 public unsafe partial struct CServerAuditPolicyData
 {
-    [FieldOffset(0)] public int MaxRecordsToHold;
-    [FieldOffset(4)] public int MaxDaysToHold;
+    [FieldOffset(0)] public NativeLists.AuditPolicyBlock EventTypes;
+    [FieldOffset(24)] public int MaxRecordsToHold;
+    [FieldOffset(28)] public int MaxDaysToHold;
 }
 
 [StructLayout(LayoutKind.Explicit)]
@@ -361,13 +366,19 @@ public unsafe partial struct CSystemPoliciesData
     [FieldOffset(20)] public uint eSystemConfigurationFlags;
 }
 
-[StructLayout(LayoutKind.Explicit)]
+/// <summary>
+/// A user calendar (52 bytes): the resource part, the day filter at 24 and the map of OLE day
+/// numbers to day types at 28, as CopyUserCalendarData copies them.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 52)]
 public unsafe partial struct CUserCalendarData
 {
     [FieldOffset(4)] public int id;
     [FieldOffset(8)] public int mVersion;
     [FieldOffset(12)] public int folder_id;
     [FieldOffset(16)] public char* name;
+    [FieldOffset(24)] public int dayFilter;
+    [FieldOffset(28)] public NativeLists.AuditPolicyBlock dayAssociation;
 }
 
 [StructLayout(LayoutKind.Explicit)]
@@ -396,4 +407,40 @@ public unsafe partial struct _SYSTEMTIME
     [FieldOffset(10)] public ushort wMinute;
     [FieldOffset(12)] public ushort wSecond;
     [FieldOffset(14)] public ushort wMilliseconds;
+}
+
+/// <summary>
+/// One audit journal entry (128 bytes, x86). The native code never reaches it by offset: the
+/// wrapper allocates it (AuditLogDataPtr) and the journal fills it, so the members follow the order
+/// the audit record reads them, each text a CString.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 128)]
+public unsafe partial struct CAuditLogData
+{
+    [FieldOffset(0)] public long id;
+    [FieldOffset(8)] public double time;
+    [FieldOffset(16)] public int eventClass;
+    [FieldOffset(20)] public int eventSubclass;
+    [FieldOffset(24)] public int eventType;
+    [FieldOffset(28)] public int severity;
+    [FieldOffset(32)] public int userId;
+    [FieldOffset(36)] public char* userName;
+    [FieldOffset(40)] public int connectionType;
+    [FieldOffset(44)] public int connectionId;
+    [FieldOffset(48)] public char* remote;
+    [FieldOffset(52)] public int serverId;
+    [FieldOffset(56)] public int resId1;
+    [FieldOffset(60)] public char* resTitle1;
+    [FieldOffset(64)] public int resId2;
+    [FieldOffset(68)] public char* resTitle2;
+    [FieldOffset(72)] public char* json1;
+    [FieldOffset(76)] public char* json2;
+    [FieldOffset(80)] public char* json3;
+    [FieldOffset(84)] public int number1;
+    [FieldOffset(88)] public int number2;
+    [FieldOffset(92)] public int number3;
+    [FieldOffset(96)] public double date1;
+    [FieldOffset(104)] public double date2;
+    [FieldOffset(112)] public double date3;
+    [FieldOffset(120)] public int result;
 }

@@ -31,7 +31,6 @@ public struct CArchiveExportLayout { }
 public struct CArchiveSampleProviderSink { }
 public struct CArchiveTrackReaderGetMotionHeatmapRequestData { }
 public struct CAtlStringMgr { }
-public struct CAuditLogData { }
 public struct CCamioService { }
 public struct CChannelBase2 { }
 public struct CChannelDigitalInputsData { }
@@ -211,10 +210,6 @@ public struct DirectoryKeyVariantData { }
 public struct DispatchHost { }
 public struct DisposableBuffer { }
 public struct DomainStatusHandle { }
-public partial struct DoubleMap
-{
-    public struct CNode { }
-}
 public struct ElementBuffer20 { }
 public struct ElementBuffer280 { }
 public struct ElementBuffer8 { }
@@ -468,6 +463,7 @@ public partial struct ViewPortMap
     public struct CPair { }
 }
 public struct ViewPortMapHolder { }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 16)]
 public struct _GUID { }
 public struct _RTL_CRITICAL_SECTION { }
 public struct __POSITION { }

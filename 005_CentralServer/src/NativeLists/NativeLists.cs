@@ -22,10 +22,6 @@ namespace NativeLists
         public struct CPair { }
     }
     public struct AtlPointerArray { }
-    public partial struct AuditPolicyBlock
-    {
-        public struct CNode { }
-    }
     public struct AutoLock { }
     public partial struct BatNodeList
     {

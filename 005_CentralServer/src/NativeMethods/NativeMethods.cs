@@ -1,11 +1,68 @@
-// Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
-// Records that the code reads by field carry those fields at the offsets the code uses (x86).
+// Helpers of the native client library that the wrappers call through the NativeMethods holder.
+using NativeLists;
 
-namespace NativeMethods
+internal static class NativeMethods
 {
-    public struct CopyAuditLogData { }
-    public struct Delete { }
-    public struct DeleteFoundServerData { }
-    public struct DestroySimpleLicenseData { }
-    public struct ToVariantArray { }
+    internal static void AtlThrow(int hr)
+    {
+        Module1.AtlThrow(hr);
+    }
+
+    internal static unsafe void Delete(void* p, uint size)
+    {
+        Module1.delete(p, size);
+    }
+
+    /// <summary>
+    /// Assigns one audit entry to another: the values are copied, each text is shared with the
+    /// source and the target's old text released.
+    /// </summary>
+    internal static unsafe CAuditLogData* CopyAuditLogData(CAuditLogData* target, CAuditLogData* source)
+    {
+        if (target == source)
+        {
+            return target;
+        }
+        target->id = source->id;
+        target->time = source->time;
+        target->eventClass = source->eventClass;
+        target->eventSubclass = source->eventSubclass;
+        target->eventType = source->eventType;
+        target->severity = source->severity;
+        target->userId = source->userId;
+        AssignText((StringRef*)&target->userName, (StringRef*)&source->userName);
+        target->connectionType = source->connectionType;
+        target->connectionId = source->connectionId;
+        AssignText((StringRef*)&target->remote, (StringRef*)&source->remote);
+        target->serverId = source->serverId;
+        target->resId1 = source->resId1;
+        AssignText((StringRef*)&target->resTitle1, (StringRef*)&source->resTitle1);
+        target->resId2 = source->resId2;
+        AssignText((StringRef*)&target->resTitle2, (StringRef*)&source->resTitle2);
+        AssignText((StringRef*)&target->json1, (StringRef*)&source->json1);
+        AssignText((StringRef*)&target->json2, (StringRef*)&source->json2);
+        AssignText((StringRef*)&target->json3, (StringRef*)&source->json3);
+        target->number1 = source->number1;
+        target->number2 = source->number2;
+        target->number3 = source->number3;
+        target->date1 = source->date1;
+        target->date2 = source->date2;
+        target->date3 = source->date3;
+        target->result = source->result;
+        return target;
+    }
+
+    private static unsafe void AssignText(StringRef* target, StringRef* source)
+    {
+        int old = *(int*)target;
+        if (old == *(int*)source)
+        {
+            return;
+        }
+        Module1.CopyStringRef(target, source);
+        if (old != 0)
+        {
+            Module1.ReleaseStringData(old - 16);
+        }
+    }
 }

@@ -1,9 +1,36 @@
-// Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
-// Records that the code reads by field carry those fields at the offsets the code uses (x86).
+// Conversions between the native client library's value forms (OLE Automation DATE, GUID record)
+// and their managed counterparts.
+using System;
 
-namespace VMS.Shared.Conversion
+namespace VMS.Shared
 {
-    public struct FromDATE { }
-    public struct FromGUID { }
-    public struct vgm { }
+    internal static class Conversion
+    {
+        /// <summary>An OLE Automation DATE (days since 30 December 1899) as a DateTime.</summary>
+        internal static DateTime FromDATE(double date)
+        {
+            return DateTime.FromOADate(date);
+        }
+
+        internal static double ToDATE(DateTime time)
+        {
+            return time.ToOADate();
+        }
+
+        /// <summary>The 16 bytes of a native GUID record in the order Guid keeps them.</summary>
+        internal static unsafe Guid FromGUID(_GUID* guid)
+        {
+            byte[] bytes = new byte[16];
+            for (int i = 0; i < 16; i++)
+            {
+                bytes[i] = ((byte*)guid)[i];
+            }
+            return new Guid(bytes);
+        }
+
+        internal static unsafe Guid vgm(_GUID* guid)
+        {
+            return FromGUID(guid);
+        }
+    }
 }

@@ -1,0 +1,62 @@
+// An ordered map of int to double (an ATL red-black tree, 24 bytes: root, count, free list,
+// blocks, block size, nil sentinel). A node holds the key at 0, the value at 8 and the left, right
+// and parent links at 20, 24 and 28, as InsertDoubleValue and FindRootNode reach them. Walked in
+// key order by position (the node).
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Explicit, Size = 24)]
+public unsafe partial struct DoubleMap
+{
+    [FieldOffset(0)] public CNode* m_pRoot;
+    [FieldOffset(20)] public CNode* m_pNil;
+
+    [StructLayout(LayoutKind.Explicit, Size = 32)]
+    public unsafe partial struct CNode
+    {
+        [FieldOffset(0)] public int nType;
+        [FieldOffset(8)] public double dbValue;
+        [FieldOffset(20)] public CNode* m_pLeft;
+        [FieldOffset(24)] public CNode* m_pRight;
+        [FieldOffset(28)] public CNode* m_pParent;
+    }
+
+    internal __POSITION* GetHeadPosition()
+    {
+        return (__POSITION*)Lowest(m_pRoot);
+    }
+
+    /// <summary>The position after pos in key order, or null after the last.</summary>
+    internal __POSITION* GetNext(__POSITION* pos)
+    {
+        CNode* node = (CNode*)pos;
+        if (node->m_pRight != m_pNil)
+        {
+            return (__POSITION*)Lowest(node->m_pRight);
+        }
+        CNode* parent = node->m_pParent;
+        while (parent != null && parent != m_pNil && node == parent->m_pRight)
+        {
+            node = parent;
+            parent = parent->m_pParent;
+        }
+        return parent == m_pNil ? null : (__POSITION*)parent;
+    }
+
+    internal CNode* GetData(__POSITION* pos)
+    {
+        return (CNode*)pos;
+    }
+
+    private CNode* Lowest(CNode* node)
+    {
+        if (node == null || node == m_pNil)
+        {
+            return null;
+        }
+        while (node->m_pLeft != m_pNil)
+        {
+            node = node->m_pLeft;
+        }
+        return node;
+    }
+}

@@ -1,0 +1,21 @@
+// The connection-status handler list of a stream reader's native wrapper, through the NativeModule
+// holder.
+using Quanelin;
+
+internal static partial class NativeModule
+{
+    internal static unsafe void AddConnectionHandler(Srv.ConnectionStatusHandlerList* list, IManagedConnectionStatusHandler handler)
+    {
+        Module1.nfx(list, handler);
+    }
+
+    internal static unsafe void RemoveConnectionHandler(Srv.ConnectionStatusHandlerList* list, IManagedConnectionStatusHandler handler)
+    {
+        Module1.nfw(list, handler);
+    }
+
+    internal static unsafe void ClearConnectionHandlers(Srv.ConnectionStatusHandlerList* list)
+    {
+        Module1.RemoveAllConnectionStatusHandlers((ConnectionStatusNodeList*)list);
+    }
+}
