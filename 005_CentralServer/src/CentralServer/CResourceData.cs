@@ -35,6 +35,7 @@ namespace CentralServer
         [FieldOffset(8)] public int iResourceVersion;
         [FieldOffset(8)] public int resourceVersion;
         [FieldOffset(8)] public int mVersion;
+        [FieldOffset(8)] public int nVersion;
 
         [FieldOffset(12)] public int _FolderId;
         [FieldOffset(12)] public int dwFolderID;
@@ -42,12 +43,27 @@ namespace CentralServer
         [FieldOffset(12)] public int folder_id;
         [FieldOffset(12)] public int g_nFolderId;
         [FieldOffset(12)] public int FolderId;
+        [FieldOffset(12)] public int nFolderId;
 
         [FieldOffset(16)] public char* _ResourceName;
         [FieldOffset(16)] public char* sTitle;
         [FieldOffset(16)] public NativeLists.StringRef Title;
         [FieldOffset(16)] public NativeLists.StringRef name;
+        [FieldOffset(16)] public char* pString;
 
         [FieldOffset(20)] public RESOURCE_TYPE _ResourceType;
+
+        /// <summary>
+        /// Copies the resource part as CopyResourceData does: +4 to +20, the title shared; the
+        /// first word stays the target's.
+        /// </summary>
+        public static void CloneInstance(CResourceData* target, CResourceData* source)
+        {
+            target->_Id = source->_Id;
+            target->_ResourceVersion = source->_ResourceVersion;
+            target->_FolderId = source->_FolderId;
+            NativeLists.StringRef.CloneInstance(&target->Title, &source->Title);
+            target->_ResourceType = source->_ResourceType;
+        }
     }
 }

@@ -168,7 +168,7 @@ namespace CentralServer
         [FieldOffset(12)] public int m_nFolderId;
         [FieldOffset(16)] public char* m_pstrTitle;
         [FieldOffset(24)] public int m_enType;
-        [FieldOffset(28)] public byte m_bEnabled;
+        [FieldOffset(28)] public int m_bEnabled;
         [FieldOffset(32)] public int m_nProfileId;
         [FieldOffset(36)] public int m_nServerId;
     }
@@ -227,6 +227,15 @@ namespace CentralServer
     {
         [FieldOffset(4)] public int Id;
         [FieldOffset(24)] public int UserCalendarId;
+
+        /// <summary>The resource part the record starts with (version, folder, title).</summary>
+        public ref CentralServer.CResourceData GetResConstTitleStringsHeader()
+        {
+            fixed (CEventScheduleData* p = &this)
+            {
+                return ref *(CentralServer.CResourceData*)p;
+            }
+        }
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -289,6 +298,7 @@ namespace CentralServer
         [FieldOffset(8)] public int ResourceVersion;
         [FieldOffset(12)] public int FolderId;
         [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public HttpsVariantData Values;
         [FieldOffset(28)] public CentralServer.CPassword Password;
         [FieldOffset(44)] public uint KeyLength;
         [FieldOffset(56)] public uint CertLength;
@@ -325,7 +335,8 @@ namespace CentralServer
         [FieldOffset(28)] public int Rows;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>A layout view port (72 bytes); its parameters are a map of ids to texts at 44 (DeleteLayoutViewPort).</summary>
+    [StructLayout(LayoutKind.Explicit, Size = 72)]
     public unsafe partial struct CLayoutViewPortData
     {
         [FieldOffset(0)] public int m_ObjectId;
@@ -334,6 +345,7 @@ namespace CentralServer
         [FieldOffset(16)] public double m_dbY;
         [FieldOffset(24)] public double m_dbWidth;
         [FieldOffset(32)] public double m_dbHeigth;
+        [FieldOffset(44)] public NativeLists.NodeList _DomainParams;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -582,7 +594,7 @@ namespace CentralServer
     public unsafe partial struct CSharedChannelData
     {
         [FieldOffset(4)] public int m_nId;
-        [FieldOffset(8)] public int m_enType;
+        [FieldOffset(8)] public SharedChannelType m_enType;
         [FieldOffset(12)] public int m_bEnabled;
         [FieldOffset(16)] public int m_nSourceId;
         [FieldOffset(20)] public int m_bUseSubstream;

@@ -10,4 +10,14 @@ public unsafe partial struct CActionData
     [FieldOffset(24)] public int TargetId;
     [FieldOffset(28)] public CentralServer.ActionTypes RecordingAction;
     [FieldOffset(32)] public int ParameterId;
+    [FieldOffset(40)] public NativeLists.StringRef Params;
+
+    /// <summary>The resource part the record starts with (version, folder, title).</summary>
+    public ref CentralServer.CResourceData GetResConstTitleStringsHeader()
+    {
+        fixed (CActionData* p = &this)
+        {
+            return ref *(CentralServer.CResourceData*)p;
+        }
+    }
 }

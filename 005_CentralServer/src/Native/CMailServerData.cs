@@ -3,21 +3,36 @@
 // wrappers use for one slot overlap.
 using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Explicit)]
+/// <summary>
+/// A mail server (64 bytes): the resource part, an int at 24, then the configuration from 28 in
+/// the order CopyMailServerData copies it: address, port, user name, password (text and length),
+/// security mode, sender, aggregation time and count.
+/// </summary>
+[StructLayout(LayoutKind.Explicit, Size = 64)]
 public unsafe partial struct CMailServerData
 {
+    [StructLayout(LayoutKind.Explicit, Size = 36)]
     public unsafe struct CConfig
     {
-        public NativeLists.ComBstr serverAddress;
-        public int port;
-        public CentralServer.MailServerSecurityMode useSSL;
-        public NativeLists.ComBstr username;
-        public CentralServer.CPassword password;
-        public NativeLists.ComBstr senderEmail;
-        public int aggregationTime;
-        public int aggregationCount;
+        [FieldOffset(0)] public NativeLists.ComBstr serverAddress;
+        [FieldOffset(4)] public int port;
+        [FieldOffset(8)] public NativeLists.ComBstr username;
+        [FieldOffset(12)] public CentralServer.CPassword password;
+        [FieldOffset(20)] public CentralServer.MailServerSecurityMode useSSL;
+        [FieldOffset(24)] public NativeLists.ComBstr senderEmail;
+        [FieldOffset(28)] public int aggregationTime;
+        [FieldOffset(32)] public int aggregationCount;
     }
 
-    [FieldOffset(0)] public CMailServerData.CConfig Config;
-    [FieldOffset(36)] public int Id;
+    [FieldOffset(4)] public int Id;
+    [FieldOffset(28)] public CMailServerData.CConfig Config;
+
+    /// <summary>The resource part the record starts with (version, folder, title).</summary>
+    public ref CentralServer.CResourceData GetResConstTitleStringsHeader()
+    {
+        fixed (CMailServerData* p = &this)
+        {
+            return ref *(CentralServer.CResourceData*)p;
+        }
+    }
 }

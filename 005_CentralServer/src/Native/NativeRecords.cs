@@ -126,6 +126,15 @@ public unsafe partial struct CEventConditionData
     [FieldOffset(24)] public int ServerId;
     [FieldOffset(28)] public int DefaultState;
     [FieldOffset(32)] public int SaveState;
+
+    /// <summary>The resource part the record starts with (version, folder, title).</summary>
+    public ref CentralServer.CResourceData GetResConstTitleStringsHeader()
+    {
+        fixed (CEventConditionData* p = &this)
+        {
+            return ref *(CentralServer.CResourceData*)p;
+        }
+    }
 }
 
 [StructLayout(LayoutKind.Explicit, Size = 8)]

@@ -39,13 +39,59 @@ namespace NativeLists
         }
     }
 
+    /// <summary>
+    /// An ordered map of int to text (24 bytes, the tree of AuditPolicyBlock): a node holds the key
+    /// at 0 (FindListNodeForKey reads it there), the CString at 4 and the left, right and parent
+    /// links at 12, 16 and 20. Walked in key order by position (the node).
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
     public unsafe partial struct NodeList
     {
-        [StructLayout(LayoutKind.Explicit)]
+        [FieldOffset(0)] public CNode* m_pRoot;
+        [FieldOffset(20)] public CNode* m_pNil;
+
+        [StructLayout(LayoutKind.Explicit, Size = 24)]
         public unsafe partial struct CNode
         {
-            [FieldOffset(0)] public char* m_V;
-            [FieldOffset(4)] public int m_K;
+            [FieldOffset(0)] public int m_K;
+            [FieldOffset(4)] public char* m_V;
+            [FieldOffset(12)] public CNode* m_pLeft;
+            [FieldOffset(16)] public CNode* m_pRight;
+            [FieldOffset(20)] public CNode* m_pParent;
+        }
+
+        public __POSITION* Begin()
+        {
+            return (__POSITION*)Lowest(m_pRoot);
+        }
+
+        /// <summary>The position after node in key order, or null after the last.</summary>
+        public __POSITION* Next(CNode* node)
+        {
+            if (node->m_pRight != m_pNil)
+            {
+                return (__POSITION*)Lowest(node->m_pRight);
+            }
+            CNode* parent = node->m_pParent;
+            while (parent != null && parent != m_pNil && node == parent->m_pRight)
+            {
+                node = parent;
+                parent = parent->m_pParent;
+            }
+            return parent == m_pNil ? null : (__POSITION*)parent;
+        }
+
+        private CNode* Lowest(CNode* node)
+        {
+            if (node == null || node == m_pNil)
+            {
+                return null;
+            }
+            while (node->m_pLeft != m_pNil)
+            {
+                node = node->m_pLeft;
+            }
+            return node;
         }
     }
 }

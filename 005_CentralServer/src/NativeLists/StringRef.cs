@@ -5,16 +5,40 @@ using System.Runtime.InteropServices;
 
 namespace NativeLists
 {
-    /// <summary>A CString: m_T and m_pData are the two names the code uses for its text pointer.</summary>
+    /// <summary>A CString: m_T, m_pData and pString are the names the code uses for its text pointer.</summary>
     [StructLayout(LayoutKind.Explicit, Size = 4)]
     public unsafe struct StringRef
     {
         [FieldOffset(0)] public char* m_T;
         [FieldOffset(0)] public char* m_pData;
+        [FieldOffset(0)] public char* pString;
 
         public static implicit operator char*(StringRef value)
         {
             return value.m_T;
+        }
+
+        /// <summary>
+        /// Assignment: the target shares the source's text (one more reference on its header)
+        /// and drops its own.
+        /// </summary>
+        public static void CloneInstance(StringRef* target, StringRef* source)
+        {
+            int old = *(int*)target;
+            if (old == *(int*)source)
+            {
+                return;
+            }
+            Module1.CopyStringRef(target, source);
+            if (old != 0)
+            {
+                Module1.ReleaseStringData(old - 16);
+            }
+        }
+
+        public static void CloneInstance(char** target, char** source)
+        {
+            CloneInstance((StringRef*)target, (StringRef*)source);
         }
     }
 

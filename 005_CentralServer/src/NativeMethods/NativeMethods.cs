@@ -30,18 +30,18 @@ internal static class NativeMethods
         target->eventType = source->eventType;
         target->severity = source->severity;
         target->userId = source->userId;
-        AssignText((StringRef*)&target->userName, (StringRef*)&source->userName);
+        StringRef.CloneInstance((StringRef*)&target->userName, (StringRef*)&source->userName);
         target->connectionType = source->connectionType;
         target->connectionId = source->connectionId;
-        AssignText((StringRef*)&target->remote, (StringRef*)&source->remote);
+        StringRef.CloneInstance((StringRef*)&target->remote, (StringRef*)&source->remote);
         target->serverId = source->serverId;
         target->resId1 = source->resId1;
-        AssignText((StringRef*)&target->resTitle1, (StringRef*)&source->resTitle1);
+        StringRef.CloneInstance((StringRef*)&target->resTitle1, (StringRef*)&source->resTitle1);
         target->resId2 = source->resId2;
-        AssignText((StringRef*)&target->resTitle2, (StringRef*)&source->resTitle2);
-        AssignText((StringRef*)&target->json1, (StringRef*)&source->json1);
-        AssignText((StringRef*)&target->json2, (StringRef*)&source->json2);
-        AssignText((StringRef*)&target->json3, (StringRef*)&source->json3);
+        StringRef.CloneInstance((StringRef*)&target->resTitle2, (StringRef*)&source->resTitle2);
+        StringRef.CloneInstance((StringRef*)&target->json1, (StringRef*)&source->json1);
+        StringRef.CloneInstance((StringRef*)&target->json2, (StringRef*)&source->json2);
+        StringRef.CloneInstance((StringRef*)&target->json3, (StringRef*)&source->json3);
         target->number1 = source->number1;
         target->number2 = source->number2;
         target->number3 = source->number3;
@@ -50,19 +50,5 @@ internal static class NativeMethods
         target->date3 = source->date3;
         target->result = source->result;
         return target;
-    }
-
-    private static unsafe void AssignText(StringRef* target, StringRef* source)
-    {
-        int old = *(int*)target;
-        if (old == *(int*)source)
-        {
-            return;
-        }
-        Module1.CopyStringRef(target, source);
-        if (old != 0)
-        {
-            Module1.ReleaseStringData(old - 16);
-        }
     }
 }
