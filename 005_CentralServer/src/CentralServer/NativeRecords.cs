@@ -119,10 +119,12 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit, Size = 64)]
     public unsafe partial struct CBackupResultData
     {
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
         public unsafe struct CFiles
         {
-            public void* pData;
-            public int Size;
+            [FieldOffset(0)] public void* pData;
+            [FieldOffset(0)] public void* First;
+            [FieldOffset(4)] public int Size;
         }
 
         [FieldOffset(0)] public int Error;
@@ -166,7 +168,7 @@ namespace CentralServer
         [FieldOffset(12)] public int m_nFolderId;
         [FieldOffset(16)] public char* m_pstrTitle;
         [FieldOffset(24)] public int m_enType;
-        [FieldOffset(28)] public byte m_bEnabled;
+        [FieldOffset(28)] public int m_bEnabled;
         [FieldOffset(32)] public int m_nProfileId;
         [FieldOffset(36)] public int m_nServerId;
     }
@@ -225,6 +227,15 @@ namespace CentralServer
     {
         [FieldOffset(4)] public int Id;
         [FieldOffset(24)] public int UserCalendarId;
+
+        /// <summary>The resource part the record starts with (version, folder, title).</summary>
+        public ref CentralServer.CResourceData GetResConstTitleStringsHeader()
+        {
+            fixed (CEventScheduleData* p = &this)
+            {
+                return ref *(CentralServer.CResourceData*)p;
+            }
+        }
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -287,6 +298,7 @@ namespace CentralServer
         [FieldOffset(8)] public int ResourceVersion;
         [FieldOffset(12)] public int FolderId;
         [FieldOffset(16)] public char* Title;
+        [FieldOffset(24)] public HttpsVariantData Values;
         [FieldOffset(28)] public CentralServer.CPassword Password;
         [FieldOffset(44)] public uint KeyLength;
         [FieldOffset(56)] public uint CertLength;
@@ -323,7 +335,8 @@ namespace CentralServer
         [FieldOffset(28)] public int Rows;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>A layout view port (72 bytes); its parameters are a map of ids to texts at 44 (DeleteLayoutViewPort).</summary>
+    [StructLayout(LayoutKind.Explicit, Size = 72)]
     public unsafe partial struct CLayoutViewPortData
     {
         [FieldOffset(0)] public int m_ObjectId;
@@ -332,6 +345,7 @@ namespace CentralServer
         [FieldOffset(16)] public double m_dbY;
         [FieldOffset(24)] public double m_dbWidth;
         [FieldOffset(32)] public double m_dbHeigth;
+        [FieldOffset(44)] public NativeLists.NodeList _DomainParams;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -540,11 +554,17 @@ namespace CentralServer
         [FieldOffset(40)] public double Time;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>
+    /// A server's performance status (40 bytes): the time at 0, the error code at 8 and the map of
+    /// counter types to values at 12, as InitPerformanceStatus and ReleaseServerPerformanceStatus
+    /// reach them.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 40)]
     public unsafe partial struct CServerPerformanceStatusData
     {
-        [FieldOffset(0)] public int nErrorCode;
-        [FieldOffset(8)] public double dTime;
+        [FieldOffset(0)] public double dTime;
+        [FieldOffset(8)] public int nErrorCode;
+        [FieldOffset(12)] public DoubleMap m_Values;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -574,7 +594,7 @@ namespace CentralServer
     public unsafe partial struct CSharedChannelData
     {
         [FieldOffset(4)] public int m_nId;
-        [FieldOffset(8)] public int m_enType;
+        [FieldOffset(8)] public SharedChannelType m_enType;
         [FieldOffset(12)] public int m_bEnabled;
         [FieldOffset(16)] public int m_nSourceId;
         [FieldOffset(20)] public int m_bUseSubstream;
