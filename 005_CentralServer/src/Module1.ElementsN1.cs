@@ -261,4 +261,20 @@ internal partial class Module1
         }
         return target;
     }
+
+    /// <summary>
+    /// A layout view port is 72 bytes: object id, lock flag, the rectangle as four doubles at 8,
+    /// and at 44 the tree of its parameters (id to text), which starts empty with no sentinel and
+    /// block size 10 (as InitIntMap starts a tree); the other values start at 0.
+    /// </summary>
+    internal static unsafe void ConstructLayoutViewPorts(CLayoutViewPortData* pElements, uint nElements)
+    {
+        byte* element = (byte*)pElements;
+        for (uint remaining = nElements; remaining > 0u; remaining--)
+        {
+            ZeroBytesN1(element, LayoutViewPortSize);
+            ((NativeTreeLayout*)(element + 44))->blockSize = 10u;
+            element += LayoutViewPortSize;
+        }
+    }
 }
