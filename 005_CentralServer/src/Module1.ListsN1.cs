@@ -291,7 +291,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeLists.SeverityMap.CNode* CreateSeverityNode(NativeLists.SeverityMap* b, CentralServer.AccessControls.AccessControlSeverity* key, uint value)
     {
-        byte* node = NewTreeNodeN1((NativeTreeLayout*)b, SeverityNodeSizeN1);
+        byte* node = NewTreeNodeN1((NativeTreeLayout*)b, SeverityNodeSizeN1, 8);
         *(int*)node = *(int*)key;
         *(uint*)(node + 4) = value;
         return (NativeLists.SeverityMap.CNode*)node;
@@ -326,59 +326,88 @@ internal partial class Module1
     {
         NativeTreeLayout* from = (NativeTreeLayout*)source;
         NativeTreeLayout* to = (NativeTreeLayout*)target;
-        for (byte* node = FirstTreeNodeN1(from); node != null; node = NextTreeNodeN1(from, node))
+        for (byte* node = FirstTreeNodeN1(from, 8); node != null; node = NextTreeNodeN1(from, node, 8))
         {
-            byte* added = NewTreeNodeN1(to, SeverityNodeSizeN1);
+            byte* added = NewTreeNodeN1(to, SeverityNodeSizeN1, 8);
             *(int*)added = *(int*)node;
             *(int*)(added + 4) = *(int*)(node + 4);
-            InsertTreeNodeN1(to, added);
+            InsertTreeNodeN1(to, added, 8, false);
         }
     }
 
     /// <summary>
-    /// The leftmost node of the tree, or null when it is empty. Nodes of these trees hold an 8-byte
-    /// pair (int key at 0), then the colour at 8 and the left, right and parent links at 12, 16, 20.
+    /// Adds a pair to the tree of text keys and text arrays (node: key text at 0, the array at 4,
+    /// colour at 20, links at 24, 28 and 32): the key is copied from pszKey, the array's texts from
+    /// value. Equal keys are kept (the caller looks the key up first).
     /// </summary>
-    private static unsafe byte* FirstTreeNodeN1(NativeTreeLayout* tree)
+    internal static unsafe ArrayHeader2.CPair* CreatePair(ArrayHeader2* b, char* key, ElementBuffer* value)
+    {
+        NativeTreeLayout* tree = (NativeTreeLayout*)b;
+        byte* node = NewTreeNodeN1(tree, 36u, 20);
+        InitStringAt(node, 0);
+        int length = 0;
+        while (key != null && key[length] != '\0')
+        {
+            length++;
+        }
+        SetStringValue((StringRef*)node, key, length);
+        for (int offset = 4; offset < 20; offset += 4)
+        {
+            *(int*)(node + offset) = 0;
+        }
+        CopyObjectArray((ObjectArrayHolder*)(node + 4), (ObjectArrayHolder*)value);
+        InsertTreeNodeN1(tree, node, 20, true);
+        return (ArrayHeader2.CPair*)node;
+    }
+
+    // The ordered trees keep a pair at the start of each node, then the colour (0 red, 1 black)
+    // and the left, right and parent links; colour is the offset of the colour word, the links
+    // follow it at +4, +8 and +12.
+
+    /// <summary>
+    /// The leftmost node of the tree, or null when it is empty.
+    /// </summary>
+    private static unsafe byte* FirstTreeNodeN1(NativeTreeLayout* tree, int colour)
     {
         byte* node = (byte*)tree->root;
         if (node == null || node == tree->nil)
         {
             return null;
         }
-        while (*(byte**)(node + 12) != tree->nil)
+        while (*(byte**)(node + colour + 4) != tree->nil)
         {
-            node = *(byte**)(node + 12);
+            node = *(byte**)(node + colour + 4);
         }
         return node;
     }
 
-    private static unsafe byte* NextTreeNodeN1(NativeTreeLayout* tree, byte* node)
+    private static unsafe byte* NextTreeNodeN1(NativeTreeLayout* tree, byte* node, int colour)
     {
-        byte* right = *(byte**)(node + 16);
+        byte* right = *(byte**)(node + colour + 8);
         if (right != tree->nil)
         {
             node = right;
-            while (*(byte**)(node + 12) != tree->nil)
+            while (*(byte**)(node + colour + 4) != tree->nil)
             {
-                node = *(byte**)(node + 12);
+                node = *(byte**)(node + colour + 4);
             }
             return node;
         }
-        byte* parent = *(byte**)(node + 20);
-        while (parent != tree->nil && parent != null && node == *(byte**)(parent + 16))
+        byte* parent = *(byte**)(node + colour + 12);
+        while (parent != tree->nil && parent != null && node == *(byte**)(parent + colour + 8))
         {
             node = parent;
-            parent = *(byte**)(parent + 20);
+            parent = *(byte**)(parent + colour + 12);
         }
         return parent == tree->nil ? null : parent;
     }
 
     /// <summary>
-    /// Takes a node from the free list (refilled with a block of block-size nodes when empty; the
-    /// black sentinel is made on first use and becomes the root) and makes it a red leaf.
+    /// Takes a node from the free list (linked through the left link; refilled with a block of
+    /// block-size nodes when empty, the black sentinel being made on first use as the root) and
+    /// makes it a red leaf counted in the tree. The caller writes the pair.
     /// </summary>
-    private static unsafe byte* NewTreeNodeN1(NativeTreeLayout* tree, uint nodeSize)
+    private static unsafe byte* NewTreeNodeN1(NativeTreeLayout* tree, uint nodeSize, int colour)
     {
         if (tree->freeList == null)
         {
@@ -393,10 +422,10 @@ internal partial class Module1
                 {
                     nil[i] = 0;
                 }
-                *(int*)(nil + 8) = 1;
-                *(void**)(nil + 12) = nil;
-                *(void**)(nil + 16) = nil;
-                *(void**)(nil + 20) = nil;
+                *(int*)(nil + colour) = 1;
+                *(void**)(nil + colour + 4) = nil;
+                *(void**)(nil + colour + 8) = nil;
+                *(void**)(nil + colour + 12) = nil;
                 tree->nil = nil;
                 tree->root = nil;
             }
@@ -408,26 +437,45 @@ internal partial class Module1
             byte* free = (byte*)block + 8 + (tree->blockSize - 1u) * nodeSize;
             for (int i = (int)tree->blockSize - 1; i >= 0; i--)
             {
-                *(void**)(free + 12) = tree->freeList;
+                *(void**)(free + colour + 4) = tree->freeList;
                 tree->freeList = free;
                 free -= nodeSize;
             }
         }
         byte* node = (byte*)tree->freeList;
-        tree->freeList = *(void**)(node + 12);
-        *(int*)(node + 8) = 0;
-        *(void**)(node + 12) = tree->nil;
-        *(void**)(node + 16) = tree->nil;
-        *(void**)(node + 20) = tree->nil;
+        tree->freeList = *(void**)(node + colour + 4);
+        *(int*)(node + colour) = 0;
+        *(void**)(node + colour + 4) = tree->nil;
+        *(void**)(node + colour + 8) = tree->nil;
+        *(void**)(node + colour + 12) = tree->nil;
         tree->count++;
         return node;
+    }
+
+    /// <summary>
+    /// Orders two keys: ints, or texts compared by UTF-16 code units.
+    /// </summary>
+    private static unsafe int CompareTreeKeysN1(byte* left, byte* right, bool textKey)
+    {
+        if (!textKey)
+        {
+            return *(int*)left < *(int*)right ? -1 : (*(int*)left == *(int*)right ? 0 : 1);
+        }
+        char* a = *(char**)left;
+        char* b = *(char**)right;
+        while (*a != '\0' && *a == *b)
+        {
+            a++;
+            b++;
+        }
+        return *a - *b;
     }
 
     /// <summary>
     /// Links a new red node under its place by key (equal keys go left) and restores the red-black
     /// balance by recolouring and rotating.
     /// </summary>
-    private static unsafe void InsertTreeNodeN1(NativeTreeLayout* tree, byte* node)
+    private static unsafe void InsertTreeNodeN1(NativeTreeLayout* tree, byte* node, int colour, bool textKey)
     {
         byte* nil = (byte*)tree->nil;
         byte* parent = null;
@@ -435,81 +483,78 @@ internal partial class Module1
         while (current != nil)
         {
             parent = current;
-            current = *(int*)node <= *(int*)current ? *(byte**)(current + 12) : *(byte**)(current + 16);
+            current = *(byte**)(current + colour + (CompareTreeKeysN1(node, current, textKey) <= 0 ? 4 : 8));
         }
-        *(byte**)(node + 20) = parent == null ? nil : parent;
+        *(byte**)(node + colour + 12) = parent == null ? nil : parent;
         if (parent == null)
         {
             tree->root = node;
         }
-        else if (*(int*)node <= *(int*)parent)
-        {
-            *(byte**)(parent + 12) = node;
-        }
         else
         {
-            *(byte**)(parent + 16) = node;
+            *(byte**)(parent + colour + (CompareTreeKeysN1(node, parent, textKey) <= 0 ? 4 : 8)) = node;
         }
         byte* x = node;
-        while (x != tree->root && *(int*)(*(byte**)(x + 20) + 8) == 0)
+        while (x != tree->root && *(int*)(*(byte**)(x + colour + 12) + colour) == 0)
         {
-            byte* xParent = *(byte**)(x + 20);
-            byte* grand = *(byte**)(xParent + 20);
-            bool parentIsLeft = xParent == *(byte**)(grand + 12);
-            byte* uncle = *(byte**)(grand + (parentIsLeft ? 16 : 12));
-            if (*(int*)(uncle + 8) == 0)
+            byte* xParent = *(byte**)(x + colour + 12);
+            byte* grand = *(byte**)(xParent + colour + 12);
+            bool parentIsLeft = xParent == *(byte**)(grand + colour + 4);
+            byte* uncle = *(byte**)(grand + colour + (parentIsLeft ? 8 : 4));
+            if (*(int*)(uncle + colour) == 0)
             {
-                *(int*)(xParent + 8) = 1;
-                *(int*)(uncle + 8) = 1;
-                *(int*)(grand + 8) = 0;
+                *(int*)(xParent + colour) = 1;
+                *(int*)(uncle + colour) = 1;
+                *(int*)(grand + colour) = 0;
                 x = grand;
                 continue;
             }
-            if (x == *(byte**)(xParent + (parentIsLeft ? 16 : 12)))
+            if (x == *(byte**)(xParent + colour + (parentIsLeft ? 8 : 4)))
             {
                 x = xParent;
-                RotateTreeNodeN1(tree, x, parentIsLeft);
-                xParent = *(byte**)(x + 20);
-                grand = *(byte**)(xParent + 20);
+                RotateTreeNodeN1(tree, x, parentIsLeft, colour);
+                xParent = *(byte**)(x + colour + 12);
+                grand = *(byte**)(xParent + colour + 12);
             }
-            *(int*)(xParent + 8) = 1;
-            *(int*)(grand + 8) = 0;
-            RotateTreeNodeN1(tree, grand, !parentIsLeft);
+            *(int*)(xParent + colour) = 1;
+            *(int*)(grand + colour) = 0;
+            RotateTreeNodeN1(tree, grand, !parentIsLeft, colour);
         }
         byte* root = (byte*)tree->root;
-        *(int*)(root + 8) = 1;
-        *(byte**)(root + 20) = nil;
+        *(int*)(root + colour) = 1;
+        *(byte**)(root + colour + 12) = nil;
     }
 
     /// <summary>
     /// Rotates around x: to the left (x's right child takes its place) or to the right.
     /// </summary>
-    private static unsafe void RotateTreeNodeN1(NativeTreeLayout* tree, byte* x, bool left)
+    private static unsafe void RotateTreeNodeN1(NativeTreeLayout* tree, byte* x, bool left, int colour)
     {
-        int inner = left ? 16 : 12;
-        int outer = left ? 12 : 16;
+        int inner = colour + (left ? 8 : 4);
+        int outer = colour + (left ? 4 : 8);
+        int up = colour + 12;
         byte* nil = (byte*)tree->nil;
         byte* y = *(byte**)(x + inner);
         *(byte**)(x + inner) = *(byte**)(y + outer);
         if (*(byte**)(y + outer) != nil)
         {
-            *(byte**)(*(byte**)(y + outer) + 20) = x;
+            *(byte**)(*(byte**)(y + outer) + up) = x;
         }
-        byte* parent = *(byte**)(x + 20);
-        *(byte**)(y + 20) = parent;
+        byte* parent = *(byte**)(x + up);
+        *(byte**)(y + up) = parent;
         if (parent == nil)
         {
             tree->root = y;
         }
-        else if (x == *(byte**)(parent + 12))
+        else if (x == *(byte**)(parent + colour + 4))
         {
-            *(byte**)(parent + 12) = y;
+            *(byte**)(parent + colour + 4) = y;
         }
         else
         {
-            *(byte**)(parent + 16) = y;
+            *(byte**)(parent + colour + 8) = y;
         }
         *(byte**)(y + outer) = x;
-        *(byte**)(x + 20) = y;
+        *(byte**)(x + up) = y;
     }
 }
