@@ -557,4 +557,38 @@ internal partial class Module1
         *(byte**)(y + outer) = x;
         *(byte**)(x + up) = y;
     }
+
+    /// <summary>
+    /// The bookmark policy's severity-to-colour map holds two ints per node, like the int-to-int
+    /// trees: a copy takes every pair in key order.
+    /// </summary>
+    internal static unsafe void AppendBookmarkEntries(BookmarkEntryArray* target, BookmarkEntryArray* source)
+    {
+        AppendAuditEntries((AuditEntryArray*)target, (AuditEntryArray*)source);
+    }
+
+    /// <summary>
+    /// Returns a node of the severity-to-colour map to the free list; its pair owns nothing.
+    /// </summary>
+    internal static unsafe void FreeBookmarkSeverityNode(PolicyBlock* b, PolicyBlock.CNode* pNode)
+    {
+        FreeIntPairTreeNode((AuditPolicyBlock*)b, (AuditPolicyBlock.CNode*)pNode);
+    }
+
+    /// <summary>
+    /// Copies the id-to-title map of an external service (both texts, at 0 and 4 of each node) into
+    /// the target map, in key order; the texts are shared with the source's.
+    /// </summary>
+    internal static unsafe void CopyExternalServiceItems(ExternalServiceItemsBase* target, ExternalServiceItemsBase* source)
+    {
+        NativeTreeLayout* from = (NativeTreeLayout*)source;
+        NativeTreeLayout* to = (NativeTreeLayout*)target;
+        for (byte* node = FirstTreeNodeN1(from, 8); node != null; node = NextTreeNodeN1(from, node, 8))
+        {
+            byte* added = NewTreeNodeN1(to, 24u, 8);
+            CopyStringRef((StringRef*)added, (StringRef*)node);
+            CopyStringRef((StringRef*)(added + 4), (StringRef*)(node + 4));
+            InsertTreeNodeN1(to, added, 8, true);
+        }
+    }
 }

@@ -222,9 +222,32 @@ internal partial class Module1
         *(uint*)((byte*)self + 8) = nSize;
     }
 
+    /// <summary>
+    /// Empties the id-to-title map of an external service: both texts of every node are released,
+    /// the node blocks freed, and the root goes back to the sentinel.
+    /// </summary>
     internal static unsafe void ClearExternalServiceItems(ExternalServiceItems* items)
     {
-        RemoveAllStringEntries(items);
+        NativeTreeLayout* tree = (NativeTreeLayout*)items;
+        if (tree->root != null && tree->root != tree->nil)
+        {
+            DestroyTextPairsN1(tree, (byte*)tree->root);
+        }
+        tree->count = 0u;
+        FreeBlockChainN1(tree, 12);
+        tree->freeList = null;
+        tree->root = tree->nil;
+    }
+
+    private static unsafe void DestroyTextPairsN1(NativeTreeLayout* tree, byte* node)
+    {
+        if (node != tree->nil)
+        {
+            DestroyTextPairsN1(tree, *(byte**)(node + 12));
+            DestroyTextPairsN1(tree, *(byte**)(node + 16));
+            ReleaseStringAt(node, 4);
+            ReleaseStringAt(node, 0);
+        }
     }
 
     /// <summary>
@@ -474,5 +497,24 @@ internal partial class Module1
             return null;
         }
         return LoadStringResource(instance, id) != null ? instance : null;
+    }
+
+    // The group records (client unit groups, control panel groups, user buttons, video wall and
+    // external service groups) hold only the resource header (id, version, folder, title, one
+    // int), as FailoverCluster's clone shows by copying its group record with CopyResourceData.
+
+    internal static unsafe CResourceData* CopyObjectData(CResourceData* target, CResourceData* source)
+    {
+        return CopyResourceData(target, source);
+    }
+
+    internal static unsafe CResourceData* CopyClientUnitGroupData(CResourceData* target, CResourceData* source)
+    {
+        return CopyResourceData(target, source);
+    }
+
+    internal static unsafe CResourceData* CopyControlPanelGroupData(CResourceData* target, CResourceData* source)
+    {
+        return CopyResourceData(target, source);
     }
 }
