@@ -517,4 +517,19 @@ internal partial class Module1
     {
         return CopyResourceData(target, source);
     }
+
+    /// <summary>
+    /// Search credentials (8 bytes): the user name and password texts the managed Credentials is
+    /// made from.
+    /// </summary>
+    internal static unsafe void* DestroyCredentials(AutoDiscovery.CCredentials* credentials, uint flags)
+    {
+        ReleaseStringAt(credentials, 4);
+        ReleaseStringAt(credentials, 0);
+        if ((flags & 1u) != 0u)
+        {
+            delete(credentials, 8u);
+        }
+        return credentials;
+    }
 }
