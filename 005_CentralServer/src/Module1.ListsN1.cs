@@ -337,7 +337,7 @@ internal partial class Module1
 
     /// <summary>
     /// Adds a pair to the tree of text keys and text arrays (node: key text at 0, the array at 4,
-    /// colour at 20, links at 24, 28 and 32): the key is copied from pszKey, the array's texts from
+    /// colour at 20, links at 24, 28 and 32): the key is copied from key, the array's texts from
     /// value. Equal keys are kept (the caller looks the key up first).
     /// </summary>
     internal static unsafe ArrayHeader2.CPair* CreatePair(ArrayHeader2* b, char* key, ElementBuffer* value)
