@@ -1061,6 +1061,29 @@ namespace CentralServer.ArchiveStatistic
                 this._streams = value;
             }
         }
+
+        /// <summary>
+        /// Starts with an empty stream list, as Storage does with its channels; each stream record
+        /// is 64 bytes.
+        /// </summary>
+        internal unsafe Channel(CArchiveStatisticData.CChannel* d)
+        {
+            this._streams = new List<Stream>();
+            this._id = new string(d->Id);
+            this._title = new string(d->Title);
+            this._parentId = new string(d->ParentId);
+
+            var streams = &d->Streams;
+            for (uint i = 0, e = (uint)streams->Size; i != e; i++)
+            {
+                if (i >= (uint)streams->Size) { Module.RaiseAtlException(-2147024809); break; }
+                this._streams.Add(new Stream((CArchiveStatisticData.CStream*)(((byte*)streams->First) + (i * 64u))));
+            }
+        }
+
+        public Channel()
+        {
+        }
     }
 
     public class Storage

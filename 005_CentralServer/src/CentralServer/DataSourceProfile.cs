@@ -162,6 +162,19 @@ namespace CentralServer
             public Rule()
             {
             }
+
+            /// <summary>
+            /// Reads one 20-byte rule record: text at 0, flags at 4, variable name at 8 and the
+            /// database field's title and id at 12 and 16.
+            /// </summary>
+            internal unsafe Rule(ushort* ptstrText)
+            {
+                byte* data = (byte*)ptstrText;
+                text = new string(*(char**)data);
+                flags = (PosConfigRuleFlags)(*(int*)(data + 4));
+                variableName = new string(*(char**)(data + 8));
+                dbField = new TitleIdPair(*(char**)(data + 12), *(char**)(data + 16));
+            }
         }
     }
 }

@@ -56,11 +56,31 @@ namespace CentralServer
 
     public unsafe partial struct CArchiveStatisticData
     {
-        [StructLayout(LayoutKind.Explicit)]
+        /// <summary>An array of records: the first record at 0, the count at 4.</summary>
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
+        public unsafe struct CItems
+        {
+            [FieldOffset(0)] public void* First;
+            [FieldOffset(4)] public int Size;
+        }
+
+        /// <summary>A storage and its 28-byte channel records (Storage walks them).</summary>
+        [StructLayout(LayoutKind.Explicit, Size = 24)]
         public unsafe partial struct CStorage
         {
             [FieldOffset(0)] public int ErrorCode;
             [FieldOffset(4)] public char* Path;
+            [FieldOffset(8)] public CItems Children;
+        }
+
+        /// <summary>A channel of a storage (28 bytes): its texts, then its 64-byte stream records.</summary>
+        [StructLayout(LayoutKind.Explicit, Size = 28)]
+        public unsafe partial struct CChannel
+        {
+            [FieldOffset(0)] public char* Id;
+            [FieldOffset(4)] public char* Title;
+            [FieldOffset(8)] public char* ParentId;
+            [FieldOffset(12)] public CItems Streams;
         }
 
         [StructLayout(LayoutKind.Explicit)]
@@ -532,15 +552,16 @@ namespace CentralServer
         [FieldOffset(36)] public int dwID;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>A visual layout (24 bytes) followed by the switch delay at 24 (CopySequenceLayoutArray).</summary>
+    [StructLayout(LayoutKind.Explicit, Size = 28)]
     public unsafe partial struct CSequenceLayoutData
     {
         [FieldOffset(0)] public int Columns;
         [FieldOffset(0)] public int ColumnCount;
         [FieldOffset(4)] public int Rows;
         [FieldOffset(4)] public int RowCount;
-        [FieldOffset(8)] public uint SwitchDelayMs;
-        [FieldOffset(12)] public int delay;
+        [FieldOffset(24)] public uint SwitchDelayMs;
+        [FieldOffset(24)] public int delay;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -770,12 +791,14 @@ namespace CentralServer
         [FieldOffset(4)] public int ColumnCount;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>Grid size, then the 72-byte view ports in the array at 8 (its count at 12).</summary>
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
     public unsafe partial struct CVisualLayoutData
     {
         [FieldOffset(0)] public int Columns;
         [FieldOffset(0)] public int ColumnCount;
         [FieldOffset(4)] public int Rows;
         [FieldOffset(4)] public int RowCount;
+        [FieldOffset(8)] public NativeLists.LayoutViewPortArray ViewPorts;
     }
 }

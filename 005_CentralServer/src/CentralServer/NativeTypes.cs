@@ -9,7 +9,6 @@ namespace CentralServer
     public struct CAccessControlSystemActionParameters { }
     public partial struct CArchiveStatisticData
     {
-        public struct CChannel { }
         public struct CServer { }
         public struct CStorages { }
     }

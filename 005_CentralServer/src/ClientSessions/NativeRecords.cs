@@ -124,6 +124,8 @@ namespace ClientSessions
         [FieldOffset(16)] public char* Title;
         [FieldOffset(24)] public int Columns;
         [FieldOffset(28)] public int Rows;
+        [FieldOffset(32)] public CentralServer.CLayoutViewPortData* CVisualLayoutData_Preset;
+        [FieldOffset(36)] public uint ViewPortsCount;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -134,6 +136,8 @@ namespace ClientSessions
         [FieldOffset(16)] public char* Title;
         [FieldOffset(24)] public int Columns;
         [FieldOffset(28)] public int Rows;
+        [FieldOffset(32)] public CentralServer.CLayoutViewPortData* CVisualLayoutData_Preset;
+        [FieldOffset(36)] public uint TemplateCount;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -241,5 +245,6 @@ namespace ClientSessions
     public unsafe partial struct CViewPortVideoWallCommandData
     {
         [FieldOffset(0)] public int ViewPortIndex;
+        [FieldOffset(8)] public CentralServer.CLayoutViewPortData ViewPort;
     }
 }

@@ -10,4 +10,5 @@ namespace DVRServerCentral
     public struct ICentralServerNetworkServerSearch { }
     public struct ICentralServerStatistics { }
     public struct IReportSession { }
+    public struct IRpcTransport { }
 }

@@ -13,7 +13,7 @@ namespace Quanelin
 	{
 		private BookmarkReaderOperationType m_OperationType;
 
-		private readonly BookmarkReaderHandle m_pReader;
+		private readonly VMS.Shared.BookmarkReaderHandle m_pReader;
 
 		private void OnDispose()
 		{

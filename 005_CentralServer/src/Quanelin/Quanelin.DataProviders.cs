@@ -583,6 +583,21 @@ namespace VMS.Shared
 		{
 			m_pInterface = null;
 		}
+
+		public unsafe CDomainStatusHandlerWrapper* op_MemberSelection()
+		{
+			return m_pInterface;
+		}
+
+		public unsafe void Release()
+		{
+			CDomainStatusHandlerWrapper* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }
 namespace Quanelin
@@ -1008,6 +1023,26 @@ namespace VMS.Shared
 		public unsafe IResourceManager* GetPtr()
 		{
 			return m_pInterface;
+		}
+
+		/// <summary>
+		/// The manager already held is released before pValue is stored; attaching null only
+		/// releases.
+		/// </summary>
+		public unsafe void Attach(IResourceManager* pValue)
+		{
+			Release();
+			m_pInterface = pValue;
+		}
+
+		public unsafe void Release()
+		{
+			IResourceManager* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
 		}
 	}
 }

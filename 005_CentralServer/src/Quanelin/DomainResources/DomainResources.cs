@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 
 using Srv;
 using CentralServer;
+using Audit = CentralServer.Audit;
 using ClientSessions;
 
 using VMS.Shared;

@@ -12,6 +12,29 @@ namespace Quanelin.DomainResources
         int _columnCount;
         List<LayoutViewPort> _viewPorts;
 
+        public Layout()
+        {
+        }
+
+        /// <summary>
+        /// A layout that a video wall command carries: grid size and viewports only, no resource
+        /// header.
+        /// </summary>
+        internal Layout(CentralServer.CVisualLayoutData* Data)
+        {
+            _viewPorts = new List<LayoutViewPort>();
+
+            // The viewport array at 8 holds its count at 12.
+            CentralServer.CLayoutViewPortData* viewPorts = *(CentralServer.CLayoutViewPortData**)((byte*)Data + 8);
+            for (UInt32 i = 0; i < *(UInt32*)((byte*)Data + 12); i++)
+            {
+                _viewPorts.Add(new LayoutViewPort(viewPorts + i));
+            }
+
+            _columnCount = Data->Columns;
+            _rowCount = Data->Rows;
+        }
+
         internal void Init(ClientSessions.CLayoutTemplateData* Data)
         {
             base.Init((CentralServer.CResourceData*)Data);

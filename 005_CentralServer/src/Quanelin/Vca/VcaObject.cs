@@ -17,6 +17,17 @@ namespace Quanelin.Vca
 
 		public string Description { get; set; }
 
+		internal unsafe void FromNative(CUdpVcaVideoMetaBase.ObjectNative* obj)
+		{
+			Identifier = obj->Identifier;
+			// OLE Automation date, as for counters and events.
+			Time = DateTime.FromOADate(obj->Time);
+			ClassName = new string(obj->ClassName);
+			Value = new string(obj->Value);
+			Attributes = new string(obj->Attributes);
+			Description = new string(obj->Description);
+		}
+
 		/// <summary>
 		/// Copies the native object into a new managed instance, so the result does not depend on
 		/// the native memory afterwards.

@@ -22,6 +22,15 @@ namespace VMS.Shared
 			=> this.m_pInterface;
 
 		/// <summary>
+		/// The previous interface is released before the new one is stored.
+		/// </summary>
+		public unsafe void Attach(DVRServerCentral.ICentralServerStatistics* pValue)
+		{
+			this.Release();
+			this.m_pInterface = pValue;
+		}
+
+		/// <summary>
 		/// True only while an interface pointer is held. Modules checks it before detaching.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]

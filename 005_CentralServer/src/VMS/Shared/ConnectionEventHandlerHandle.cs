@@ -22,6 +22,21 @@ namespace VMS.Shared
 			return m_pInterface;
 		}
 
+		public unsafe CNativeConnectionEventHandler* op_MemberSelection()
+		{
+			return m_pInterface;
+		}
+
+		/// <summary>
+		/// The handler already held is released before pValue is stored; attaching null only
+		/// releases.
+		/// </summary>
+		public unsafe void Attach(CNativeConnectionEventHandler* pValue)
+		{
+			Release();
+			m_pInterface = pValue;
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 		{

@@ -43,6 +43,11 @@ namespace VMS.Shared
 			}
 		}
 
+		public unsafe ConnectionImpl* op_MemberSelection()
+		{
+			return m_pValue;
+		}
+
 		public unsafe void op_Assign(ConnectionImpl* pValue)
 		{
 			Release();

@@ -33,5 +33,15 @@ namespace VMS.Shared
 
             GC.SuppressFinalize(this);
         }
+
+		public unsafe void Release()
+		{
+			DVRServerCentral.IRpcTransport* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
     }
 }

@@ -21,6 +21,16 @@ namespace VMS.Shared
 			return m_pInterface;
 		}
 
+		/// <summary>
+		/// The client already held is released before pValue is stored; attaching null only
+		/// releases.
+		/// </summary>
+		public unsafe void Attach(DVRServerCentral.ICSServerClient* pValue)
+		{
+			Release();
+			m_pInterface = pValue;
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 		{

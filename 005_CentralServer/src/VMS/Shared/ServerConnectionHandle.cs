@@ -35,13 +35,13 @@ namespace VMS.Shared
 			GC.SuppressFinalize(this);
 		}
 
-		private unsafe void Release()
+		public unsafe void Release()
 		{
-			ServerConnection.CServerConnection* p = m_pValue;
+			global::ServerConnection.CServerConnection* p = m_pValue;
 			if (p != null)
 			{
 				m_pValue = null;
-				NativeRecord.Free(p, sizeof(ServerConnection.CServerConnection), 4);
+				NativeRecord.Free(p, sizeof(global::ServerConnection.CServerConnection), 4);
 			}
 		}
 	}
