@@ -224,6 +224,16 @@ namespace VMS.Shared
 	{
 		private unsafe IHeatmapProvider* m_pInterface;
 
+		public unsafe void Release()
+		{
+			IHeatmapProvider* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
@@ -531,6 +541,16 @@ namespace VMS.Shared
 	{
 		private unsafe IDomain* m_pInterface;
 
+		public unsafe void Release()
+		{
+			IDomain* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
@@ -718,6 +738,16 @@ namespace VMS.Shared
 	{
 		private unsafe IDomains* m_pInterface;
 
+		public unsafe void Release()
+		{
+			IDomains* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
@@ -782,6 +812,16 @@ namespace VMS.Shared
 	public partial class ChannelSnapshotHandle : IDisposable
 	{
 		private unsafe IChannelShapshot* m_pValue;
+
+		public unsafe void Release()
+		{
+			IChannelShapshot* p = m_pValue;
+			if (p != null)
+			{
+				m_pValue = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 
 		public unsafe ChannelSnapshotHandle()
 		{
@@ -1123,6 +1163,16 @@ namespace VMS.Shared
 	{
 		private unsafe IArchiveSampleProvider* m_pInterface;
 
+		public unsafe void Release()
+		{
+			IArchiveSampleProvider* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
 		public unsafe ArchiveSampleProviderHandle()
 		{
 			m_pInterface = null;
@@ -1148,6 +1198,16 @@ namespace VMS.Shared
 	public partial class ArchiveSampleProviderSinkHandle : IDisposable
 	{
 		private unsafe CArchiveSampleProviderSink* m_pInterface;
+
+		public unsafe void Release()
+		{
+			CArchiveSampleProviderSink* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 
 		public unsafe ArchiveSampleProviderSinkHandle()
 		{
@@ -1226,6 +1286,16 @@ namespace VMS.Shared
 	{
 		private unsafe IAudioSession* m_pInterface;
 
+		public unsafe void Release()
+		{
+			IAudioSession* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
 		public unsafe AudioSessionHandle()
 		{
 			m_pInterface = null;
@@ -1260,6 +1330,16 @@ namespace VMS.Shared
 	{
 		private unsafe IAudioModule* m_pInterface;
 
+		public unsafe void Release()
+		{
+			IAudioModule* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
+
 		public unsafe AudioModuleHandle()
 		{
 			m_pInterface = null;
@@ -1290,6 +1370,16 @@ namespace VMS.Shared
 	public partial class DataProviderRequestSessionHandle : IDisposable
 	{
 		private unsafe IDataProviderRequestSession* m_pInterface;
+
+		public unsafe void Release()
+		{
+			IDataProviderRequestSession* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 
 		public unsafe DataProviderRequestSessionHandle()
 		{
