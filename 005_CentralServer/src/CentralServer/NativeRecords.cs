@@ -22,7 +22,7 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CAccessControlData
     {
-        [FieldOffset(0)] public int m_Flags;
+        [FieldOffset(64)] public int m_Flags;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -532,15 +532,15 @@ namespace CentralServer
         [FieldOffset(36)] public int dwID;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 28)]
     public unsafe partial struct CSequenceLayoutData
     {
         [FieldOffset(0)] public int Columns;
         [FieldOffset(0)] public int ColumnCount;
         [FieldOffset(4)] public int Rows;
         [FieldOffset(4)] public int RowCount;
-        [FieldOffset(8)] public uint SwitchDelayMs;
-        [FieldOffset(12)] public int delay;
+        [FieldOffset(24)] public uint SwitchDelayMs;
+        [FieldOffset(24)] public int delay;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -667,11 +667,11 @@ namespace CentralServer
         [FieldOffset(0)] public CentralServer.CResourceData m_Base;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 12)]
     public unsafe partial struct CStatusProblem
     {
-        [FieldOffset(0)] public int nError;
-        [FieldOffset(4)] public char* sErrorText;
+        [FieldOffset(4)] public int nError;
+        [FieldOffset(8)] public char* sErrorText;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -766,8 +766,8 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CVideoWallData
     {
-        [FieldOffset(0)] public int RowCount;
-        [FieldOffset(4)] public int ColumnCount;
+        [FieldOffset(28)] public int RowCount;
+        [FieldOffset(32)] public int ColumnCount;
     }
 
     [StructLayout(LayoutKind.Explicit)]

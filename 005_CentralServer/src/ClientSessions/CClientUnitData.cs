@@ -9,7 +9,7 @@ namespace ClientSessions
     public unsafe partial struct CClientUnitData
     {
         [FieldOffset(4)] public int m_Id;
-        [FieldOffset(24)] public CentralServer.ClientUnitType m_UnitType;
+        [FieldOffset(28)] public CentralServer.ClientUnitType m_UnitType;
         [FieldOffset(32)] public char* m_szConfiguration;
     }
 }

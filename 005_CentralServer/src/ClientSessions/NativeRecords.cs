@@ -53,25 +53,25 @@ namespace ClientSessions
         [FieldOffset(80)] public long Version;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 48)]
     public unsafe partial struct CControlPanel
     {
-        [FieldOffset(0)] public int m_ServerId;
-        [FieldOffset(4)] public int m_SharingMode;
-        [FieldOffset(8)] public int m_Type;
-        [FieldOffset(12)] public char* m_szUiData;
+        [FieldOffset(28)] public int m_ServerId;
+        [FieldOffset(32)] public int m_SharingMode;
+        [FieldOffset(36)] public int m_Type;
+        [FieldOffset(40)] public char* m_szUiData;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 32)]
     public unsafe partial struct CControlPanelItem
     {
-        [FieldOffset(0)] public int m_Id;
-        [FieldOffset(4)] public int m_PanelId;
-        [FieldOffset(8)] public char* m_szItemId;
-        [FieldOffset(12)] public char* m_szTitle;
-        [FieldOffset(16)] public int m_ItemTYpe;
-        [FieldOffset(20)] public char* m_szIconData;
-        [FieldOffset(24)] public int m_Index;
+        [FieldOffset(4)] public int m_Id;
+        [FieldOffset(8)] public int m_PanelId;
+        [FieldOffset(12)] public char* m_szItemId;
+        [FieldOffset(16)] public char* m_szTitle;
+        [FieldOffset(20)] public int m_ItemTYpe;
+        [FieldOffset(24)] public char* m_szIconData;
+        [FieldOffset(28)] public int m_Index;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -136,11 +136,11 @@ namespace ClientSessions
         [FieldOffset(28)] public int Rows;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 12)]
     public unsafe partial struct COsdWatermark
     {
-        [FieldOffset(0)] public int m_Id;
-        [FieldOffset(4)] public char* m_szText;
+        [FieldOffset(4)] public int m_Id;
+        [FieldOffset(8)] public char* m_szText;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -151,12 +151,12 @@ namespace ClientSessions
         [FieldOffset(8)] public double Time;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 16)]
     public unsafe partial struct CQuickAccessItem
     {
-        [FieldOffset(0)] public int m_Id;
-        [FieldOffset(4)] public int m_ResourceId;
-        [FieldOffset(8)] public char* m_szQuickAccessId;
+        [FieldOffset(4)] public int m_Id;
+        [FieldOffset(8)] public int m_ResourceId;
+        [FieldOffset(12)] public char* m_szQuickAccessId;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -168,19 +168,19 @@ namespace ClientSessions
         [FieldOffset(12)] public int Version;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 12)]
     public unsafe partial struct CResourceIcon
     {
-        [FieldOffset(0)] public int m_Id;
-        [FieldOffset(4)] public char* m_szIconData;
+        [FieldOffset(4)] public int m_Id;
+        [FieldOffset(8)] public char* m_szIconData;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 40)]
     public unsafe partial struct CSecurityItem
     {
         [FieldOffset(4)] public int m_Id;
-        [FieldOffset(24)] public int m_AccessControlId;
-        [FieldOffset(28)] public int m_SharingMode;
+        [FieldOffset(28)] public int m_AccessControlId;
+        [FieldOffset(32)] public int m_SharingMode;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -190,10 +190,10 @@ namespace ClientSessions
         [FieldOffset(4)] public uint actionsInitialized;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 32)]
     public unsafe partial struct CSecurityStatusValue
     {
-        [FieldOffset(0)] public int m_AccessControleItem;
+        [FieldOffset(4)] public int m_AccessControleItem;
         [FieldOffset(8)] public double m_UpdateTime;
         [FieldOffset(16)] public ulong m_StatusBits;
         [FieldOffset(24)] public int m_Color;
@@ -233,8 +233,8 @@ namespace ClientSessions
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CVideoWallData
     {
-        [FieldOffset(0)] public int RowCount;
-        [FieldOffset(4)] public int ColumnCount;
+        [FieldOffset(28)] public int RowCount;
+        [FieldOffset(32)] public int ColumnCount;
     }
 
     [StructLayout(LayoutKind.Explicit)]

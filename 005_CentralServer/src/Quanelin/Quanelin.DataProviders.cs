@@ -838,10 +838,21 @@ namespace CentralServer
 	/// The size must match the native structure exactly, because copying and destruction are done
 	/// by native routines working on raw pointers.
 	/// </summary>
-	[StructLayout(LayoutKind.Sequential, Size = 28)]
+	/// <remarks>
+	/// No native code here reaches these fields by offset; they follow the version block of
+	/// CServerStatusData (product minor and major, target minor and major, architecture), then the
+	/// two texts, which fills the 28 bytes.
+	/// </remarks>
+	[StructLayout(LayoutKind.Explicit, Size = 28)]
 	[NativeCppClass]
-	internal struct CProductVersionInfoEx
+	internal unsafe struct CProductVersionInfoEx
 	{
+		[FieldOffset(0)] public int m_nProductVersionMinor;
+		[FieldOffset(4)] public int m_nProductVersionMajor;
+		[FieldOffset(16)] public int m_nArchitecture;
+		[FieldOffset(20)] public char* m_pstrOemName;
+		[FieldOffset(24)] public char* m_pstrProductName;
+
 		[SpecialName]
 		public static unsafe void CopyFrom(CProductVersionInfoEx* target, CProductVersionInfoEx* source)
 		{
