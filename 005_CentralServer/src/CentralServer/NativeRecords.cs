@@ -22,7 +22,7 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CAccessControlData
     {
-        [FieldOffset(0)] public int m_Flags;
+        [FieldOffset(64)] public int m_Flags;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -688,11 +688,11 @@ namespace CentralServer
         [FieldOffset(0)] public CentralServer.CResourceData m_Base;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 12)]
     public unsafe partial struct CStatusProblem
     {
-        [FieldOffset(0)] public int nError;
-        [FieldOffset(4)] public char* sErrorText;
+        [FieldOffset(4)] public int nError;
+        [FieldOffset(8)] public char* sErrorText;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -787,8 +787,8 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CVideoWallData
     {
-        [FieldOffset(0)] public int RowCount;
-        [FieldOffset(4)] public int ColumnCount;
+        [FieldOffset(28)] public int RowCount;
+        [FieldOffset(32)] public int ColumnCount;
     }
 
     /// <summary>Grid size, then the 72-byte view ports in the array at 8 (its count at 12).</summary>
