@@ -9,7 +9,7 @@ namespace Quanelin.Export
         /// Each entry pairs a provider identifier with its images data; duplicates and order of
         /// addition are kept, unlike the keyed provider map.
         /// </summary>
-        List<Tuple<Guid, EventEntryImagesData>> _imagesDataCollection;
+        List<Tuple<Guid, EventEntryImagesData>> _imagesDataCollection = new List<Tuple<Guid, EventEntryImagesData>>();
 
         public void AddImagesData(Guid provider, EventEntryImagesData data)
         {

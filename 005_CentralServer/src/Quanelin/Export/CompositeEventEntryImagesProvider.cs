@@ -6,10 +6,9 @@ namespace Quanelin.Export
     public class CompositeEventEntryImagesProvider : EventEntryImagesProvider
     {
         /// <summary>
-        /// Keyed by provider identifier; _providers is never assigned in the shown code, so it
-        /// stays null until something sets it.
+        /// Keyed by provider identifier.
         /// </summary>
-        Dictionary<Guid, ProviderData> _providers;
+        Dictionary<Guid, ProviderData> _providers = new Dictionary<Guid, ProviderData>();
 
         public void AddProvider(ProviderData data)
         {
