@@ -37,6 +37,6 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 				.Replace("\\\\", "\\");
 		}
 
-		private static readonly Regex SplitRegex = new Regex(@"(?<!($|[^\\])(\\\\)*?\\),", RegexOptions.Compiled);
+		private static readonly Regex SplitRegex = new Regex(@"(?<!(^|[^\\])(\\\\)*?\\),", RegexOptions.Compiled);
 	}
 }
