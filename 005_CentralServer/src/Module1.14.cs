@@ -866,7 +866,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FreeChannelCapabilitiesHandler(ChannelCapabilitiesHandlerRoot* b)
+	internal unsafe static void FreeChannelCapabilitiesHandler(ChannelCapabilitiesRoot* b)
 	{
 		IntPtr value = new IntPtr(*(int*)b);
 		GCHandle gCHandle = (GCHandle)value;
@@ -1004,7 +1004,7 @@ internal partial class Module1
 	/// Matches on the handler object, the same way FindConnectionStatusHandler does. A null
 	/// position starts from the list head.
 	/// </summary>
-	internal unsafe static __POSITION* FindChannelCapabilitiesHandler(NodeListD* b, ChannelCapabilitiesHandlerRoot* element, __POSITION* posStartAfter)
+	internal unsafe static __POSITION* FindChannelCapabilitiesHandler(NodeListD* b, ChannelCapabilitiesRoot* element, __POSITION* posStartAfter)
 	{
 		NodeListD.CNode* ptr;
 		if (posStartAfter == null)
@@ -1017,7 +1017,7 @@ internal partial class Module1
 		}
 		while (ptr != null)
 		{
-			if (GetChannelCapabilitiesChangedHandler((ChannelCapabilitiesHandlerRoot*)((int)ptr + 8)) == GetChannelCapabilitiesChangedHandler(element))
+			if (GetChannelCapabilitiesChangedHandler((ChannelCapabilitiesRoot*)((int)ptr + 8)) == GetChannelCapabilitiesChangedHandler(element))
 			{
 				return (__POSITION*)ptr;
 			}

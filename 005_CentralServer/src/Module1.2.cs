@@ -323,7 +323,7 @@ internal partial class Module1 {
         if (items != 0u) {
             // The items are destroyed before the block is freed, because free only returns the
             // memory and runs no destructors.
-            DestroyPosItems(items, (uint)(*(int*)((nint)buffer + 4)));
+            DestroyPosItems((CPosDataParser.CItem*)items, (uint)(*(int*)((nint)buffer + 4)));
             // The memory is returned to the C runtime heap. The array must therefore have been
             // allocated from that same heap.
             free((void*)*(int*)buffer);
@@ -383,7 +383,7 @@ internal partial class Module1 {
     internal static unsafe void ReleaseDigitalPtzPresets(ViewPortParameters.CDigitalPtzPresets* presets) {
         uint items = (uint)(*(int*)presets);
         if (items != 0u) {
-            DestroyPresets(items, (uint)(*(int*)((nint)presets + 4)));
+            DestroyPresets((ViewPortParameters.CDigitalPtzPreset*)items, (uint)(*(int*)((nint)presets + 4)));
             free((void*)*(int*)presets);
         }
     }

@@ -158,6 +158,12 @@ internal partial class Module1
         return GrowRecordBuffer(list, nNewSize, 32u);
     }
 
+    /// <summary>The 120-byte recording disk status records of SetRecordCount.</summary>
+    internal static unsafe bool EnsureCapacity(RecordArray* list, uint nNewSize)
+    {
+        return GrowRecordBuffer(list, nNewSize, 120u);
+    }
+
     internal static unsafe bool lhl(CameraList* list, uint nNewSize)
     {
         return GrowRecordBuffer(list, nNewSize, 28u);

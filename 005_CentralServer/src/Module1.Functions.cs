@@ -435,13 +435,13 @@ internal static partial class Module1
 
     internal static unsafe void DispatchUpgradeOffered(Srv.CDomainStatusHandlerWrapper.CUpgradeAction* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        Quanelin.ClientUpgradeOfferingEventArgs value = new Quanelin.ClientUpgradeOfferingEventArgs(new CentralServer.ClientUpgradeData(*(int*)b));
+        Quanelin.ClientUpgradeOfferingEventArgs value = new Quanelin.ClientUpgradeOfferingEventArgs(new CentralServer.ClientUpgradeData((CClientUpgradeResponse*)*(int*)b));
         handler.OnUpgradeOffered(value);
     }
 
     internal static unsafe void DispatchLicenseInfo(Srv.CDomainStatusHandlerWrapper.CLicenseInfoAction* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        Quanelin.LicenseInfoEventArgs value = new Quanelin.LicenseInfoEventArgs(new CentralServer.LicenseInfo(*(int*)b));
+        Quanelin.LicenseInfoEventArgs value = new Quanelin.LicenseInfoEventArgs(new CentralServer.LicenseInfo((LicenseHelpers.CSimpleLicenseData*)*(int*)b));
         handler.OnLicenseInfo(value);
     }
 

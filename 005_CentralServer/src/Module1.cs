@@ -740,7 +740,7 @@ internal partial class Module1
 	internal static unsafe void LoadMotionMaskBits(CMotionDetectorData* self, ByteArray* DataArray)
 	{
 		// DataArray is emptied first, so it ends with exactly one flag per cell.
-		RemoveElements(DataArray, 0u, -1);
+		SetByteCount(DataArray, 0u, -1);
 		// There is one flag per cell, (+20) × (+16) cells in all. Bits are packed high bit first,
 		// so cell 10 is byte 1 with mask 128 >> 2 = 32.
 		uint num = (uint)(*(int*)((nint)self + 20) * *(int*)((nint)self + 16));

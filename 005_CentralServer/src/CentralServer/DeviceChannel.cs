@@ -240,7 +240,7 @@ namespace CentralServer
             c.LineTimeout = this.m_pData->PosOverlayLineTimeout;
             // The cast reinterprets the bits rather than the value, so an opaque colour such as
             // 0xFF000000 is stored as -16777216 and comes back unchanged.
-            c.ArgbColor = (uint)this.m_pData->PosOverlayArgbColor;
+            c.ArgbColor = (int)this.m_pData->PosOverlayArgbColor;
             // The WPF Rect constructor throws when the stored width or height is negative, so a
             // Rect.Empty written by the setter cannot be read back.
             c.Rect = new Rect(this.m_pData->PosOverlayX, this.m_pData->PosOverlayY, this.m_pData->PosOverlayW, this.m_pData->PosOverlayH);

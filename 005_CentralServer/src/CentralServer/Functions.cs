@@ -566,6 +566,10 @@ namespace CentralServer
 			DateTime dateTime = DateTime.FromOADate(Data->dTime);
 			time = dateTime;
 		}
+
+		public AccessControlItemStatus()
+		{
+		}
 	}
 
 	public class AccessControlItemStatusDescription

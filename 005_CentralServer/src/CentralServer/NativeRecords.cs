@@ -8,8 +8,8 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CAccessControlConfiguration
     {
-        [FieldOffset(0)] public uint _nSeverities;
-        [FieldOffset(4)] public CentralServer.CAccessControlConfiguration.CSeverity* _pSeverities;
+        [FieldOffset(0)] public CentralServer.CAccessControlConfiguration.CSeverity* _pSeverities;
+        [FieldOffset(4)] public uint _nSeverities;
 
         [StructLayout(LayoutKind.Explicit)]
         public unsafe partial struct CSeverity
@@ -238,7 +238,8 @@ namespace CentralServer
         [FieldOffset(36)] public int nPort;
         [FieldOffset(40)] public char* sHost;
         [FieldOffset(48)] public char* sUsername;
-        [FieldOffset(60)] public char* sPassword;
+        [FieldOffset(52)] public char* sPassword;
+        [FieldOffset(60)] public char* sParameters;
         [FieldOffset(80)] public char* sHardwareID;
     }
 

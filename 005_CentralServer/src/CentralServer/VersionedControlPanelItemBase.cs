@@ -3,6 +3,11 @@ namespace CentralServer
 {
     public abstract partial class VersionedControlPanelItemBase : ControlPanelItemBase
     {
+        protected VersionedControlPanelItemBase()
+          : base(OBJECT_TYPE.ControlPanelItem)
+        {
+        }
+
         /// <summary>
         /// Read-only and kept at offset 8; it is set only by native code.
         /// </summary>

@@ -28,7 +28,6 @@ namespace ClientSessions
     {
         public struct CItem { }
     }
-    public struct CLayoutSequenceVideoWallCommandData { }
     public struct COAuth2ClientAuthData { }
     public struct CResourceData { }
     public struct CSearchAccessControlCardHolderRequest { }

@@ -50,6 +50,7 @@ namespace ClientSessions
         [FieldOffset(64)] public int State;
         [FieldOffset(68)] public int UserId;
         [FieldOffset(72)] public char* UserName;
+        [FieldOffset(76)] public CBookmarkCommentData* Comments;
         [FieldOffset(80)] public long Version;
     }
 
@@ -177,6 +178,13 @@ namespace ClientSessions
     {
         [FieldOffset(4)] public int m_Id;
         [FieldOffset(8)] public char* m_szIconData;
+    }
+
+    // The layouts list (begin, end) starts the record: DestroyLayoutSequenceVideoWallCommandData.
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CLayoutSequenceVideoWallCommandData
+    {
+        [FieldOffset(0)] public NativeLists.LayoutList _Layouts;
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 40)]

@@ -3,5 +3,6 @@
 
 namespace Encryption
 {
-    public struct Cipher { }
+    // The backup session's cipher, cast from CentralServer.EncryptionCipher (same values).
+    public enum Cipher { }
 }

@@ -134,7 +134,6 @@ public struct CWatchdogData { }
 public struct CapabilitiesChangedArgsRoot { }
 public struct ChannelBuffer { }
 public struct ChannelBufferHandle { }
-public struct ChannelCapabilitiesHandlerRoot { }
 public struct ChannelCapabilitiesRoot { }
 public struct ChannelNotificationArgsRoot { }
 public struct ChannelNotificationsHandlerRoot { }

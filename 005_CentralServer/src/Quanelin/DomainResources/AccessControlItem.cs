@@ -9,6 +9,10 @@ namespace Quanelin.DomainResources
         private bool _isActionsPermitted;
         private System.Collections.Generic.List<AccessControlItemAction> _actions = new System.Collections.Generic.List<AccessControlItemAction>();
 
+        public AccessControlItem()
+        {
+        }
+
         protected AccessControlItem(CentralServer.ResourceType type)
             : base(type)
         {

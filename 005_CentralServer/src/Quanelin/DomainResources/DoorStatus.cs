@@ -19,7 +19,7 @@ namespace Quanelin.DomainResources
 		[Quanelin.Localization.Display(643)]
 		Lockdown = 4
 	}
-	public class DoorStatus : AccessControlItemStatus
+	public class DoorStatus : CentralServer.AccessControlItemStatus
 	{
 		private DoorLockStates _lockState;
 		private DoorOpenStates _openState;
@@ -50,7 +50,7 @@ namespace Quanelin.DomainResources
 		internal unsafe void Init(ClientSessions.CDoorStatus* Data)
 		{
 			ItemId = Data->doorId;
-			UpdateTime = DateTime.FromOADate(Data->date);
+			Time = DateTime.FromOADate(Data->date);
 			_lockState = (DoorLockStates)(*Data).lockState;
 			_openState = (DoorOpenStates)(*Data).openState;
 			_alertFlags = (DoorAlertFlags)(*Data).alertMask;

@@ -22,6 +22,14 @@ namespace Quanelin.DomainResources
 
         private string _connectionString = null;
 
+        /// <summary>
+        /// Reads the shared resource header; where the server fields lie in the record is not in the tree.
+        /// </summary>
+        internal unsafe void Init(ClientSessions.CServerData* Data)
+        {
+            Init((CentralServer.CResourceData*)Data);
+        }
+
         public string SystemId
         {
             get
