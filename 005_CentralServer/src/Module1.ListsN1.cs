@@ -325,14 +325,24 @@ internal partial class Module1
     internal static unsafe void AppendAuditEntries(AuditEntryArray* target, AuditEntryArray* source)
     {
         NativeTreeLayout* from = (NativeTreeLayout*)source;
-        NativeTreeLayout* to = (NativeTreeLayout*)target;
         for (byte* node = FirstTreeNodeN1(from, 8); node != null; node = NextTreeNodeN1(from, node, 8))
         {
-            byte* added = NewTreeNodeN1(to, SeverityNodeSizeN1, 8);
-            *(int*)added = *(int*)node;
-            *(int*)(added + 4) = *(int*)(node + 4);
-            InsertTreeNodeN1(to, added, 8, false);
+            InsertIntPair((NativeLists.AuditPolicyBlock*)target, *(int*)node, *(int*)(node + 4));
         }
+    }
+
+    /// <summary>
+    /// Adds a key and value to an int-to-int tree (node: key at 0, value at 4, colour at 8) and
+    /// restores its red-black balance; equal keys go to the left.
+    /// </summary>
+    internal static unsafe NativeLists.AuditPolicyBlock.CNode* InsertIntPair(NativeLists.AuditPolicyBlock* map, int key, int value)
+    {
+        NativeTreeLayout* tree = (NativeTreeLayout*)map;
+        byte* added = NewTreeNodeN1(tree, SeverityNodeSizeN1, 8);
+        *(int*)added = key;
+        *(int*)(added + 4) = value;
+        InsertTreeNodeN1(tree, added, 8, false);
+        return (NativeLists.AuditPolicyBlock.CNode*)added;
     }
 
     /// <summary>
