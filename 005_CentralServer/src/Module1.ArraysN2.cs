@@ -92,11 +92,7 @@ internal partial class Module1
 
     private static unsafe void ZeroElementsN2(void* pElements, uint nElements, uint elementSize)
     {
-        byte* p = (byte*)pElements;
-        for (uint i = nElements * elementSize; i > 0u; i--)
-        {
-            *p++ = 0;
-        }
+        ZeroBytesN1((byte*)pElements, nElements * elementSize);
     }
 
     /// <summary>

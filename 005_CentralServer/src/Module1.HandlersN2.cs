@@ -32,15 +32,6 @@ internal partial class Module1
         }
     }
 
-    /// <summary>After the last node has gone: no head, tail or free nodes, and the blocks are freed.</summary>
-    private static unsafe void ResetListStorageN2(void* list)
-    {
-        *(void**)list = null;
-        *(void**)((byte*)list + 4) = null;
-        *(void**)((byte*)list + 16) = null;
-        FreeBlockChainN2((void**)((byte*)list + 12));
-    }
-
     /// <summary>RemoveAll: each node is released from the head on, then the storage is reset.</summary>
     internal static unsafe void RemoveAllConnectionStatusHandlers(ConnectionStatusNodeList* b)
     {
@@ -50,7 +41,7 @@ internal partial class Module1
             *(void**)b = *(void**)node;
             FreeConnectionStatusNode(b, node);
         }
-        ResetListStorageN2(b);
+        ResetListN1(b);
     }
 
     internal static unsafe void RemoveAllChannelCapabilitiesHandlers(NodeListD* b)
@@ -61,7 +52,7 @@ internal partial class Module1
             *(void**)b = *(void**)node;
             RemoveNode(b, node);
         }
-        ResetListStorageN2(b);
+        ResetListN1(b);
     }
 
     internal static unsafe void RemoveAllChannelNotificationsHandlers(NodeListA* b)
@@ -72,7 +63,7 @@ internal partial class Module1
             *(void**)b = *(void**)node;
             RemoveCNode(b, node);
         }
-        ResetListStorageN2(b);
+        ResetListN1(b);
     }
 
     /// <summary>The reset RemoveNode runs when the last capabilities handler has gone.</summary>

@@ -39,21 +39,6 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Frees the chain of node blocks at offset 12; each block's first word links to the next.
-    /// </summary>
-    private static unsafe void FreeBlockChainN1(void* list, int chainOffset)
-    {
-        void* block = *(void**)((byte*)list + chainOffset);
-        while (block != null)
-        {
-            void* next = *(void**)block;
-            free(block);
-            block = next;
-        }
-        *(void**)((byte*)list + chainOffset) = null;
-    }
-
-    /// <summary>
     /// A new GCHandle to the object the source handle points at, as a copied gcroot holds.
     /// </summary>
     private static unsafe int CopyHandleN1(void* source)
@@ -238,7 +223,7 @@ internal partial class Module1
         *(void**)list = null;
         *(void**)((byte*)list + 4) = null;
         *(void**)((byte*)list + 16) = null;
-        FreeBlockChainN1(list, 12);
+        FreeBlockChainN2((void**)((byte*)list + 12));
     }
 
     /// <summary>
@@ -268,7 +253,7 @@ internal partial class Module1
             DestroyServerTreeN1(nil, *(byte**)map);
         }
         *(int*)((byte*)map + 4) = 0;
-        FreeBlockChainN1(map, 12);
+        FreeBlockChainN2((void**)((byte*)map + 12));
         *(void**)((byte*)map + 8) = null;
         *(void**)map = nil;
     }

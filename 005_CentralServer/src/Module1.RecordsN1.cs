@@ -234,7 +234,7 @@ internal partial class Module1
             DestroyTextPairsN1(tree, (byte*)tree->root);
         }
         tree->count = 0u;
-        FreeBlockChainN1(tree, 12);
+        FreeBlockChainN2((void**)((byte*)tree + 12));
         tree->freeList = null;
         tree->root = tree->nil;
     }

@@ -10,11 +10,6 @@ internal partial class Module1
 {
     private const int ResourceTitleOffset = 16;
 
-    private static unsafe void ReleaseStringAtN2(void* record, int offset)
-    {
-        ReleaseStringData(*(int*)((byte*)record + offset) - StringHeaderBytes);
-    }
-
     /// <summary>The element block of an array; null when it has none.</summary>
     private static unsafe byte* ArrayDataN2(void* array)
     {
@@ -29,27 +24,27 @@ internal partial class Module1
     /// <summary>Access-control item (see CopySecurityItem): the strings at +36 and +16.</summary>
     internal static unsafe void ResetSecurityItem(ClientSessions.CSecurityItem* item)
     {
-        ReleaseStringAtN2(item, 36);
-        ReleaseStringAtN2(item, ResourceTitleOffset);
+        ReleaseStringAt(item, 36);
+        ReleaseStringAt(item, ResourceTitleOffset);
     }
 
     /// <summary>Access-control record (see CopyAccessControlData).</summary>
     internal static unsafe void ReleaseAccessControlData(CentralServer.CAccessControlData* data)
     {
-        ReleaseStringAtN2(data, 68);
-        ReleaseStringAtN2(data, 60);
-        ReleaseStringAtN2(data, 52);
-        ReleaseStringAtN2(data, 48);
-        ReleaseStringAtN2(data, 40);
-        ReleaseStringAtN2(data, ResourceTitleOffset);
+        ReleaseStringAt(data, 68);
+        ReleaseStringAt(data, 60);
+        ReleaseStringAt(data, 52);
+        ReleaseStringAt(data, 48);
+        ReleaseStringAt(data, 40);
+        ReleaseStringAt(data, ResourceTitleOffset);
     }
 
     /// <summary>Report configuration (see CopyReportConfigData).</summary>
     internal static unsafe void ReleaseReportConfigData(CentralServer.CReportConfigData* data)
     {
-        ReleaseStringAtN2(data, 52);
-        ReleaseStringAtN2(data, 40);
-        ReleaseStringAtN2(data, ResourceTitleOffset);
+        ReleaseStringAt(data, 52);
+        ReleaseStringAt(data, 40);
+        ReleaseStringAt(data, ResourceTitleOffset);
     }
 
     /// <summary>Changed resources: 28-byte records, the resource part and the change type.</summary>
@@ -60,7 +55,7 @@ internal partial class Module1
         {
             for (uint i = 0u; i < ArrayCountN2(array); i++)
             {
-                ReleaseStringAtN2(items + i * 28u, ResourceTitleOffset);
+                ReleaseStringAt(items + i * 28u, ResourceTitleOffset);
             }
             free(items);
         }
@@ -134,8 +129,8 @@ internal partial class Module1
             for (uint i = 0u; i < ArrayCountN2(array); i++)
             {
                 byte* item = items + i * 36u;
-                ReleaseStringAtN2(item, 32);
-                ReleaseStringAtN2(item, ResourceTitleOffset);
+                ReleaseStringAt(item, 32);
+                ReleaseStringAt(item, ResourceTitleOffset);
             }
             free(items);
         }

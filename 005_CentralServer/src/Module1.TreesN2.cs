@@ -145,14 +145,12 @@ internal partial class Module1
             {
                 blockSize = 1u;
             }
-            byte* block = (byte*)malloc(4u + blockSize * nodeSize);
+            byte* block = (byte*)AllocPlex((CAtlPlex**)(header + TreeBlocksOffset), blockSize, nodeSize);
             if (block == null)
             {
                 ThrowHResult(E_OUTOFMEMORY);
             }
-            *(void**)block = *(void**)(header + TreeBlocksOffset);
-            *(void**)(header + TreeBlocksOffset) = block;
-            byte* node = block + 4 + (blockSize - 1u) * nodeSize;
+            byte* node = block + 8 + (blockSize - 1u) * nodeSize;
             for (uint i = blockSize; i > 0u; i--)
             {
                 *(void**)(node + leftOffset) = *(void**)(header + TreeFreeOffset);
@@ -523,14 +521,12 @@ internal partial class Module1
             {
                 blockSize = 1u;
             }
-            byte* block = (byte*)malloc(4u + blockSize * 16u);
+            byte* block = (byte*)AllocPlex((CAtlPlex**)(header + 40), blockSize, 16u);
             if (block == null)
             {
                 ThrowHResult(E_OUTOFMEMORY);
             }
-            *(void**)block = *(void**)(header + 40);
-            *(void**)(header + 40) = block;
-            byte* free = block + 4 + (blockSize - 1u) * 16u;
+            byte* free = block + 8 + (blockSize - 1u) * 16u;
             for (uint i = blockSize; i > 0u; i--)
             {
                 *(void**)(free + 8) = *(void**)(header + 44);
