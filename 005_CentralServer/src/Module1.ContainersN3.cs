@@ -422,47 +422,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe EntryMap.CNode* rwo(EntryMap* self, uint key, EntryValue* value)
     {
-        byte* map = (byte*)self;
-        if (*(int*)(map + 8) == 0)
-        {
-            if (*(int*)(map + 20) == 0)
-            {
-                byte* nil = (byte*)calloc(1u, 24u);
-                if (nil == null)
-                {
-                    iht(E_OUTOFMEMORY_HR);
-                }
-                *(int*)(nil + 8) = 1;
-                *(int*)(nil + 12) = (int)nil;
-                *(int*)(nil + 16) = (int)nil;
-                *(int*)(nil + 20) = (int)nil;
-                *(int*)(map + 20) = (int)nil;
-                *(int*)map = (int)nil;
-            }
-            uint blockSize = *(uint*)(map + 16);
-            CAtlPlex* block = AllocPlex((CAtlPlex**)(map + 12), blockSize, 24u);
-            if (block == null)
-            {
-                iht(E_OUTOFMEMORY_HR);
-            }
-            byte* node = (byte*)block + 8 + (blockSize - 1u) * 24u;
-            for (int i = (int)blockSize - 1; i >= 0; i--)
-            {
-                *(int*)(node + 12) = *(int*)(map + 8);
-                *(int*)(map + 8) = (int)node;
-                node -= 24;
-            }
-        }
-        byte* fresh = (byte*)*(int*)(map + 8);
-        *(int*)(map + 8) = *(int*)(fresh + 12);
+        byte* fresh = NewTreeNodeN2(self, 24u, 12);
         *(uint*)fresh = key;
         *(int*)(fresh + 4) = *(int*)value;
-        *(int*)(fresh + 8) = 0;
-        int sentinel = *(int*)(map + 20);
-        *(int*)(fresh + 12) = sentinel;
-        *(int*)(fresh + 16) = sentinel;
-        *(int*)(fresh + 20) = sentinel;
-        *(int*)(map + 4) += 1;
         return (EntryMap.CNode*)fresh;
     }
 

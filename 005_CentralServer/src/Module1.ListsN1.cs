@@ -378,23 +378,7 @@ internal partial class Module1
 
     private static unsafe byte* NextTreeNodeN1(NativeTreeLayout* tree, byte* node, int colour)
     {
-        byte* right = *(byte**)(node + colour + 8);
-        if (right != tree->nil)
-        {
-            node = right;
-            while (*(byte**)(node + colour + 4) != tree->nil)
-            {
-                node = *(byte**)(node + colour + 4);
-            }
-            return node;
-        }
-        byte* parent = *(byte**)(node + colour + 12);
-        while (parent != tree->nil && parent != null && node == *(byte**)(parent + colour + 8))
-        {
-            node = parent;
-            parent = *(byte**)(parent + colour + 12);
-        }
-        return parent == tree->nil ? null : parent;
+        return (byte*)StepTreeNode(tree, node, colour + 4, true);
     }
 
     /// <summary>
@@ -404,47 +388,7 @@ internal partial class Module1
     /// </summary>
     private static unsafe byte* NewTreeNodeN1(NativeTreeLayout* tree, uint nodeSize, int colour)
     {
-        if (tree->freeList == null)
-        {
-            if (tree->nil == null)
-            {
-                byte* nil = (byte*)malloc(nodeSize);
-                if (nil == null)
-                {
-                    ThrowHResult(E_OUTOFMEMORY);
-                }
-                for (uint i = 0u; i < nodeSize; i++)
-                {
-                    nil[i] = 0;
-                }
-                *(int*)(nil + colour) = 1;
-                *(void**)(nil + colour + 4) = nil;
-                *(void**)(nil + colour + 8) = nil;
-                *(void**)(nil + colour + 12) = nil;
-                tree->nil = nil;
-                tree->root = nil;
-            }
-            CAtlPlex* block = AllocPlex((CAtlPlex**)&tree->blocks, tree->blockSize, nodeSize);
-            if (block == null)
-            {
-                ThrowHResult(E_OUTOFMEMORY);
-            }
-            byte* free = (byte*)block + 8 + (tree->blockSize - 1u) * nodeSize;
-            for (int i = (int)tree->blockSize - 1; i >= 0; i--)
-            {
-                *(void**)(free + colour + 4) = tree->freeList;
-                tree->freeList = free;
-                free -= nodeSize;
-            }
-        }
-        byte* node = (byte*)tree->freeList;
-        tree->freeList = *(void**)(node + colour + 4);
-        *(int*)(node + colour) = 0;
-        *(void**)(node + colour + 4) = tree->nil;
-        *(void**)(node + colour + 8) = tree->nil;
-        *(void**)(node + colour + 12) = tree->nil;
-        tree->count++;
-        return node;
+        return NewTreeNodeN2(tree, nodeSize, colour + 4);
     }
 
     /// <summary>

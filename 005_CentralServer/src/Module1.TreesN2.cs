@@ -53,39 +53,13 @@ internal partial class Module1
     /// <summary>The in-order successor of pNode, or null after the last node.</summary>
     private static unsafe void* TreeSuccessorN2(void* tree, void* pNode, int leftOffset)
     {
-        void* nil = *(void**)((byte*)tree + TreeNilOffset);
-        void* right = *(void**)((byte*)pNode + leftOffset + 4);
-        if (right != nil)
-        {
-            return TreeMinimumN2(tree, right, leftOffset);
-        }
-        void* child = pNode;
-        void* parent = *(void**)((byte*)pNode + leftOffset + 8);
-        while (parent != nil && parent != null && child == *(void**)((byte*)parent + leftOffset + 4))
-        {
-            child = parent;
-            parent = *(void**)((byte*)parent + leftOffset + 8);
-        }
-        return parent == nil ? null : parent;
+        return StepTreeNode(tree, pNode, leftOffset, true);
     }
 
     /// <summary>The in-order predecessor of pNode, or null before the first node.</summary>
     private static unsafe void* TreePredecessorN2(void* tree, void* pNode, int leftOffset)
     {
-        void* nil = *(void**)((byte*)tree + TreeNilOffset);
-        void* left = *(void**)((byte*)pNode + leftOffset);
-        if (left != nil)
-        {
-            return TreeMaximumN2(tree, left, leftOffset);
-        }
-        void* child = pNode;
-        void* parent = *(void**)((byte*)pNode + leftOffset + 8);
-        while (parent != nil && parent != null && child == *(void**)((byte*)parent + leftOffset))
-        {
-            child = parent;
-            parent = *(void**)((byte*)parent + leftOffset + 8);
-        }
-        return parent == nil ? null : parent;
+        return StepTreeNode(tree, pNode, leftOffset, false);
     }
 
     /// <summary>
