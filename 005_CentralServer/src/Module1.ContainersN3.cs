@@ -20,48 +20,7 @@ internal partial class Module1
     /// </summary>
     private static unsafe bool GrowRecordBuffer(void* list, uint nNewSize, uint elementSize)
     {
-        uint* header = (uint*)list;
-        uint capacity = header[2];
-        if (nNewSize <= capacity)
-        {
-            return true;
-        }
-        if (*(void**)list == null)
-        {
-            uint first = header[3] <= nNewSize ? nNewSize : header[3];
-            void* buffer = calloc(first, elementSize);
-            *(void**)list = buffer;
-            if (buffer == null)
-            {
-                return false;
-            }
-            header[2] = first;
-            return true;
-        }
-        uint growBy = header[3];
-        if (growBy == 0u)
-        {
-            growBy = capacity >> 1;
-            if (nNewSize - capacity > growBy)
-            {
-                growBy = nNewSize - capacity;
-            }
-        }
-        uint newCapacity = growBy + capacity;
-        if (nNewSize >= newCapacity)
-        {
-            newCapacity = nNewSize;
-        }
-        void* data = calloc(newCapacity, elementSize);
-        if (data == null)
-        {
-            return false;
-        }
-        MoveRecordBytes(data, *(void**)list, header[1] * elementSize);
-        free(*(void**)list);
-        *(void**)list = data;
-        header[2] = newCapacity;
-        return true;
+        return GrowArrayBufferN2(list, nNewSize, elementSize);
     }
 
     /// <summary>Moves raw element bytes (memmove_s); a failed copy raises its HRESULT.</summary>
@@ -530,29 +489,7 @@ internal partial class Module1
     /// </summary>
     private static unsafe uint PickBinCount(void* table, uint nElements)
     {
-        double wanted = nElements / (double)*(float*)((byte*)table + 12);
-        uint bins = wanted >= uint.MaxValue ? uint.MaxValue : (uint)wanted;
-        if (bins < 17u)
-        {
-            return 17u;
-        }
-        for (uint candidate = bins | 1u; candidate >= bins; candidate += 2u)
-        {
-            bool prime = true;
-            for (uint divisor = 3u; divisor <= candidate / divisor; divisor += 2u)
-            {
-                if (candidate % divisor == 0u)
-                {
-                    prime = false;
-                    break;
-                }
-            }
-            if (prime)
-            {
-                return candidate;
-            }
-        }
-        return bins;
+        return PickHashSizeN2(table, nElements);
     }
 
     internal static unsafe uint mtv(HashTable* self, uint nElements)
