@@ -101,13 +101,7 @@ internal partial class Module1
     /// </summary>
     private static unsafe void ConstructWithStringN2(void* pElements, uint nElements, uint elementSize, int stringOffset)
     {
-        ZeroElementsN2(pElements, nElements, elementSize);
-        byte* element = (byte*)pElements;
-        for (uint remaining = nElements; remaining > 0u; remaining--)
-        {
-            InitEmptyString((StringRef*)(element + stringOffset), GetDefaultStringManager());
-            element += elementSize;
-        }
+        ConstructRecordRange(pElements, nElements, elementSize, stringOffset);
     }
 
     // Buffer growth of the arrays in Module1.19.
