@@ -173,8 +173,8 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
             if (_doubleClickStopwatch.IsRunning)
             {
                 // A second press within the system double-click time runs ActivateItemCommand.
-                // After Reset, the Restart below makes a third quick press start a new pair
-                // instead of activating again.
+                // After Reset the Restart below is skipped, so a third quick press starts a new
+                // pair instead of activating again.
                 if (_doubleClickStopwatch.ElapsedMilliseconds <= System.Windows.Forms.SystemInformation.DoubleClickTime)
                 {
                     var command = Owner.ActivateItemCommand;
@@ -182,6 +182,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
                         command.Execute(DataContext);
 
                     _doubleClickStopwatch.Reset();
+                    return;
                 }
             }
 
