@@ -38,7 +38,7 @@ namespace VELMERIX.Application.Views.Layouts
 				Resources.STR_Short_TByte
 			};
             int suffixIndex = 0;
-            while (suffixIndex < suffixes.Length)
+            while (suffixIndex < suffixes.Length - 1)
             {
                 if (size < 1024)
                     break;
