@@ -34,7 +34,7 @@ namespace Garvanex.Infrastructure.Bindings
         private void Control_Disposed(object sender, EventArgs e)
         {
             var control = (Control) sender;
-            control.HandleDestroyed -= Control_Disposed;
+            control.Disposed -= Control_Disposed;
             if (!_bindingManagers.TryGetValue(control, out var manager))
             {
                 return;
