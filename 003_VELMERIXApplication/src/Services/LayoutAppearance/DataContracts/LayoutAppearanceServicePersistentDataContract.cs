@@ -95,7 +95,7 @@ namespace VELMERIX.Application.Services.LayoutAppearance.DataContracts
 			Position = 2;
 			// Gives X=0, Y=0, Width=1, Height=1.
 			CustomPosition = new Rect(new Size(1, 1));
-			CustomHorizontalAlignment = 0;
+			CustomVerticalAlignment = 0;
 			CustomHorizontalAlignment = 1;
 		}
 
