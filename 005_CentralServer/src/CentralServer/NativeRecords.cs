@@ -372,8 +372,8 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CNameIdentifierPairData
     {
-        [FieldOffset(0)] public char* id;
-        [FieldOffset(4)] public char* title;
+        [FieldOffset(0)] public char* title;
+        [FieldOffset(4)] public char* id;
     }
 
     [StructLayout(LayoutKind.Explicit)]

@@ -8,7 +8,7 @@ namespace ClientSessions
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CAccessControlData
     {
-        [FieldOffset(0)] public int m_Flags;
+        [FieldOffset(28)] public int m_Flags;
     }
 
     [StructLayout(LayoutKind.Explicit)]
