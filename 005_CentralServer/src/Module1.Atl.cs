@@ -264,4 +264,42 @@ internal partial class Module1
     {
         ReleaseStringData(*(int*)password - StringHeaderBytes);
     }
+
+    /// <summary>
+    /// The next node of an ATL red-black tree in key order (forward) or the previous one: for the
+    /// next, the leftmost node of the right subtree, or else the first ancestor reached from its
+    /// left side. The links sit at leftOffset (left, right, parent); the tree's sentinel is at +20.
+    /// The last node gives null.
+    /// </summary>
+    internal static unsafe void* StepTreeNode(void* tree, void* pNode, int leftOffset, bool forward)
+    {
+        if (pNode == null)
+        {
+            return null;
+        }
+        void* nil = *(void**)((byte*)tree + 20);
+        int near = forward ? leftOffset + 4 : leftOffset;
+        int far = forward ? leftOffset : leftOffset + 4;
+        void* child = *(void**)((byte*)pNode + near);
+        if (child != nil && child != null)
+        {
+            void* node = child;
+            while (true)
+            {
+                void* next = *(void**)((byte*)node + far);
+                if (next == nil || next == null)
+                {
+                    return node;
+                }
+                node = next;
+            }
+        }
+        void* parent = *(void**)((byte*)pNode + leftOffset + 8);
+        while (parent != nil && parent != null && pNode == *(void**)((byte*)parent + near))
+        {
+            pNode = parent;
+            parent = *(void**)((byte*)pNode + leftOffset + 8);
+        }
+        return parent == nil ? null : parent;
+    }
 }

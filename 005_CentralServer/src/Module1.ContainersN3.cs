@@ -269,43 +269,6 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The next node in key order: the leftmost node of the right subtree, or else the first
-    /// ancestor reached from its left side. The links sit at leftOffset (left, right, parent); the
-    /// tree's sentinel is at +20. The last node gives null.
-    /// </summary>
-    private static unsafe void* StepTreeNode(void* tree, void* pNode, int leftOffset, bool forward)
-    {
-        if (pNode == null)
-        {
-            return null;
-        }
-        void* nil = *(void**)((byte*)tree + 20);
-        int near = forward ? leftOffset + 4 : leftOffset;
-        int far = forward ? leftOffset : leftOffset + 4;
-        void* child = *(void**)((byte*)pNode + near);
-        if (child != nil && child != null)
-        {
-            void* node = child;
-            while (true)
-            {
-                void* next = *(void**)((byte*)node + far);
-                if (next == nil || next == null)
-                {
-                    return node;
-                }
-                node = next;
-            }
-        }
-        void* parent = *(void**)((byte*)pNode + leftOffset + 8);
-        while (parent != nil && parent != null && pNode == *(void**)((byte*)parent + near))
-        {
-            pNode = parent;
-            parent = *(void**)((byte*)pNode + leftOffset + 8);
-        }
-        return parent == nil ? null : parent;
-    }
-
-    /// <summary>
     /// Puts a tree node whose key and value own nothing back on the free list (its left link
     /// carries the list); the count at +4 drops by one.
     /// </summary>

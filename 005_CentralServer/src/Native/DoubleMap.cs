@@ -28,18 +28,10 @@ public unsafe partial struct DoubleMap
     /// <summary>The position after pos in key order, or null after the last.</summary>
     internal __POSITION* GetNext(__POSITION* pos)
     {
-        CNode* node = (CNode*)pos;
-        if (node->m_pRight != m_pNil)
+        fixed (DoubleMap* self = &this)
         {
-            return (__POSITION*)Lowest(node->m_pRight);
+            return (__POSITION*)Module1.StepTreeNode(self, pos, 20, true);
         }
-        CNode* parent = node->m_pParent;
-        while (parent != null && parent != m_pNil && node == parent->m_pRight)
-        {
-            node = parent;
-            parent = parent->m_pParent;
-        }
-        return parent == m_pNil ? null : (__POSITION*)parent;
     }
 
     internal CNode* GetData(__POSITION* pos)

@@ -68,17 +68,10 @@ namespace NativeLists
         /// <summary>The position after node in key order, or null after the last.</summary>
         public __POSITION* Next(CNode* node)
         {
-            if (node->m_pRight != m_pNil)
+            fixed (NodeList* self = &this)
             {
-                return (__POSITION*)Lowest(node->m_pRight);
+                return (__POSITION*)Module1.StepTreeNode(self, node, 12, true);
             }
-            CNode* parent = node->m_pParent;
-            while (parent != null && parent != m_pNil && node == parent->m_pRight)
-            {
-                node = parent;
-                parent = parent->m_pParent;
-            }
-            return parent == m_pNil ? null : (__POSITION*)parent;
         }
 
         private CNode* Lowest(CNode* node)
