@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
+using Microsoft.TeamFoundation.MVVM;
 
 namespace VELMERIX.Application
 {
@@ -35,12 +36,11 @@ namespace VELMERIX.Application
 
 		/// <summary>
 		/// Each command is a subclass that supplies only the action and its condition, while this
-		/// base resolves the target window from the sender and wraps both in the controls'
-		/// WindowRelayCommand.
+		/// base resolves the target window and wraps both in a RelayCommand.
 		/// </summary>
 		private abstract class WindowRelayCommand
 		{
-			private readonly VELMERIX.Controls.Behaviors.WindowRelayCommand _command;
+			private readonly RelayCommand _command;
 
 			/// <summary>
 			/// Every call builds a new instance, so each returned ICommand has its own handler
@@ -53,7 +53,7 @@ namespace VELMERIX.Application
 
 			protected WindowRelayCommand()
 			{
-				this._command = new VELMERIX.Controls.Behaviors.WindowRelayCommand((sender, parameter) => this.Execute(sender), (sender, parameter) => this.CanExecute(sender));
+				this._command = new RelayCommand(new Action<object>(this.Execute), new Predicate<object>(this.CanExecute));
 			}
 
 			protected virtual void OnExecute(Window window)

@@ -5,7 +5,7 @@ using System.Windows.Input;
 namespace VELMERIX.Controls
 {
     /// <summary>
-    /// The text box of a search: Escape clears it, and IsLoading tells that a search runs.
+    /// The text box of a search: IsLoading tells that a search runs.
     /// </summary>
     public class SearchTextBox : TextBox
     {
@@ -16,17 +16,6 @@ namespace VELMERIX.Controls
         {
             get { return (bool)GetValue(IsLoadingProperty); }
             set { SetValue(IsLoadingProperty, value); }
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            if (e.Key == Key.Escape && !string.IsNullOrEmpty(Text))
-            {
-                Clear();
-                e.Handled = true;
-                return;
-            }
-            base.OnKeyDown(e);
         }
 
         private static void OnIsLoadingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

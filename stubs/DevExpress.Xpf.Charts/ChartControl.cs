@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.Xpf.Charts.ChartControl (DevExpress WPF charts): a plain control that holds
-// its data source, diagram, titles and print options; it draws no chart.
+// its data source, diagram, titles and print options (Stretch arranges it to the printable area); it
+// draws no chart.
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -9,7 +10,7 @@ using DevExpress.Xpf.Printing;
 namespace DevExpress.Xpf.Charts
 {
 	[ContentProperty("Diagram")]
-	public class ChartControl : Control, IPrintableControl
+	public class ChartControl : Control, IPrintableControl, IStretchPrintable
 	{
 		public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
 			"DataSource", typeof(object), typeof(ChartControl), new FrameworkPropertyMetadata(null));
@@ -47,6 +48,11 @@ namespace DevExpress.Xpf.Charts
 		public TitleCollection Titles { get; set; }
 
 		public ChartPrintOptions PrintOptions { get; set; }
+
+		bool IStretchPrintable.StretchToPrintableArea
+		{
+			get { return PrintOptions != null && PrintOptions.SizeMode == PrintSizeMode.Stretch; }
+		}
 	}
 
 	public class TitleCollection : ObservableCollection<TitleBase>

@@ -55,8 +55,6 @@ namespace DevExpress.Xpf.Grid
 
 		public string FieldName { get; set; }
 
-		public object Header { get; set; }
-
 		public bool Visible
 		{
 			get { return (bool)GetValue(VisibleProperty); }

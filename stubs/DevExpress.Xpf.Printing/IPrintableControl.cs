@@ -6,3 +6,15 @@ namespace DevExpress.Xpf.Printing
 	{
 	}
 }
+
+namespace DevExpress.Xpf.Printing
+{
+	/// <summary>
+	/// Stand-in plumbing, no DevExpress type: a printable control that asks to be arranged to the
+	/// link's printable area (the chart's PrintSizeMode.Stretch).
+	/// </summary>
+	public interface IStretchPrintable
+	{
+		bool StretchToPrintableArea { get; }
+	}
+}

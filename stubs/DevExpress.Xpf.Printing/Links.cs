@@ -52,7 +52,7 @@ namespace DevExpress.Xpf.Printing
 
 	/// <summary>
 	/// Renders one control at 96 dpi and cuts the picture into pages of the link's printable area;
-	/// a control taller than one page gives several pages.
+	/// a control taller than one page gives several pages, one that asks for Stretch fills one page.
 	/// </summary>
 	public class PrintableControlLink : TemplatedLink
 	{
@@ -75,7 +75,15 @@ namespace DevExpress.Xpf.Printing
 			double height = (page.Height - (Margins.Top + Margins.Bottom) * 0.72) * 96 / 72;
 
 			Size renderSize = element.RenderSize;
-			if (renderSize.Width <= 0 || renderSize.Height <= 0)
+			IStretchPrintable stretchable = _control as IStretchPrintable;
+			if (stretchable != null && stretchable.StretchToPrintableArea)
+			{
+				element.Measure(new Size(width, height));
+				element.Arrange(new Rect(0, 0, width, height));
+				element.UpdateLayout();
+				renderSize = element.RenderSize;
+			}
+			else if (renderSize.Width <= 0 || renderSize.Height <= 0)
 			{
 				element.Measure(new Size(width, double.PositiveInfinity));
 				element.Arrange(new Rect(0, 0, width, Math.Max(height, element.DesiredSize.Height)));

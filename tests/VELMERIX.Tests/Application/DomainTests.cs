@@ -59,13 +59,15 @@ namespace VELMERIX.Tests.Application
         public void ExportHoldsOnlyTheRequestedGroups()
         {
             var domain = ActivateDomain();
-            domain.ResolveService<CustomDataService>().AddCustomDataContract(new HttpApiServicePersistentDataContract());
+            domain.ResolveService<CustomDataService>().AddCustomDataContract(new HttpApiServicePersistentDataContract { HttpApiPort = 9123 });
 
             DataContractsStorage settings = domain.ExportPersistentData(PersistentDataGroup.Settings);
-            DataContractsStorage all = domain.ExportPersistentData(PersistentDataGroup.All);
+            DataContractsStorage localResources = domain.ExportPersistentData(PersistentDataGroup.LocalResources);
 
-            Assert.All(settings.DataContracts.Keys, key => Assert.Null(settings.Get<DataContractsStorage>(key).Get<HttpApiServicePersistentDataContract>()));
-            Assert.Contains(all.DataContracts.Keys, key => all.Get<DataContractsStorage>(key).Get<HttpApiServicePersistentDataContract>() != null);
+            // The custom data (local resources) is known by its port from the HTTP API's own settings.
+            Assert.NotEmpty(settings.DataContracts.Keys);
+            Assert.All(settings.DataContracts.Keys, key => Assert.NotEqual(9123, settings.Get<DataContractsStorage>(key).Get<HttpApiServicePersistentDataContract>()?.HttpApiPort));
+            Assert.Contains(localResources.DataContracts.Keys, key => localResources.Get<DataContractsStorage>(key).Get<HttpApiServicePersistentDataContract>()?.HttpApiPort == 9123);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using Quanelin;
 
 namespace ManagedReports.Counters
@@ -37,12 +36,10 @@ namespace ManagedReports.Counters
     /// into one series per counter. Events are raised on the synchronization context the provider
     /// was created on, so handlers may touch the UI.
     /// </summary>
-    public class CounterSeriesProvider : IManagedVcaReportHandler, IDisposable
+    public class CounterSeriesProvider : ContextBoundProvider, IManagedVcaReportHandler
     {
         private readonly VcaReportRequest _request;
         private readonly List<VcaCounters.Counter> _series;
-        private readonly SynchronizationContext _context;
-        private bool _disposed;
 
         /// <summary>
         /// Each counter goes into the request with its index as the cookie, which the result items
@@ -51,7 +48,6 @@ namespace ManagedReports.Counters
         public CounterSeriesProvider(IEnumerable<VcaCounters.Counter> counters, VcaReportRequest request)
         {
             _request = request;
-            _context = SynchronizationContext.Current;
             _series = new List<VcaCounters.Counter>();
             _request.Counters = new List<VcaReportRequest.Counter>();
             foreach (VcaCounters.Counter counter in counters)
@@ -79,11 +75,6 @@ namespace ManagedReports.Counters
         public void Send()
         {
             throw new NotSupportedException("Counter reports need a report session of the server connection, which the client library does not offer yet.");
-        }
-
-        public void Dispose()
-        {
-            _disposed = true;
         }
 
         void IManagedReportHandler.OnReportProgress(double progress)
@@ -131,25 +122,6 @@ namespace ManagedReports.Counters
                 counters = new List<VcaCounters.Counter>(_series);
             }
             Raise(() => CounterSeriesReceived?.Invoke(this, new CounterSeriesReceivedEventArgs(counters)));
-        }
-
-        /// <summary>
-        /// Nothing is raised once the provider is disposed.
-        /// </summary>
-        private void Raise(Action raise)
-        {
-            if (_context == null)
-            {
-                if (!_disposed)
-                    raise();
-                return;
-            }
-
-            _context.Post(state =>
-            {
-                if (!_disposed)
-                    raise();
-            }, null);
         }
     }
 }

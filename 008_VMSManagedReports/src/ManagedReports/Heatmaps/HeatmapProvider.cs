@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using CentralServer;
 using Quanelin;
 using Quanelin.DomainResources;
@@ -39,16 +38,13 @@ namespace ManagedReports.Heatmaps
     /// Asks for the motion heatmap of one archive track. Events are raised on the synchronization
     /// context the provider was created on, so handlers may touch the UI.
     /// </summary>
-    public class HeatmapProvider : IHeatmapProviderResponseHandler, IDisposable
+    public class HeatmapProvider : ContextBoundProvider, IHeatmapProviderResponseHandler
     {
         private readonly ArchiveTrack _track;
-        private readonly SynchronizationContext _context;
-        private bool _disposed;
 
         public HeatmapProvider(ArchiveTrack track)
         {
             _track = track;
-            _context = SynchronizationContext.Current;
         }
 
         public event EventHandler<HeatmapProviderResponseReceivedEventArgs> ResponseReceived;
@@ -62,11 +58,6 @@ namespace ManagedReports.Heatmaps
         public void Send(HeatmapProviderRequest request)
         {
             throw new NotSupportedException("Heatmaps need a heatmap request of the server connection, which the client library does not offer yet.");
-        }
-
-        public void Dispose()
-        {
-            _disposed = true;
         }
 
         void IHeatmapProviderResponseHandler.OnProgressChanged(double progress)
@@ -84,25 +75,6 @@ namespace ManagedReports.Heatmaps
                 ? new HeatmapProviderResponseReceivedEventArgs(null, new CSException(status))
                 : new HeatmapProviderResponseReceivedEventArgs(new Heatmap(heatmap), null);
             Raise(() => ResponseReceived?.Invoke(this, e));
-        }
-
-        /// <summary>
-        /// Nothing is raised once the provider is disposed.
-        /// </summary>
-        private void Raise(Action raise)
-        {
-            if (_context == null)
-            {
-                if (!_disposed)
-                    raise();
-                return;
-            }
-
-            _context.Post(state =>
-            {
-                if (!_disposed)
-                    raise();
-            }, null);
         }
     }
 }

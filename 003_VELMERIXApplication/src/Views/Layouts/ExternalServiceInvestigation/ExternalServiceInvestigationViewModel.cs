@@ -8,7 +8,6 @@ using VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Reports;
 using VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Search;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
-using VELMERIX.Common.Extensions.Collections;
 using VELMERIX.Common.Extensions.Collections.Generic;
 using VELMERIX.Controls.MVVM;
 using ViewPortRendering;
