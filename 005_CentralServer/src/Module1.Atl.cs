@@ -262,7 +262,29 @@ internal partial class Module1
     /// <summary>Destroys a password member: its text goes; the caller frees the 8-byte block.</summary>
     internal static unsafe void DestroyPassword(CentralServer.CPassword* password)
     {
-        ReleaseStringData(*(int*)password - StringHeaderBytes);
+        ReleaseStringAt(password, 0);
+    }
+
+    /// <summary>
+    /// The last node reached from node along the link at linkOffset (for the left link, the
+    /// subtree's lowest node); null for an empty tree. The tree's sentinel is at +20.
+    /// </summary>
+    internal static unsafe void* DescendTree(void* tree, void* node, int linkOffset)
+    {
+        void* nil = *(void**)((byte*)tree + 20);
+        if (node == null || node == nil)
+        {
+            return null;
+        }
+        while (true)
+        {
+            void* next = *(void**)((byte*)node + linkOffset);
+            if (next == nil || next == null)
+            {
+                return node;
+            }
+            node = next;
+        }
     }
 
     /// <summary>
@@ -283,16 +305,7 @@ internal partial class Module1
         void* child = *(void**)((byte*)pNode + near);
         if (child != nil && child != null)
         {
-            void* node = child;
-            while (true)
-            {
-                void* next = *(void**)((byte*)node + far);
-                if (next == nil || next == null)
-                {
-                    return node;
-                }
-                node = next;
-            }
+            return DescendTree(tree, child, far);
         }
         void* parent = *(void**)((byte*)pNode + leftOffset + 8);
         while (parent != nil && parent != null && pNode == *(void**)((byte*)parent + near))

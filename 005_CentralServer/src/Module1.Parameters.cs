@@ -9,12 +9,12 @@ using NativeLists;
 /// </summary>
 internal partial class Module1
 {
-    private static unsafe void ReleaseStringAt(void* record, int offset)
+    internal static unsafe void ReleaseStringAt(void* record, int offset)
     {
         ReleaseStringData(*(int*)((byte*)record + offset) - StringHeaderBytes);
     }
 
-    private static unsafe void InitStringAt(void* record, int offset)
+    internal static unsafe void InitStringAt(void* record, int offset)
     {
         InitEmptyString((StringRef*)((byte*)record + offset), GetDefaultStringManager());
     }
@@ -43,10 +43,7 @@ internal partial class Module1
     /// <summary>Digital output parameter (16 bytes): four texts.</summary>
     internal static unsafe void kcx(CDigitalOutputParameter* self)
     {
-        ReleaseStringAt(self, 12);
-        ReleaseStringAt(self, 8);
-        ReleaseStringAt(self, 4);
-        ReleaseStringAt(self, 0);
+        kcw((CDigitalInputParameter*)self);
     }
 
     /// <summary>
@@ -101,13 +98,7 @@ internal partial class Module1
     /// <summary>Video analytics rule (8 bytes): built as a name and identifier pair.</summary>
     internal static unsafe void* jzv(CVcaRuleParameter* self, uint flags)
     {
-        ReleaseStringAt(self, 4);
-        ReleaseStringAt(self, 0);
-        if ((flags & 1u) != 0)
-        {
-            delete(self, 8u);
-        }
-        return self;
+        return jzu((CNameIdentifierPairData*)self, flags);
     }
 
     /// <summary>PTZ preset (12 bytes): two texts and the preset number at 8.</summary>
@@ -125,25 +116,13 @@ internal partial class Module1
     /// <summary>Run program (12 bytes): two texts and a value at 8.</summary>
     internal static unsafe void* jzy(CRunProgramData* self, uint flags)
     {
-        ReleaseStringAt(self, 4);
-        ReleaseStringAt(self, 0);
-        if ((flags & 1u) != 0)
-        {
-            delete(self, 12u);
-        }
-        return self;
+        return jzw((CPTZPresetParameter*)self, flags);
     }
 
     /// <summary>SMS (8 bytes): two texts.</summary>
     internal static unsafe void* jzz(CSmsData* self, uint flags)
     {
-        ReleaseStringAt(self, 4);
-        ReleaseStringAt(self, 0);
-        if ((flags & 1u) != 0)
-        {
-            delete(self, 8u);
-        }
-        return self;
+        return jzu((CNameIdentifierPairData*)self, flags);
     }
 
     /// <summary>SNMP trap (20 bytes): texts at 0, 8, 12 and 16 around a value at 4.</summary>

@@ -22,7 +22,10 @@ public unsafe partial struct DoubleMap
 
     internal __POSITION* GetHeadPosition()
     {
-        return (__POSITION*)Lowest(m_pRoot);
+        fixed (DoubleMap* self = &this)
+        {
+            return (__POSITION*)Module1.DescendTree(self, m_pRoot, 20);
+        }
     }
 
     /// <summary>The position after pos in key order, or null after the last.</summary>
@@ -37,18 +40,5 @@ public unsafe partial struct DoubleMap
     internal CNode* GetData(__POSITION* pos)
     {
         return (CNode*)pos;
-    }
-
-    private CNode* Lowest(CNode* node)
-    {
-        if (node == null || node == m_pNil)
-        {
-            return null;
-        }
-        while (node->m_pLeft != m_pNil)
-        {
-            node = node->m_pLeft;
-        }
-        return node;
     }
 }

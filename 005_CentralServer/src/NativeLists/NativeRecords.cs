@@ -62,7 +62,10 @@ namespace NativeLists
 
         public __POSITION* Begin()
         {
-            return (__POSITION*)Lowest(m_pRoot);
+            fixed (NodeList* self = &this)
+            {
+                return (__POSITION*)Module1.DescendTree(self, m_pRoot, 12);
+            }
         }
 
         /// <summary>The position after node in key order, or null after the last.</summary>
@@ -72,19 +75,6 @@ namespace NativeLists
             {
                 return (__POSITION*)Module1.StepTreeNode(self, node, 12, true);
             }
-        }
-
-        private CNode* Lowest(CNode* node)
-        {
-            if (node == null || node == m_pNil)
-            {
-                return null;
-            }
-            while (node->m_pLeft != m_pNil)
-            {
-                node = node->m_pLeft;
-            }
-            return node;
         }
     }
 }

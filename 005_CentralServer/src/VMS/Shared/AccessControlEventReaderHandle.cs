@@ -49,14 +49,14 @@ namespace VMS.Shared
 			m_pInterface = null;
 		}
 
-    	public unsafe void Release()
-    	{
-    		IAccessControlEventReader* p = m_pInterface;
-    		if (p != null)
-    		{
-    			m_pInterface = null;
-    			System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
-    		}
-    	}
+		public unsafe void Release()
+		{
+			IAccessControlEventReader* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }

@@ -55,14 +55,14 @@ namespace VMS.Shared
 			return m_pInterface;
 		}
 
-    	public unsafe void Release()
-    	{
-    		IArchiveStreamReader* p = m_pInterface;
-    		if (p != null)
-    		{
-    			m_pInterface = null;
-    			System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
-    		}
-    	}
+		public unsafe void Release()
+		{
+			IArchiveStreamReader* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }

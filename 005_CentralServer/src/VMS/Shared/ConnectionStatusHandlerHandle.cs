@@ -59,19 +59,19 @@ namespace VMS.Shared
 			return (nint)m_pInterface != 0;
 		}
 
-    	public unsafe void Release()
-    	{
-    		CConnectionStatusHandlerWrapper* p = m_pInterface;
-    		if (p != null)
-    		{
-    			m_pInterface = null;
-    			System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
-    		}
-    	}
+		public unsafe void Release()
+		{
+			CConnectionStatusHandlerWrapper* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 
-    	public unsafe CConnectionStatusHandlerWrapper* op_MemberSelection()
-    	{
-    		return m_pInterface;
-    	}
+		public unsafe CConnectionStatusHandlerWrapper* op_MemberSelection()
+		{
+			return m_pInterface;
+		}
 	}
 }

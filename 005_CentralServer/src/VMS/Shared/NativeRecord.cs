@@ -23,7 +23,7 @@ namespace VMS.Shared
             }
             foreach (int offset in stringOffsets)
             {
-                Module1.InitEmptyString((NativeLists.StringRef*)(p + offset), Module1.GetDefaultStringManager());
+                Module1.InitStringAt(p, offset);
             }
             return p;
         }
@@ -36,10 +36,9 @@ namespace VMS.Shared
         {
             foreach (int offset in stringOffsets)
             {
-                int pszData = *(int*)((byte*)pData + offset);
-                if (pszData != 0)
+                if (*(int*)((byte*)pData + offset) != 0)
                 {
-                    Module1.ihx(pszData - 16);
+                    Module1.ReleaseStringAt(pData, offset);
                 }
             }
             Module1.delete(pData, (uint)Size(recordSize, minSize, stringOffsets));

@@ -57,14 +57,14 @@ namespace VMS.Shared
 			GC.SuppressFinalize(this);
 		}
 
-    	public unsafe void Release()
-    	{
-    		IViewPortRender* p = m_pInterface;
-    		if (p != null)
-    		{
-    			m_pInterface = null;
-    			System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
-    		}
-    	}
+		public unsafe void Release()
+		{
+			IViewPortRender* p = m_pInterface;
+			if (p != null)
+			{
+				m_pInterface = null;
+				System.Runtime.InteropServices.Marshal.Release((System.IntPtr)p);
+			}
+		}
 	}
 }
