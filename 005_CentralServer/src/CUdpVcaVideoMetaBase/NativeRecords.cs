@@ -9,8 +9,8 @@ namespace CUdpVcaVideoMetaBase
     public unsafe partial struct CounterNative
     {
         [FieldOffset(0)] public double Time;
-        [FieldOffset(8)] public char* Name;
-        [FieldOffset(12)] public int Value;
+        [FieldOffset(12)] public char* Name;
+        [FieldOffset(16)] public int Value;
     }
 
     [StructLayout(LayoutKind.Explicit)]

@@ -86,13 +86,13 @@ namespace CentralServer
         [StructLayout(LayoutKind.Explicit)]
         public unsafe partial struct CStream
         {
-            [FieldOffset(0)] public double BeginTime;
-            [FieldOffset(8)] public double EndTime;
-            [FieldOffset(16)] public double Duration;
-            [FieldOffset(24)] public double DataSize;
+            [FieldOffset(0)] public int ErrorCode;
+            [FieldOffset(8)] public double BeginTime;
+            [FieldOffset(16)] public double EndTime;
+            [FieldOffset(24)] public double Duration;
             [FieldOffset(32)] public int SampleCount;
             [FieldOffset(36)] public int Type;
-            [FieldOffset(40)] public int ErrorCode;
+            [FieldOffset(40)] public double DataSize;
             [FieldOffset(48)] public double ProtectedInterval;
             [FieldOffset(56)] public double ProtectedDataSize;
         }
@@ -301,10 +301,11 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CGenericStatus
     {
+        [StructLayout(LayoutKind.Explicit, Size = 8)]
         public unsafe struct CProblems
         {
-            public int nCount;
-            public CentralServer.CStatusProblem* aProblemList;
+            [FieldOffset(0)] public CentralServer.CStatusProblem* aProblemList;
+            [FieldOffset(4)] public int nCount;
         }
 
         [FieldOffset(0)] public int nId;
@@ -484,18 +485,18 @@ namespace CentralServer
         [FieldOffset(0)] public int RecordingError;
         [FieldOffset(4)] public int RecordingStatus;
         [FieldOffset(8)] public int nRecordingStorageId;
-        [FieldOffset(12)] public char* szRecordingStorageDir;
-        [FieldOffset(16)] public double LastRecordingTime;
-        [FieldOffset(24)] public int nPrerecordingTimeMs;
+        [FieldOffset(16)] public char* szRecordingStorageDir;
+        [FieldOffset(24)] public double LastRecordingTime;
+        [FieldOffset(32)] public int nPrerecordingTimeMs;
     }
 
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CRelationData
     {
         [FieldOffset(0)] public int ID;
-        [FieldOffset(4)] public int ParentId;
-        [FieldOffset(8)] public int ChildId;
-        [FieldOffset(12)] public int Version;
+        [FieldOffset(4)] public int Version;
+        [FieldOffset(8)] public int ParentId;
+        [FieldOffset(12)] public int ChildId;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -535,22 +536,22 @@ namespace CentralServer
         [FieldOffset(0)] public int nReportId;
         [FieldOffset(4)] public int eStatus;
         [FieldOffset(8)] public int nErrorCode;
-        [FieldOffset(12)] public char* sErrorText;
         [FieldOffset(16)] public double dExecutionTime;
         [FieldOffset(24)] public double dNextExecutionTime;
+        [FieldOffset(32)] public char* sErrorText;
     }
 
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CScheduledPermissionData
     {
-        [FieldOffset(0)] public int nRecipientId;
-        [FieldOffset(4)] public int nResourceId;
-        [FieldOffset(8)] public double fTimeFrom;
-        [FieldOffset(16)] public double fTimeTo;
-        [FieldOffset(24)] public int dwFlags2;
-        [FieldOffset(28)] public int dwFlags;
-        [FieldOffset(32)] public int dwObjectVersion;
-        [FieldOffset(36)] public int dwID;
+        [FieldOffset(4)] public int dwID;
+        [FieldOffset(8)] public int dwObjectVersion;
+        [FieldOffset(12)] public int nRecipientId;
+        [FieldOffset(16)] public int nResourceId;
+        [FieldOffset(24)] public double fTimeFrom;
+        [FieldOffset(32)] public double fTimeTo;
+        [FieldOffset(40)] public int dwFlags2;
+        [FieldOffset(44)] public int dwFlags;
     }
 
     /// <summary>A visual layout (24 bytes) followed by the switch delay at 24 (CopySequenceLayoutArray).</summary>
@@ -568,12 +569,12 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CServerDirectoryKeyData
     {
-        [FieldOffset(0)] public int Id;
         [FieldOffset(4)] public int ServerId;
         [FieldOffset(8)] public int DirectoryId;
-        [FieldOffset(12)] public _GUID Key;
-        [FieldOffset(28)] public CentralServer.CPassword Password;
-        [FieldOffset(40)] public double Time;
+        [FieldOffset(12)] public int Id;
+        [FieldOffset(16)] public _GUID Key;
+        [FieldOffset(36)] public CentralServer.CPassword Password;
+        [FieldOffset(48)] public double Time;
     }
 
     /// <summary>
@@ -700,9 +701,9 @@ namespace CentralServer
     public unsafe partial struct CStreamNotificationData
     {
         [FieldOffset(0)] public int nError;
-        [FieldOffset(4)] public char* szInfo;
+        [FieldOffset(4)] public int nSubstreamId;
         [FieldOffset(8)] public double dTime;
-        [FieldOffset(16)] public int nSubstreamId;
+        [FieldOffset(16)] public char* szInfo;
     }
 
     [StructLayout(LayoutKind.Explicit)]
@@ -734,15 +735,16 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CTagsMatchedParameters
     {
+        [StructLayout(LayoutKind.Explicit, Size = 8)]
         public unsafe struct CTagArray
         {
-            public void* pData;
-            public uint size;
+            [FieldOffset(0)] public void* pData;
+            [FieldOffset(4)] public uint size;
         }
 
         [FieldOffset(0)] public int Mode;
-        [FieldOffset(4)] public int Flags;
-        [FieldOffset(8)] public CTagsMatchedParameters.CTagArray TagArray;
+        [FieldOffset(4)] public CTagsMatchedParameters.CTagArray TagArray;
+        [FieldOffset(12)] public int Flags;
     }
 
     [StructLayout(LayoutKind.Explicit)]

@@ -164,13 +164,11 @@ namespace ClientSessions
         [FieldOffset(12)] public char* m_szQuickAccessId;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 12)]
     public unsafe partial struct CRelationData
     {
-        [FieldOffset(0)] public int ID;
-        [FieldOffset(4)] public int ParentId;
-        [FieldOffset(8)] public int ChildId;
-        [FieldOffset(12)] public int Version;
+        [FieldOffset(0)] public int ParentId;
+        [FieldOffset(4)] public int ChildId;
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 12)]
@@ -198,8 +196,8 @@ namespace ClientSessions
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CSecurityItemData
     {
-        [FieldOffset(0)] public int accessControlId;
-        [FieldOffset(4)] public uint actionsInitialized;
+        [FieldOffset(28)] public int accessControlId;
+        [FieldOffset(32)] public uint actionsInitialized;
     }
 
     [StructLayout(LayoutKind.Explicit, Size = 32)]

@@ -10,12 +10,12 @@ namespace LicenseHelpers
     {
         [FieldOffset(0)] public int ChannelCount;
         [FieldOffset(4)] public int VAChannelCount;
-        [FieldOffset(8)] public int FeatureFlags;
+        [FieldOffset(28)] public int FeatureFlags;
         [FieldOffset(12)] public int FeatureFlags2;
         [FieldOffset(16)] public int Type;
-        [FieldOffset(24)] public double ExpirationDate;
-        [FieldOffset(32)] public double EndOfSupportDate;
-        [FieldOffset(40)] public _GUID PurchaseId;
+        [FieldOffset(36)] public int ExpirationDate;
+        [FieldOffset(40)] public int EndOfSupportDate;
+        [FieldOffset(44)] public _GUID PurchaseId;
 
         [StructLayout(LayoutKind.Explicit)]
         public unsafe partial struct LicenseGroup

@@ -245,10 +245,10 @@ public unsafe partial struct CRectF
     [FieldOffset(8)] public double top;
     [FieldOffset(16)] public double right;
     [FieldOffset(24)] public double bottom;
-    [FieldOffset(32)] public double Left;
-    [FieldOffset(40)] public double Top;
-    [FieldOffset(48)] public double Width;
-    [FieldOffset(56)] public double Height;
+    [FieldOffset(0)] public double Left;
+    [FieldOffset(8)] public double Top;
+    [FieldOffset(16)] public double Width;
+    [FieldOffset(24)] public double Height;
 }
 
 [StructLayout(LayoutKind.Explicit)]
@@ -269,15 +269,15 @@ public unsafe partial struct CServer
     }
 
     [FieldOffset(0)] public char* ip;
-    [FieldOffset(4)] public int nPasswordSize;
-    [FieldOffset(8)] public CentralServer.CPassword password;
+    [FieldOffset(40)] public int nPasswordSize;
+    [FieldOffset(36)] public CentralServer.CPassword password;
     [FieldOffset(16)] public tServerSyncMode eSyncMode;
     [FieldOffset(20)] public int nFailoverClusterId;
     [FieldOffset(24)] public int nFailoverServerId;
     [FieldOffset(28)] public int nFailoverTimeout;
     [FieldOffset(32)] public int nFailoverRecoveryTimeout;
-    [FieldOffset(36)] public int bFailoverAutoRecovery;
-    [FieldOffset(40)] public int nFailoverSafeLoadTimeout;
+    [FieldOffset(4)] public int bFailoverAutoRecovery;
+    [FieldOffset(8)] public int nFailoverSafeLoadTimeout;
     [FieldOffset(44)] public int bIsWatchdogEnabled;
     [FieldOffset(48)] public int nWatchdogGraceInterval;
     [FieldOffset(52)] public int nWatchdogRebootInterval;

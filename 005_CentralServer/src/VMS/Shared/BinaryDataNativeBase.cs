@@ -36,7 +36,7 @@ namespace VMS.Shared
 
         protected unsafe BinaryDataNativeBase()
         {
-            m_pData = (CentralServer.CBinaryData*)NativeRecord.Allocate(sizeof(CentralServer.CBinaryData), 20, 12);
+            m_pData = (CentralServer.CBinaryData*)NativeRecord.Allocate(sizeof(CentralServer.CBinaryData), 40, 12);
         }
 
         private unsafe void ReleaseData()
@@ -45,7 +45,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CBinaryData), 20, 12);
+                NativeRecord.Free(p, sizeof(CentralServer.CBinaryData), 40, 12);
             }
         }
     }

@@ -37,7 +37,7 @@ namespace VMS.Shared
 
         protected unsafe ConditionDataWrapper()
         {
-            m_pData = (CEventConditionData*)NativeRecord.Allocate(sizeof(CEventConditionData), 32, 16);
+            m_pData = (CEventConditionData*)NativeRecord.Allocate(sizeof(CEventConditionData), 40, 16);
         }
 
         private unsafe void FreeData()
@@ -46,7 +46,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CEventConditionData), 32, 16);
+                NativeRecord.Free(p, sizeof(CEventConditionData), 40, 16);
             }
         }
     }

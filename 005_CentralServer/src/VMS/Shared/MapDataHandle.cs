@@ -47,7 +47,7 @@ namespace VMS.Shared
 
         protected unsafe MapDataHandle()
         {
-            m_pData = (CMapData*)NativeRecord.Allocate(sizeof(CMapData), 4, 16);
+            m_pData = (CMapData*)NativeRecord.Allocate(sizeof(CMapData), 32, 16, 28);
         }
 
         private unsafe void DisposeContext()
@@ -56,7 +56,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CMapData), 4, 16);
+                NativeRecord.Free(p, sizeof(CMapData), 32, 16, 28);
             }
         }
     }

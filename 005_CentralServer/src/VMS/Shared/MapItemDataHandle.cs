@@ -47,7 +47,7 @@ namespace VMS.Shared
 
         protected unsafe MapItemDataHandle()
         {
-            m_pData = (CMapItemData*)NativeRecord.Allocate(sizeof(CMapItemData), 4);
+            m_pData = (CMapItemData*)NativeRecord.Allocate(sizeof(CMapItemData), 36, 28);
         }
 
         private unsafe void DisposeContext()
@@ -56,7 +56,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CMapItemData), 4);
+                NativeRecord.Free(p, sizeof(CMapItemData), 36, 28);
             }
         }
     }

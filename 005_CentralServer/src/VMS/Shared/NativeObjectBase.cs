@@ -48,7 +48,7 @@ namespace VMS.Shared
 
         protected unsafe NativeObjectBase()
         {
-            m_pData = (CGsmModemData*)NativeRecord.Allocate(sizeof(CGsmModemData), 72, 16);
+            m_pData = (CGsmModemData*)NativeRecord.Allocate(sizeof(CGsmModemData), 72, 16, 36);
         }
 
         private unsafe void tam()
@@ -57,7 +57,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CGsmModemData), 72, 16);
+                NativeRecord.Free(p, sizeof(CGsmModemData), 72, 16, 36);
             }
         }
     }

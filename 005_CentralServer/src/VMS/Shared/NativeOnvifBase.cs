@@ -48,7 +48,7 @@ namespace VMS.Shared
 
         protected unsafe NativeOnvifBase()
         {
-            m_pData = (COnvifServerData*)NativeRecord.Allocate(sizeof(COnvifServerData), 56, 16);
+            m_pData = (COnvifServerData*)NativeRecord.Allocate(sizeof(COnvifServerData), 56, 16, 40, 44);
         }
 
         private unsafe void tbc()
@@ -57,7 +57,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(COnvifServerData), 56, 16);
+                NativeRecord.Free(p, sizeof(COnvifServerData), 56, 16, 40, 44);
             }
         }
     }

@@ -38,7 +38,7 @@ namespace VMS.Shared
 
         protected unsafe NativeServiceObjectBase()
         {
-            m_pData = (CentralServer.CExternalServiceData*)NativeRecord.Allocate(sizeof(CentralServer.CExternalServiceData), 108, 16);
+            m_pData = (CentralServer.CExternalServiceData*)NativeRecord.Allocate(sizeof(CentralServer.CExternalServiceData), 108, 16, 32, 60, 92);
         }
 
         private unsafe void ReleaseData()
@@ -47,7 +47,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CExternalServiceData), 108, 16);
+                NativeRecord.Free(p, sizeof(CentralServer.CExternalServiceData), 108, 16, 32, 60, 92);
             }
         }
     }

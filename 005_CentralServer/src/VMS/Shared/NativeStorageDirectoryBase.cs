@@ -29,7 +29,7 @@ namespace VMS.Shared
 
 		protected unsafe NativeStorageDirectoryBase()
 		{
-			m_pData = (CentralServer.CServerStorageDirectoryData*)NativeRecord.Allocate(sizeof(CentralServer.CServerStorageDirectoryData), 12);
+			m_pData = (CentralServer.CServerStorageDirectoryData*)NativeRecord.Allocate(sizeof(CentralServer.CServerStorageDirectoryData), 80, 20, 28, 32, 60);
 		}
 
 		private unsafe void ReleaseData()
@@ -38,7 +38,7 @@ namespace VMS.Shared
 			if (p != null)
 			{
 				m_pData = null;
-				NativeRecord.Free(p, sizeof(CentralServer.CServerStorageDirectoryData), 12);
+				NativeRecord.Free(p, sizeof(CentralServer.CServerStorageDirectoryData), 80, 20, 28, 32, 60);
 			}
 		}
 	}

@@ -9,6 +9,12 @@ namespace VMS.Shared
     {
         private unsafe CNetworkAdapterInformation* m_pValue;
 
+        /// <summary>Takes ownership of the record (at least 24 bytes: the address at 16, the mask at 20).</summary>
+        public unsafe NetworkAdapterInformationHandle(CNetworkAdapterInformation* pValue)
+        {
+            m_pValue = pValue;
+        }
+
         public static unsafe implicit operator CNetworkAdapterInformation*(NetworkAdapterInformationHandle handle)
         {
             return handle.m_pValue;
@@ -21,7 +27,7 @@ namespace VMS.Shared
             {
                 m_pValue = null;
                 // The adapter title is the string at 4, as NetworkAdapterInformation reads it.
-                NativeRecord.Free(p, sizeof(CNetworkAdapterInformation), 8, 4);
+                NativeRecord.Free(p, sizeof(CNetworkAdapterInformation), 24, 4);
             }
         }
     }

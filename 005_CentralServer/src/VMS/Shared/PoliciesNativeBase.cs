@@ -47,7 +47,7 @@ namespace VMS.Shared
 
         protected unsafe PoliciesNativeBase()
         {
-            m_pData = (CentralServer.CPoliciesData*)NativeRecord.Allocate(sizeof(CentralServer.CPoliciesData), 268, 168);
+            m_pData = (CentralServer.CPoliciesData*)NativeRecord.Allocate(sizeof(CentralServer.CPoliciesData), 280, 156, 160, 164, 168, 192, 196, 204, 208, 236, 240, 244, 248);
         }
 
         private unsafe void ReleaseData()
@@ -56,7 +56,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CPoliciesData), 268, 168);
+                NativeRecord.Free(p, sizeof(CentralServer.CPoliciesData), 280, 156, 160, 164, 168, 192, 196, 204, 208, 236, 240, 244, 248);
             }
         }
     }

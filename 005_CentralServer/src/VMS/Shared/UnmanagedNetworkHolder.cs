@@ -43,7 +43,7 @@ namespace VMS.Shared
 
         protected unsafe UnmanagedNetworkHolder()
         {
-            m_pData = (CNetworkData*)NativeRecord.Allocate(sizeof(CNetworkData), 32, 16);
+            m_pData = (CNetworkData*)NativeRecord.Allocate(sizeof(CNetworkData), 40, 16, 28, 32);
         }
 
         private unsafe void Destroy()
@@ -52,7 +52,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CNetworkData), 32, 16);
+                NativeRecord.Free(p, sizeof(CNetworkData), 40, 16, 28, 32);
             }
         }
     }
