@@ -83,7 +83,7 @@ namespace CentralServer
             [FieldOffset(12)] public CItems Streams;
         }
 
-        [StructLayout(LayoutKind.Explicit)]
+        [StructLayout(LayoutKind.Explicit, Size = 64)]
         public unsafe partial struct CStream
         {
             [FieldOffset(0)] public int ErrorCode;
@@ -479,7 +479,7 @@ namespace CentralServer
         [FieldOffset(112)] public uint nDiskClusterSizeBytes;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 40)]
     public unsafe partial struct CRecordingStreamStatusData
     {
         [FieldOffset(0)] public int RecordingError;
@@ -566,7 +566,7 @@ namespace CentralServer
         [FieldOffset(24)] public int delay;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 64)]
     public unsafe partial struct CServerDirectoryKeyData
     {
         [FieldOffset(4)] public int ServerId;
@@ -697,7 +697,7 @@ namespace CentralServer
         [FieldOffset(8)] public char* sErrorText;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
     public unsafe partial struct CStreamNotificationData
     {
         [FieldOffset(0)] public int nError;
@@ -735,7 +735,7 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CTagsMatchedParameters
     {
-        [StructLayout(LayoutKind.Explicit, Size = 8)]
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
         public unsafe struct CTagArray
         {
             [FieldOffset(0)] public void* pData;
@@ -744,7 +744,7 @@ namespace CentralServer
 
         [FieldOffset(0)] public int Mode;
         [FieldOffset(4)] public CTagsMatchedParameters.CTagArray TagArray;
-        [FieldOffset(12)] public int Flags;
+        [FieldOffset(20)] public int Flags;
     }
 
     [StructLayout(LayoutKind.Explicit)]
