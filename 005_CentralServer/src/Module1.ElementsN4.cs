@@ -1,0 +1,246 @@
+using System;
+using NativeLists;
+
+/// <summary>
+/// Element constructors and destructors of the arrays, lists and trees in Modules 1.11 to 1.24,
+/// 1_0, the generated VCA interop part and the web-cam part, and the string filter of the VCA
+/// queries. An element holds what the tree's code stores in it: its texts (ATL strings) start
+/// empty and are released, other members start at zero. Elements nothing in the tree fills own
+/// nothing.
+/// </summary>
+internal partial class Module1
+{
+    // Elements nothing in the tree stores into: external service events, report request items,
+    // two-factor notification methods, archive streams, detected models and devices, the
+    // replication server of a channel.
+
+    internal static unsafe void ConstructExternalServiceEvents(CentralServer.CExternalServiceEventData* pElements, uint nElements)
+    {
+        ZeroElementsN2(pElements, nElements, 56u);
+    }
+
+    internal static unsafe void DestructExternalServiceEvent(CentralServer.CExternalServiceEventData* eventData)
+    {
+    }
+
+    internal static unsafe void nem(CentralServer.CExternalServiceEventData* eventData)
+    {
+        DestructExternalServiceEvent(eventData);
+    }
+
+    internal static unsafe void ConstructReportRequestItems(ExternalServiceData.CReportRequest.CItem* pElements, uint nElements)
+    {
+        ZeroElementsN2(pElements, nElements, 24u);
+    }
+
+    internal static unsafe void DestructReportRequestItem(ExternalServiceData.CReportRequest.CItem* item)
+    {
+    }
+
+    internal static unsafe void* DestroyNotificationMethod(CentralServer.TwoFactorAuth.CNotificationMethod* method, uint flags)
+    {
+        if ((flags & 1u) != 0u)
+        {
+            delete(method, 8u);
+        }
+        return method;
+    }
+
+    internal static unsafe void* nts(CentralServer.TwoFactorAuth.CNotificationMethod* method, uint flags)
+    {
+        return DestroyNotificationMethod(method, flags);
+    }
+
+    internal static unsafe void nvm(CentralServer.TwoFactorAuth.CNotificationMethod* pElements, uint nElements)
+    {
+        ZeroElementsN2(pElements, nElements, 8u);
+    }
+
+    internal static unsafe void InitArchiveStreams(ClientSessions.CArchiveStreamData* pElements, uint nElements)
+    {
+        ZeroElementsN2(pElements, nElements, 16u);
+    }
+
+    internal static unsafe void InitDetectedModels(AutoDiscovery.CDetectedModel* pElements, uint nElements)
+    {
+        ZeroElementsN2(pElements, nElements, 72u);
+    }
+
+    internal static unsafe void DestroyDetectedDevice(AutoDiscovery.CDetectedDevice* device)
+    {
+    }
+
+    internal static unsafe void ReleaseServer(CentralServer.CChannelReplicationData.CServer* server)
+    {
+    }
+
+    /// <summary>Search credentials (8 bytes): user name and password texts (see DestroyCredentials).</summary>
+    internal static unsafe void InitCredentials(AutoDiscovery.CCredentials* pElements, uint nElements)
+    {
+        ConstructRecordRange(pElements, nElements, 8u, 0, 4);
+    }
+
+    /// <summary>A network adapter's title text at 4, as NetworkAdapterInformation reads it.</summary>
+    internal static unsafe void DestroyNetworkAdapterInformation(CNetworkAdapterInformation* adapter)
+    {
+        ReleaseStringAt(adapter, 4);
+    }
+
+    /// <summary>The VCA provider sink's callback part holds nothing of its own to release.</summary>
+    internal static unsafe void ReleaseSinkCallback(CVcaProviderSink_Callback* callback)
+    {
+    }
+
+    /// <summary>Releases the COM object a reference slot holds (none when 0).</summary>
+    internal static unsafe void lpx(int p)
+    {
+        if (p != 0)
+        {
+            ComRelease((void*)p);
+        }
+    }
+
+    /// <summary>
+    /// Node of the replication server map: int key, the 36-byte server record at 4 (its bytes
+    /// copied), colour at 40, links from 44 (56 bytes).
+    /// </summary>
+    internal static unsafe BufferBase.CNode* NewAtwNode(BufferBase* map, int key, CentralServer.CChannelReplicationData.CServer* value)
+    {
+        byte* node = NewTreeNodeN2(map, 56u, 44);
+        *(int*)node = key;
+        memmove(node + 4, value, 36u);
+        return (BufferBase.CNode*)node;
+    }
+
+    /// <summary>
+    /// Node of the pointer map: int key, at 4 an array of plain values (freed as one block by
+    /// DestroyNode), colour at 20, links from 24 (36 bytes). Nothing in the tree adds values to
+    /// these arrays, so the new node's array starts empty with the source's grow step.
+    /// </summary>
+    internal static unsafe HashedPointerMap.CNode* NewAvwNode(HashedPointerMap* map, int key, ItemStringHolder* value)
+    {
+        byte* node = NewTreeNodeN2(map, 36u, 24);
+        *(int*)node = key;
+        *(int*)(node + 16) = *(int*)((byte*)value + 12);
+        return (HashedPointerMap.CNode*)node;
+    }
+
+    /// <summary>
+    /// Node of the view port map: uint key, the 20-byte view port at 4 (values only, as ReleasePair
+    /// shows), colour at 24, links from 28 (40 bytes).
+    /// </summary>
+    internal static unsafe ViewPortMap.CNode* rwl(ViewPortMap* self, uint key, VideoClient.CViewPort* value)
+    {
+        byte* node = NewTreeNodeN2(self, 40u, 28);
+        *(uint*)node = key;
+        memmove(node + 4, value, 20u);
+        return (ViewPortMap.CNode*)node;
+    }
+
+    /// <summary>
+    /// Appends a copy of each backup file of the source list (48-byte files: path and name texts
+    /// at 0 and 4, values after them).
+    /// </summary>
+    internal static unsafe void koz(ArrayHeader* header, ArrayHeader* source)
+    {
+        uint sourceCount = ArrayCountN2(source);
+        for (uint i = 0u; i < sourceCount; i++)
+        {
+            uint index = ArrayCountN2(header);
+            if (!SetBackupFileCount(header, CheckedAdd(index, 1u), -1))
+            {
+                ThrowHResult(E_OUTOFMEMORY_HR);
+            }
+            byte* target = ArrayDataN2(header) + index * BackupFileSize;
+            byte* file = ArrayDataN2(source) + i * BackupFileSize;
+            AssignStringRef((StringRef*)target, (StringRef*)file);
+            AssignStringRef((StringRef*)(target + 4), (StringRef*)(file + 4));
+            memmove(target + 8, file + 8, BackupFileSize - 8u);
+        }
+    }
+
+    /// <summary>
+    /// Appends a copy of each view port of the source array (72 bytes: the values below 44, and
+    /// the parameter tree at 44, which nothing in the tree fills, so the new one stays empty).
+    /// </summary>
+    internal static unsafe void AppendLayoutViewPorts(LayoutViewPortArray* target, LayoutViewPortArray* source)
+    {
+        uint sourceCount = ArrayCountN2(source);
+        for (uint i = 0u; i < sourceCount; i++)
+        {
+            uint index = AppendLayoutViewPort(target);
+            memmove(ArrayDataN2(target) + index * LayoutViewPortSize, ArrayDataN2(source) + i * LayoutViewPortSize, 44u);
+        }
+    }
+
+    /// <summary>The exit handler RegisterExitHandler adds: nothing the tree keeps needs native teardown at exit.</summary>
+    internal static void ryc()
+    {
+    }
+
+    // The string filter of a VCA query (32 bytes): the filter text at 0, the exact-match flag at
+    // 4, and at 8 the parsed query, a list of alternatives, each a list of terms (texts).
+
+    /// <summary>
+    /// Parses the filter text into the query: the text's words (split at white space) are the
+    /// terms of one alternative; an empty text leaves the query empty.
+    /// </summary>
+    internal static unsafe void ParseStringQuery(CentralServer.Queries.CGenericStringQuery* query, ElementHandle* text)
+    {
+        BatNodeList* list = (BatNodeList*)query;
+        lsi(list);
+        string[] terms = new string((char*)*(int*)text).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (terms.Length == 0)
+        {
+            return;
+        }
+        AllocBatNodeBlock(list);
+        byte* node = *(byte**)((byte*)list + 16);
+        if (node != null)
+        {
+            InitBatNode((BatNodeList.CNode*)node);
+            foreach (string term in terms)
+            {
+                int termText;
+                InitStringAt(&termText, 0);
+                fixed (char* p = term)
+                {
+                    SetString((StringRef*)&termText, p, term.Length);
+                }
+                AddTailValue((ComPortBlockAmh*)(node + 8), termText);
+            }
+        }
+        LinkTailNodeN1(list, node);
+    }
+
+    /// <summary>
+    /// An empty filter matches every text. An exact filter matches the same text; otherwise the
+    /// text matches when every term of one alternative occurs in it (ignoring case).
+    /// </summary>
+    internal static unsafe bool MatchesStringFilter(CStringFilter* filter, ElementHandle* text)
+    {
+        string filterText = new string((char*)*(int*)filter);
+        if (filterText.Length == 0)
+        {
+            return true;
+        }
+        string value = new string((char*)*(int*)text);
+        if (*(byte*)((byte*)filter + 4) != 0)
+        {
+            return string.Equals(filterText, value, StringComparison.Ordinal);
+        }
+        for (byte* alternative = *(byte**)((byte*)filter + 8); alternative != null; alternative = *(byte**)alternative)
+        {
+            bool all = true;
+            for (byte* term = *(byte**)(alternative + 8); term != null && all; term = *(byte**)term)
+            {
+                all = value.IndexOf(new string((char*)*(int*)(term + 8)), StringComparison.OrdinalIgnoreCase) >= 0;
+            }
+            if (all)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+}
