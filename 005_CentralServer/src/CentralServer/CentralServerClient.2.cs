@@ -82,6 +82,7 @@ namespace CentralServer
             var successed = false;
             try
             {
+                this.m_pData = (LicenseHelpers.CSimpleLicenseData*)Module1.@new(112u);
                 Module.CopySimpleLicenseData(this.m_pData, Data);
                 successed = true;
             }

@@ -16,6 +16,24 @@ namespace LicenseHelpers
         [FieldOffset(24)] public double ExpirationDate;
         [FieldOffset(32)] public double EndOfSupportDate;
         [FieldOffset(40)] public _GUID PurchaseId;
+        [FieldOffset(80)] public CArray ModelLicenses;
+        [FieldOffset(96)] public CArray ModelGroupLicenses;
+
+        /// <summary>An array of the record (data, count, capacity, grow step).</summary>
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
+        public unsafe struct CArray
+        {
+            [FieldOffset(0)] public void* First;
+            [FieldOffset(4)] public int Size;
+        }
+
+        /// <summary>A model licence and its count.</summary>
+        [StructLayout(LayoutKind.Explicit, Size = 8)]
+        public unsafe struct ModelLicense
+        {
+            [FieldOffset(0)] public int License;
+            [FieldOffset(4)] public int Count;
+        }
 
         [StructLayout(LayoutKind.Explicit)]
         public unsafe partial struct LicenseGroup

@@ -3,6 +3,31 @@ using NativeLists;
 
 internal static class NativeMethods
 {
+    /// <summary>A licence record owns the blocks of its model licence and model group lists.</summary>
+    internal static unsafe void DestroySimpleLicenseData(LicenseHelpers.CSimpleLicenseData* data)
+    {
+        Module1.free(data->ModelGroupLicenses.First);
+        Module1.free(data->ModelLicenses.First);
+    }
+
+    /// <summary>A found server owns its id and host texts (at 0 and 4); bit 0 of flags frees it.</summary>
+    internal static unsafe void* DeleteFoundServerData(CentralServer.CFoundServerData* data, uint flags)
+    {
+        for (int offset = 4; offset >= 0; offset -= 4)
+        {
+            int text = *(int*)((byte*)data + offset);
+            if (text != 0)
+            {
+                Module1.ReleaseStringData(text - 16);
+            }
+        }
+        if ((flags & 1u) != 0u)
+        {
+            Module1.delete(data);
+        }
+        return data;
+    }
+
     internal static void AtlThrow(int hr)
     {
         Module1.AtlThrow(hr);
