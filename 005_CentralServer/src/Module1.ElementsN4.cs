@@ -243,4 +243,30 @@ internal partial class Module1
         }
         return false;
     }
+
+    /// <summary>Empties a list of string lists (a string query), as lsi does.</summary>
+    internal static unsafe void RemoveAllNodes(BatNodeList* list)
+    {
+        lsi(list);
+    }
+
+    /// <summary>
+    /// A notification of the investigation player: handed to the managed handler held, as in the
+    /// other handler wrappers, in the GC handle at 12 (none attached drops it). The last argument is
+    /// the position record of the notification, which these notifications do not carry.
+    /// </summary>
+    internal static unsafe void mvz(Srv.CInvestigationPlayerHandlerWrapper* b, uint cookie, int error, uint flags, int position)
+    {
+        Quanelin.IManagedInvestigationPlayerHandler handler = GetInvestigationHandler((biz*)((byte*)b + 12));
+        if (handler != null)
+        {
+            handler.OnNotification(cookie, error, (Quanelin.InvestigationPlayerFlags)flags);
+        }
+    }
+
+    /// <summary>The int at offset bytes into the block at address.</summary>
+    internal static unsafe int shk(int address, int offset)
+    {
+        return *(int*)(address + offset);
+    }
 }
