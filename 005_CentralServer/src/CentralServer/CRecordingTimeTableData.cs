@@ -1,11 +1,11 @@
 // The time table's map of OLE day numbers to day types (a user calendar's dayAssociation), as
-// the native class's helpers reach it. Filling the day filter from a VARIANT (SetRecData) is not
-// here: its variant form is the server's and is not in the tree.
+// the native class's helpers reach it. The reading of a user calendar's VARIANT form from its day
+// filter on (SetRecData) is in Module1.VariantHolders.cs.
 using NativeLists;
 
 namespace CentralServer
 {
-    internal static unsafe class CRecordingTimeTableData
+    internal static unsafe partial class CRecordingTimeTableData
     {
         internal static void clear_day_association(AuditPolicyBlock* map)
         {

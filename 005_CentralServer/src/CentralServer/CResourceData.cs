@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace CentralServer
 {
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    public unsafe struct CResourceData
+    public unsafe partial struct CResourceData
     {
         public struct CObjectId
         {
@@ -52,6 +52,9 @@ namespace CentralServer
         [FieldOffset(16)] public char* pString;
 
         [FieldOffset(20)] public RESOURCE_TYPE _ResourceType;
+
+        /// <summary>The resource part from offset 4 on, as a group record's VARIANT form fills it.</summary>
+        [FieldOffset(4)] public global::ClientUnitGroupFields groupFields;
 
         /// <summary>
         /// Copies the resource part as CopyResourceData does: +4 to +20, the title shared; the

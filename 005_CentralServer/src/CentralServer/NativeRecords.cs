@@ -410,6 +410,7 @@ namespace CentralServer
         [FieldOffset(12)] public int FolderId;
         [FieldOffset(16)] public char* Title;
         [FieldOffset(24)] public int ServerId;
+        [FieldOffset(24)] public int Values;
         [FieldOffset(28)] public int Enabled;
         [FieldOffset(36)] public char* Host;
         [FieldOffset(40)] public char* ProgId;
@@ -644,6 +645,7 @@ namespace CentralServer
         [FieldOffset(32)] public char* Title;
         [FieldOffset(36)] public int FolderID;
         [FieldOffset(40)] public int ResourceVersion;
+        [FieldOffset(40)] public ChannelVariantData VariantData;
         [FieldOffset(44)] public int Index;
         [FieldOffset(48)] public char* IndexData;
         [FieldOffset(52)] public int SubstreamRecordingGroupId;

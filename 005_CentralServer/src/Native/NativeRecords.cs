@@ -148,6 +148,7 @@ public unsafe partial struct CIdentifierTitlePairData
 public unsafe partial struct CMapData
 {
     [FieldOffset(4)] public int id;
+    [FieldOffset(4)] public int mapTable;
     [FieldOffset(8)] public int mVersion;
     [FieldOffset(12)] public int folder_id;
     [FieldOffset(16)] public char* name;
@@ -159,6 +160,7 @@ public unsafe partial struct CMapData
 public unsafe partial struct CMapItemData
 {
     [FieldOffset(4)] public int id;
+    [FieldOffset(4)] public int mapItem;
     [FieldOffset(8)] public int resourceId;
     [FieldOffset(12)] public int type;
     [FieldOffset(16)] public int trackable;
@@ -185,6 +187,7 @@ public unsafe partial struct CRecordingGroupData
     [FieldOffset(8)] public int ResourceVersion;
     [FieldOffset(12)] public int FolderID;
     [FieldOffset(16)] public char* Title;
+    [FieldOffset(24)] public ConfigVariantData2 VariantData;
     [FieldOffset(48)] public int RecordingProfileId;
     [FieldOffset(52)] public int ScheduleId;
     [FieldOffset(56)] public int PrerecordingTime;
@@ -199,6 +202,7 @@ public unsafe partial struct CRecordingProfileData
     [FieldOffset(8)] public int ResourceVersion;
     [FieldOffset(12)] public int FolderID;
     [FieldOffset(16)] public char* Title;
+    [FieldOffset(24)] public ProfileVariantData VariantData;
     [FieldOffset(24)] public int VideoRecording;
     [FieldOffset(32)] public double VideoFrameLimit;
     [FieldOffset(40)] public double AlertVideoFrameLimit;
@@ -215,6 +219,7 @@ public unsafe partial struct CRecordingProfileData
 public unsafe partial struct CRecordingScheduleData
 {
     [FieldOffset(4)] public int id;
+    [FieldOffset(4)] public int recordingScheduleTable;
     [FieldOffset(8)] public int mVersion;
     [FieldOffset(12)] public int folder_id;
     [FieldOffset(16)] public char* name;
@@ -226,6 +231,7 @@ public unsafe partial struct CRecordingScheduleData
 public unsafe partial struct CRecordingScheduleItemData
 {
     [FieldOffset(0)] public int id;
+    [FieldOffset(0)] public int recordingScheduleItemTable;
     [FieldOffset(4)] public int resourceId;
     [FieldOffset(8)] public int time;
     [FieldOffset(12)] public int recordingProfileResourceId;

@@ -1,7 +1,7 @@
 // Helpers of the native client library that the wrappers call through the NativeMethods holder.
 using NativeLists;
 
-internal static class NativeMethods
+internal static partial class NativeMethods
 {
     internal static void AtlThrow(int hr)
     {
