@@ -217,7 +217,6 @@ internal partial class Module1
             case VT_R4: return *(float*)data;
             case VT_R8:
             case VT_DATE: return *(double*)data;
-            case VT_BSTR: return double.Parse(VariantText(value, vt), System.Globalization.CultureInfo.InvariantCulture);
             default: return 0.0;
         }
     }
