@@ -20,6 +20,8 @@ internal partial class Module1
         => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
     internal static unsafe void SetClientUnitGroupVariant(ClientUnitGroupFields* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
+    internal static unsafe void kiz(ClientUnitGroupFields* block, CComVariantArray* variant)
+        => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
     internal static unsafe void FillChannelVariantData(ChannelVariantData2* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
     internal static unsafe void FillVariantListC(VariantListHandleC* block, CComVariantArray* variant)
@@ -259,9 +261,9 @@ internal partial class Module1
     internal static unsafe void GetMailServerAsVariant(MailServerVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(global::CMailServerData), 24, variant);
 
-    // CSourceItemData from offset 24.
+    // CIndicatorConfigData from offset 24.
     internal static unsafe void PutSCIndicatorObjectToArray(NativeVariantData* block, CComVariantArray* variant)
-        => ReadRecordVariant(block, typeof(CentralServer.CSourceItemData), 24, variant);
+        => ReadRecordVariant(block, typeof(global::CIndicatorConfigData), 24, variant);
 
     // CSourceItemData from offset 4.
     internal static unsafe void PutSCObjectToArray(NativeChannelData* block, CComVariantArray* variant)
