@@ -804,4 +804,183 @@ namespace CentralServer
         [FieldOffset(4)] public int RowCount;
         [FieldOffset(8)] public NativeLists.LayoutViewPortArray ViewPorts;
     }
+
+    // Records the wrappers read at fixed offsets, which their VARIANT form fills (Module1.Variant.cs).
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CVariableData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int ParentId;
+        [FieldOffset(32)] public int VariableType;
+        [FieldOffset(36)] public char* VariableToken;
+        [FieldOffset(40)] public char* VariableName;
+        [FieldOffset(44)] public char* VariableDataId;
+        [FieldOffset(48)] public int ValueType;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CVcaCounterData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int ParentId;
+        [FieldOffset(32)] public char* VcaCounterToken;
+        [FieldOffset(36)] public char* VcaCounterName;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CBinaryData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceId;
+        [FieldOffset(12)] public char* Name;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CSoftwareCounterData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int ServerId;
+        [FieldOffset(32)] public int ResetValue;
+        [FieldOffset(36)] public int AutoResetValueLimit;
+        [FieldOffset(40)] public int CounterFlags;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CTagData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int ArgbColor;
+        [FieldOffset(32)] public char* Guid;
+        [FieldOffset(36)] public int Flags;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanelItemData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ObjectVersion;
+        [FieldOffset(12)] public int ControlPanelId;
+        [FieldOffset(16)] public int ResourceId;
+        [FieldOffset(20)] public char* ItemId;
+        [FieldOffset(24)] public char* Title;
+        [FieldOffset(28)] public int Type;
+        [FieldOffset(32)] public char* IconData;
+        [FieldOffset(36)] public int Index;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CControlPanelData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int IsEnabled;
+        [FieldOffset(32)] public int ServerId;
+        [FieldOffset(36)] public int PanelType;
+        [FieldOffset(40)] public char* UiData;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CExternalDatabaseData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(12)] public int Type;
+        [FieldOffset(16)] public int IsEnabled;
+        [FieldOffset(20)] public char* Configuration;
+        [FieldOffset(24)] public char* Title;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CQuickAccessItemData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(12)] public int ResourceId;
+        [FieldOffset(16)] public char* QuickAccessId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CResourceIconData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceId;
+        [FieldOffset(16)] public char* IconData;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct COnvifServerChannelData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(12)] public int ParentId;
+        [FieldOffset(16)] public int ChannelId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct COnvifServerData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CGsmModemData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int ServerId;
+        [FieldOffset(32)] public byte IsEnabled;
+        [FieldOffset(56)] public int SmsEncoding;
+        [FieldOffset(60)] public int SmsMode;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CMqttClientData
+    {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int ServerId;
+        [FieldOffset(32)] public byte IsEnabled;
+        [FieldOffset(36)] public char* BrokerHost;
+        [FieldOffset(40)] public int BrokerPort;
+        [FieldOffset(44)] public char* Username;
+        [FieldOffset(48)] public char* Password;
+        [FieldOffset(52)] public char* Cert;
+        [FieldOffset(56)] public int SslProtocolVersion;
+        [FieldOffset(60)] public char* ClientName;
+        [FieldOffset(64)] public int ProtocolVersion;
+        [FieldOffset(68)] public int KeepAliveSeconds;
+        [FieldOffset(92)] public byte CleanSession;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CResourceFolderRelationData
+    {
+        [FieldOffset(8)] public int ObjectVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public int ResourceId;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public unsafe partial struct CUserFolderRelationData
+    {
+        [FieldOffset(8)] public int ObjectVersion;
+    }
 }

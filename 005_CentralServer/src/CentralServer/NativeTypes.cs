@@ -15,7 +15,7 @@ namespace CentralServer
     public struct CAuditLogActionParameter { }
     public struct CAvailableEncryptionResponse { }
     public struct CBackupEventHandlerWrapper { }
-    public struct CBinaryData { }
+    public partial struct CBinaryData { }
     public struct CBolidOrionConfigData { }
     public struct CBookmarkEscalationRuleData { }
     public struct CCamioBox { }
@@ -34,8 +34,8 @@ namespace CentralServer
         public struct CServer { }
     }
     public struct CComPortListData { }
-    public struct CControlPanelData { }
-    public struct CControlPanelItemData { }
+    public partial struct CControlPanelData { }
+    public partial struct CControlPanelItemData { }
     public partial struct CCounterReportConfigData
     {
         public struct CCounter { }
@@ -56,7 +56,7 @@ namespace CentralServer
     public struct CExecuteDeviceCommandRequestData { }
     public struct CExecuteDeviceCommandResponseData { }
     public struct CExportSnapshot { }
-    public struct CExternalDatabaseData { }
+    public partial struct CExternalDatabaseData { }
     public struct CExternalServiceActionParameter { }
     public struct CExternalServiceData { }
     public struct CExternalServiceEventData { }
@@ -92,22 +92,22 @@ namespace CentralServer
     }
     public struct CObjectRequestResultData { }
     public struct CObjectVersionData { }
-    public struct COnvifServerChannelData { }
-    public struct COnvifServerData { }
+    public partial struct COnvifServerChannelData { }
+    public partial struct COnvifServerData { }
     public struct COpcServerClassData { }
     public struct CPTZPresetParameter { }
     public struct CPoint { }
     public struct CPoliciesData { }
     public struct CPopupObjectParameter { }
     public struct CPtzToursData { }
-    public struct CQuickAccessItemData { }
+    public partial struct CQuickAccessItemData { }
     public struct CRecordingDiskCountersData { }
     public struct CRectangle { }
     public struct CRelationTypeDatas { }
     public struct CRequestOperationData { }
     public struct CResourceDatas { }
-    public struct CResourceFolderRelationData { }
-    public struct CResourceIconData { }
+    public partial struct CResourceFolderRelationData { }
+    public partial struct CResourceIconData { }
     public partial struct CResourcesPermissionData
     {
         public struct CItem { }
@@ -123,10 +123,10 @@ namespace CentralServer
     public struct CServerStorageDirectoryData { }
     public struct CSmsData { }
     public struct CSnmpTrapParameters { }
-    public struct CSoftwareCounterData { }
+    public partial struct CSoftwareCounterData { }
     public struct CStartAudioOutput { }
     public struct CStorageDiskData { }
-    public struct CTagData { }
+    public partial struct CTagData { }
     public struct CTaggingTestRequest { }
     public struct CTextRequest { }
     public struct CUpdateRequestData { }
@@ -134,10 +134,10 @@ namespace CentralServer
     public struct CUpdateResultData { }
     public struct CUpdateResultData2 { }
     public struct CUserEffectivePrivileges { }
-    public struct CUserFolderRelationData { }
+    public partial struct CUserFolderRelationData { }
     public struct CVariableConditionParameters { }
-    public struct CVariableData { }
-    public struct CVcaCounterData { }
+    public partial struct CVariableData { }
+    public partial struct CVcaCounterData { }
     public struct CVcaCounterDefinitionData { }
     public struct CVcaCounterValue { }
     public struct CVcaCounterValuesData { }

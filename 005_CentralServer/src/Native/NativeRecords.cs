@@ -459,3 +459,41 @@ public unsafe partial struct CAuditLogData
     [FieldOffset(112)] public double date3;
     [FieldOffset(120)] public int result;
 }
+
+// Records the wrappers read at fixed offsets, which their VARIANT form fills (Module1.Variant.cs).
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CDoorConfigData
+{
+    [FieldOffset(4)] public int ResourceVersion;
+    [FieldOffset(8)] public int Id;
+    [FieldOffset(16)] public char* Title;
+    [FieldOffset(20)] public int FolderId;
+    [FieldOffset(28)] public int AccessControlId;
+    [FieldOffset(32)] public int ChannelId;
+    [FieldOffset(36)] public char* SystemId;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CModbusClientData
+{
+    [FieldOffset(4)] public int ResourceVersion;
+    [FieldOffset(8)] public int Id;
+    [FieldOffset(16)] public char* Title;
+    [FieldOffset(20)] public int FolderId;
+    [FieldOffset(28)] public int ServerId;
+    [FieldOffset(32)] public int IsEnabled;
+    [FieldOffset(36)] public char* Host;
+    [FieldOffset(40)] public int Port;
+    [FieldOffset(44)] public int DeviceId;
+}
+
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CIndicatorConfigData
+{
+    [FieldOffset(4)] public int ResourceVersion;
+    [FieldOffset(8)] public int Id;
+    [FieldOffset(16)] public char* Title;
+    [FieldOffset(20)] public int FolderId;
+    [FieldOffset(28)] public int ServerId;
+    [FieldOffset(48)] public bool SaveState;
+}

@@ -54,7 +54,7 @@ public partial struct CDisplayMonitorInfo
 {
     public struct CItem { }
 }
-public struct CDoorConfigData { }
+public partial struct CDoorConfigData { }
 public struct CDoorData { }
 public struct CDynamicTimeZone { }
 public struct CEventsExportData { }
@@ -65,7 +65,7 @@ public struct CGenericRTMPConfigData { }
 public struct CGetNotificationMethodsResponse { }
 public struct CHandle { }
 public struct CHeatmapProviderResponseHandler { }
-public struct CIndicatorConfigData { }
+public partial struct CIndicatorConfigData { }
 public struct CIndicatorData { }
 public struct CIndicatorStatesData { }
 public struct CInputDevice { }
@@ -76,7 +76,7 @@ public struct CMacAddress { }
 public struct CMailData { }
 public struct CManageArchiveHandlerWrapper { }
 public struct CManageArchiveResponse { }
-public struct CModbusClientData { }
+public partial struct CModbusClientData { }
 public struct CMotionDetectorData { }
 public struct CMutex { }
 public struct CNativeConnectionEventHandler { }
