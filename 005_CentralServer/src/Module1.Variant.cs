@@ -321,7 +321,7 @@ internal partial class Module1
         else if (type.IsPrimitive && type != typeof(IntPtr) && type != typeof(UIntPtr))
         {
             field.Kind = VariantFieldKind.Integer;
-            field.Size = Marshal.SizeOf(type);
+            field.Size = type == typeof(char) ? 2 : Marshal.SizeOf(type);
         }
         else if (type == typeof(char*) || type == typeof(StringRef))
         {
