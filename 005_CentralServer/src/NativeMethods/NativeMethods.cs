@@ -1,7 +1,7 @@
 // Helpers of the native client library that the wrappers call through the NativeMethods holder.
 using NativeLists;
 
-internal static class NativeMethods
+internal static partial class NativeMethods
 {
     /// <summary>A licence record owns the blocks of its model licence and model group lists.</summary>
     internal static unsafe void DestroySimpleLicenseData(LicenseHelpers.CSimpleLicenseData* data)
