@@ -269,4 +269,27 @@ internal partial class Module1
     {
         return *(int*)(address + offset);
     }
+
+    /// <summary>
+    /// The text a VARIANT's entry holds (a BSTR; its other holders, the interface slots and the
+    /// SAFEARRAY handle, have their own releases).
+    /// </summary>
+    internal static unsafe void ReleaseVariantHandle(int bstr)
+    {
+        SysFreeString((char*)bstr);
+    }
+
+    // The 24-byte list at 24 of a recording group (RecordingEntryList): the group's VARIANT reader
+    // passes over it and nothing else in the tree adds entries, so it holds none; its release frees
+    // its node blocks and an append has no entries to copy.
+
+    internal static unsafe void ReleaseRecordingEntryBlock(RecordingEntryBlock* list)
+    {
+        ResetListN1(list);
+        *(int*)((byte*)list + 8) = 0;
+    }
+
+    internal static unsafe void AppendRecordingEntries(RecordingEntryArray* target, RecordingEntryArray* source)
+    {
+    }
 }
