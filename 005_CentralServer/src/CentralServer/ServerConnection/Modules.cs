@@ -19,7 +19,7 @@ namespace CentralServer.ServerConnection
         private AuditJournal _auditJournal;
         private CentralServerClient _centralServerClient;
 
-        internal readonly CentralServerStatisticsHandle m_pStatistics;
+        internal readonly CentralServerStatisticsHandle m_pStatistics = new CentralServerStatisticsHandle();
 
 		private bool _disposed;
 

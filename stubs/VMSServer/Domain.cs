@@ -1,0 +1,149 @@
+// Stand-in for the product's server: the domain object and the request sessions the client holds
+// as native interface pointers (COM-style; the client releases them with Marshal.Release). The
+// configuration lists come from the settings file; it holds no recordings, so archive, video,
+// export, heatmap, counter, audit and search requests get an empty result through the same reply
+// path; and it always answers that nothing is licensed.
+using System;
+using System.Runtime.InteropServices;
+
+namespace VMSServer
+{
+	/// <summary>The requests the server answers with an empty result.</summary>
+	public enum RequestKind
+	{
+		Archive,
+		Video,
+		Export,
+		Heatmap,
+		Counter,
+		Audit,
+		Search,
+		DataProvider
+	}
+
+	[ComVisible(true)]
+	[Guid("5d3c8f4e-2a71-4b0e-9c36-81f0d2a6b7e1")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	public interface IDomain
+	{
+		/// <summary>OK, or the refusal's code.</summary>
+		int Connect(string host, string user, string password, string authToken);
+
+		void Disconnect();
+
+		/// <summary>A ConnectionState value.</summary>
+		int GetState();
+
+		Guid GetCentralServerId();
+
+		/// <summary>The list as a VARIANT at reply; E_WAIT_CONNECTION before the connection is up.</summary>
+		int GetResources(ResourceList list, IntPtr reply);
+
+		/// <summary>An empty result as a VARIANT at reply.</summary>
+		int Request(RequestKind kind, IntPtr reply);
+
+		/// <summary>No licence (an empty list at reply) and E_INVALID_LICENSE, whatever is asked.</summary>
+		int GetLicenses(IntPtr reply);
+
+		IRequestSession CreateRequestSession(RequestKind kind);
+	}
+
+	[ComVisible(true)]
+	[Guid("9a0e6b21-7c4d-4f58-8e13-c2b5d90f4a36")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	public interface IRequestSession
+	{
+		/// <summary>Sends the request; the (empty) result is a VARIANT at reply.</summary>
+		int Send(IntPtr reply);
+
+		void Cancel();
+	}
+
+	[ComVisible(true)]
+	[ClassInterface(ClassInterfaceType.None)]
+	public sealed class Domain : IDomain
+	{
+		private readonly Connection _connection;
+
+		public Domain(IConnectionHandler handler)
+		{
+			_connection = new Connection(handler);
+		}
+
+		public int Connect(string host, string user, string password, string authToken)
+		{
+			_connection.Host = host;
+			_connection.User = user;
+			_connection.Password = password;
+			_connection.AuthToken = authToken;
+			return _connection.Connect();
+		}
+
+		public void Disconnect()
+		{
+			_connection.Disconnect();
+		}
+
+		public int GetState()
+		{
+			return (int)_connection.State;
+		}
+
+		public Guid GetCentralServerId()
+		{
+			return _connection.Server?.CentralServerId ?? Guid.Empty;
+		}
+
+		public int GetResources(ResourceList list, IntPtr reply)
+		{
+			Server server = _connection.Server;
+			if (server == null)
+				return ResultCodes.WaitConnection;
+			Server.Reply(server.GetResources(list), reply);
+			return ResultCodes.OK;
+		}
+
+		public int Request(RequestKind kind, IntPtr reply)
+		{
+			if (_connection.Server == null)
+				return ResultCodes.WaitConnection;
+			Server.Reply(new object[0], reply);
+			return ResultCodes.OK;
+		}
+
+		public int GetLicenses(IntPtr reply)
+		{
+			Server.Reply(new object[0], reply);
+			return ResultCodes.InvalidLicense;
+		}
+
+		public IRequestSession CreateRequestSession(RequestKind kind)
+		{
+			return new RequestSession(this, kind);
+		}
+	}
+
+	[ComVisible(true)]
+	[ClassInterface(ClassInterfaceType.None)]
+	public sealed class RequestSession : IRequestSession
+	{
+		private readonly Domain _domain;
+
+		private readonly RequestKind _kind;
+
+		internal RequestSession(Domain domain, RequestKind kind)
+		{
+			_domain = domain;
+			_kind = kind;
+		}
+
+		public int Send(IntPtr reply)
+		{
+			return _domain.Request(_kind, reply);
+		}
+
+		public void Cancel()
+		{
+		}
+	}
+}

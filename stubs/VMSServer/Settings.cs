@@ -1,0 +1,73 @@
+// Stand-in for the product's server: its settings, read from VMSServer.json beside this assembly
+// (the host name it answers to, its version, its users, the central server and the resources it
+// hands out in lists). Nothing in the file makes anything licensed.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace VMSServer
+{
+	public sealed class ServerSettings
+	{
+		public string Host { get; set; }
+
+		public VersionSettings Version { get; set; }
+
+		public List<UserSettings> Users { get; set; } = new List<UserSettings>();
+
+		public CentralServerSettings CentralServer { get; set; }
+
+		public ResourceSettings Resources { get; set; } = new ResourceSettings();
+
+		/// <summary>The settings file that ships beside the stand-in's assembly.</summary>
+		public static ServerSettings Load()
+		{
+			string path = Path.Combine(Path.GetDirectoryName(typeof(ServerSettings).Assembly.Location), "VMSServer.json");
+			return JsonConvert.DeserializeObject<ServerSettings>(File.ReadAllText(path));
+		}
+	}
+
+	public sealed class VersionSettings
+	{
+		public int Major { get; set; }
+
+		public int Minor { get; set; }
+
+		public int Architecture { get; set; }
+
+		public string OemName { get; set; }
+
+		public string ProductName { get; set; }
+	}
+
+	public sealed class UserSettings
+	{
+		public string Name { get; set; }
+
+		public string Password { get; set; }
+	}
+
+	public sealed class CentralServerSettings
+	{
+		public Guid Id { get; set; }
+
+		public string Title { get; set; }
+	}
+
+	/// <summary>
+	/// Each resource is the fields of the client's record in their order (the resource part: Id,
+	/// ResourceVersion, FolderId, Title, ResourceType; then the record's own fields).
+	/// </summary>
+	public sealed class ResourceSettings
+	{
+		public List<JObject> Servers { get; set; } = new List<JObject>();
+
+		public List<JObject> Channels { get; set; } = new List<JObject>();
+
+		public List<JObject> Layouts { get; set; } = new List<JObject>();
+
+		public List<JObject> VisualGroups { get; set; } = new List<JObject>();
+	}
+}
