@@ -18,7 +18,11 @@ namespace VMSServer
 		Counter,
 		Audit,
 		Search,
-		DataProvider
+		DataProvider,
+		ControlPanel,
+		Configuration,
+		Status,
+		TwoFactorAuthentication
 	}
 
 	[ComVisible(true)]

@@ -51,6 +51,12 @@ namespace VMSServer
 			return known ? ResultCodes.OK : ResultCodes.InvalidUserNameOrPassword;
 		}
 
+		/// <summary>Sends no code anywhere and answers that it did (OK).</summary>
+		public int SendTwoFactorCode(string method, bool resend)
+		{
+			return ResultCodes.OK;
+		}
+
 		/// <summary>
 		/// One list as object[] of records, each record an object[] of its fields in order (a
 		/// nested list of records, such as a layout's view ports, the same way).

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using VMS.Shared;
+
+namespace VMS.Shared
+{
+	public partial class DomainHandle
+	{
+		/// <summary>
+		/// The domain already held is released before pValue is stored; attaching null only
+		/// releases.
+		/// </summary>
+		public unsafe void Attach(IDomain* pValue)
+		{
+			Release();
+			m_pInterface = pValue;
+		}
+	}
+
+	public partial class DomainStatusHandlerHandle
+	{
+		public unsafe void Attach(Srv.CDomainStatusHandlerWrapper* pValue)
+		{
+			Release();
+			m_pInterface = pValue;
+		}
+	}
+}
+
+namespace Quanelin
+{
+	public partial class Domain
+	{
+		/// <summary>
+		/// Hands the server's connection state changes on to the domain's status handlers.
+		/// </summary>
+		private sealed class ServerStatusHandler : VMSServer.IConnectionHandler
+		{
+			private readonly Domain _owner;
+
+			private VMSServer.Domain _server;
+
+			public ServerStatusHandler(Domain owner)
+			{
+				_owner = owner;
+			}
+
+			public VMSServer.Domain Server
+			{
+				set { _server = value; }
+			}
+
+			public void OnConnecting()
+			{
+			}
+
+			public unsafe void OnConnected()
+			{
+				Quanelin.DomainResources.Server centralServer = new Quanelin.DomainResources.Server
+				{
+					ServerGuid = _server.GetCentralServerId()
+				};
+				DomainStatusConnectingEventArgs args = new DomainStatusConnectingEventArgs(centralServer, centralServer, null, 0, DomainStatusConnectingMode.Main);
+				NativeModule.NotifyDomainStatusHandlers(_owner.m_pManagedHandlerWrapper.op_MemberSelection(), handler => handler.OnConnected(args));
+			}
+
+			public void OnDisconnecting(int result)
+			{
+			}
+
+			/// <summary>
+			/// A refusal (a failure code) or the end of the connection; ConnectionStopped tells a
+			/// client's own Disconnect.
+			/// </summary>
+			public unsafe void OnDisconnected(int result)
+			{
+				DomainStatusDisconnectingEventArgs args = new DomainStatusDisconnectingEventArgs(result, result == (int)CentralServer.ServerErrorCode.E_CONNECTION_STOPPED, DomainStatusConnectingMode.Main);
+				NativeModule.NotifyDomainStatusHandlers(_owner.m_pManagedHandlerWrapper.op_MemberSelection(), handler => handler.OnDisconnected(args));
+			}
+
+			public void OnKeepAlive()
+			{
+			}
+		}
+
+		public unsafe Domain()
+		{
+			_threadIdentifier = Thread.CurrentThread.ManagedThreadId;
+			m_pDomain = new DomainHandle();
+			m_pManagedHandlerWrapper = new DomainStatusHandlerHandle();
+			m_pManagedHandlerWrapper.Attach(NativeModule.CreateDomainStatusHandlerWrapper());
+		}
+
+		/// <summary>
+		/// Connects to the server that answers to connectArgs.Host. The outcome reaches the status
+		/// handlers: OnConnected, or OnDisconnected with the code of the refusal.
+		/// </summary>
+		public unsafe void Connect(DomainConnectArgs connectArgs)
+		{
+			ReleaseDomain();
+			ServerStatusHandler handler = new ServerStatusHandler(this);
+			VMSServer.Domain server = new VMSServer.Domain(handler);
+			handler.Server = server;
+			m_pDomain.Attach((IDomain*)NativeModule.ToServerPointer<VMSServer.IDomain>(server));
+			server.Connect(connectArgs.Host, connectArgs.User, connectArgs.Password, connectArgs.TwoFactorAuthToken);
+		}
+
+		/// <summary>
+		/// One reader for each stream of the track that the server's archive names.
+		/// </summary>
+		public unsafe List<StreamReader> CreateStreamReaders(DomainResources.ArchiveTrack track, ArchiveOperationType operationType, DomainResources.ArchiveTrackStreams streams)
+		{
+			VMSServer.IDomain server = NativeModule.FromServerPointer<VMSServer.IDomain>(m_pDomain.GetPtr());
+			object[] archiveStreams = NativeModule.ReadServerReply(reply => server.Request(VMSServer.RequestKind.Archive, reply));
+			if (archiveStreams.Length != 0)
+			{
+				throw new NotSupportedException("The server stand-in holds no recordings.");
+			}
+			return new List<StreamReader>();
+		}
+
+		/// <summary>
+		/// Ends the connection (the handlers hear it) and releases the server's domain.
+		/// </summary>
+		private unsafe void ReleaseDomain()
+		{
+			IDomain* p = m_pDomain.GetPtr();
+			if (p != null)
+			{
+				NativeModule.FromServerPointer<VMSServer.IDomain>(p).Disconnect();
+				m_pDomain.Attach(null);
+			}
+		}
+	}
+}
