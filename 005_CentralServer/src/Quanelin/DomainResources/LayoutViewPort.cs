@@ -6,7 +6,7 @@ namespace Quanelin.DomainResources
     /// <summary>
     /// One viewport of a layout: object, rectangle, lock state and numbered domain parameters.
     /// </summary>
-    public unsafe class LayoutViewPort
+    public unsafe partial class LayoutViewPort
     {
         int _objectId;
         Rect _rect;
