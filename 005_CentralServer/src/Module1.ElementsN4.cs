@@ -161,7 +161,7 @@ internal partial class Module1
 
     /// <summary>
     /// Appends a copy of each view port of the source array (72 bytes: the values below 44, and
-    /// the parameter tree at 44, which nothing in the tree fills, so the new one stays empty).
+    /// the parameter tree at 44, id to text, whose entries the new view port's tree takes).
     /// </summary>
     internal static unsafe void AppendLayoutViewPorts(LayoutViewPortArray* target, LayoutViewPortArray* source)
     {
@@ -169,7 +169,14 @@ internal partial class Module1
         for (uint i = 0u; i < sourceCount; i++)
         {
             uint index = AppendLayoutViewPort(target);
-            memmove(ArrayDataN2(target) + index * LayoutViewPortSize, ArrayDataN2(source) + i * LayoutViewPortSize, 44u);
+            byte* copy = ArrayDataN2(target) + index * LayoutViewPortSize;
+            byte* viewPort = ArrayDataN2(source) + i * LayoutViewPortSize;
+            memmove(copy, viewPort, 44u);
+            NodeList* parameters = (NodeList*)(viewPort + 44);
+            for (byte* node = (byte*)TreeMinimumN2(parameters, *(void**)parameters, 12); node != null; node = (byte*)TreeSuccessorN2(parameters, node, 12))
+            {
+                ((NodeList*)(copy + 44))->SetAt(*(int*)node, new string((char*)*(int*)(node + 4)));
+            }
         }
     }
 
