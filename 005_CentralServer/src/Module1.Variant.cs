@@ -10,6 +10,7 @@ using NativeLists;
 //   int, uint, short, byte, enum -> VT_I4      long, ulong -> VT_I8      double, float -> VT_R8
 //   (a double that holds a time, its name saying Time or Date, -> VT_DATE; the reader takes either)
 //   bool -> VT_BOOL      text (StringRef, char*, ComBstr) -> VT_BSTR      _GUID -> its text as VT_BSTR
+//   a VARIANT field (tagVARIANT, CComVariant) -> the element itself
 //   a nested record -> its own VT_ARRAY|VT_VARIANT      a list or map -> an array of its elements'
 //   forms, a map element being the two-element array [key, value]
 // A converter is handed the record at an offset (m_pData + 24 and so on): its array holds the
@@ -48,6 +49,7 @@ internal partial class Module1
         Bstr,
         Guid,
         Record,
+        Variant,
         List
     }
 
@@ -194,6 +196,9 @@ internal partial class Module1
             case VariantFieldKind.Record:
                 ReadRecordVariant(slot, field.Record, 0, (CComVariantArray*)value);
                 break;
+            case VariantFieldKind.Variant:
+                VariantCopy((tagVARIANT*)slot, (tagVARIANT*)value);
+                break;
         }
     }
 
@@ -336,6 +341,11 @@ internal partial class Module1
         else if (type == typeof(_GUID) || type == typeof(Guid))
         {
             field.Kind = VariantFieldKind.Guid;
+            field.Size = 16;
+        }
+        else if (type == typeof(tagVARIANT) || type == typeof(CComVariant))
+        {
+            field.Kind = VariantFieldKind.Variant;
             field.Size = 16;
         }
         else if (type.IsValueType && !type.IsPointer && !IsNativeList(type) && VariantFieldsOf(type).Length != 0)

@@ -621,6 +621,7 @@ namespace CentralServer
         [FieldOffset(12)] public int m_bEnabled;
         [FieldOffset(16)] public int m_nSourceId;
         [FieldOffset(20)] public int m_bUseSubstream;
+        [FieldOffset(24)] public tagVARIANT m_Config;
     }
 
     [StructLayout(LayoutKind.Explicit)]

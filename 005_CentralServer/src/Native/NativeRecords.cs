@@ -497,3 +497,15 @@ public unsafe partial struct CIndicatorConfigData
     [FieldOffset(28)] public int ServerId;
     [FieldOffset(48)] public bool SaveState;
 }
+
+/// <summary>
+/// A generic RTMP target (YouTube, Wowza), as GenericRtmpConfig reads it: four 32-bit slots.
+/// </summary>
+[StructLayout(LayoutKind.Explicit)]
+public unsafe partial struct CGenericRTMPConfigData
+{
+    [FieldOffset(0)] public char* Url;
+    [FieldOffset(4)] public int EnableAudio;
+    [FieldOffset(8)] public char* UserName;
+    [FieldOffset(12)] public char* Password;
+}

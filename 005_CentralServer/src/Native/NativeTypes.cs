@@ -61,7 +61,7 @@ public struct CEventsExportData { }
 public struct CExportSnapshotRequest { }
 public struct CExtenalServiceReportSessionHandlerWrapper { }
 public struct CExternalServiceSearchResponse { }
-public struct CGenericRTMPConfigData { }
+public partial struct CGenericRTMPConfigData { }
 public struct CGetNotificationMethodsResponse { }
 public struct CHandle { }
 public struct CHeatmapProviderResponseHandler { }
