@@ -613,7 +613,8 @@ namespace CentralServer
         [FieldOffset(0)] public CentralServer.CResourceData m_Base;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>44 bytes, as CopySharedChannelData copies it: five ints, the configuration VARIANT at 24, an int at 40.</summary>
+    [StructLayout(LayoutKind.Explicit, Size = 44)]
     public unsafe partial struct CSharedChannelData
     {
         [FieldOffset(4)] public int m_nId;

@@ -36,6 +36,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
+                Module1.VariantClear(&p->m_Config);
                 NativeRecord.Free(p, sizeof(CentralServer.CSharedChannelData), 4);
             }
         }
