@@ -243,4 +243,53 @@ internal partial class Module1
         }
         return false;
     }
+
+    /// <summary>Empties a list of string lists (a string query), as lsi does.</summary>
+    internal static unsafe void RemoveAllNodes(BatNodeList* list)
+    {
+        lsi(list);
+    }
+
+    /// <summary>
+    /// A notification of the investigation player: handed to the managed handler held, as in the
+    /// other handler wrappers, in the GC handle at 12 (none attached drops it). The last argument is
+    /// the position record of the notification, which these notifications do not carry.
+    /// </summary>
+    internal static unsafe void mvz(Srv.CInvestigationPlayerHandlerWrapper* b, uint cookie, int error, uint flags, int position)
+    {
+        Quanelin.IManagedInvestigationPlayerHandler handler = GetInvestigationHandler((biz*)((byte*)b + 12));
+        if (handler != null)
+        {
+            handler.OnNotification(cookie, error, (Quanelin.InvestigationPlayerFlags)flags);
+        }
+    }
+
+    /// <summary>The int at offset bytes into the block at address.</summary>
+    internal static unsafe int shk(int address, int offset)
+    {
+        return *(int*)(address + offset);
+    }
+
+    /// <summary>
+    /// The text a VARIANT's entry holds (a BSTR; its other holders, the interface slots and the
+    /// SAFEARRAY handle, have their own releases).
+    /// </summary>
+    internal static unsafe void ReleaseVariantHandle(int bstr)
+    {
+        SysFreeString((char*)bstr);
+    }
+
+    // The 24-byte list at 24 of a recording group (RecordingEntryList): the group's VARIANT reader
+    // passes over it and nothing else in the tree adds entries, so it holds none; its release frees
+    // its node blocks and an append has no entries to copy.
+
+    internal static unsafe void ReleaseRecordingEntryBlock(RecordingEntryBlock* list)
+    {
+        ResetListN1(list);
+        *(int*)((byte*)list + 8) = 0;
+    }
+
+    internal static unsafe void AppendRecordingEntries(RecordingEntryArray* target, RecordingEntryArray* source)
+    {
+    }
 }
