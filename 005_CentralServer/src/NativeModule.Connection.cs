@@ -29,11 +29,17 @@ internal static partial class NativeModule
             Events?.OnConnecting();
         }
 
-        /// <summary>A new session's modules; the ones of an earlier session are torn down.</summary>
-        public void OnConnected()
+        /// <summary>
+        /// A new session's modules (its administration session and audit journal over the server's
+        /// session); the ones of an earlier session are torn down.
+        /// </summary>
+        public unsafe void OnConnected()
         {
             _modules?.Dispose();
             _modules = new Modules();
+            IDomain* session = (IDomain*)ToServerPointer<VMSServer.IDomain>(new VMSServer.Domain(Connection));
+            _modules.AdminSession = new AdminSession(new DisposeHelper.AdminSessionHandle(session), new System.Collections.Generic.Dictionary<AdminSession.ServerCapability, int>());
+            _modules.AuditJournal = new CentralServer.Audit.AuditJournal((ProcessRpcManagedTransport)_modules.AdminSession.GetAuditJournalRpcTransport());
             Events?.OnConnected(_modules);
         }
 

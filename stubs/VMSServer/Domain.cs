@@ -74,6 +74,12 @@ namespace VMSServer
 			_connection = new Connection(handler);
 		}
 
+		/// <summary>A session over a connection made elsewhere (an administration session).</summary>
+		public Domain(Connection connection)
+		{
+			_connection = connection;
+		}
+
 		public int Connect(string host, string user, string password, string authToken)
 		{
 			_connection.Host = host;
