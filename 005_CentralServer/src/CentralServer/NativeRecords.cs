@@ -613,7 +613,8 @@ namespace CentralServer
         [FieldOffset(0)] public CentralServer.CResourceData m_Base;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    /// <summary>44 bytes, as CopySharedChannelData copies it: five ints, the configuration VARIANT at 24, an int at 40.</summary>
+    [StructLayout(LayoutKind.Explicit, Size = 44)]
     public unsafe partial struct CSharedChannelData
     {
         [FieldOffset(4)] public int m_nId;
@@ -621,6 +622,7 @@ namespace CentralServer
         [FieldOffset(12)] public int m_bEnabled;
         [FieldOffset(16)] public int m_nSourceId;
         [FieldOffset(20)] public int m_bUseSubstream;
+        [FieldOffset(24)] public tagVARIANT m_Config;
     }
 
     [StructLayout(LayoutKind.Explicit)]
