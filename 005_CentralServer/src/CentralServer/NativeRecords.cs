@@ -22,7 +22,21 @@ namespace CentralServer
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CAccessControlData
     {
+        [FieldOffset(4)] public int ResourceVersion;
+        [FieldOffset(8)] public int Id;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int FolderId;
+        [FieldOffset(28)] public int IsEnabled;
+        [FieldOffset(32)] public int ServerId;
+        [FieldOffset(36)] public int AccessControlType;
+        [FieldOffset(40)] public char* Host;
+        [FieldOffset(44)] public int Port;
+        [FieldOffset(48)] public char* User;
+        [FieldOffset(52)] public char* Password;
+        [FieldOffset(56)] public int IsPasswordSet;
+        [FieldOffset(60)] public char* Parameters;
         [FieldOffset(64)] public int m_Flags;
+        [FieldOffset(68)] public char* Definitions;
     }
 
     [StructLayout(LayoutKind.Explicit)]
