@@ -142,14 +142,20 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The installation package tree (int key, left link at 28) and the string tree (raw key
-    /// pointer, left link at 12): their nodes own nothing, so freeing the blocks frees them all;
-    /// the caller frees the sentinel.
+    /// The installation package tree: package type key at 0, at 4 the package item (path, hash,
+    /// version and file name texts, as InstallationPackageData reads them), left link at 28. The
+    /// item texts are released, then the blocks freed; the caller frees the sentinel.
     /// </summary>
     internal static unsafe void ReleaseInstallationBlock(InstallationBlockBzo* tree)
     {
+        for (byte* node = (byte*)TreeMinimumN2(tree, *(void**)tree, 28); node != null; node = (byte*)TreeSuccessorN2(tree, node, 28))
+        {
+            ReleaseTextsN4(node + 4, 12, 8, 4, 0);
+        }
         ResetTreeStorageN2(tree);
     }
+
+    /// <summary>The string tree (raw key pointer, left link at 12): its nodes own nothing; the caller frees the sentinel.</summary>
 
     internal static unsafe void ReleaseCalData(DataBlockCal* tree)
     {
