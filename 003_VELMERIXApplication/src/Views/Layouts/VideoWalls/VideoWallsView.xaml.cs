@@ -6,41 +6,11 @@ using System.Windows.Controls;
 
 namespace VELMERIX.Application.Views.Layouts.VideoWalls
 {
-    public class VideoWallsView : UserControl, System.Windows.Markup.IComponentConnector
+    public partial class VideoWallsView : UserControl
     {
-        bool _contentLoaded;
-
         public VideoWallsView()
         {
             this.InitializeComponent();
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/VMSMonitor;component/views/layouts/videowalls/videowallsview.xaml", UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate _CreateDelegate(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-        {
-            this._contentLoaded = true;
         }
     }
 }

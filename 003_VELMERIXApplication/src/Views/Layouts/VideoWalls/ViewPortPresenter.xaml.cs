@@ -7,12 +7,8 @@ using System.Windows.Controls;
 
 namespace VELMERIX.Application.Views.Layouts.VideoWalls
 {
-	public class ViewPortPresenter : UserControl, System.Windows.Markup.IComponentConnector
+	public partial class ViewPortPresenter : UserControl
 	{
-		internal ViewPortPresenter This;
-
-		bool _contentLoaded;
-
 		public ViewPortPresenter()
 		{
 			this.InitializeComponent();
@@ -25,31 +21,5 @@ namespace VELMERIX.Application.Views.Layouts.VideoWalls
 		}
 
 		public static readonly DependencyProperty ViewPortProperty = DependencyProperty.Register("ViewPort", typeof(ViewPortViewModel), typeof(ViewPortPresenter), new FrameworkPropertyMetadata(null));
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/VMSMonitor;component/views/layouts/videowalls/viewportpresenter.xaml", UriKind.Relative);
-			System.Windows.Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-			if (connectionId == 1)
-			{
-				this.This = (ViewPortPresenter)target;
-				return;
-			}
-			this._contentLoaded = true;
-		}
 	}
 }
