@@ -21,5 +21,20 @@ namespace VELMERIX.Common.Encryption
       byte[] encrypted = ProtectedData.Protect(data, null, DataProtectionScope.CurrentUser);
       return new EncryptedPassword(MethodCurrentUserProtection, Convert.ToBase64String(encrypted));
     }
+
+    /// <summary>
+    /// The password that <see cref="Encrypt"/> gave this text for; throws when the method is
+    /// unknown or the text can't be read back.
+    /// </summary>
+    public static string Decrypt(EncryptedPassword password)
+    {
+      if (password.Method != MethodCurrentUserProtection)
+      {
+        throw new NotSupportedException();
+      }
+
+      byte[] data = ProtectedData.Unprotect(Convert.FromBase64String(password.Password), null, DataProtectionScope.CurrentUser);
+      return Encoding.Unicode.GetString(data);
+    }
   }
 }

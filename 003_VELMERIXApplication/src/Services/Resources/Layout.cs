@@ -1,0 +1,39 @@
+using System.Windows;
+using CentralServer;
+
+namespace VELMERIX.Application.Services.Resources
+{
+	/// <summary>
+	/// A layout: a grid of viewports (their places, in parts of the whole) and what each shows.
+	/// A layout of a server comes from Quanelin.DomainResources.Layout; a local one is the user's.
+	/// </summary>
+	public class Layout : Resource
+	{
+		public Layout(Server server) : base(server)
+		{
+			Type = ResourceType.Layout;
+			RowCount = 1;
+			ColumnCount = 1;
+			ViewPorts = new Rect[0];
+			Sources = new ViewPortData[0];
+		}
+
+		public int RowCount { get; set; }
+
+		public int ColumnCount { get; set; }
+
+		public Rect[] ViewPorts { get; set; }
+
+		public ViewPortData[] Sources { get; set; }
+
+		/// <summary>
+		/// A layout of a server that the user may not change.
+		/// </summary>
+		public bool IsReadOnly { get; set; }
+
+		internal void SetLocal(bool isLocal)
+		{
+			IsLocal = isLocal;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace VELMERIX.Application.Views.Generic.SearchCriterias
+{
+	public class SearchRequestedEventArgs : EventArgs
+	{
+	}
+}
