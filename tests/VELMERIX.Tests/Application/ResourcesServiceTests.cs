@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using System.Linq;
+using Quanelin.Serialization;
+using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Services.Resources.DataContracts;
+using Xunit;
+
+namespace VELMERIX.Tests.Application
+{
+    public class ResourcesServiceTests
+    {
+        private class Service : ResourcesService
+        {
+            public DataContractsStorage Save(PersistentDataGroup groups) => OnGetPersistentData(groups);
+
+            public void Load(DataContractsStorage storage, PersistentDataGroup groups = PersistentDataGroup.All) =>
+                OnSetPersistentData(storage, PersistentDataSource.User, groups);
+        }
+
+        private static Server AddServer(Service service, string host, bool rememberPassword = false)
+        {
+            Server server = service.CreateServer();
+            server.Title = "Server " + host;
+            server.Host = host;
+            server.Port = 60555;
+            server.User = "operator";
+            server.Password = "secret";
+            server.RememberPassword = rememberPassword;
+            service.AddServer(server, true);
+            server.Connect = true;
+            return server;
+        }
+
+        [Fact]
+        public void SavedServersLoadBackAsTheSameConnections()
+        {
+            var saving = new Service();
+            AddServer(saving, "first");
+            AddServer(saving, "second");
+
+            var loading = new Service();
+            loading.Load(saving.Save(PersistentDataGroup.All));
+
+            Assert.Equal(new[] { "first", "second" }, loading.Servers.Select(x => x.Host));
+            Server server = loading.Servers[0];
+            Assert.Equal("Server first", server.Title);
+            Assert.Equal(60555, server.Port);
+            Assert.Equal("operator", server.User);
+            Assert.True(server.Connect);
+            Assert.Equal(string.Empty, server.Password);
+        }
+
+        [Fact]
+        public void ServersWrittenAsTheConfigurationImportWritesThemAreLoaded()
+        {
+            var contract = new ResourcesServicePersistentDataContract();
+            contract.Servers.Add(new ResourcesServicePersistentDataContract.ServerDataContract { Title = "Imported", Host = "localhost", User = "admin", Connect = true });
+            var storage = new DataContractsStorage();
+            storage.Add(contract);
+
+            var service = new Service();
+            service.Load(storage);
+            service.Load(storage);
+
+            Server server = Assert.Single(service.Servers);
+            Assert.Equal("localhost", server.Host);
+            Assert.Equal(60554, server.Port);
+        }
+
+        [Fact]
+        public void RememberedPasswordIsSavedEncryptedAndReadBack()
+        {
+            var saving = new Service();
+            AddServer(saving, "remembered", rememberPassword: true);
+            AddServer(saving, "forgotten");
+
+            DataContractsStorage storage = saving.Save(PersistentDataGroup.All);
+            List<ResourcesServicePersistentDataContract.ServerDataContract> saved = storage.Get<ResourcesServicePersistentDataContract>().Servers;
+            Assert.NotEqual("secret", saved[0].Password.Password);
+            Assert.Equal(string.Empty, saved[1].Password.Password);
+
+            var loading = new Service();
+            loading.Load(storage);
+            Assert.Equal(new[] { "secret", string.Empty }, loading.Servers.Select(x => x.Password));
+        }
+
+        [Fact]
+        public void ConnectionsAreLeftOutUnlessAsked()
+        {
+            var saving = new Service();
+            AddServer(saving, "first", rememberPassword: true);
+
+            var settingsOnly = saving.Save(PersistentDataGroup.Settings | PersistentDataGroup.LocalResources);
+            var withoutPasswords = saving.Save(PersistentDataGroup.Connections);
+
+            Assert.Empty(settingsOnly.Get<ResourcesServicePersistentDataContract>().Servers);
+            Assert.Equal(string.Empty, withoutPasswords.Get<ResourcesServicePersistentDataContract>().Servers[0].Password.Password);
+        }
+
+        [Fact]
+        public void RemovedServerIsNotSavedAndTellsItsListeners()
+        {
+            var service = new Service();
+            Server kept = AddServer(service, "kept");
+            Server removed = AddServer(service, "removed");
+            var events = new List<string>();
+            removed.Removed += (sender, e) => events.Add("server");
+            service.ServerRemoved += (sender, e) => events.Add("service " + e.Server.Host);
+
+            service.RemoveServer(removed);
+
+            Assert.Equal(new[] { "server", "service removed" }, events);
+            var loading = new Service();
+            loading.Load(service.Save(PersistentDataGroup.All));
+            Assert.Equal(new[] { kept.Host }, loading.Servers.Select(x => x.Host));
+        }
+    }
+}
