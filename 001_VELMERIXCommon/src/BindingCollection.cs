@@ -90,6 +90,14 @@ namespace VELMERIX.Common
     /// <summary>
     /// Sorts the items in place (a stable sort), with one Reset notification.
     /// </summary>
+    /// <summary>
+    /// The first item that matches, or the default of T when none does.
+    /// </summary>
+    public T Find(Predicate<T> match)
+    {
+      return this.FirstOrDefault(x => match(x));
+    }
+
     public void Sort(Comparison<T> comparison)
     {
       List<T> sorted = this.Select((item, index) => new { item, index })

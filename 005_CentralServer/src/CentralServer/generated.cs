@@ -669,6 +669,20 @@ namespace CentralServer
         
         [Quanelin.Localization.Display(649)]
         Critical = 4,
+        
+        Warning = 5,
+        
+        Error = 6,
+        
+        Failure = 7,
+        
+        Fatal = 8,
+        
+        Alarm = 9,
+        
+        Debug = 10,
+        
+        Hidden = 11,
     }
     
     public enum SharedChannelTypes

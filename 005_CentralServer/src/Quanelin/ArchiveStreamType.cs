@@ -9,6 +9,8 @@ namespace Quanelin
         Audio = 2,
         Motion = 3,
         ExternalData = 6,
-        Vca = 5
+        Vca = 5,
+        Alert = 7,
+        ScheduledRecording = 8
     }
 }

@@ -15,5 +15,6 @@ namespace Quanelin
         HourOfDay = 8,
         DayOfMonth = 9,
         MonthOfYear = 10,
+        Quarter = 11,
     }
 }

@@ -115,5 +115,27 @@ namespace VELMERIX.Tests.Application
             loading.Load(service.Save(PersistentDataGroup.All));
             Assert.Equal(new[] { kept.Host }, loading.Servers.Select(x => x.Host));
         }
+    
+        [Fact]
+        public void NewLayoutSequenceGetsTheNextLocalIdentifierAndLoadsBackWithItsSteps()
+        {
+            var saving = new Service();
+            var sequence = new LayoutSequence(null) { Identifier = -1, Title = "Rounds" };
+            sequence.Layouts.Add(new LayoutSequenceItem { Identifier = 7, Title = "Entrance", Pause = 30 });
+            saving.SaveLayoutSequence(sequence);
+            var edited = sequence.Clone();
+            edited.Title = "Night rounds";
+            saving.SaveLayoutSequence(edited);
+
+            var loading = new Service();
+            loading.Load(saving.Save(PersistentDataGroup.LocalResources));
+
+            LayoutSequence loaded = Assert.Single(loading.LayoutSequences);
+            Assert.Equal(1001, loaded.Identifier);
+            Assert.Equal("Night rounds", loaded.Title);
+            LayoutSequenceItem step = Assert.Single(loaded.Layouts);
+            Assert.Equal(7, step.Identifier);
+            Assert.Equal(30, step.Pause);
+        }
     }
 }

@@ -126,7 +126,7 @@ namespace VELMERIX.Application.Services.Resources
 			{
 				data.LastLocalResourceIdenfier = _localResources.LastLocalResourceIdenfier;
 				data.Layouts = _localResources.Layouts;
-				data.LayoutSequences = _localResources.LayoutSequences;
+				SaveLayoutSequences(data);
 				data.TimeSeriesDatabaseQueries = _localResources.TimeSeriesDatabaseQueries;
 			}
 
@@ -162,6 +162,7 @@ namespace VELMERIX.Application.Services.Resources
 			if (groups.HasFlag(PersistentDataGroup.LocalResources))
 			{
 				_localResources = data;
+				LoadLayoutSequences(data);
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using VELMERIX.Common;
 
 namespace VELMERIX.Application.Services.Resources
@@ -9,7 +10,7 @@ namespace VELMERIX.Application.Services.Resources
 	/// </summary>
 	public class VisualGroup : Resource, IDataNodeItem
 	{
-		private BindingCollection<object> _children = new BindingCollection<object>();
+		private IList _children = new BindingCollection<object>();
 		private bool _isNodeVisual = true;
 		private bool _isNodeExpanded;
 
@@ -44,7 +45,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		public VisualGroupType GroupType { get; private set; }
 
-		public BindingCollection<object> Children
+		public IList Children
 		{
 			get => _children;
 			set => SetProperty(ref _children, value);

@@ -47,10 +47,10 @@ namespace VELMERIX.Application.Views.Layouts
 
             private static readonly Dictionary<ArchiveStreamType, TimelineItemType> Types = new Dictionary<ArchiveStreamType, TimelineItemType>
             {
-                { ArchiveStreamType.MotionAlertLayer, TimelineItemType.Motion },
+                { ArchiveStreamType.Motion, TimelineItemType.Motion },
                 { ArchiveStreamType.Alert, TimelineItemType.Alert },
                 { ArchiveStreamType.ScheduledRecording, TimelineItemType.Recording },
-                { ArchiveStreamType.VideoAvailable, TimelineItemType.Video }
+                { ArchiveStreamType.Video, TimelineItemType.Video }
             };
         }
 
@@ -169,10 +169,10 @@ namespace VELMERIX.Application.Views.Layouts
             private bool _disposed;
             private static readonly ArchiveStreamType[] DefaultStreamTypes =
             {
-                ArchiveStreamType.MotionAlertLayer,
+                ArchiveStreamType.Motion,
                 ArchiveStreamType.Alert,
                 ArchiveStreamType.ScheduledRecording,
-                ArchiveStreamType.VideoAvailable
+                ArchiveStreamType.Video
             };
             private readonly object _syncRoot = new object();
 

@@ -57,7 +57,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
             this.SelectedState = KeepCurrentValue;
             this.States.Add(this.SelectedState);
             // Unknown is never offered as a target state.
-            this.States.AddRange(BookmarkStates.Values.Except(BookmarkState.Unknown).Select(x => this.CreateEnumViewModel(x)));
+            this.States.AddRange(BookmarkStates.Values.Except(BookmarkState.None).Select(x => this.CreateEnumViewModel(x)));
 
             this.SelectAllCommand = new RelayCommand(this.OnSelectAll);
             this.SelectNewCommand = new RelayCommand(this.OnSelectNew);

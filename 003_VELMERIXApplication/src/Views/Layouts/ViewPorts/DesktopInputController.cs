@@ -269,7 +269,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 
         private void UpdateIsAvailable()
         {
-            IsAvailable = _channel.PermittedCapabilities.HasFlag(ChannelCapabilities.Input) && _domainChannel.GetCapabilities().HasFlag(ChannelCapabilities.Input);
+            IsAvailable = _channel.PermittedCapabilities.HasFlag(ChannelCapabilities.DesktopInput) && _domainChannel.GetCapabilities().HasFlag(ChannelCapabilities.DesktopInput);
         }
     }
 }

@@ -433,8 +433,8 @@ namespace VELMERIX.Application.Services.Accelerators.InputDevices.QuanelinInputD
                     { AcceleratorCommandIdentifier.AutomapViewports, CreateJoystickInputKey(25) },
                     { AcceleratorCommandIdentifier.UnmapAllViewports, CreateJoystickInputKey(26) },
                     { AcceleratorCommandIdentifier.PlaybackExportArchive, CreateJoystickInputKey(32) },
-                    { AcceleratorCommandIdentifier.PlaybackStepBackFrame, new JogDialInput(QuanelinInput.JogDialDirection.JogDialCounterClockwise) },
-                    { AcceleratorCommandIdentifier.PlaybackStepForwardFrame, new JogDialInput(QuanelinInput.JogDialDirection.JogDialClockwise) }
+                    { AcceleratorCommandIdentifier.PlaybackStepBackFrame, new JogDialInput(QuanelinInput.JogDialDirection.CounterClockwise) },
+                    { AcceleratorCommandIdentifier.PlaybackStepForwardFrame, new JogDialInput(QuanelinInput.JogDialDirection.Clockwise) }
                 };
             }
             else if (string.Compare(Identifier, "CH PRODUCTS IP DESKTOP CONTROLLER", StringComparison.OrdinalIgnoreCase) == 0)
@@ -504,8 +504,8 @@ namespace VELMERIX.Application.Services.Accelerators.InputDevices.QuanelinInputD
             {
                 data = new Dictionary<AcceleratorCommandIdentifier, IInputKey>
                 {
-                    { AcceleratorCommandIdentifier.PlaybackStepBackFrame, new JogDialInput(QuanelinInput.JogDialDirection.JogDialCounterClockwise) },
-                    { AcceleratorCommandIdentifier.PlaybackStepForwardFrame, new JogDialInput(QuanelinInput.JogDialDirection.JogDialClockwise) }
+                    { AcceleratorCommandIdentifier.PlaybackStepBackFrame, new JogDialInput(QuanelinInput.JogDialDirection.CounterClockwise) },
+                    { AcceleratorCommandIdentifier.PlaybackStepForwardFrame, new JogDialInput(QuanelinInput.JogDialDirection.Clockwise) }
                 };
             }
 

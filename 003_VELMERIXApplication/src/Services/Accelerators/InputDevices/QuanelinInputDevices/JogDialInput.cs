@@ -17,10 +17,10 @@ namespace VELMERIX.Application.Services.Accelerators.InputDevices.QuanelinInputD
 
         public override string ToString()
         {
-            if (Direction == QuanelinInput.JogDialDirection.JogDialClockwise)
+            if (Direction == QuanelinInput.JogDialDirection.Clockwise)
                 return Properties.Resources.STR_InputDevice_JogDial_Clockwise;
 
-            if (Direction == QuanelinInput.JogDialDirection.JogDialCounterClockwise)
+            if (Direction == QuanelinInput.JogDialDirection.CounterClockwise)
                 return Properties.Resources.STR_InputDevice_JogDial_CounterClockwise;
 
             // Any other direction has no display text and shows as empty.

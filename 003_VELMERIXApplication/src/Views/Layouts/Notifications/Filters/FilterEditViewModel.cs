@@ -34,9 +34,9 @@ public class FilterEditViewModel : ViewModel
         ChannelsSelection.SelectedResourcesChanged += OnSelectedResourcesChanged;
 
         AvailableSeverities = new List<Severity>
-            { Severity.Information, Severity.Warning, Severity.Error, Severity.Critical, Severity.Failure };
+            { Severity.Info, Severity.Warning, Severity.Error, Severity.Critical, Severity.Failure };
 
-        AvailableStates = new List<BookmarkState> { BookmarkState.New, BookmarkState.Seen, BookmarkState.Done, BookmarkState.Won };
+        AvailableStates = new List<BookmarkState> { BookmarkState.New, BookmarkState.InProgress, BookmarkState.Closed, BookmarkState.Won };
 
         // These are two separate copies: the original stays as applied while the working copy is
         // edited. The caller's instance is never modified.
