@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CentralServer;
+using Quanelin.DomainResources;
 
 namespace VELMERIX.Application.Services.Resources
 {

@@ -5,6 +5,7 @@ using Quanelin.Serialization;
 using Ralsavel.Diagnostics;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.Resources.DataContracts;
+using VELMERIX.Application.Services.Resources.Notifications;
 using VELMERIX.Common;
 using VELMERIX.Common.Encryption;
 
@@ -25,9 +26,16 @@ namespace VELMERIX.Application.Services.Resources
 		private ResourcesServicePersistentDataContract _localResources = new ResourcesServicePersistentDataContract();
 		private bool _isActive;
 
+		/// <summary>
+		/// Notifications kept for the lists: each list keeps up to three times its 500 shown
+		/// ones pending.
+		/// </summary>
+		private const int NotificationsCapacity = 1500;
+
 		public ResourcesService()
 		{
 			Servers = new BindingCollection<Server>();
+			NotificationDispatcher = new NotificationDispatcher(NotificationsCapacity);
 		}
 
 		public event EventHandler<ServerEventArgs> ServerAdded;
@@ -41,6 +49,8 @@ namespace VELMERIX.Application.Services.Resources
 		public event EventHandler<ServerResourceUpdatedEventArgs> ResourcesUpdated;
 
 		public BindingCollection<Server> Servers { get; private set; }
+
+		public NotificationDispatcher NotificationDispatcher { get; private set; }
 
 		public IEnumerable<Server> ConnectedServers => Servers.Where(x => x.IsConnected);
 

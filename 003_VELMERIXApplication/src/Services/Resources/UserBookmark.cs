@@ -1,0 +1,97 @@
+using System;
+using CentralServer;
+using Quanelin.DomainResources;
+using VELMERIX.Common;
+
+namespace VELMERIX.Application.Services.Resources
+{
+	/// <summary>
+	/// A bookmark a user put on a channel's archive, as a server reports it
+	/// (Quanelin.DomainResources.UserBookmark): the span it marks, its text, severity and state.
+	/// </summary>
+	public class UserBookmark : NotifyPropertyChanged
+	{
+		private string _title = string.Empty;
+		private string _description = string.Empty;
+		private DateTime _sinceTime;
+		private DateTime _tillTime;
+		private DateTime _updateTime;
+		private Severity _severity;
+		private BookmarkState _state;
+
+		public UserBookmark(Server server)
+		{
+			Server = server;
+		}
+
+		public Server Server { get; private set; }
+
+		public Guid ServerIdentifier => Server?.Identifier ?? Guid.Empty;
+
+		public long Identifier { get; set; }
+
+		public int ChannelIdentifier { get; set; }
+
+		public Channel Channel => Server?.FindChannel(ChannelIdentifier);
+
+		public string Title
+		{
+			get => _title;
+			set => SetProperty(ref _title, value);
+		}
+
+		public string Description
+		{
+			get => _description;
+			set => SetProperty(ref _description, value);
+		}
+
+		public DateTime SinceTime
+		{
+			get => _sinceTime;
+			set => SetProperty(ref _sinceTime, value);
+		}
+
+		public DateTime TillTime
+		{
+			get => _tillTime;
+			set => SetProperty(ref _tillTime, value);
+		}
+
+		/// <summary>
+		/// When the bookmark last changed.
+		/// </summary>
+		public DateTime UpdateTime
+		{
+			get => _updateTime;
+			set => SetProperty(ref _updateTime, value);
+		}
+
+		public Severity Severity
+		{
+			get => _severity;
+			set => SetProperty(ref _severity, value);
+		}
+
+		public BookmarkState State
+		{
+			get => _state;
+			set => SetProperty(ref _state, value);
+		}
+
+		/// <summary>
+		/// Takes the later data of the same bookmark.
+		/// </summary>
+		public void Update(UserBookmark bookmark)
+		{
+			ChannelIdentifier = bookmark.ChannelIdentifier;
+			Title = bookmark.Title;
+			Description = bookmark.Description;
+			SinceTime = bookmark.SinceTime;
+			TillTime = bookmark.TillTime;
+			UpdateTime = bookmark.UpdateTime;
+			Severity = bookmark.Severity;
+			State = bookmark.State;
+		}
+	}
+}
