@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using VELMERIX.Application.Services;
-using VELMERIX.Application.ViewModels;
 using VELMERIX.Application.Views;
-using VELMERIX.Application.Views.Dialogs.MessageBox;
 
 namespace VELMERIX.Application
 {

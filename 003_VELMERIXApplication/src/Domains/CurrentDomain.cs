@@ -29,6 +29,12 @@ namespace VELMERIX.Application.Domains
 		public static DomainRegistry Registry { get; } = new DomainRegistry();
 
 		/// <summary>
+		/// The command line the application started with; the window service navigates by its
+		/// -channel keys once the main frame is open.
+		/// </summary>
+		public static CommandLineArguments StartupArgs { get; private set; }
+
+		/// <summary>
 		/// Data contracts that are saved with the domain's data but belong to no service.
 		/// </summary>
 		public static CustomDataService Persistent => ResolveService<CustomDataService>();
@@ -48,6 +54,7 @@ namespace VELMERIX.Application.Domains
 
 		public static void ActivateDomain(IApplication application, CommandLineArguments startupArgs)
 		{
+			StartupArgs = startupArgs;
 			Domain = new Domain(application, PersistentDataPath);
 			Domain.Activate();
 		}

@@ -3,6 +3,7 @@ using VELMERIX.Application.Services.HttpApi;
 using VELMERIX.Application.Services.HttpPlugins;
 using VELMERIX.Application.Services.Notifications;
 using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Services.Windows;
 
 namespace VELMERIX.Application.Domains
 {
@@ -19,6 +20,7 @@ namespace VELMERIX.Application.Domains
 			this.AddService(new NotificationService(), new Guid("{C6C2BEC4-E56C-4231-9662-1BE52CF15779}"));
 			this.AddService(new HttpApiService(), new Guid("{5E653FCF-08DD-4F7B-B415-899C07AA7BC5}"));
 			this.AddService(new HttpPluginsService(), new Guid("{159ED3A3-C0D7-490C-82A6-95A51BEA4ADA}"));
+			this.AddService(new WindowService(), new Guid("{6F1B3E52-0C4D-4B8E-9A37-2D5E8C71A4F0}"));
 		}
 	}
 }

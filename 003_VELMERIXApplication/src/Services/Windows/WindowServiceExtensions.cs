@@ -1,6 +1,7 @@
 using System.Linq;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
+using VELMERIX.Common.Extensions.Collections.Generic;
 
 namespace VELMERIX.Application.Services.Windows
 {

@@ -1,0 +1,509 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using Quanelin.Serialization;
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.IPC;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Services.Windows.DataContracts;
+using VELMERIX.Application.Services.Windows.ResourceQuickAccess;
+using VELMERIX.Application.Views;
+using VELMERIX.Application.Views.Foregrounds;
+using VELMERIX.Application.Views.Layouts;
+using VELMERIX.Application.Views.Layouts.Dialogs;
+using VELMERIX.Application.Views.Settings.Enums;
+using VELMERIX.Common;
+using VELMERIX.Common.Extensions;
+using VELMERIX.Controls;
+using Ralsavel.Diagnostics;
+using Screen = System.Windows.Forms.Screen;
+
+namespace VELMERIX.Application.Services.Windows
+{
+	/// <summary>
+	/// The application's windows: it opens the main frame when the domain is activated (and
+	/// shuts the application down when that frame is closed), opens child frames on the other
+	/// displays, keeps the exclusivity mode and the application lock, pops resources up in the
+	/// frames, and navigates the main frame as a second instance or the HTTP API asks.
+	/// </summary>
+	public class WindowService : PersistentDomainService
+	{
+		private readonly List<Frame> _frames = new List<Frame>();
+
+		/// <summary>
+		/// Data contracts of views that are saved with the windows (quick search scope, queries).
+		/// </summary>
+		private readonly DataContractsStorage _customData = new DataContractsStorage();
+
+		private WindowServicePersistentDataContract _data = new WindowServicePersistentDataContract();
+		private PrimaryFrameViewModel _primaryFrameViewModel;
+		private NavigationMessageReceiver _navigationMessageReceiver;
+		private NumpadResourceQuickAccess _numpadResourceQuickAccess;
+		private bool _alwaysOnTop;
+		private bool _isInExclusivityMode;
+
+		public WindowService()
+		{
+			FrameController = new FrameController(this);
+			Displays = new BindingCollection<MonitorInfo>();
+		}
+
+		public event EventHandler<ExclusivityModeArgs> ExclusivityModeChanged;
+
+		public Frame MainFrame { get; private set; }
+
+		public FrameController FrameController { get; }
+
+		/// <summary>
+		/// The open frames, the main frame first.
+		/// </summary>
+		public IEnumerable<Frame> ChildrenFrameList => _frames.ToList();
+
+		/// <summary>
+		/// The windows that take the service's messages (the lock dialog sends FullScreen and
+		/// NormalMode to the main frame).
+		/// </summary>
+		public IEnumerable<IChildWindow<WindowServiceMessage>> ChildrenWindowsList => _frames.ToList();
+
+		public BindingCollection<MonitorInfo> Displays { get; set; }
+
+		public bool AlwaysOnTop
+		{
+			get => _alwaysOnTop;
+			set
+			{
+				if (SetProperty(ref _alwaysOnTop, value, nameof(AlwaysOnTop)))
+				{
+					foreach (Frame frame in _frames)
+					{
+						frame.Topmost = value;
+					}
+				}
+			}
+		}
+
+		public bool IsInExclusivityMode => _isInExclusivityMode;
+
+		/// <summary>
+		/// Set by the lock dialog while the application is locked.
+		/// </summary>
+		public bool IsLockedApplication { get; set; }
+
+		/// <summary>
+		/// The hash of the exclusivity mode password (Crypto.HashPassword); null or empty: none.
+		/// </summary>
+		public string ExclusivityModePassword
+		{
+			get => _data.ExclusivityModePassword;
+			set
+			{
+				_data.ExclusivityModePassword = value;
+				OnPersistentDataChanged();
+			}
+		}
+
+		public ExclusivityModeType ExclusivityMode
+		{
+			get => (ExclusivityModeType)_data.ExclusivityMode;
+			set => _data.ExclusivityMode = (int)value;
+		}
+
+		public AppStartupType AppStartupMode
+		{
+			get => (AppStartupType)_data.AppStartupMode;
+			set => _data.AppStartupMode = (int)value;
+		}
+
+		public FrameStartupType PrimaryFrameStartupModeMode
+		{
+			get => (FrameStartupType)_data.PrimaryFrameStartupMode;
+			set => _data.PrimaryFrameStartupMode = (int)value;
+		}
+
+		/// <summary>
+		/// Zero: the servers stay connected however long the user is idle. Stored in seconds.
+		/// </summary>
+		public TimeSpan DisconnectOnUserIdleTimeout
+		{
+			get => TimeSpan.FromSeconds(_data.DisconnectOnIdleTimeout);
+			set => _data.DisconnectOnIdleTimeout = (int)value.TotalSeconds;
+		}
+
+		public UserIdleReactionType UserIdleReactionMode
+		{
+			get => (UserIdleReactionType)_data.UserIdleReactionMode;
+			set => _data.UserIdleReactionMode = (int)value;
+		}
+
+		/// <summary>
+		/// The foregrounds of the main frame (live, playback, events, reports, ...). They exist
+		/// once the domain is initialized, before the window is shown.
+		/// </summary>
+		public ForegroundsViewModel GetPrimaryFrameForegrounds()
+		{
+			return _primaryFrameViewModel.Foregrounds;
+		}
+
+		public void AddCustomDataContract<TDataContract>(TDataContract contract) where TDataContract : class
+		{
+			_customData.Add(contract);
+			OnPersistentDataChanged();
+		}
+
+		public TDataContract GetCustomDataContract<TDataContract>() where TDataContract : class
+		{
+			return _customData.Get<TDataContract>();
+		}
+
+		public override void OnDomainInitialized()
+		{
+			base.OnDomainInitialized();
+
+			// Created here rather than on activation: services resolve the foregrounds from
+			// their own activation on.
+			_primaryFrameViewModel = new PrimaryFrameViewModel();
+			_primaryFrameViewModel.SetPersistentData(_data.PrimaryFrameViewModelStorage);
+		}
+
+		public override void Activate()
+		{
+			base.Activate();
+
+			Displays = GetDisplaysInfo().NormalizeDisplaysCoordinates();
+
+			MainFrame = new Frame(_primaryFrameViewModel, null);
+			MainFrame.Closing += OnMainFrameClosing;
+			AddFrame(MainFrame);
+			MainFrame.Show();
+
+			// A second instance sends its navigation to the main frame's window handle.
+			_navigationMessageReceiver = new NavigationMessageReceiver(MainFrame, SendNavigationMessage);
+
+			if (_data.IsNumpadResourceQuickAccessEnabled)
+			{
+				_numpadResourceQuickAccess = new NumpadResourceQuickAccess();
+			}
+
+			if ((FullscreenHelper.ExclusivityMode)_data.ExclusivityMode != FullscreenHelper.ExclusivityMode.Off)
+			{
+				SetExclusivityMode(true);
+			}
+
+			// The first instance's own navigation keys (-channel ...) run once the frame is up.
+			NavigationMessage startupNavigation = CurrentDomain.StartupArgs != null ? NavigationMessage.FromCommandLineArgs(CurrentDomain.StartupArgs) : null;
+			if (startupNavigation != null)
+			{
+				CurrentDomain.Dispatcher.BeginInvoke(new Action(() => SendNavigationMessage(startupNavigation)), DispatcherPriority.ApplicationIdle);
+			}
+		}
+
+		public override void Deactivate()
+		{
+			_navigationMessageReceiver.SafeDispose();
+			_navigationMessageReceiver = null;
+			_numpadResourceQuickAccess.SafeDispose();
+			_numpadResourceQuickAccess = null;
+
+			if (MainFrame != null)
+			{
+				MainFrame.Closing -= OnMainFrameClosing;
+			}
+
+			foreach (Frame frame in _frames.ToList())
+			{
+				frame.Close();
+			}
+
+			_primaryFrameViewModel.SafeDispose();
+
+			base.Deactivate();
+		}
+
+		/// <summary>
+		/// Opens a frame over the whole display, owned by the given frame (the main frame if
+		/// none). False when no display has the identifier.
+		/// </summary>
+		public bool OpenChildFrame(string displayIdentifier, Frame parentFrame)
+		{
+			MonitorInfo display = Displays.FirstOrDefault(d => d.DisplayIdentifier == displayIdentifier);
+			if (display == null)
+			{
+				return false;
+			}
+
+			var frame = new Frame(new PrimaryFrameViewModel(), parentFrame ?? MainFrame)
+			{
+				WindowStartupLocation = WindowStartupLocation.Manual,
+				Left = display.Bounds.Left,
+				Top = display.Bounds.Top,
+				Width = display.Bounds.Width,
+				Height = display.Bounds.Height,
+				Topmost = AlwaysOnTop
+			};
+
+			AddFrame(frame);
+			frame.Show();
+			frame.WindowState = WindowState.Maximized;
+			return true;
+		}
+
+		/// <summary>
+		/// Closing the main frame ends the application; other frames just close.
+		/// </summary>
+		public void CloseFrame(Frame frame)
+		{
+			if (frame == MainFrame)
+			{
+				Domain.Application.InitiateShutdown();
+				return;
+			}
+
+			frame.Close();
+		}
+
+		public BindingCollection<MonitorInfo> GetDisplaysInfo()
+		{
+			var displays = new BindingCollection<MonitorInfo>();
+			foreach (Screen screen in Screen.AllScreens)
+			{
+				string identifier = DisplayInfoOperations.NormalizeNameString(screen.DeviceName);
+				var display = new MonitorInfo(screen.DeviceName, identifier, screen.Bounds, screen.Bounds, screen.Primary, true);
+				if (int.TryParse(identifier, out int position))
+				{
+					display.Position = position;
+				}
+
+				displays.Add(display);
+			}
+
+			return displays;
+		}
+
+		/// <summary>
+		/// Shows each display's number on it for a few seconds.
+		/// </summary>
+		public void IdentifyDisplays()
+		{
+			foreach (MonitorInfo display in GetDisplaysInfo())
+			{
+				var window = new Window
+				{
+					WindowStyle = WindowStyle.None,
+					ResizeMode = ResizeMode.NoResize,
+					ShowInTaskbar = false,
+					Topmost = true,
+					SizeToContent = SizeToContent.WidthAndHeight,
+					WindowStartupLocation = WindowStartupLocation.Manual,
+					Left = display.Bounds.Left + 40,
+					Top = display.Bounds.Top + 40,
+					Content = new TextBlock { Text = display.Position.ToString(), FontSize = 160, Margin = new Thickness(40, 0, 40, 0) }
+				};
+
+				var timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(3) };
+				timer.Tick += (sender, e) =>
+				{
+					timer.Stop();
+					window.Close();
+				};
+
+				window.Show();
+				timer.Start();
+			}
+		}
+
+		/// <summary>
+		/// Asks to leave exclusivity mode (force false) or enters it (force true). Entering needs
+		/// nothing; leaving needs the exclusivity password, when one is set. Minimizing and
+		/// restoring a frame ask with force false: out of exclusivity mode they may always run.
+		/// </summary>
+		/// <param name="permitForAllSessions">Passed by the frame commands; the tree does not show
+		/// what it changes, so the answer is the same either way.</param>
+		public bool AskToggleExclusivityModePermission(bool force, Window window, bool permitForAllSessions = false)
+		{
+			if (force)
+			{
+				SetExclusivityMode(true);
+				return true;
+			}
+
+			if (!IsInExclusivityMode)
+			{
+				return true;
+			}
+
+			if (!CheckExclusivityModePassword())
+			{
+				return false;
+			}
+
+			SetExclusivityMode(false);
+			return true;
+		}
+
+		/// <summary>
+		/// In exclusivity mode with a password set, asks for it; true when it was given (or
+		/// nothing needs it).
+		/// </summary>
+		public bool CheckExclusivityModePassword()
+		{
+			if (!IsInExclusivityMode || string.IsNullOrEmpty(ExclusivityModePassword))
+			{
+				return true;
+			}
+
+			var dialog = new Dialog(MainFrame, new ApplicationLockView(), new ExclusivityModeCheckViewModel());
+			return dialog.ShowDialog();
+		}
+
+		/// <summary>
+		/// Pops the resource (or layout) up in the frame the user worked in last.
+		/// </summary>
+		public void ShowTriggeredPopup(object resource, MediaPopupArgs args)
+		{
+			FrameController.ActiveOrDefaultFrame.ViewModel.PopupObject(resource, args);
+		}
+
+		public void CheckExecutedLayoutSequence(LayoutSequence sequence)
+		{
+			foreach (Frame frame in _frames)
+			{
+				frame.ViewModel.CheckExecutedLayoutSequence(sequence);
+			}
+		}
+
+		public void SavePersistentFramesData()
+		{
+			OnPersistentDataChanged();
+		}
+
+		/// <summary>
+		/// Shows the message's channels in the main frame: live, or in playback at its time. A
+		/// channel of a server that is not connected (or unknown) is skipped; no server identifier
+		/// means the first connected server.
+		/// </summary>
+		public void SendNavigationMessage(NavigationMessage message)
+		{
+			Trace.Write("Navigation: {0} channel(s), {1}", message.Channels.Count, message.Mode);
+
+			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
+			var channels = new List<Channel>();
+			foreach (NavigationMessageChannelData channelData in message.Channels)
+			{
+				Server server = resourcesService.Servers.FirstOrDefault(s => s.IsConnected &&
+					(channelData.ServerIdentifier == Guid.Empty || s.ServerIdentifier == channelData.ServerIdentifier));
+				Channel channel = server?.Channels.FirstOrDefault(c => c.Identifier == channelData.Identifier);
+				if (channel != null)
+				{
+					channels.Add(channel);
+				}
+			}
+
+			if (channels.Count == 0)
+			{
+				return;
+			}
+
+			if (MainFrame.WindowState == WindowState.Minimized)
+			{
+				SystemCommands.RestoreWindow(MainFrame);
+			}
+
+			MainFrame.Activate();
+
+			ForegroundsViewModel foregrounds = GetPrimaryFrameForegrounds();
+			var args = new MediaPopupArgs();
+			if (message.Mode == LayoutViewModelMode.Playback)
+			{
+				foregrounds.ActivatePlayback(message.Time);
+				args.Flags = MediaPopupFlags.Playback;
+				args.Time = message.Time;
+			}
+			else
+			{
+				foregrounds.ActivateLive();
+			}
+
+			foreach (Channel channel in channels)
+			{
+				foregrounds.PopupResource(channel, args);
+			}
+		}
+
+		protected override DataContractsStorage OnGetPersistentData(PersistentDataGroup groups)
+		{
+			if (!groups.HasFlag(PersistentDataGroup.Settings))
+			{
+				return new DataContractsStorage();
+			}
+
+			if (_primaryFrameViewModel != null)
+			{
+				var frameStorage = new DataContractsStorage();
+				_primaryFrameViewModel.GetPersistentData(frameStorage);
+				_data.PrimaryFrameViewModelStorage = frameStorage;
+			}
+
+			DataContractsStorage storage = _customData.Clone();
+			storage.Add(_data);
+			return storage;
+		}
+
+		protected override void OnSetPersistentData(DataContractsStorage storage, PersistentDataSource source, PersistentDataGroup groups)
+		{
+			if (!groups.HasFlag(PersistentDataGroup.Settings))
+			{
+				return;
+			}
+
+			WindowServicePersistentDataContract data = storage.Get<WindowServicePersistentDataContract>();
+			if (data != null)
+			{
+				_data = data;
+			}
+
+			_customData.Add(storage);
+			_customData.Remove<WindowServicePersistentDataContract>();
+		}
+
+		private void AddFrame(Frame frame)
+		{
+			_frames.Add(frame);
+			FrameController.Register(frame);
+			frame.Closed += OnFrameClosed;
+		}
+
+		private void OnFrameClosed(object sender, EventArgs e)
+		{
+			var frame = (Frame)sender;
+			frame.Closed -= OnFrameClosed;
+			_frames.Remove(frame);
+		}
+
+		/// <summary>
+		/// The main frame's close button ends the application through the shutdown timer, which
+		/// deactivates the domain (and closes the frames) first.
+		/// </summary>
+		private void OnMainFrameClosing(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			e.Cancel = true;
+			CloseFrame(MainFrame);
+		}
+
+		private void SetExclusivityMode(bool value)
+		{
+			if (_isInExclusivityMode == value)
+			{
+				return;
+			}
+
+			_isInExclusivityMode = value;
+			AlwaysOnTop = value;
+			RaisePropertyChanged(nameof(IsInExclusivityMode));
+			ExclusivityModeChanged?.Invoke(this, new ExclusivityModeArgs(value));
+		}
+	}
+}

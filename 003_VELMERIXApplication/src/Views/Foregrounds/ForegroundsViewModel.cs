@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Portable;
+using VELMERIX.Application.Properties;
+using VELMERIX.Application.Services.Notifications;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Services.Windows;
+using VELMERIX.Application.Views.Layouts;
+using VELMERIX.Application.Views.Panes;
+using VELMERIX.Common;
+using VELMERIX.Common.Extensions;
+using VELMERIX.Controls.MVVM;
+using VELMERIX.Shared.Visibility;
+
+namespace VELMERIX.Application.Views.Foregrounds
+{
+	/// <summary>
+	/// The tabs of a frame: live (and playback, the same layouts in playback mode), events,
+	/// reports, and the plug-in pages that HttpPluginsService adds; the portable player has only
+	/// its archive player. One tab is active at a time.
+	/// </summary>
+	public class ForegroundsViewModel : ViewModel, IDisposable
+	{
+		/// <summary>
+		/// The panes that the tabs share, created once per frame.
+		/// </summary>
+		public class GenericPanesCollection
+		{
+			public GenericPanesCollection(ForegroundsViewModel foregrounds)
+			{
+				ChannelsPane = new ChannelsPaneViewModel(foregrounds);
+				PlaybackChannelsPane = new PlaybackChannelsPaneViewModel(foregrounds);
+				LayoutsPane = new LayoutsPaneViewModel(foregrounds);
+				MapsPane = new MapsPaneViewModel(foregrounds);
+				UserButtonPane = new UserButtonPaneViewModel();
+			}
+
+			public ChannelsPaneViewModel ChannelsPane { get; }
+
+			public PlaybackChannelsPaneViewModel PlaybackChannelsPane { get; }
+
+			public LayoutsPaneViewModel LayoutsPane { get; }
+
+			public MapsPaneViewModel MapsPane { get; }
+
+			public UserButtonPaneViewModel UserButtonPane { get; }
+
+			public IEnumerable<PaneViewModel> All => new PaneViewModel[] { ChannelsPane, PlaybackChannelsPane, LayoutsPane, MapsPane, UserButtonPane };
+		}
+
+		private ForegroundViewModel _active;
+
+		public ForegroundsViewModel()
+		{
+			Items = new BindingCollection<ForegroundViewModel>();
+
+			if (CurrentDomain.IsPortablePlayer)
+			{
+				AddForeground(new NativeArchivePlayerForeground(this));
+				Active = Items[0];
+				return;
+			}
+
+			GenericPanes = new GenericPanesCollection(this);
+
+			Live = new LiveViewModel(this);
+			Live.Panes.AddRange(new PaneViewModel[] { GenericPanes.ChannelsPane, GenericPanes.LayoutsPane, GenericPanes.MapsPane, GenericPanes.UserButtonPane });
+			AddForeground(Live);
+
+			Events = new ForegroundViewModel(this, OverlayType.Notifications)
+			{
+				Title = Resources.STR_NotificationsViewModel_Title,
+				ToolTipTitle = Resources.STR_NotificationsViewModel_NotificationsViewModel_ToolTipTitle,
+				Icon = "NotificationsIcon",
+				ViewModel = new NotificationLayoutViewModel(),
+				IsVisible = true
+			};
+			AddForeground(Events);
+
+			AddForeground(new ReportsViewModel(this));
+
+			Active = Live;
+		}
+
+		public BindingCollection<ForegroundViewModel> Items { get; }
+
+		/// <summary>
+		/// Null in the portable player.
+		/// </summary>
+		public GenericPanesCollection GenericPanes { get; }
+
+		public LiveViewModel Live { get; }
+
+		public ForegroundViewModel Events { get; }
+
+		public ForegroundViewModel Active
+		{
+			get { return _active; }
+			set { Activate(value, null); }
+		}
+
+		public bool IsLiveOrPlaybackActive => Live != null && Active == Live;
+
+		/// <summary>
+		/// The layouts of the live tab, where resources pop up.
+		/// </summary>
+		internal IMediaViewModel Media => (IMediaViewModel)Live.ViewModel;
+
+		public void AddForeground(ForegroundViewModel foreground)
+		{
+			Items.Add(foreground);
+		}
+
+		/// <summary>
+		/// Removing the active tab activates the first one.
+		/// </summary>
+		public void RemoveForeground(ForegroundViewModel foreground)
+		{
+			Items.Remove(foreground);
+			if (_active == foreground)
+			{
+				Active = Items.FirstOrDefault();
+			}
+		}
+
+		public void ActivateLive()
+		{
+			Activate(Live, new MediaPopupArgs());
+		}
+
+		/// <summary>
+		/// The live tab in playback mode at the given time.
+		/// </summary>
+		public void ActivatePlayback(DateTime time)
+		{
+			Activate(Live, new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time });
+		}
+
+		public bool PopupResource(IResource resource, MediaPopupArgs args)
+		{
+			return Media.PopupResource(resource, args);
+		}
+
+		public void PopupObject(object item)
+		{
+			Media.PopupObject(item, new MediaPopupArgs());
+		}
+
+		public void ActivateNotification(NotificationItem notification)
+		{
+			Active = Events;
+			((NotificationLayoutViewModel)Events.ViewModel).ActivateNotification(notification);
+		}
+
+		public void EnableToastNotificationsToggle(bool enable)
+		{
+			((NotificationLayoutViewModel)Events.ViewModel).IsToastNotificationsToggleEnabled = enable;
+		}
+
+		public void Dispose()
+		{
+			foreach (ForegroundViewModel foreground in Items.ToList())
+			{
+				foreground.Dispose();
+			}
+
+			Items.Clear();
+		}
+
+		private void Activate(ForegroundViewModel foreground, object parameters)
+		{
+			ForegroundViewModel previous = _active;
+			if (previous != foreground)
+			{
+				_active = foreground;
+				previous?.Deactivate();
+				RaisePropertyChanged(nameof(Active));
+			}
+
+			foreground?.Activate(parameters);
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using VELMERIX.Controls.MVVM;
+using VELMERIX.Shared.Visibility;
+
+namespace VELMERIX.Application.Views.Menu
+{
+    /// <summary>
+    /// The menu of a frame: FileMenuViewModel holds its commands; this part holds the frame it
+    /// belongs to.
+    /// </summary>
+    public abstract class BaseFileMenuViewModel : ViewModel
+    {
+        /// <summary>
+        /// Whether one button of the menu bar shows; all of them show by default.
+        /// </summary>
+        public class FileMenuButtonVisibilityItem : ViewModel
+        {
+            private bool _isVisible = true;
+
+            public FileMenuButtonVisibilityItem(OverlayType overlayType)
+            {
+                OverlayType = overlayType;
+            }
+
+            public OverlayType OverlayType { get; }
+
+            public bool IsVisible
+            {
+                get { return _isVisible; }
+                set { SetProperty(ref _isVisible, value, nameof(IsVisible)); }
+            }
+        }
+
+        protected BaseFileMenuViewModel(PrimaryFrameViewModel frame)
+        {
+            PrimaryFrame = frame;
+        }
+
+        protected PrimaryFrameViewModel PrimaryFrame { get; }
+    }
+}
