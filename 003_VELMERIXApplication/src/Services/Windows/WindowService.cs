@@ -141,11 +141,12 @@ namespace VELMERIX.Application.Services.Windows
 
 		/// <summary>
 		/// The foregrounds of the main frame (live, playback, events, reports, ...). They exist
-		/// once the domain is initialized, before the window is shown.
+		/// once the domain is initialized, before the window is shown; null before that (while
+		/// the services load their saved data).
 		/// </summary>
 		public ForegroundsViewModel GetPrimaryFrameForegrounds()
 		{
-			return _primaryFrameViewModel.Foregrounds;
+			return _primaryFrameViewModel?.Foregrounds;
 		}
 
 		public void AddCustomDataContract<TDataContract>(TDataContract contract) where TDataContract : class
