@@ -1,7 +1,6 @@
 using System.Windows;
 using VELMERIX.Application.Services.Accelerators;
 using VELMERIX.Application.Services.Windows;
-using VELMERIX.Application.Services.Windows.VideoWall;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Controls.Windows;
 
@@ -17,7 +16,6 @@ namespace VELMERIX.Application
 		private WindowState _windowStateBeforeFullScreen;
 		private WindowStyle _windowStyleBeforeFullScreen;
 		private FullScreenMouseHandler _fullScreenMouseHandler;
-		private InputKeyBindingCollection _keyBindings;
 
 		public Frame(IMediaViewModel viewModel, Frame parentFrame)
 		{
@@ -36,13 +34,9 @@ namespace VELMERIX.Application
 		public bool IsPrimary => ParentFrame == null;
 
 		/// <summary>
-		/// The video wall screen this frame shows; null for a frame of the operator's own layouts.
+		/// The accelerator key bindings the window service gave this window (SetKeyboardBindings).
 		/// </summary>
-		public VideoWallInfo VideoWallData { get; set; }
-
-		public bool IsVideoWall => VideoWallData != null;
-
-		public bool IsHidden => Visibility != Visibility.Visible;
+		public InputKeyBindingCollection KeyBindings { get; private set; }
 
 		/// <summary>
 		/// Full screen hides the window's frame and covers the display; a one-pixel strip at
@@ -108,7 +102,7 @@ namespace VELMERIX.Application
 
 		public void SetKeyboardBindings(InputKeyBindingCollection bindings)
 		{
-			_keyBindings = bindings;
+			KeyBindings = bindings;
 		}
 
 		protected override void OnClosed(System.EventArgs e)

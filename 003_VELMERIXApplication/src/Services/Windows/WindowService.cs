@@ -109,19 +109,31 @@ namespace VELMERIX.Application.Services.Windows
 		public ExclusivityModeType ExclusivityMode
 		{
 			get => (ExclusivityModeType)_data.ExclusivityMode;
-			set => _data.ExclusivityMode = (int)value;
+			set
+			{
+				_data.ExclusivityMode = (int)value;
+				OnPersistentDataChanged();
+			}
 		}
 
 		public AppStartupType AppStartupMode
 		{
 			get => (AppStartupType)_data.AppStartupMode;
-			set => _data.AppStartupMode = (int)value;
+			set
+			{
+				_data.AppStartupMode = (int)value;
+				OnPersistentDataChanged();
+			}
 		}
 
 		public FrameStartupType PrimaryFrameStartupModeMode
 		{
 			get => (FrameStartupType)_data.PrimaryFrameStartupMode;
-			set => _data.PrimaryFrameStartupMode = (int)value;
+			set
+			{
+				_data.PrimaryFrameStartupMode = (int)value;
+				OnPersistentDataChanged();
+			}
 		}
 
 		/// <summary>
@@ -130,13 +142,21 @@ namespace VELMERIX.Application.Services.Windows
 		public TimeSpan DisconnectOnUserIdleTimeout
 		{
 			get => TimeSpan.FromSeconds(_data.DisconnectOnIdleTimeout);
-			set => _data.DisconnectOnIdleTimeout = (int)value.TotalSeconds;
+			set
+			{
+				_data.DisconnectOnIdleTimeout = (int)value.TotalSeconds;
+				OnPersistentDataChanged();
+			}
 		}
 
 		public UserIdleReactionType UserIdleReactionMode
 		{
 			get => (UserIdleReactionType)_data.UserIdleReactionMode;
-			set => _data.UserIdleReactionMode = (int)value;
+			set
+			{
+				_data.UserIdleReactionMode = (int)value;
+				OnPersistentDataChanged();
+			}
 		}
 
 		/// <summary>
