@@ -21,10 +21,14 @@ namespace VMSServer
 
 		public ResourceSettings Resources { get; set; } = new ResourceSettings();
 
-		/// <summary>The settings file that ships beside the stand-in's assembly.</summary>
+		/// <summary>
+		/// The settings file that ships beside the stand-in's assembly (where it was loaded from,
+		/// not a shadow copy).
+		/// </summary>
 		public static ServerSettings Load()
 		{
-			string path = Path.Combine(Path.GetDirectoryName(typeof(ServerSettings).Assembly.Location), "VMSServer.json");
+			string assembly = new Uri(typeof(ServerSettings).Assembly.CodeBase).LocalPath;
+			string path = Path.Combine(Path.GetDirectoryName(assembly), "VMSServer.json");
 			return JsonConvert.DeserializeObject<ServerSettings>(File.ReadAllText(path));
 		}
 	}
