@@ -89,7 +89,7 @@ namespace ManagedReports.Heatmaps
         /// <summary>
         /// Nothing is raised once the provider is disposed.
         /// </summary>
-        private void Raise(Action raise)
+        private void Raise(System.Action raise)
         {
             if (_context == null)
             {
