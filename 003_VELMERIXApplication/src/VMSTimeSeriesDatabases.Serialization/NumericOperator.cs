@@ -1,0 +1,7 @@
+namespace VMSTimeSeriesDatabases.Serialization
+{
+    public enum NumericOperator
+    {
+        Equals
+    }
+}

@@ -1,0 +1,8 @@
+namespace VMSTimeSeriesDatabases.Serialization
+{
+    public enum SortOrder
+    {
+        Ascending,
+        Descending
+    }
+}
