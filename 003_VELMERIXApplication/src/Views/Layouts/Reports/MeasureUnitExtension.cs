@@ -15,11 +15,11 @@ namespace VELMERIX.Application.Views.Layouts.Reports
         private static readonly Dictionary<MeasureUnit, ReportGroupingInterval> ReportGroupingIntervals = 
             new Dictionary<MeasureUnit, ReportGroupingInterval>
             {
-                { MeasureUnit.Hour, ReportGroupingInterval.ByHour },
-                { MeasureUnit.Day, ReportGroupingInterval.ByDay },
-                { MeasureUnit.Week, ReportGroupingInterval.ByWeek },
-                { MeasureUnit.Month, ReportGroupingInterval.ByMonth },
-                { MeasureUnit.Quarter, ReportGroupingInterval.ByQuarter }
+                { MeasureUnit.Hour, ReportGroupingInterval.Hour },
+                { MeasureUnit.Day, ReportGroupingInterval.Day },
+                { MeasureUnit.Week, ReportGroupingInterval.Week },
+                { MeasureUnit.Month, ReportGroupingInterval.Month },
+                { MeasureUnit.Quarter, ReportGroupingInterval.Month } // no quarter interval on the server: asked in months, shown in months
             };
         #endregion
 

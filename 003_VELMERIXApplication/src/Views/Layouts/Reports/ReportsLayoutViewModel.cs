@@ -534,7 +534,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports
 			// Section grouping in motion usage asks for whole-period values instead of the hourly
 			// mapping.
 			if (ReportType == ReportType.MotionUsage && SelectedSectionItem.GroupingMode == GroupingMode.Section)
-				request.Interval = ReportGroupingInterval.ByPeriod;
+				request.Interval = ReportGroupingInterval.All;
 
 			_provider = new CounterSeriesProvider(selectedCounters, request);
 

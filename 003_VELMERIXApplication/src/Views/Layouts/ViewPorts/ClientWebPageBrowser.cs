@@ -1,7 +1,13 @@
 namespace VELMERIX.Application.Views.Layouts.ViewPorts;
 
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using System.Windows;
+using System.Windows.Threading;
+
+using ConditionalAttribute = System.Diagnostics.ConditionalAttribute;
 
 using CefSharp;
 using CefSharp.Handler;
