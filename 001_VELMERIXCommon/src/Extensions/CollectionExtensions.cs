@@ -17,6 +17,11 @@ namespace VELMERIX.Common.Extensions
       }
     }
 
+    public static bool IsNullOrEmpty<T>(this ICollection<T> collection)
+    {
+      return collection == null || collection.Count == 0;
+    }
+
     /// <summary>
     /// The elements' texts joined by the separator; "null" for a null element.
     /// </summary>

@@ -1,6 +1,7 @@
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Controls.MVVM;
 using System;
+using Quanelin.Vca;
 
 namespace VELMERIX.Application.Views.Layouts.Reports
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Quanelin;
 using Quanelin.Localization;
-using Quanelin.VcaCounters;
+using static Quanelin.VcaCounters;
 using ManagedReports.Charts;
 using ManagedReports.Counters;
 using Microsoft.TeamFoundation.MVVM;

@@ -3,11 +3,13 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 
 using ConditionalAttribute = System.Diagnostics.ConditionalAttribute;
+using MessageBox = VELMERIX.Controls.MessageBox;
 
 using CefSharp;
 using CefSharp.Handler;
