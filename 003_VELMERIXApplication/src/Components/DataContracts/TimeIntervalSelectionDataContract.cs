@@ -3,8 +3,8 @@ using System.Runtime.Serialization;
 namespace VELMERIX.Application.Components.DataContracts
 {
 	/// <summary>
-	/// The saved state of a time interval selection, kept inside the contracts of the views that
-	/// use one (time-series queries, heatmap reports).
+	/// The saved state of a time interval selection (kept with saved time-series queries and
+	/// time interval selections); the selection component fills it.
 	/// </summary>
 	[DataContract(Namespace = "http://schemas.vms.com/garvanex/velmerix/20160123")]
 	public class TimeIntervalSelectionDataContract

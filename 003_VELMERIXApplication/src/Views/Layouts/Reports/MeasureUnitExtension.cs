@@ -19,7 +19,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports
                 { MeasureUnit.Day, ReportGroupingInterval.Day },
                 { MeasureUnit.Week, ReportGroupingInterval.Week },
                 { MeasureUnit.Month, ReportGroupingInterval.Month },
-                { MeasureUnit.Quarter, ReportGroupingInterval.Month } // no quarter interval on the server: asked in months, shown in months
+                { MeasureUnit.Quarter, ReportGroupingInterval.Quarter }
             };
         #endregion
 
