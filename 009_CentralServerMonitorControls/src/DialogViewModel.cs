@@ -81,6 +81,15 @@ namespace VELMERIX.Controls
         }
 
         /// <summary>
+        /// Creates the dialog over the window of owner, with the view of CreateDefaultView,
+        /// without showing it.
+        /// </summary>
+        public Dialog CreateDialog(object owner)
+        {
+            return new Dialog(owner, CreateDefaultView(), this);
+        }
+
+        /// <summary>
         /// Releases what the model holds; called once the dialog has closed.
         /// </summary>
         public virtual void Terminate()

@@ -185,12 +185,12 @@ namespace VELMERIX.Application.Views.Layouts.MotionExplorer
 
             var delta = imageTime;
             // With Beginning at 100 s, Ending at 130 s and a 10 s tolerance, images from 90 s to
-            // 140 s are accepted. Anything else counts as NoDataAvailable.
+            // 140 s are accepted. Anything else counts as ErrorNoData.
             if (delta < Interval.Beginning - TimeSpan.FromSeconds(AllowedTimeDisalignment)
                 || delta > Interval.Ending + TimeSpan.FromSeconds(AllowedTimeDisalignment))
-                status = ArchiveSampleProviderResultStatus.NoDataAvailable;
+                status = ArchiveSampleProviderResultStatus.ErrorNoData;
 
-            if (status == ArchiveSampleProviderResultStatus.Success)
+            if (status == ArchiveSampleProviderResultStatus.Successful)
                 ImageSource = imageSource;
             else
             {
