@@ -251,6 +251,10 @@ namespace VELMERIX.Application.Services.Resources
 			}
 		}
 
+		/// <summary>
+		/// Opens the server's connection (ResourcesService.Connection.cs, with the server's
+		/// connection through Quanelin.Domain).
+		/// </summary>
 		partial void ConnectServer(Server server);
 
 		partial void DisconnectServer(Server server);

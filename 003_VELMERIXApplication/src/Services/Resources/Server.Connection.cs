@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Threading;
+using CentralServer;
+using Quanelin;
+using Quanelin.DomainResources;
+using Quanelin.Helpers;
+
+namespace VELMERIX.Application.Services.Resources
+{
+	/// <summary>
+	/// The server's connection: a Quanelin.Domain connected with the saved settings, whose status
+	/// and resource changes this server takes (on the thread that opened it) and hands on to the
+	/// resources service.
+	/// </summary>
+	public partial class Server : IManagedDomainStatusHandler
+	{
+		private ResourcesService _service;
+		private Dispatcher _dispatcher;
+
+		/// <summary>
+		/// The connection while the server is opened; null before and after.
+		/// </summary>
+		public Quanelin.Domain Domain { get; private set; }
+
+		internal void Open(ResourcesService service)
+		{
+			if (Domain != null)
+			{
+				return;
+			}
+
+			_service = service;
+			_dispatcher = Dispatcher.CurrentDispatcher;
+			Domain = new Quanelin.Domain();
+			Domain.AddStatusHandler(this);
+			Domain.Connect(Host, User, Password, Multicast, _data.MirroringServerConnectionString, RememberPassword, Identifier, _data.RecordingServerHosts, null);
+		}
+
+		internal void Close()
+		{
+			if (Domain == null)
+			{
+				return;
+			}
+
+			Quanelin.Domain domain = Domain;
+			Domain = null;
+			domain.RemoveStatusHandler(this);
+			domain.Dispose();
+			OnConnectionLost();
+		}
+
+		private void Invoke(Action action)
+		{
+			if (_dispatcher.CheckAccess())
+			{
+				action();
+			}
+			else
+			{
+				_dispatcher.BeginInvoke(action);
+			}
+		}
+
+		void IManagedDomainStatusHandler.OnConnected(DomainStatusConnectingEventArgs args)
+		{
+			Invoke(() =>
+			{
+				if (args.CentralServer != null && args.CentralServer.ServerGuid != Guid.Empty)
+				{
+					Identifier = args.CentralServer.ServerGuid;
+				}
+				IsConnected = true;
+				_service.OnServerConnected(this);
+			});
+		}
+
+		void IManagedDomainStatusHandler.OnDisconnected(DomainStatusDisconnectingEventArgs args)
+		{
+			Invoke(OnConnectionLost);
+		}
+
+		void IManagedDomainStatusHandler.OnDomainResourcesChanged(DomainResourceUpdatingEventArgs args)
+		{
+			Invoke(() => UpdateResources(args));
+		}
+
+		void IManagedDomainStatusHandler.OnUpgradeOffered(ClientUpgradeOfferingEventArgs args)
+		{
+		}
+
+		void IManagedDomainStatusHandler.OnLicenseInfo(LicenseInfoEventArgs args)
+		{
+		}
+
+		void IManagedDomainStatusHandler.OnVideoWallCommand(VideoWallCommand command)
+		{
+		}
+
+		void IManagedDomainStatusHandler.OnExternalServiceEvent(Quanelin.DomainResources.ExternalServiceEvent command)
+		{
+		}
+
+		void IManagedDomainStatusHandler.OnExternalServiceSearchResult(ExternalServiceSearchResult command)
+		{
+		}
+
+		void IManagedDomainStatusHandler.OnShowMessageCommand(ShowMessageCommand command)
+		{
+		}
+
+		void IManagedDomainStatusHandler.OnAlertBookmarksUpdate(AlertBookmarksUpdatingEventArgs args)
+		{
+		}
+
+		/// <summary>
+		/// The connection ended or was closed: the server's resources go with it.
+		/// </summary>
+		private void OnConnectionLost()
+		{
+			bool wasConnected = IsConnected;
+			IsConnected = false;
+			foreach (var resource in _resources.Values.ToList())
+			{
+				RemoveResource(resource.Identifier);
+			}
+			_children.Clear();
+			if (wasConnected)
+			{
+				_service.OnServerDisconnected(this);
+			}
+		}
+
+		private void UpdateResources(DomainResourceUpdatingEventArgs args)
+		{
+			foreach (var entry in _updateResourceFilters)
+			{
+				entry.Filter.BeginUpdate();
+			}
+
+			Update(args.Channels, () => new Channel(this), Channels);
+			Update(args.Layouts, () => new Layout(this), null);
+			Update(args.VideoWalls, () => new VideoWall(this), null);
+			Update(args.ExternalServiceGroups, () => new ExternalServiceGroup(this), null);
+			Update(args.ExternalServices, () => new ExternalService(this), null);
+			Update(args.Resources, () => new Resource(this), null);
+
+			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
+			{
+				if (_children.TryGetValue(relation.ParentId, out var children) && children.Remove(relation.ChildId))
+				{
+					ForEachFilter(FindResource(relation.ChildId), filter => filter.RemoveRelation(relation.ParentId, relation.ChildId));
+				}
+			}
+			foreach (var relation in args.AddedResourceRelations ?? new List<Relation>())
+			{
+				if (!_children.TryGetValue(relation.ParentId, out var children))
+				{
+					_children[relation.ParentId] = children = new HashSet<int>();
+				}
+				if (children.Add(relation.ChildId))
+				{
+					ForEachFilter(FindResource(relation.ChildId), filter => filter.AddRelation(relation.ParentId, relation.ChildId));
+				}
+			}
+
+			foreach (var entry in _updateResourceFilters)
+			{
+				entry.Filter.EndUpdate();
+			}
+
+			_service.OnResourcesUpdated(this);
+		}
+
+		/// <summary>
+		/// Creates a client resource for each added domain resource, updates the known ones and
+		/// removes those gone; the update filters of their types hear each change.
+		/// </summary>
+		private void Update<TDomain, TClient>(ObjectUpdate<TDomain> update, Func<TClient> create, ICollection<TClient> collection)
+			where TDomain : Quanelin.DomainResources.Resource
+			where TClient : Resource
+		{
+			if (update == null)
+			{
+				return;
+			}
+
+			foreach (var item in update.Changed)
+			{
+				if (FindResource(item.Identifier) is TClient resource)
+				{
+					resource.Update(item);
+					ForEachFilter(resource, filter => filter.UpdateResource(resource));
+					continue;
+				}
+
+				resource = create();
+				resource.Update(item);
+				_resources[resource.Identifier] = resource;
+				collection?.Add(resource);
+				if (resource is Channel)
+				{
+					RootChannelsVisualGroup.Children.Add(resource);
+				}
+				ForEachFilter(resource, filter => filter.AddResource(resource));
+			}
+
+			foreach (int identifier in update.Removed)
+			{
+				RemoveResource(identifier);
+			}
+		}
+
+		private void RemoveResource(int identifier)
+		{
+			if (!_resources.TryGetValue(identifier, out var resource))
+			{
+				return;
+			}
+
+			_resources.Remove(identifier);
+			if (resource is Channel channel)
+			{
+				Channels.Remove(channel);
+			}
+			RootChannelsVisualGroup.Children.Remove(resource);
+			ForEachFilter(resource, filter => filter.RemoveResource(resource));
+			resource.Remove();
+		}
+
+		private void ForEachFilter(Resource resource, Action<IUpdateResourceFilter> action)
+		{
+			if (resource == null)
+			{
+				return;
+			}
+			foreach (var entry in _updateResourceFilters.Where(x => x.Accepts(resource)))
+			{
+				action(entry.Filter);
+			}
+		}
+	}
+}
