@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using VELMERIX.Application.Services.Resources.DataContracts;
 using VELMERIX.Common;
@@ -36,6 +37,14 @@ namespace VELMERIX.Application.Services.Resources
 				return Layouts.FirstOrDefault(x => x.Identifier == data.ResourceIdentifier);
 			}
 			return FindServer(data.ServerIdentifier)?.FindResource(data.ResourceIdentifier);
+		}
+
+		/// <summary>
+		/// The resources of this type that the servers have now.
+		/// </summary>
+		public IEnumerable<TResource> GetResources<TResource>() where TResource : Resource
+		{
+			return Servers.SelectMany(x => x.Resources).OfType<TResource>();
 		}
 
 		public void RemoveLayout(int identifier)

@@ -166,6 +166,8 @@ namespace VELMERIX.Application.Services.Resources
 		/// </summary>
 		internal ResourcesServicePersistentDataContract.ServerDataContract Data => _data;
 
+		internal IEnumerable<Resource> Resources => _resources.Values;
+
 		public Resource FindResource(int identifier)
 		{
 			return _resources.TryGetValue(identifier, out var resource) ? resource : null;

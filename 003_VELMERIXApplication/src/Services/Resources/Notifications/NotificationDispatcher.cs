@@ -32,7 +32,7 @@ namespace VELMERIX.Application.Services.Resources.Notifications
 			_subscriptions.RemoveAll(x => x.Subscription == subscription);
 		}
 
-		internal void Add(IEnumerable<NotificationData> notifications)
+		public void Add(IEnumerable<NotificationData> notifications)
 		{
 			foreach (var notification in notifications)
 			{
