@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Quanelin.DomainResources;
 
 namespace VELMERIX.Application.Services.Resources
 {

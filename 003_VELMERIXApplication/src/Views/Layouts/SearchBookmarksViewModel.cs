@@ -26,6 +26,7 @@ using Ralsavel.Diagnostics;
 
 using WindowService = VELMERIX.Application.Services.Windows.WindowService;
 using Resources = VELMERIX.Application.Properties.Resources;
+using Server = VELMERIX.Application.Services.Resources.Server;
 
 namespace VELMERIX.Application.Views.Layouts {
 

@@ -7,6 +7,9 @@ using VELMERIX.Common.Extensions;
 using VELMERIX.Common.Extensions.Collections.Generic;
 using Quanelin.DomainResources;
 using Ralsavel.Diagnostics;
+using Server = VELMERIX.Application.Services.Resources.Server;
+using ExternalService = VELMERIX.Application.Services.Resources.ExternalService;
+using ExternalServiceGroup = VELMERIX.Application.Services.Resources.ExternalServiceGroup;
 
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation
 {

@@ -9,6 +9,7 @@ using Quanelin.Serialization;
 using Garvanex.Maps;
 using Garvanex.Maps.Renderers;
 using ViewPortRendering;
+using Resource = VELMERIX.Application.Services.Resources.Resource;
 
 
 

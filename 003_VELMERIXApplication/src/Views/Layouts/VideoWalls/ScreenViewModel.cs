@@ -19,6 +19,8 @@ using VELMERIX.Controls.MVVM;
 using VELMERIX.Shared.Logging;
 using Ralsavel.Diagnostics;
 using Microsoft.TeamFoundation.MVVM;
+using Resource = VELMERIX.Application.Services.Resources.Resource;
+using VideoWallScreen = VELMERIX.Application.Services.Resources.VideoWallScreen;
 
 namespace VELMERIX.Application.Views.Layouts.VideoWalls
 {
