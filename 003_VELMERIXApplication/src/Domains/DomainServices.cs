@@ -1,6 +1,8 @@
 using System;
 using VELMERIX.Application.Services.HttpApi;
 using VELMERIX.Application.Services.HttpPlugins;
+using VELMERIX.Application.Services.LayoutAppearance;
+using VELMERIX.Application.Services.Libraries;
 using VELMERIX.Application.Services.Notifications;
 using VELMERIX.Application.Services.Resources;
 
@@ -16,6 +18,8 @@ namespace VELMERIX.Application.Domains
 		partial void CreateServices()
 		{
 			this.AddService(new ResourcesService(), new Guid("{EC2D70FD-E333-4541-BD25-D3479ABFB17A}"));
+			this.AddService(new LayoutAppearanceService(), new Guid("{2A43A034-746F-48A0-8E4E-8F3C31D209D8}"));
+			this.AddService(new LibraryService(), new Guid("{F0B9E418-1140-4E08-A89C-D73E868824A7}"));
 			this.AddService(new NotificationService(), new Guid("{C6C2BEC4-E56C-4231-9662-1BE52CF15779}"));
 			this.AddService(new HttpApiService(), new Guid("{5E653FCF-08DD-4F7B-B415-899C07AA7BC5}"));
 			this.AddService(new HttpPluginsService(), new Guid("{159ED3A3-C0D7-490C-82A6-95A51BEA4ADA}"));

@@ -8,5 +8,12 @@ namespace Quanelin.Export
         Pending = 1,
         Completed = 0,
         PartiallyCompleted = 21102603,
+
+        /// <summary>
+        /// Names the application's library uses for the same states.
+        /// </summary>
+        None = Completed,
+        Done = Completed,
+        DoneWithWarning = PartiallyCompleted,
     }
 }

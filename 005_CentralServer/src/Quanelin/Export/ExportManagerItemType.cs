@@ -13,5 +13,11 @@ namespace Quanelin.Export
         FileDocument,
         FileCsv,
         FileAudio,
+
+        /// <summary>
+        /// Names the application's library uses: a snapshot picture, and any other single file.
+        /// </summary>
+        Image = FileSnapshot,
+        File = FileDocument,
     }
 }

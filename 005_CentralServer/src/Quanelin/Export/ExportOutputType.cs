@@ -18,6 +18,11 @@ namespace Quanelin.Export
         [Display(712)] Pdf = 7,
         [Display(724)] Xls = 8,
         [Display(750)] Csv = 9,
-        [Display(1021)] Png = 10
+        [Display(1021)] Png = 10,
+
+        /// <summary>
+        /// The name the snapshot export commands use for Jpeg.
+        /// </summary>
+        Jpg = Jpeg
     }
 }
