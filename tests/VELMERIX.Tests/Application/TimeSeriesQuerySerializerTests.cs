@@ -80,5 +80,20 @@ namespace VELMERIX.Tests.Application
             Assert.Equal("AB 123", record.Data["plate"]);
             Assert.Single(record.Data);
         }
+
+        [Fact]
+        public void ReplyWithoutAMasterKeyFieldIsRefusedWhileDetailFieldsAreOptional()
+        {
+            var schema = Serializer.Deserialize<DataSchema>(@"{ ""Tables"": [
+                { ""Name"": ""Record"", ""Fields"": [ { ""Id"": ""A6A606EB-17DD-479C-9234-939A5E747615"" } ] },
+                { ""Name"": ""RecordDetail"", ""Fields"": [ { ""Id"": ""21D6E5F4-9E8A-441B-99A8-02A9891FAAFA"" } ] } ] }");
+
+            Assert.Throws<System.IO.InvalidDataException>(() => new MasterTableDataSchema(schema));
+
+            var detail = new DetailTableDataSchema(schema);
+            Assert.Equal(0, detail.TimeFieldIndex);
+            Assert.Equal(-1, detail.IdFieldIndex);
+            Assert.Equal(-1, detail.MasterRecordIdFieldIndex);
+        }
     }
 }
