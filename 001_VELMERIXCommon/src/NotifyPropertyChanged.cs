@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
 namespace VELMERIX.Common
@@ -30,6 +32,14 @@ namespace VELMERIX.Common
     protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
     {
       OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+    }
+
+    /// <summary>
+    /// Raises PropertyChanged for the property the expression reads (() => Name).
+    /// </summary>
+    protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
+    {
+      RaisePropertyChanged(((MemberExpression)property.Body).Member.Name);
     }
 
     protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
