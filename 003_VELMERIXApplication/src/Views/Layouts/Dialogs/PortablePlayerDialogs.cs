@@ -8,6 +8,13 @@ namespace VELMERIX.Application.Views.Layouts.Dialogs
 	}
 
 	/// <summary>
+	/// An e-mail address of the customer list the callback removes from.
+	/// </summary>
+	public class CustomerEmail
+	{
+	}
+
+	/// <summary>
 	/// Explicit values: ArchitectureBoth is its own value 2, not 0 | 1 combined.
 	/// </summary>
 	public enum PortablePlayerArchitectureType

@@ -15,6 +15,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts.Overlays
 	{
 		private readonly LayoutAppearanceService _service;
 		private readonly List<IOverlayVisibilityControllerConsumer> _consumers = new List<IOverlayVisibilityControllerConsumer>();
+		private readonly HashSet<OverlayType> _hiddenOverlays = new HashSet<OverlayType>();
 		private bool _viewPortActive;
 
 		public OverlayVisibilityController(LayoutAppearanceService service)
@@ -50,10 +51,25 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts.Overlays
 		}
 
 		/// <summary>
-		/// The service's mode of the type, or Hidden when an owner of the type is hidden.
+		/// The overlays of these types are hidden here whatever their settings.
+		/// </summary>
+		public void SetHiddenOverlays(IEnumerable<OverlayType> types)
+		{
+			_hiddenOverlays.Clear();
+			_hiddenOverlays.UnionWith(types);
+			UpdateAll();
+		}
+
+		/// <summary>
+		/// The service's mode of the type, or Hidden when the type or an owner of it is hidden.
 		/// </summary>
 		public OverlayVisibilityMode GetVisibilityMode(OverlayType type)
 		{
+			if (_hiddenOverlays.Contains(type))
+			{
+				return OverlayVisibilityMode.Hidden;
+			}
+
 			for (var owner = OverlayTypeAttribute.Get(type).Owner; owner != OverlayType.Undefined; owner = OverlayTypeAttribute.Get(owner).Owner)
 			{
 				if (_service.GetOverlayVisibilityMode(owner) == OverlayVisibilityMode.Hidden)
