@@ -14,11 +14,13 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 	/// <summary>
 	/// One tile of a layout: it holds the view model of what the tile shows (an empty one at
 	/// first), the overlays that view model gives, and the tile's selection and maximization. A
-	/// new view model replaces (and disposes) the old one.
+	/// new view model replaces (and disposes) the old one. Dispose empties the tile; a view model
+	/// set afterwards shows again.
 	/// </summary>
 	public class ViewPortContainerViewModel : ViewModel, IDisposable
 	{
-		private readonly OverlayVisibilityController _overlayVisibilityController;
+		private readonly List<OverlayType> _hiddenOverlays = new List<OverlayType>();
+		private OverlayVisibilityController _overlayVisibilityController;
 		private ViewPortViewModel _viewModel;
 		private OverlaysViewModel _overlays;
 		private bool _selected;
@@ -28,7 +30,6 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 		public ViewPortContainerViewModel(LayoutViewModel layout)
 		{
 			Layout = layout;
-			_overlayVisibilityController = new OverlayVisibilityController(CurrentDomain.ResolveService<LayoutAppearanceService>());
 			ViewModel = new EmptyViewModel(this);
 		}
 
@@ -69,7 +70,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 				{
 					_viewModel.IsMaximized = _isMaximized;
 					_viewModel.OnSelectedChanged(_selected);
-					Overlays = _viewModel.GetOverlays(_overlayVisibilityController);
+					Overlays = _viewModel.GetOverlays(GetOverlayVisibilityController());
 				}
 				oldViewModel.SafeDispose();
 
@@ -97,7 +98,10 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 					return;
 				}
 
-				_overlayVisibilityController.ViewPortActive = value;
+				if (_overlayVisibilityController != null)
+				{
+					_overlayVisibilityController.ViewPortActive = value;
+				}
 				_viewModel?.OnSelectedChanged(value);
 			}
 		}
@@ -133,7 +137,9 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 		/// </summary>
 		public void SetHiddenOverlays(IEnumerable<OverlayType> types)
 		{
-			_overlayVisibilityController.SetHiddenOverlays(types);
+			_hiddenOverlays.Clear();
+			_hiddenOverlays.AddRange(types);
+			_overlayVisibilityController?.SetHiddenOverlays(_hiddenOverlays);
 		}
 
 		/// <summary>
@@ -151,7 +157,22 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 			ReleaseOverlays();
 			_viewModel.SafeDispose();
 			_viewModel = null;
-			_overlayVisibilityController.Dispose();
+			_overlayVisibilityController?.Dispose();
+			_overlayVisibilityController = null;
+		}
+
+		private OverlayVisibilityController GetOverlayVisibilityController()
+		{
+			if (_overlayVisibilityController == null)
+			{
+				_overlayVisibilityController = new OverlayVisibilityController(CurrentDomain.ResolveService<LayoutAppearanceService>())
+				{
+					ViewPortActive = _selected
+				};
+				_overlayVisibilityController.SetHiddenOverlays(_hiddenOverlays);
+			}
+
+			return _overlayVisibilityController;
 		}
 
 		private void ReleaseOverlays()
