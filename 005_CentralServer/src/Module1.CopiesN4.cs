@@ -138,10 +138,13 @@ internal partial class Module1
         AssignRecordN4(target, source, 0u, (uint)sizeof(CScheduledPermissionData));
     }
 
-    /// <summary>Server storage directory (12 bytes, as its wrapper allocates it).</summary>
+    /// <summary>
+    /// Server storage directory (80 bytes, as StorageDirectory reads it): values, and the texts at
+    /// 20, 28, 32 (the password) and 60.
+    /// </summary>
     internal static unsafe void CopyStorageDirectoryData(CServerStorageDirectoryData* target, CServerStorageDirectoryData* source)
     {
-        AssignRecordN4(target, source, 0u, 12u);
+        AssignRecordN4(target, source, 0u, 80u, 20, 28, 32, 60);
     }
 
     /// <summary>Server directory key: values, and the password's text.</summary>
@@ -194,5 +197,39 @@ internal partial class Module1
     /// <summary>A POS data parser: nothing in the tree stores into it.</summary>
     internal static unsafe void sgx(CPosDataParser* parser)
     {
+    }
+
+    /// <summary>
+    /// Channel source record: values, the texts it declares (GUID, data id, title, index data,
+    /// analytics configuration, configuration data and the audio input's), which its VARIANT reader
+    /// fills, and the digital inputs (16 bytes: id and title texts, two values).
+    /// </summary>
+    internal static unsafe void CopySourceData(CSourceData* target, CSourceData* source)
+    {
+        if (target == source)
+        {
+            return;
+        }
+        CSourceData* p = null;
+        CSourceData.CDigitalInputArray inputs = target->DigitalInputs;
+        AssignRecordN4(target, source, 0u, (uint)sizeof(CSourceData), (int)&p->SourceGuid, (int)&p->DataId, (int)&p->Title, (int)&p->IndexData, (int)&p->VideoAnalyticsConfig, (int)&p->ConfigurationData, (int)&p->Input.Id, (int)&p->Input.Title);
+        // The digital inputs: the target keeps its own array, refilled with the source's inputs.
+        target->DigitalInputs = inputs;
+        DigitalInputItems* list = (DigitalInputItems*)&target->DigitalInputs;
+        uint count = (uint)source->DigitalInputs.Count;
+        if (!ResizeDigitalInputItems(list, count, -1))
+        {
+            ThrowHResult(E_OUTOFMEMORY_HR);
+        }
+        for (uint i = 0u; i < count; i++)
+        {
+            AssignRecordN4(target->DigitalInputs.Data + i, source->DigitalInputs.Data + i, 0u, 16u, 0, 4);
+        }
+    }
+
+    /// <summary>A licence date (whole days) in the OLE date form, by the conversion the licence's own dates take.</summary>
+    internal static double izg(int date)
+    {
+        return Module.ToOADate(date);
     }
 }

@@ -25,9 +25,10 @@ namespace VMS.Shared
             GC.SuppressFinalize(this);
         }
 
+        /// <summary>The record is 44 bytes, as CopySharedChannelData copies it: the configuration VARIANT at 24.</summary>
         protected unsafe NativeDisposable2()
         {
-            m_pData = (CentralServer.CSharedChannelData*)NativeRecord.Allocate(sizeof(CentralServer.CSharedChannelData), 4);
+            m_pData = (CentralServer.CSharedChannelData*)NativeRecord.Allocate(sizeof(CentralServer.CSharedChannelData), 44);
         }
 
         private unsafe void FreeNative()
@@ -36,8 +37,8 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                Module1.VariantClear(&p->m_Config);
-                NativeRecord.Free(p, sizeof(CentralServer.CSharedChannelData), 4);
+                Module1.VariantClear((tagVARIANT*)((byte*)p + 24));
+                NativeRecord.Free(p, sizeof(CentralServer.CSharedChannelData), 44);
             }
         }
     }
