@@ -92,7 +92,7 @@ namespace VELMERIX.Application.Services.Resources
 		public string Password
 		{
 			get => _password;
-			set => SetProperty(ref _password, value ?? string.Empty);
+			set => SetData(ref _password, value ?? string.Empty);
 		}
 
 		public bool RememberPassword
