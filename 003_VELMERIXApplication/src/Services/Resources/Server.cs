@@ -92,7 +92,7 @@ namespace VELMERIX.Application.Services.Resources
 		public string Password
 		{
 			get => _password;
-			set => SetProperty(ref _password, value ?? string.Empty);
+			set => SetData(ref _password, value ?? string.Empty);
 		}
 
 		public bool RememberPassword
@@ -165,6 +165,8 @@ namespace VELMERIX.Application.Services.Resources
 		/// The saved form of the connection, with the password as the user chose to keep it.
 		/// </summary>
 		internal ResourcesServicePersistentDataContract.ServerDataContract Data => _data;
+
+		internal IEnumerable<Resource> Resources => _resources.Values;
 
 		public Resource FindResource(int identifier)
 		{
