@@ -10,6 +10,14 @@ internal static partial class NativeModule
         Module1.delete(p, size);
     }
 
+    /// <summary>
+    /// Runs the dispose callbacks a client manager keeps: nothing in the tree creates a manager or
+    /// registers a callback with one, so there are none to run.
+    /// </summary>
+    internal static unsafe void CallOnDisposeList(NativeManager* manager)
+    {
+    }
+
     /// <summary>Empties a password text; the caller zeroes its length word.</summary>
     internal static unsafe void ReleaseElement(ElementHandle* password)
     {

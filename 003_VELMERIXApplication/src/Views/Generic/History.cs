@@ -6,47 +6,56 @@ using Microsoft.TeamFoundation.MVVM;
 namespace VELMERIX.Application.Views.Generic
 {
 	/// <summary>
-	/// A back and forward history of at most capacity entries. Going back or forward raises Apply
-	/// with the entry to show; adding after going back drops the entries ahead.
+	/// A back and forward history of at most Capacity items. Add appends an item after the
+	/// current one (dropping those ahead of it) unless it is the current one; the back and forward
+	/// commands move through the items and hand the one reached to Apply.
 	/// </summary>
 	public class History<T>
 	{
-		private readonly int _capacity;
 		private readonly List<T> _items = new List<T>();
-		private int _index = -1;
+		private int _position = -1;
 
 		public History(int capacity)
 		{
-			_capacity = capacity;
-			BackCommand = new RelayCommand(parameter => Move(-1), parameter => _index > 0);
-			ForwardCommand = new RelayCommand(parameter => Move(1), parameter => _index < _items.Count - 1);
+			Capacity = capacity;
+			BackCommand = new RelayCommand(p => Move(-1), p => _position > 0);
+			ForwardCommand = new RelayCommand(p => Move(1), p => _position < _items.Count - 1);
 		}
 
 		public event EventHandler<T> Apply;
 
-		public ICommand BackCommand { get; }
+		public int Capacity { get; private set; }
 
-		public ICommand ForwardCommand { get; }
+		public ICommand BackCommand { get; private set; }
 
-		/// <summary>
-		/// The entry being shown again (as after Apply) is not added a second time.
-		/// </summary>
+		public ICommand ForwardCommand { get; private set; }
+
 		public void Add(T item)
 		{
-			if (_index >= 0 && EqualityComparer<T>.Default.Equals(_items[_index], item))
+			if (_position >= 0 && EqualityComparer<T>.Default.Equals(_items[_position], item))
+			{
 				return;
+			}
 
-			_items.RemoveRange(_index + 1, _items.Count - _index - 1);
+			_items.RemoveRange(_position + 1, _items.Count - _position - 1);
 			_items.Add(item);
-			if (_items.Count > _capacity)
+			if (_items.Count > Capacity)
+			{
 				_items.RemoveAt(0);
-			_index = _items.Count - 1;
+			}
+			_position = _items.Count - 1;
 		}
 
 		private void Move(int step)
 		{
-			_index += step;
-			Apply?.Invoke(this, _items[_index]);
+			int position = _position + step;
+			if (position < 0 || position >= _items.Count)
+			{
+				return;
+			}
+
+			_position = position;
+			Apply?.Invoke(this, _items[_position]);
 		}
 	}
 }
