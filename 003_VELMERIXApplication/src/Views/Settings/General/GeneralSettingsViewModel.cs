@@ -139,10 +139,10 @@ namespace VELMERIX.Application.Views.Settings.General
                     var mode = (Enums.AppStartupType)_selectedAppStartupType.Value;
 
                     var restore = MainWindowStartupMode.Single(x => (Enums.FrameStartupType)x.Value == Enums.FrameStartupType.Restore);
-                    restore.Enabled = mode == Enums.AppStartupType.Normal || mode == Enums.AppStartupType.Lock;
+                    restore.Enabled = mode == Enums.AppStartupType.Regular || mode == Enums.AppStartupType.Lock;
 
                     var maximized = MainWindowStartupMode.Single(x => (Enums.FrameStartupType)x.Value == Enums.FrameStartupType.Maximized);
-                    maximized.Enabled = mode == Enums.AppStartupType.Normal || mode == Enums.AppStartupType.Exclusivity;
+                    maximized.Enabled = mode == Enums.AppStartupType.Regular || mode == Enums.AppStartupType.Exclusivity;
 
                     // A selection that is no longer enabled falls back to the last enabled entry.
                     // Null is skipped.
