@@ -108,5 +108,79 @@ namespace VELMERIX.Application.Services.HttpApi.Actions
 
       return true;
     }
+
+    /// <summary>
+    /// Reads a channel from query parameters: "id" (required), "serverid" (as ParseGuid reads it)
+    /// and "presetindex" (-1 when absent or unreadable). A missing or unreadable id adds its error
+    /// and returns false.
+    /// </summary>
+    public static bool ParseChannelData(Dictionary<string, string> actionParameters, HttpApiJsonResponse jsonResponse, ChannelData channelData)
+    {
+      if (!ParseInt(actionParameters, "id", jsonResponse, out channelData.Id))
+      {
+        return false;
+      }
+
+      ParseGuid(actionParameters, "serverid", jsonResponse, out channelData.ServerId);
+      if (!int.TryParse(actionParameters.TryGetOrNull("presetindex"), NumberStyles.Integer, CultureInfo.InvariantCulture, out channelData.PresetIndex))
+      {
+        channelData.PresetIndex = -1;
+      }
+
+      return true;
+    }
+
+    /// <summary>
+    /// Reads "time" (required) and the optional bounds "starttime" and "endtime" in the
+    /// TryParseDateTime form. A missing time or any unreadable value adds its error and returns
+    /// false.
+    /// </summary>
+    public static bool ParsePlaybackTime(Dictionary<string, string> actionParameters, HttpApiJsonResponse jsonResponse, out DateTime time, out DateTime? startTime, out DateTime? endTime)
+    {
+      startTime = endTime = null;
+      string timeString = actionParameters.TryGetOrNull("time");
+      if (timeString == null)
+      {
+        var errorData = new MissingRequestParameterErrorData { Name = "time" };
+        jsonResponse.Errors.Add(new HttpApiResponseError { ErrorCode = HttpApiErrorCode.MissingRequestParameter, ErrorData = errorData });
+        time = default(DateTime);
+        return false;
+      }
+
+      return CheckParsed("time", timeString, TryParseDateTime(timeString, out time), jsonResponse) &
+        ParseOptionalDateTime(actionParameters, "starttime", jsonResponse, out startTime) &
+        ParseOptionalDateTime(actionParameters, "endtime", jsonResponse, out endTime);
+    }
+
+    private static bool ParseInt(Dictionary<string, string> actionParameters, string key, HttpApiJsonResponse jsonResponse, out int value)
+    {
+      value = 0;
+      string valueString = actionParameters.TryGetOrNull(key);
+      if (valueString == null)
+      {
+        var errorData = new MissingRequestParameterErrorData { Name = key };
+        jsonResponse.Errors.Add(new HttpApiResponseError { ErrorCode = HttpApiErrorCode.MissingRequestParameter, ErrorData = errorData });
+        return false;
+      }
+
+      return CheckParsed(key, valueString, int.TryParse(valueString, NumberStyles.Integer, CultureInfo.InvariantCulture, out value), jsonResponse);
+    }
+
+    private static bool ParseOptionalDateTime(Dictionary<string, string> actionParameters, string key, HttpApiJsonResponse jsonResponse, out DateTime? time)
+    {
+      string timeString = actionParameters.TryGetOrNull(key);
+      return TryParseDateTime(timeString, out time) || timeString == null || CheckParsed(key, timeString, false, jsonResponse);
+    }
+
+    private static bool CheckParsed(string key, string value, bool parsed, HttpApiJsonResponse jsonResponse)
+    {
+      if (!parsed)
+      {
+        var errorData = new WrongRequestParameterValueErrorData { Name = key, Value = value };
+        jsonResponse.Errors.Add(new HttpApiResponseError { ErrorCode = HttpApiErrorCode.WrongRequestParameterValue, ErrorData = errorData });
+      }
+
+      return parsed;
+    }
   }
 }
