@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Threading.Tasks;
 using Ralsavel.Diagnostics;
 
@@ -155,7 +156,7 @@ namespace VELMERIX.HttpApi
 
     /// <summary>
     /// A GET request's data is its query string without the '?' (still escaped); a POST
-    /// request's data is its body as text.
+    /// request's data is its body, read as UTF-8 (the encoding of JSON) whatever the request names.
     /// </summary>
     private static string ReadRequestData(HttpListenerRequest request, HttpRequestMethod method)
     {
@@ -164,7 +165,7 @@ namespace VELMERIX.HttpApi
         return request.Url.Query.TrimStart('?');
       }
 
-      using (var reader = new StreamReader(request.InputStream, request.ContentEncoding))
+      using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
       {
         return reader.ReadToEnd();
       }
