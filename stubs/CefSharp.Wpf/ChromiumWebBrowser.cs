@@ -18,6 +18,8 @@ namespace CefSharp.Wpf
     {
         public static readonly DependencyProperty AddressProperty = DependencyProperty.Register("Address", typeof(string), typeof(ChromiumWebBrowser),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnAddressChanged));
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(ChromiumWebBrowser),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         private readonly PageHost _pageHost = new PageHost();
         private FrameworkElement _cleanupElement;
@@ -32,6 +34,12 @@ namespace CefSharp.Wpf
         {
             get { return (string)GetValue(AddressProperty); }
             set { SetValue(AddressProperty, value); }
+        }
+
+        public string Title
+        {
+            get { return (string)GetValue(TitleProperty); }
+            set { SetValue(TitleProperty, value); }
         }
 
         public IBrowserSettings BrowserSettings { get; } = new BrowserSettings();

@@ -1,6 +1,7 @@
 using System;
 using CentralServer;
 using Quanelin.DomainResources;
+using BookmarkState = Quanelin.DomainResources.BookmarkState;
 using VELMERIX.Common;
 
 namespace VELMERIX.Application.Services.Resources
