@@ -9,7 +9,7 @@ namespace CentralServer
     /// <summary>
     /// Server bookmark policy
     /// </summary>
-    public unsafe class ServerBookmarkPolicy
+    public unsafe partial class ServerBookmarkPolicy
     {
         private Int32 _maxRecordsToHold;
         private Int32 _maxDaysToHold;
