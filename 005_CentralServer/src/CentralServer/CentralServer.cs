@@ -2277,6 +2277,9 @@ namespace CentralServer
         /// </summary>
         [Quanelin.Localization.Display(846)]
         Hidden = 4,
+        Important = 5,
+        Won = 6,
+        Fixed = 7,
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Quanelin.DomainResources;
+using CentralServer;
 
 namespace VELMERIX.Application.Services.Resources
 {

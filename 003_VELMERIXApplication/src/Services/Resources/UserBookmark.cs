@@ -1,6 +1,5 @@
 using System;
 using CentralServer;
-using Quanelin.DomainResources;
 using VELMERIX.Common;
 
 namespace VELMERIX.Application.Services.Resources

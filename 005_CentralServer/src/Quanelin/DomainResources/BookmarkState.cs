@@ -18,9 +18,6 @@ namespace Quanelin.DomainResources
         [Quanelin.Localization.Display( 717 )]
         Closed = 3,
         [Quanelin.Localization.Display( 846 )]
-        Hidden = 4,
-        Important = 5,
-        Won = 6,
-        Fixed = 7
+        Hidden = 4
     }
 }
