@@ -4,7 +4,8 @@ using Quanelin.DomainResources;
 namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
-	/// An archive track of a channel: where and what the server records of it.
+	/// An archive track of a channel: where and what the server records of it
+	/// (a Quanelin.DomainResources.ArchiveTrack).
 	/// </summary>
 	public class ArchiveTrack : Resource
 	{
@@ -27,5 +28,26 @@ namespace VELMERIX.Application.Services.Resources
 		/// The track the channel is recorded to first.
 		/// </summary>
 		public bool IsPrimary { get; set; }
+
+		/// <summary>
+		/// The server's track, that readers of its archive are opened for.
+		/// </summary>
+		public Quanelin.DomainResources.ArchiveTrack DomainTrack { get; private set; }
+
+		/// <summary>
+		/// The connection of the track's server.
+		/// </summary>
+		public Quanelin.Domain Domain => Server?.Domain;
+
+		public override void Update(object quanelin)
+		{
+			if (quanelin is Quanelin.DomainResources.ArchiveTrack track)
+			{
+				DomainTrack = track;
+				Title = track.Title ?? string.Empty;
+				Streams = track.Streams;
+				IsPrimary = track.Primary;
+			}
+		}
 	}
 }

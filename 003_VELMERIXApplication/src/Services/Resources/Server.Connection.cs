@@ -129,6 +129,7 @@ namespace VELMERIX.Application.Services.Resources
 				RemoveResource(resource.Identifier);
 			}
 			_children.Clear();
+			OrphanArchiveTracks.Clear();
 			if (wasConnected)
 			{
 				_service.OnServerDisconnected(this);
@@ -166,6 +167,15 @@ namespace VELMERIX.Application.Services.Resources
 				{
 					ForEachFilter(FindResource(relation.ChildId), filter => filter.AddRelation(relation.ParentId, relation.ChildId));
 				}
+			}
+
+			foreach (var track in args.RemovedArchiveTracks ?? new List<Quanelin.DomainResources.ArchiveTrack>())
+			{
+				RemoveArchiveTrack(track.Identifier);
+			}
+			foreach (var track in args.UpdatedArchiveTracks ?? new List<Quanelin.DomainResources.ArchiveTrack>())
+			{
+				UpdateArchiveTrack(track);
 			}
 
 			foreach (var entry in _updateResourceFilters)
@@ -213,6 +223,43 @@ namespace VELMERIX.Application.Services.Resources
 			{
 				RemoveResource(identifier);
 			}
+		}
+
+		/// <summary>
+		/// A track goes to its channel's tracks, or to the server's tracks of no channel when the
+		/// server has no such channel.
+		/// </summary>
+		private void UpdateArchiveTrack(Quanelin.DomainResources.ArchiveTrack domainTrack)
+		{
+			Channel channel = FindChannel(domainTrack.ChannelIdentifier);
+			ArchiveTrackCollection tracks = channel?.ArchiveTracks ?? OrphanArchiveTracks;
+			ArchiveTrack track = FindArchiveTrack(domainTrack.Identifier);
+			if (track != null && track.Channel != channel)
+			{
+				RemoveArchiveTrack(domainTrack.Identifier);
+				track = null;
+			}
+			if (track == null)
+			{
+				track = new ArchiveTrack(this) { Channel = channel };
+				tracks.Add(track);
+			}
+			track.Update(domainTrack);
+		}
+
+		private void RemoveArchiveTrack(string identifier)
+		{
+			ArchiveTrack track = FindArchiveTrack(identifier);
+			if (track != null)
+			{
+				(track.Channel?.ArchiveTracks ?? OrphanArchiveTracks).Remove(track);
+				track.Remove();
+			}
+		}
+
+		private ArchiveTrack FindArchiveTrack(string identifier)
+		{
+			return Channels.SelectMany(x => x.ArchiveTracks).Concat(OrphanArchiveTracks).FirstOrDefault(x => x.DomainTrack.Identifier == identifier);
 		}
 
 		private void RemoveResource(int identifier)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using CentralServer;
 using VELMERIX.Common;
 
@@ -21,6 +22,7 @@ namespace VELMERIX.Application.Services.Resources
 		public UserBookmark(Server server)
 		{
 			Server = server;
+			Comments = new List<Quanelin.DomainResources.BookmarkComment>();
 		}
 
 		public Server Server { get; private set; }
@@ -78,6 +80,8 @@ namespace VELMERIX.Application.Services.Resources
 			set => SetProperty(ref _state, value);
 		}
 
+		public List<Quanelin.DomainResources.BookmarkComment> Comments { get; private set; }
+
 		/// <summary>
 		/// Takes the later data of the same bookmark.
 		/// </summary>
@@ -91,6 +95,7 @@ namespace VELMERIX.Application.Services.Resources
 			UpdateTime = bookmark.UpdateTime;
 			Severity = bookmark.Severity;
 			State = bookmark.State;
+			Comments = bookmark.Comments;
 		}
 	}
 }
