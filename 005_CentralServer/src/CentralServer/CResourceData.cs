@@ -56,17 +56,10 @@ namespace CentralServer
         /// <summary>The resource part from offset 4 on, as a group record's VARIANT form fills it.</summary>
         [FieldOffset(4)] public global::ClientUnitGroupFields groupFields;
 
-        /// <summary>
-        /// Copies the resource part as CopyResourceData does: +4 to +20, the title shared; the
-        /// first word stays the target's.
-        /// </summary>
+        /// <summary>Copies the resource part (CopyResourceData): +4 to +20, the title shared.</summary>
         public static void CloneInstance(CResourceData* target, CResourceData* source)
         {
-            target->_Id = source->_Id;
-            target->_ResourceVersion = source->_ResourceVersion;
-            target->_FolderId = source->_FolderId;
-            NativeLists.StringRef.CloneInstance(&target->Title, &source->Title);
-            target->_ResourceType = source->_ResourceType;
+            Module1.CopyResourceData(target, source);
         }
     }
 }

@@ -24,16 +24,7 @@ namespace NativeLists
         /// </summary>
         public static void CloneInstance(StringRef* target, StringRef* source)
         {
-            int old = *(int*)target;
-            if (old == *(int*)source)
-            {
-                return;
-            }
-            Module1.CopyStringRef(target, source);
-            if (old != 0)
-            {
-                Module1.ReleaseStringData(old - 16);
-            }
+            Module1.AssignStringRef(target, source);
         }
 
         public static void CloneInstance(char** target, char** source)
