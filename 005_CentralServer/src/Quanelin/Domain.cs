@@ -121,6 +121,20 @@ namespace Quanelin
 		}
 
 		/// <summary>
+		/// The VCA counters of the server's channels, that counter reports can be made of.
+		/// </summary>
+		public unsafe List<VcaCounters.Counter> GetVcaCounters()
+		{
+			VMSServer.IDomain server = NativeModule.FromServerPointer<VMSServer.IDomain>(m_pDomain.GetPtr());
+			object[] counters = NativeModule.ReadServerReply(reply => server.Request(VMSServer.RequestKind.Counter, reply));
+			if (counters.Length != 0)
+			{
+				throw new NotSupportedException("The server stand-in holds no counters.");
+			}
+			return new List<VcaCounters.Counter>();
+		}
+
+		/// <summary>
 		/// Ends the connection (the handlers hear it) and releases the server's domain.
 		/// </summary>
 		private unsafe void ReleaseDomain()

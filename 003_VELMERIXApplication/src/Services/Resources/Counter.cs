@@ -19,5 +19,10 @@ namespace VELMERIX.Application.Services.Resources
 			get => _isSelected;
 			set => SetProperty(ref _isSelected, value);
 		}
+
+		/// <summary>
+		/// The server's counter (channel and device counter) that a report asks the values of.
+		/// </summary>
+		public Quanelin.VcaCounters.Counter VcaCounter { get; set; }
 	}
 }

@@ -6,6 +6,8 @@ using CentralServer;
 using Quanelin;
 using Quanelin.DomainResources;
 using Quanelin.Helpers;
+using Action = System.Action;
+using Relation = Quanelin.DomainResources.Relation;
 
 namespace VELMERIX.Application.Services.Resources
 {
