@@ -80,7 +80,16 @@ namespace VELMERIX.Application.Services.Accelerators
             _deviceFactory = _createDeviceFactory?.Invoke();
             foreach (IInputDevice device in _deviceFactory?.GetDevices() ?? Enumerable.Empty<IInputDevice>())
             {
-                InputKeyBindingCollection bindings = LoadBindings(device) ?? device.GetDefaultBindings();
+                InputKeyBindingCollection bindings = LoadBindings(device);
+                if (bindings == null)
+                {
+                    // A copy, so the user's changes leave the device's defaults as they are.
+                    bindings = new InputKeyBindingCollection();
+                    foreach (KeyValuePair<string, IInputKey> binding in device.GetDefaultBindings().Bindings)
+                    {
+                        bindings.SetBinding(binding.Key, binding.Value);
+                    }
+                }
                 _bindings.Add(device, bindings);
                 _commands.AddRange(device.GetCustomCommands());
                 device.SetCustomCommandBindings(bindings);
@@ -149,14 +158,14 @@ namespace VELMERIX.Application.Services.Accelerators
         /// </summary>
         private InputKeyBindingCollection LoadBindings(IInputDevice device)
         {
-            List<AcceleratorServiceDataContract.KeyBindingDataContract> saved = _data.Bindings.Where(b => b.DeviceIdentifier == device.Identifier).ToList();
-            if (saved.Count == 0)
+            AcceleratorServiceDataContract.DeviceDataContract saved = _data.Devices.FirstOrDefault(d => d.Identifier == device.Identifier);
+            if (saved == null)
             {
                 return null;
             }
 
             var bindings = new InputKeyBindingCollection();
-            foreach (AcceleratorServiceDataContract.KeyBindingDataContract binding in saved)
+            foreach (AcceleratorServiceDataContract.KeyBindingDataContract binding in saved.Bindings)
             {
                 bindings.SetBinding(binding.CommandIdentifier, device.CreateKeyFromPersistent(binding.Key));
             }
@@ -166,16 +175,16 @@ namespace VELMERIX.Application.Services.Accelerators
 
         private void SaveBindings(IInputDevice device, InputKeyBindingCollection bindings)
         {
-            _data.Bindings.RemoveAll(b => b.DeviceIdentifier == device.Identifier);
-            foreach (KeyValuePair<string, IInputKey> binding in bindings.Bindings)
+            _data.Devices.RemoveAll(d => d.Identifier == device.Identifier);
+            _data.Devices.Add(new AcceleratorServiceDataContract.DeviceDataContract
             {
-                _data.Bindings.Add(new AcceleratorServiceDataContract.KeyBindingDataContract
+                Identifier = device.Identifier,
+                Bindings = bindings.Bindings.Select(b => new AcceleratorServiceDataContract.KeyBindingDataContract
                 {
-                    DeviceIdentifier = device.Identifier,
-                    CommandIdentifier = binding.Key,
-                    Key = device.GetKeyPersistent(binding.Value)
-                });
-            }
+                    CommandIdentifier = b.Key,
+                    Key = device.GetKeyPersistent(b.Value)
+                }).ToList()
+            });
         }
     }
 }
