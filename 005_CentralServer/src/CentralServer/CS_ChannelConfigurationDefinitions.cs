@@ -9,6 +9,14 @@ namespace CentralServer
     /// </summary>
     public class ChannelAudioInput : TitleIdPair
     {
+        /// <summary>Reads the native audio input (id and title texts, type); the channel is the audio source's.</summary>
+        internal unsafe ChannelAudioInput(CChannelAudioInputData* Data, Int32 nChannelId)
+            : base(Data->Title, Data->Id)
+        {
+            m_Type = Data->Type;
+            m_nChannelId = nChannelId;
+        }
+
         AudioInputType m_Type;
 
         public AudioInputType Type

@@ -54,18 +54,18 @@ public partial struct CDisplayMonitorInfo
 {
     public struct CItem { }
 }
-public struct CDoorConfigData { }
+public partial struct CDoorConfigData { }
 public struct CDoorData { }
 public struct CDynamicTimeZone { }
 public struct CEventsExportData { }
 public struct CExportSnapshotRequest { }
 public struct CExtenalServiceReportSessionHandlerWrapper { }
 public struct CExternalServiceSearchResponse { }
-public struct CGenericRTMPConfigData { }
+public partial struct CGenericRTMPConfigData { }
 public struct CGetNotificationMethodsResponse { }
 public struct CHandle { }
 public struct CHeatmapProviderResponseHandler { }
-public struct CIndicatorConfigData { }
+public partial struct CIndicatorConfigData { }
 public struct CIndicatorData { }
 public struct CIndicatorStatesData { }
 public struct CInputDevice { }
@@ -76,7 +76,7 @@ public struct CMacAddress { }
 public struct CMailData { }
 public struct CManageArchiveHandlerWrapper { }
 public struct CManageArchiveResponse { }
-public struct CModbusClientData { }
+public partial struct CModbusClientData { }
 public struct CMotionDetectorData { }
 public struct CMutex { }
 public struct CNativeConnectionEventHandler { }

@@ -36,8 +36,8 @@ namespace VELMERIX.Tests.CentralServer
         [Fact]
         public void AStatusWithoutLocalizedTextKeepsTheTitleItsSystemGave()
         {
-            var known = new AccessControlItemStatus { InternalId = AccessControlGenericStatuses.DoorOpen, Title = "Door 3 open" };
-            var unknown = new AccessControlItemStatus { InternalId = "vendor-specific", Title = "Tamper" };
+            var known = new Quanelin.DomainResources.AccessControlItemStatus { InternalId = AccessControlGenericStatuses.DoorOpen, Title = "Door 3 open" };
+            var unknown = new Quanelin.DomainResources.AccessControlItemStatus { InternalId = "vendor-specific", Title = "Tamper" };
 
             Assert.Equal("Door 3 open", known.LocalizedTitle);
             Assert.Equal("Tamper", unknown.LocalizedTitle);
