@@ -267,11 +267,11 @@ namespace VELMERIX.Application.Services.Accelerators.InputDevices.QuanelinInputD
                     // 7 with modifier 5.
                     switch (currentState)
                     {
-                        case QuanelinInput.ButtonState.ButtonUp:
+                        case QuanelinInput.ButtonState.Up:
                             _modifiers.Remove(button);
                             OnKeyReceived(CreateInputDeviceKeyEventArgs(button));
                             break;
-                        case QuanelinInput.ButtonState.ButtonDown:
+                        case QuanelinInput.ButtonState.Down:
                             _modifiers.Add(button);
                             break;
                     }
@@ -280,7 +280,7 @@ namespace VELMERIX.Application.Services.Accelerators.InputDevices.QuanelinInputD
 
                 switch (currentState)
                 {
-                    case QuanelinInput.ButtonState.ButtonUp:
+                    case QuanelinInput.ButtonState.Up:
                         // Removed first, so the released button is not listed as its own modifier.
                         _modifiers.Remove(button);
                         var upButtonEventArgs = CreateInputDeviceKeyEventArgs(button);
@@ -293,7 +293,7 @@ namespace VELMERIX.Application.Services.Accelerators.InputDevices.QuanelinInputD
                             this.OnKeyReleased(upButtonEventArgs);
                         }));
                         break;
-                    case QuanelinInput.ButtonState.ButtonDown:
+                    case QuanelinInput.ButtonState.Down:
                         // Arguments are built before the button is added, so a pressed button is
                         // not listed among its own modifiers.
                         var downButtonEventArgs = CreateInputDeviceKeyEventArgs(button);
