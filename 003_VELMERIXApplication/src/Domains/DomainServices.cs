@@ -1,5 +1,6 @@
 using System;
 using VELMERIX.Application.Services.Accelerators;
+using VELMERIX.Application.Services.Accelerators.InputDevices.QuanelinInputDevices;
 using VELMERIX.Application.Services.ActiveGuardPlugin;
 using VELMERIX.Application.Services.Audio;
 using VELMERIX.Application.Services.HttpApi;
@@ -29,9 +30,8 @@ namespace VELMERIX.Application.Domains
 			this.AddService(new HttpApiService(), new Guid("{5E653FCF-08DD-4F7B-B415-899C07AA7BC5}"));
 			this.AddService(new HttpPluginsService(), new Guid("{159ED3A3-C0D7-490C-82A6-95A51BEA4ADA}"));
 			this.AddService(new WindowService(), new Guid("{6F1B3E52-0C4D-4B8E-9A37-2D5E8C71A4F0}"));
-			// Until 005's QuanelinInput.Device gives its name, buttons and events, there is no
-			// device factory (QuanelinInputDeviceFactory): the service has no devices.
-			this.AddService(new AcceleratorService(null), new Guid("{3B8F1D6A-52C4-4E97-A0D3-7C9E2B5F1A84}"));
+			// After the window service: the devices are bound to the main frame's window.
+			this.AddService(new AcceleratorService(() => new QuanelinInputDeviceFactory()), new Guid("{3B8F1D6A-52C4-4E97-A0D3-7C9E2B5F1A84}"));
 			this.AddService(new AudioService(), new Guid("{D2E7A941-6B3C-4F85-9E10-48C5B7A3D6F2}"));
 			this.AddService(new WatchdogService(), new Guid("{91C4E2B7-3A5D-4C68-B7F9-0E2D6A8C5B13}"));
 			this.AddService(new ActiveGuardPluginService(), new Guid("{4E6A9C12-D8B5-47F3-9A21-B3C7E5D80F46}"));

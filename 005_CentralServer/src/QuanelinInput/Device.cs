@@ -8,7 +8,7 @@ namespace QuanelinInput
 	/// <summary>
 	/// Wraps one native input device through the shared device handle in m_pData.
 	/// </summary>
-	public class Device : NativeDeviceBase
+	public partial class Device : NativeDeviceBase
 	{
 		protected Device()
 		{

@@ -9,7 +9,7 @@ namespace QuanelinInput
 	/// <summary>
 	/// Wraps the native input device manager held in the shared manager handle.
 	/// </summary>
-	public class DeviceManager : NativeDeviceManagerBase
+	public partial class DeviceManager : NativeDeviceManagerBase
 	{
 		/// <summary>
 		/// hWindow is passed through as the native window handle the manager is initialized with.
