@@ -1,6 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Timers;
 using System.Windows;
+using Quanelin.Serialization;
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Services.Windows;
+using VELMERIX.Application.Views.Layouts.ViewPorts;
+using VELMERIX.Common;
+using VELMERIX.Common.Extensions;
+using VELMERIX.Controls.MVVM;
 
 namespace VELMERIX.Application.Views.Layouts {
     /// <summary>
@@ -11,6 +21,531 @@ namespace VELMERIX.Application.Views.Layouts {
 		None = 0,
 		KeepSequence = 1
     }
+
+	/// <summary>
+	/// The layouts of the live tab: the tiles of the active Layout (each shows a resource of the
+	/// resources service), the selected and the maximized tile, a running layout sequence, and
+	/// the popup cycles through which resources and layouts are put into tiles. Live or playback
+	/// is its Mode.
+	/// </summary>
+	public class LayoutViewModel : ViewModel, IMediaViewModel, ILayoutSource, IDisposable
+	{
+		private readonly Timer _sequenceTimer = new Timer { AutoReset = false };
+		private Layout _activeLayout;
+		private LayoutViewModelMode _mode;
+		private ViewPortContainerViewModel _selectedViewPort;
+		private ViewPortContainerViewModel _maximizedViewPort;
+		private LayoutSequence _sequence;
+		private int _sequenceIndex;
+		private bool _isSequenceRunning;
+		private int _popupIndex;
+		private bool _popupIndexCycleCompleted;
+
+		public LayoutViewModel()
+		{
+			ViewPorts = new BindingCollection<ViewPortContainerViewModel>();
+			_sequenceTimer.Elapsed += OnSequenceTimerElapsed;
+		}
+
+		public event EventHandler IsSequenceRunningChanged;
+
+		public BindingCollection<ViewPortContainerViewModel> ViewPorts { get; }
+
+		/// <summary>
+		/// The layout whose tiles are shown; its ViewPorts give each tile's place.
+		/// </summary>
+		public Layout ActiveLayout
+		{
+			get { return _activeLayout; }
+			private set { SetProperty(ref _activeLayout, value); }
+		}
+
+		public LayoutViewModelMode Mode
+		{
+			get { return _mode; }
+			set { SetProperty(ref _mode, value); }
+		}
+
+		public ViewPortContainerViewModel SelectedViewPort
+		{
+			get { return _selectedViewPort; }
+			set
+			{
+				if (_selectedViewPort == value)
+					return;
+
+				if (_selectedViewPort != null)
+					_selectedViewPort.Selected = false;
+				_selectedViewPort = value;
+				if (_selectedViewPort != null)
+					_selectedViewPort.Selected = true;
+				RaisePropertyChanged();
+			}
+		}
+
+		public ViewPortContainerViewModel MaximizedViewPort
+		{
+			get { return _maximizedViewPort; }
+			private set { SetProperty(ref _maximizedViewPort, value); }
+		}
+
+		public LayoutSequence Sequence => _sequence;
+
+		public bool IsSequenceRunning
+		{
+			get { return _isSequenceRunning; }
+			private set
+			{
+				if (_isSequenceRunning == value)
+					return;
+				_isSequenceRunning = value;
+				RaisePropertyChanged();
+				IsSequenceRunningChanged?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		public bool WasLayoutPopup { get; private set; }
+
+		private static ResourcesService Resources => CurrentDomain.ResolveService<ResourcesService>();
+
+		public bool ActivateLayout(Layout layout)
+		{
+			return ActivateLayout(layout, ActivateLayoutFlags.None);
+		}
+
+		/// <summary>
+		/// Replaces the tiles by those of the layout, each showing the resource its source names.
+		/// Without KeepSequence a running sequence stops.
+		/// </summary>
+		public bool ActivateLayout(Layout layout, ActivateLayoutFlags flags)
+		{
+			if (layout == null)
+				return false;
+
+			if ((flags & ActivateLayoutFlags.KeepSequence) == 0)
+				StopSequence();
+
+			ReleaseViewPorts();
+			ActiveLayout = layout;
+
+			int count = Math.Max(layout.ViewPorts.Length, 1);
+			for (int i = 0; i < count; i++)
+			{
+				var container = new ViewPortContainerViewModel(this);
+				ViewPorts.Add(container);
+				if (i < layout.Sources.Length)
+					SetSource(container, layout.Sources[i]);
+			}
+
+			_popupIndex = 0;
+			_popupIndexCycleCompleted = false;
+			SelectedViewPort = ViewPorts.FirstOrDefault();
+			return true;
+		}
+
+		public bool SetViewPort(int index, ViewPortData data)
+		{
+			if (index < 0 || index >= ViewPorts.Count || data == null)
+				return false;
+
+			SetSource(ViewPorts[index], data);
+			return true;
+		}
+
+		public bool ActivateLayoutSequence(LayoutSequence sequence)
+		{
+			if (sequence == null || sequence.Layouts.Count == 0)
+				return false;
+
+			StopSequence();
+			_sequence = sequence;
+			_sequenceIndex = 0;
+			RaisePropertyChanged(nameof(Sequence));
+			ActivateSequenceItem();
+			return true;
+		}
+
+		public bool CheckExecutedLayoutSequence(LayoutSequence sequence)
+		{
+			return _sequence != null && sequence != null
+				&& _sequence.Identifier == sequence.Identifier && _sequence.ServerIdentifier == sequence.ServerIdentifier;
+		}
+
+		/// <summary>
+		/// Pausing keeps the sequence at its layout; resuming goes on from there.
+		/// </summary>
+		public void PauseSequence(bool pause)
+		{
+			if (_sequence == null)
+				return;
+
+			if (pause)
+			{
+				_sequenceTimer.Stop();
+				IsSequenceRunning = false;
+			}
+			else
+			{
+				StartSequenceTimer();
+			}
+		}
+
+		public void ActivatePrevSequenceItem()
+		{
+			if (_sequence == null || _sequence.Layouts.Count == 0)
+				return;
+
+			_sequenceIndex = (_sequenceIndex + _sequence.Layouts.Count - 1) % _sequence.Layouts.Count;
+			ActivateSequenceItem();
+		}
+
+		public void ActivateNextSequenceItem()
+		{
+			if (_sequence == null || _sequence.Layouts.Count == 0)
+				return;
+
+			_sequenceIndex = (_sequenceIndex + 1) % _sequence.Layouts.Count;
+			ActivateSequenceItem();
+		}
+
+		public bool IsLiveModeActive()
+		{
+			return Mode == LayoutViewModelMode.Live;
+		}
+
+		public bool PopupLayout(Layout layout)
+		{
+			if (!ActivateLayout(layout))
+				return false;
+
+			WasLayoutPopup = true;
+			return true;
+		}
+
+		public void ResetPopupLayoutCycle()
+		{
+			WasLayoutPopup = false;
+		}
+
+		public void PopupObject(object item, MediaPopupArgs args)
+		{
+			if (item is Layout layout)
+				ActivateLayout(layout);
+			else if (item is LayoutSequence sequence)
+				ActivateLayoutSequence(sequence);
+			else if (item is IResource resource)
+				PopupResource(resource, args ?? MediaPopupArgs.Empty);
+		}
+
+		/// <summary>
+		/// Shows the resource in a tile: the one that shows it already, else the first empty one,
+		/// else the next tile of the popup index cycle. Locked tiles keep what they show.
+		/// </summary>
+		public bool PopupResource(IResource resource, MediaPopupArgs args)
+		{
+			if (resource == null)
+				return false;
+
+			if (args != null)
+				Mode = (args.Flags & MediaPopupFlags.Playback) != 0 ? LayoutViewModelMode.Playback : LayoutViewModelMode.Live;
+
+			var container = FindViewPort(resource);
+			if (container != null)
+			{
+				SelectedViewPort = container;
+				return true;
+			}
+
+			if (ViewPorts.Count == 0)
+				return false;
+
+			container = ViewPorts.FirstOrDefault(x => x.ViewModel is EmptyViewModel && !x.ViewModel.IsLocked)
+				?? NextPopupViewPort();
+			if (container == null)
+				return false;
+
+			container.SetResource(resource, new DataContractsStorage());
+			SelectedViewPort = container;
+			return true;
+		}
+
+		public bool HasResource(IResource resource)
+		{
+			return FindViewPort(resource) != null;
+		}
+
+		public bool HasEmptyViewPort()
+		{
+			return ViewPorts.Any(x => x.ViewModel is EmptyViewModel);
+		}
+
+		public bool IsPopupIndexCycleCompleted()
+		{
+			return _popupIndexCycleCompleted;
+		}
+
+		public void ResetPopupIndexCycle()
+		{
+			_popupIndex = 0;
+			_popupIndexCycleCompleted = false;
+		}
+
+		public void SetPopupIndexCycleCompleted()
+		{
+			_popupIndexCycleCompleted = true;
+		}
+
+		/// <summary>
+		/// No tile view model of a map is in the layouts, so no map tile can highlight the channel.
+		/// </summary>
+		public bool HighlightOnMap(int channelId, List<int> mapIdList)
+		{
+			return false;
+		}
+
+		public bool TrySelectFirstAvailableViewport()
+		{
+			var container = ViewPorts.FirstOrDefault(x => !x.ViewModel.IsLocked);
+			if (container == null)
+				return false;
+
+			SelectedViewPort = container;
+			return true;
+		}
+
+		public void SelectPrevViewport()
+		{
+			if (ViewPorts.Count == 0)
+				return;
+
+			int index = ViewPorts.IndexOf(SelectedViewPort);
+			SelectedViewPort = ViewPorts[index <= 0 ? ViewPorts.Count - 1 : index - 1];
+		}
+
+		public void SelectNextViewport()
+		{
+			if (ViewPorts.Count == 0)
+				return;
+
+			int index = ViewPorts.IndexOf(SelectedViewPort);
+			SelectedViewPort = ViewPorts[(index + 1) % ViewPorts.Count];
+		}
+
+		public int GetViewportsCount()
+		{
+			return ViewPorts.Count;
+		}
+
+		public void UnmapAllViewports()
+		{
+			foreach (var container in ViewPorts)
+			{
+				if (!container.ViewModel.IsLocked)
+					container.ViewModel = new EmptyViewModel(container);
+			}
+		}
+
+		/// <summary>
+		/// Puts the channels into the unlocked tiles in order, as many as there are tiles.
+		/// </summary>
+		public void AutoMapAllViewports(IEnumerable<Channel> channels)
+		{
+			using (var channel = channels.GetEnumerator())
+			{
+				foreach (var container in ViewPorts)
+				{
+					if (container.ViewModel.IsLocked)
+						continue;
+					if (!channel.MoveNext())
+						break;
+					container.SetResource(channel.Current, new DataContractsStorage());
+				}
+			}
+		}
+
+		public ViewPortContainerViewModel GetSelectedViewPort()
+		{
+			return SelectedViewPort;
+		}
+
+		/// <summary>
+		/// The active layout with what each tile shows now; Sources alone unless other flags ask for more.
+		/// </summary>
+		public Layout GetLayout(LayoutPersistentFlags flags = LayoutPersistentFlags.Sources)
+		{
+			if (ActiveLayout == null)
+				return null;
+
+			var layout = new Layout(ActiveLayout.Server)
+			{
+				Identifier = ActiveLayout.Identifier,
+				Title = ActiveLayout.Title,
+				RowCount = ActiveLayout.RowCount,
+				ColumnCount = ActiveLayout.ColumnCount,
+				ViewPorts = ActiveLayout.ViewPorts,
+				IsReadOnly = ActiveLayout.IsReadOnly
+			};
+			layout.SetLocal(ActiveLayout.IsLocal);
+			layout.Sources = ViewPorts.Select(x => GetSource(x, flags)).ToArray();
+			return layout;
+		}
+
+		/// <summary>
+		/// The view model of a tile that shows the resource.
+		/// </summary>
+		public ViewPortViewModel CreateViewPortViewModel(ViewPortContainerViewModel container, IResource resource)
+		{
+			return new EmptyViewModel(container);
+		}
+
+		/// <summary>
+		/// A maximized tile can be restored while the layout has other tiles to show.
+		/// </summary>
+		public bool CanMinimizeViewPort(ViewPortContainerViewModel container)
+		{
+			return container != null && container == MaximizedViewPort && ViewPorts.Count > 1;
+		}
+
+		public void ToggleViewPortMaximization(ViewPortContainerViewModel container)
+		{
+			if (container == null)
+				return;
+
+			if (MaximizedViewPort == container)
+			{
+				container.IsMaximized = false;
+				MaximizedViewPort = null;
+				return;
+			}
+
+			if (MaximizedViewPort != null)
+				MaximizedViewPort.IsMaximized = false;
+			container.IsMaximized = true;
+			MaximizedViewPort = container;
+			SelectedViewPort = container;
+		}
+
+		public void Dispose()
+		{
+			_sequenceTimer.Elapsed -= OnSequenceTimerElapsed;
+			_sequenceTimer.Dispose();
+			ReleaseViewPorts();
+		}
+
+		private static void SetSource(ViewPortContainerViewModel container, ViewPortData data)
+		{
+			var resource = data.IsEmpty ? null : Resources?.FindResource(data);
+			var storage = data.CustomDataStorage ?? new DataContractsStorage();
+			if (resource == null)
+			{
+				var empty = new EmptyViewModel(container);
+				empty.SetPersistentData(storage);
+				container.ViewModel = empty;
+				return;
+			}
+
+			container.SetResource(resource, storage);
+		}
+
+		private static ViewPortData GetSource(ViewPortContainerViewModel container, LayoutPersistentFlags flags)
+		{
+			var data = container.ViewModel is IViewPortResourceAware aware && aware.Resource != null
+				? new ViewPortData(aware.Resource)
+				: new ViewPortData();
+			var storage = new DataContractsStorage();
+			container.ViewModel?.GetPersistentData(storage, flags);
+			data.CustomDataStorage = storage;
+			return data;
+		}
+
+		private ViewPortContainerViewModel FindViewPort(IResource resource)
+		{
+			return ViewPorts.FirstOrDefault(x => x.ViewModel is IViewPortResourceAware aware
+				&& aware.Resource != null
+				&& aware.Resource.ServerIdentifier == resource.ServerIdentifier
+				&& aware.Resource.Identifier == resource.Identifier
+				&& aware.Resource.Type == resource.Type);
+		}
+
+		/// <summary>
+		/// The next unlocked tile of the popup index cycle; the cycle is completed once it went
+		/// round all tiles.
+		/// </summary>
+		private ViewPortContainerViewModel NextPopupViewPort()
+		{
+			for (int i = 0; i < ViewPorts.Count; i++)
+			{
+				if (_popupIndex >= ViewPorts.Count)
+				{
+					_popupIndex = 0;
+					_popupIndexCycleCompleted = true;
+				}
+
+				var container = ViewPorts[_popupIndex++];
+				if (!container.ViewModel.IsLocked)
+					return container;
+			}
+
+			return null;
+		}
+
+		private void ActivateSequenceItem()
+		{
+			var item = _sequence.Layouts[_sequenceIndex];
+			var layout = Resources?.FindLayout(item.ServerIdentifier, item.Identifier);
+			if (layout != null)
+				ActivateLayout(layout, ActivateLayoutFlags.KeepSequence);
+
+			StartSequenceTimer();
+		}
+
+		private void StartSequenceTimer()
+		{
+			_sequenceTimer.Stop();
+			int pause = _sequence.Layouts[_sequenceIndex].Pause;
+			if (pause <= 0)
+			{
+				IsSequenceRunning = false;
+				return;
+			}
+
+			_sequenceTimer.Interval = TimeSpan.FromSeconds(pause).TotalMilliseconds;
+			_sequenceTimer.Start();
+			IsSequenceRunning = true;
+		}
+
+		private void StopSequence()
+		{
+			_sequenceTimer.Stop();
+			IsSequenceRunning = false;
+			if (_sequence == null)
+				return;
+
+			_sequence = null;
+			RaisePropertyChanged(nameof(Sequence));
+		}
+
+		private void OnSequenceTimerElapsed(object sender, ElapsedEventArgs e)
+		{
+			// The timer runs on a pool thread; the tiles change on the dispatcher's.
+			CurrentDomain.Dispatcher.BeginInvoke(new Action(() =>
+			{
+				if (_isSequenceRunning)
+					ActivateNextSequenceItem();
+			}));
+		}
+
+		private void ReleaseViewPorts()
+		{
+			SelectedViewPort = null;
+			MaximizedViewPort = null;
+			foreach (var container in ViewPorts.ToList())
+			{
+				container.Dispose();
+			}
+			ViewPorts.Clear();
+		}
+	}
 
     /// <summary>
     /// Undo and Redo receive the view model as an argument rather than holding it.
