@@ -62,6 +62,7 @@ namespace VELMERIX.Controls.MVVM
 
         public string Name { get; protected set; }
         public string Icon { get; protected set; }
+        public string Description { get; protected set; }
 
         /// <summary>
         /// Any value the owner keeps with the item, e.g. the enum value behind a choice in a list.

@@ -98,6 +98,15 @@ namespace VELMERIX.Application.Services.LayoutAppearance
 			set { SetData(ref _data.IsHideDisconnectedServersEnabled, value); }
 		}
 
+		/// <summary>
+		/// Whether a configuration export may hold the servers' passwords; the export then asks
+		/// for a password to protect the file with.
+		/// </summary>
+		public bool IsUnencryptedPasswordsExportAllowed
+		{
+			get { return _data.IsUnencryptedPasswordsExportAllowed; }
+		}
+
 		public bool IsVideoWallLiveVideoEnabled
 		{
 			get { return _data.IsVideoWallLiveVideoEnabled; }

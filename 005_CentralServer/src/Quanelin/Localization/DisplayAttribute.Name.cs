@@ -17,5 +17,21 @@ namespace Quanelin.Localization
 				return _name;
 			}
 		}
+
+		/// <summary>
+		/// The text of the description identifier in the localization table, empty when the table
+		/// has none. It is looked up once.
+		/// </summary>
+		public string Description
+		{
+			get
+			{
+				if (_description == null)
+				{
+					_description = Helpers.GetTable().TryGetValue(_descriptionIdentifier.ToString(), out var description) ? description : string.Empty;
+				}
+				return _description;
+			}
+		}
 	}
 }

@@ -177,6 +177,7 @@ namespace VELMERIX.Application.Services.LayoutAppearance.DataContracts
 		[DataMember(Order = 31)] public bool IsServerTitleShownInViewPort;
 
 		[DataMember(Order = 32)] public bool IsAntiAliasingEnabled;
+		[DataMember(Order = 33)] public bool IsUnencryptedPasswordsExportAllowed;
 
 
 		/// <summary>

@@ -1,5 +1,4 @@
 using Quanelin.Export;
-using VELMERIX.Application.Common;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Properties;
 using VELMERIX.Application.Services.Libraries;
