@@ -17,6 +17,14 @@ namespace VELMERIX.Common.Extensions
       }
     }
 
+    /// <summary>
+    /// The elements other than the given one.
+    /// </summary>
+    public static IEnumerable<T> Except<T>(this IEnumerable<T> source, T item)
+    {
+      return source.Where(x => !EqualityComparer<T>.Default.Equals(x, item));
+    }
+
     public static bool IsNullOrEmpty<T>(this ICollection<T> collection)
     {
       return collection == null || collection.Count == 0;

@@ -137,7 +137,7 @@ namespace VELMERIX.Application.Services.Resources
 				data.LastLocalResourceIdenfier = _localResources.LastLocalResourceIdenfier;
 				data.Layouts = _localResources.Layouts;
 				SaveLayoutSequences(data);
-				data.TimeSeriesDatabaseQueries = _localResources.TimeSeriesDatabaseQueries;
+				SaveTimeSeriesDatabaseQueries(data);
 			}
 
 			storage.Add(data);
@@ -173,6 +173,7 @@ namespace VELMERIX.Application.Services.Resources
 			{
 				_localResources = data;
 				LoadLayoutSequences(data);
+				LoadTimeSeriesDatabaseQueries(data);
 			}
 		}
 
