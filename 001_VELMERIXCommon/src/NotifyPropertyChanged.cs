@@ -35,6 +35,14 @@ namespace VELMERIX.Common
     }
 
     /// <summary>
+    /// Raises PropertyChanged for the property whose setter calls it.
+    /// </summary>
+    protected void RaiseCurrentPropertyChanged([CallerMemberName] string propertyName = null)
+    {
+      RaisePropertyChanged(propertyName);
+    }
+
+    /// <summary>
     /// Raises PropertyChanged for the property the expression reads (() => Name).
     /// </summary>
     protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
