@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 
@@ -5,6 +6,18 @@ namespace VELMERIX.Common.Extensions
 {
   public static class DependencyObjectExtensions
   {
+    /// <summary>
+    /// The children of the element in the visual tree.
+    /// </summary>
+    public static IEnumerable<DependencyObject> GetChildren(this DependencyObject parent)
+    {
+      int count = VisualTreeHelper.GetChildrenCount(parent);
+      for (int i = 0; i < count; i++)
+      {
+        yield return VisualTreeHelper.GetChild(parent, i);
+      }
+    }
+
     /// <summary>
     /// The first descendant of type T in the visual tree, depth first; with a name, the first one
     /// of that name. Null when there is none.
