@@ -43,12 +43,12 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 
 		private int Greater()
 		{
-			return _order == TimeSeriesDatabaseRequestOrder.StartTimeAscending ? 1 : -1;
+			return _order == TimeSeriesDatabaseRequestOrder.Ascending ? 1 : -1;
 		}
 
 		private int Lesser()
 		{
-			return _order == TimeSeriesDatabaseRequestOrder.StartTimeAscending ? -1 : 1;
+			return _order == TimeSeriesDatabaseRequestOrder.Ascending ? -1 : 1;
 		}
 
 		private int CompareTransactions(TimeSeriesDatabaseRecord x, TimeSeriesDatabaseRecord y)

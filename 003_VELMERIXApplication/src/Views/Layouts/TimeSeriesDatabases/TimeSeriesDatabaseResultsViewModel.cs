@@ -22,7 +22,7 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
         private IComparer _sortComparer;
         private TimeSeriesDatabaseRecord _selectedRecord;
         private TimeSeriesDatabaseTextHighlights _textHighlights;
-        public bool ShowRecordingServerIdentifier { get; } = Settings.Default.TimeSeriesDatabase_ShowRecordingServerId;
+        public bool ShowRecordingServerIdentifier { get; } = Properties.Settings.Default.TimeSeriesDatabase_ShowRecordingServerId;
         public bool ShowMasterDetailsColumns { get; set; } = true;
         public BindingCollection<TimeSeriesDatabaseColumn> Columns { get; } = new BindingCollection<TimeSeriesDatabaseColumn>();
         public BindingCollection<TimeSeriesDatabaseRecord> Records { get; } = new BindingCollection<TimeSeriesDatabaseRecord>();
