@@ -388,6 +388,9 @@ namespace CentralServer
         ControlPanelGroup = 601,
         
         BookmarkEscalationRule = 700,
+
+        // The client's own number: a data provider's decoder (DataProvider.AddResource keeps it out of the flat list).
+        RESOURCE_DECODER = 701,
     }
     
     /// <summary>

@@ -1,3 +1,4 @@
+using Quanelin.DomainResources;
 using VELMERIX.Application.Services.Resources;
 
 namespace VELMERIX.Application.Services.Resources {
