@@ -14,6 +14,19 @@ namespace VELMERIX.Application.Services.Resources
 			Screens = new BindingCollection<VideoWallScreen>();
 		}
 
+		/// <summary>
+		/// A wall with the identity and screens of <paramref name="videoWall"/> (the panes' video wall view models).
+		/// </summary>
+		public VideoWall(VideoWall videoWall) : this(videoWall.Server)
+		{
+			Identifier = videoWall.Identifier;
+			Title = videoWall.Title;
+			foreach (var screen in videoWall.Screens)
+			{
+				Screens.Add(screen.Clone(this));
+			}
+		}
+
 		public BindingCollection<VideoWallScreen> Screens { get; private set; }
 
 		/// <summary>
