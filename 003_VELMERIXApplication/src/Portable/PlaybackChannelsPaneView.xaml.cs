@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using VELMERIX.Application.Views.Controls;
 
 namespace VELMERIX.Application.Portable
 {
