@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.LayoutAppearance;
-using VELMERIX.Application.UI.Controls.Ribbon;
 using VELMERIX.Controls.Behaviors;
 using VELMERIX.Shared.Visibility;
 
