@@ -13,5 +13,7 @@ namespace VELMERIX.Application.Services.Windows
         public MediaPopupFlags Flags { get; set; }
 
         public DateTime Time { get; set; }
+
+        public static implicit operator MediaPopupArgs(MediaPopupFlags flags) => new MediaPopupArgs { Flags = flags };
     }
 }

@@ -45,6 +45,7 @@ namespace VELMERIX.Application.Views.Layouts {
 		{
 			ViewPorts = new BindingCollection<ViewPortContainerViewModel>();
 			_sequenceTimer.Elapsed += OnSequenceTimerElapsed;
+			ViewPortSelectionManager.SelectedViewPortChanged += OnSelectedViewPortChanged;
 		}
 
 		public event EventHandler IsSequenceRunningChanged;
@@ -79,6 +80,8 @@ namespace VELMERIX.Application.Views.Layouts {
 				_selectedViewPort = value;
 				if (_selectedViewPort != null)
 					_selectedViewPort.Selected = true;
+				// The process-wide selection holds the tile's view model while it shows something.
+				ViewPortSelectionManager.SelectedViewPort = value != null && !value.ViewModel.IsEmpty ? value.ViewModel : null;
 				RaisePropertyChanged();
 			}
 		}
@@ -427,6 +430,7 @@ namespace VELMERIX.Application.Views.Layouts {
 
 		public void Dispose()
 		{
+			ViewPortSelectionManager.SelectedViewPortChanged -= OnSelectedViewPortChanged;
 			_sequenceTimer.Elapsed -= OnSequenceTimerElapsed;
 			_sequenceTimer.Dispose();
 			ReleaseViewPorts();
@@ -533,6 +537,21 @@ namespace VELMERIX.Application.Views.Layouts {
 				if (_isSequenceRunning)
 					ActivateNextSequenceItem();
 			}));
+		}
+
+		/// <summary>
+		/// A view port selected elsewhere (another layout, or none after a cancel) unselects the
+		/// tile that showed something here.
+		/// </summary>
+		private void OnSelectedViewPortChanged(object sender, SelectedViewPortChangedEventArgs e)
+		{
+			if (_selectedViewPort == null || _selectedViewPort.ViewModel == null || _selectedViewPort.ViewModel.IsEmpty)
+				return;
+			if (e.ViewPort != null && e.ViewPort.Container == _selectedViewPort)
+				return;
+
+			_selectedViewPort = null;
+			RaisePropertyChanged(nameof(SelectedViewPort));
 		}
 
 		private void ReleaseViewPorts()

@@ -1,16 +1,11 @@
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.LayoutAppearance;
-using VELMERIX.Application.Services.Memos;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
-using VELMERIX.Application.Views.Dialogs;
 using VELMERIX.Application.Views.Foregrounds;
 using VELMERIX.Application.Views.Layouts.Dialogs;
-using VELMERIX.Application.Views.Layouts.Pages;
-using VELMERIX.Application.Views.Layouts.PopupDevices;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
-using VELMERIX.Application.Views.Windows;
 using VELMERIX.Common;
 using static VELMERIX.Common.DataNode;
 using VELMERIX.Common.Extensions;

@@ -102,7 +102,7 @@ namespace VELMERIX.Application.Views.Panes
 		{
 			LayoutAppearanceService layoutAppearanceService = CurrentDomain.ResolveService<LayoutAppearanceService>();
 			// Read once at construction. Any mode other than the default counts as visible.
-			OverlayVisible = layoutAppearanceService.GetOverlayVisibilityMode(type) != default(LayoutAppearanceService.OverlayVisibilityMode);
+			OverlayVisible = layoutAppearanceService.GetOverlayVisibilityMode(type) != default(OverlayVisibilityMode);
 			ResourcesService = CurrentDomain.ResolveService<ResourcesService>();
 			WindowService = CurrentDomain.ResolveService<WindowService>();
 			Purpose = purpose;

@@ -143,13 +143,20 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 		}
 
 		/// <summary>
-		/// Shows the resource in the tile, with the persistent data of the view port it replaces.
+		/// Shows the resource in the tile, with the persistent data of the view port it replaces
+		/// (none when not given). False when there is no resource.
 		/// </summary>
-		public void SetResource(IResource resource, DataContractsStorage storage)
+		public bool SetResource(IResource resource, DataContractsStorage storage = null)
 		{
+			if (resource == null)
+			{
+				return false;
+			}
+
 			var viewModel = Layout != null ? Layout.CreateViewPortViewModel(this, resource) : new EmptyViewModel(this);
-			viewModel.SetPersistentData(storage);
+			viewModel.SetPersistentData(storage ?? new DataContractsStorage());
 			ViewModel = viewModel;
+			return true;
 		}
 
 		public void Dispose()
