@@ -72,7 +72,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
                 _data.Time = time;
                 _data.Codec = codec;
                 _data.ImageSize = imageSize;
-                _data.MotionDetectionStatus = motionDetected ? MotionDetectionStatus.Activated : MotionDetectionStatus.Deactivated;
+                _data.MotionDetectionStatus = motionDetected ? MotionDetectionStatus.Motion : MotionDetectionStatus.Still;
                 InvokeUpdate();
             }
         }
@@ -81,9 +81,9 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
         {
             lock (_syncRoot)
             {
-                // The state is Error only while recording with a nonzero error code; when not
-                // recording it is Deactivated whatever the error code.
-                _data.RecordingStatus = recordingStatus ? (recordingError == 0 ? RecordingStatus.Activated : RecordingStatus.Error) : RecordingStatus.Deactivated;
+                // The state is Faulty only while recording with a nonzero error code; when not
+                // recording it is Disabled whatever the error code.
+                _data.RecordingStatus = recordingStatus ? (recordingError == 0 ? RecordingStatus.Operable : RecordingStatus.Faulty) : RecordingStatus.Disabled;
                 _data.Bitrate = bitrate;
                 _data.Bitrate2 = bitrate2;
                 _data.FrameRate = frameRate;
