@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -980,6 +981,21 @@ namespace Quanelin.Queries
 	public class GenericStringQuery : IDisposable
 	{
 		private readonly GenericStringQueryHandle m_pQuery;
+
+		private string[] m_terms = new string[0];
+
+		/// <summary>The text's words (split at white space) are the terms; an empty text matches all.</summary>
+		public void ParseQuery(string text)
+		{
+			m_terms = (text ?? string.Empty).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		}
+
+		/// <summary>Every term must occur (ignoring case) in one of the strings.</summary>
+		public bool MatchStrings(IEnumerable<string> strings)
+		{
+			List<string> values = strings.Where(value => value != null).ToList();
+			return m_terms.All(term => values.Any(value => value.IndexOf(term, StringComparison.OrdinalIgnoreCase) >= 0));
+		}
 
 		public void Reset()
 		{
