@@ -4,7 +4,6 @@ using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Notifications;
 using VELMERIX.Common;
 using VELMERIX.Controls.MVVM;
-using VELMERIX.Application.Services.Configuration;
 
 
 namespace VELMERIX.Application.Views.Layouts

@@ -1,6 +1,4 @@
 using System;
-using Quanelin.Data;
-using Quanelin.DomainAttributes;
 using Quanelin.DomainResources;
 using Quanelin.Serialization;
 

@@ -10,6 +10,7 @@ using Ralsavel.Diagnostics;
 using Server = VELMERIX.Application.Services.Resources.Server;
 using ExternalService = VELMERIX.Application.Services.Resources.ExternalService;
 using ExternalServiceGroup = VELMERIX.Application.Services.Resources.ExternalServiceGroup;
+using Channel = VELMERIX.Application.Services.Resources.Channel;
 
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation
 {

@@ -1,4 +1,3 @@
-using Quanelin.Domains;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.DataContracts
