@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Layouts.Timeline;
 using VELMERIX.Common;
 using VELMERIX.Controls;

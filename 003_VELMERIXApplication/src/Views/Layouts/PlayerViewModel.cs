@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Quanelin;
+using ViewPortRendering;
+using VELMERIX.Application.Services.Libraries.Commands;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Common;
+using VELMERIX.Controls.MVVM;
+
+namespace VELMERIX.Application.Views.Layouts
+{
+	/// <summary>
+	/// Plays archive tracks of the resources service between FirstTime and LastTime: each track is
+	/// a channel of the player, read through the client library's stream readers, and all channels
+	/// follow the player's CurrentTime.
+	/// </summary>
+	public class PlayerViewModel : ViewModel, IDisposable
+	{
+		/// <summary>
+		/// One archive track played by the player.
+		/// </summary>
+		public class PlayerChannel : IDisposable
+		{
+			private readonly PlayerViewModel _player;
+			private readonly List<StreamReader> _readers;
+
+			internal PlayerChannel(PlayerViewModel player, ArchiveTrack track, ExportViewPortSourceSnapshotCommand exportSnapshotCommand, int trackCookie)
+			{
+				_player = player;
+				Track = track;
+				ExportSnapshotCommand = exportSnapshotCommand;
+				TrackCookie = trackCookie;
+				// A track of no connected server has no readers: the channel stays silent.
+				_readers = track.Domain == null
+					? new List<StreamReader>()
+					: track.Domain.CreateStreamReaders(track.DomainTrack, ArchiveOperationType.Display);
+			}
+
+			public ArchiveTrack Track { get; private set; }
+
+			public Channel Channel => Track.Channel;
+
+			public int TrackCookie { get; private set; }
+
+			public ExportViewPortSourceSnapshotCommand ExportSnapshotCommand { get; private set; }
+
+			/// <summary>
+			/// The picture of the channel for a view port; the handler takes the view port's
+			/// notifications. The native view port renderer is not rebuilt, so the source holds no
+			/// picture (see ExportViewPortSourceSnapshotCommand).
+			/// </summary>
+			public ViewPortSource CreateRenderSource(IManagedViewPortNotificationHandler handler)
+			{
+				return new ViewPortSource { Tag = handler };
+			}
+
+			internal void Seek(DateTime time)
+			{
+				foreach (var reader in _readers)
+					reader.SeekTime(time);
+			}
+
+			public void Dispose()
+			{
+				_player.Channels.Remove(this);
+				if (_player.SelectedChannel == this)
+					_player.SelectedChannel = null;
+				foreach (var reader in _readers)
+					reader.Dispose();
+				_readers.Clear();
+			}
+		}
+
+		private int _nextTrackCookie;
+		private DateTime _firstTime;
+		private DateTime _lastTime;
+		private DateTime _currentTime;
+		private PlayerChannel _selectedChannel;
+
+		public PlayerViewModel()
+			: this(null)
+		{
+		}
+
+		public PlayerViewModel(ILayoutViewModel layout)
+		{
+			Layout = layout;
+			Channels = new BindingCollection<PlayerChannel>();
+		}
+
+		/// <summary>
+		/// The layout the player plays in; null for a player of its own (a dialog, a portable archive).
+		/// </summary>
+		public ILayoutViewModel Layout { get; private set; }
+
+		public BindingCollection<PlayerChannel> Channels { get; private set; }
+
+		public PlayerChannel SelectedChannel
+		{
+			get { return _selectedChannel; }
+			set { SetProperty(ref _selectedChannel, value); }
+		}
+
+		public DateTime FirstTime
+		{
+			get { return _firstTime; }
+			private set { SetProperty(ref _firstTime, value); }
+		}
+
+		public DateTime LastTime
+		{
+			get { return _lastTime; }
+			private set { SetProperty(ref _lastTime, value); }
+		}
+
+		public DateTime CurrentTime
+		{
+			get { return _currentTime; }
+			private set { SetProperty(ref _currentTime, value); }
+		}
+
+		/// <summary>
+		/// The renderer's watermark check (not rebuilt) would raise it; nothing does here.
+		/// </summary>
+		public event EventHandler<WatermarkFailedEventArgs> WatermarkFailed;
+
+		/// <summary>
+		/// Sets the played interval and moves every channel to time.
+		/// </summary>
+		public void Initialize(DateTime first, DateTime last, DateTime time)
+		{
+			FirstTime = first;
+			LastTime = last;
+			GotoTime(time, immediately: true);
+		}
+
+		/// <summary>
+		/// Moves every channel to time. The client library's readers only seek, so every move
+		/// is immediate.
+		/// </summary>
+		public void GotoTime(DateTime time, bool immediately = false)
+		{
+			CurrentTime = time;
+			foreach (var channel in Channels)
+				channel.Seek(time);
+		}
+
+		public PlayerChannel CreateChannel(ArchiveTrack track, ExportViewPortSourceSnapshotCommand exportSnapshotCommand)
+		{
+			var channel = new PlayerChannel(this, track, exportSnapshotCommand, ++_nextTrackCookie);
+			Channels.Add(channel);
+			channel.Seek(CurrentTime);
+			return channel;
+		}
+
+		/// <summary>
+		/// A player of one clip: plays track from first to last, starting at time.
+		/// </summary>
+		public PlayerChannel CreateInstantChannel(ArchiveTrack track, ExportViewPortSourceSnapshotCommand exportSnapshotCommand, DateTime first, DateTime last, DateTime time)
+		{
+			Initialize(first, last, time);
+			var channel = CreateChannel(track, exportSnapshotCommand);
+			SelectedChannel = channel;
+			return channel;
+		}
+
+		/// <summary>
+		/// Selects the channel of the track the cookie names on domain.
+		/// </summary>
+		public void ActivateChannel(Domain domain, int trackCookie)
+		{
+			var channel = Channels.FirstOrDefault(x => x.TrackCookie == trackCookie && x.Track.Domain == domain);
+			if (channel != null)
+				SelectedChannel = channel;
+		}
+
+		public void Dispose()
+		{
+			foreach (var channel in Channels.ToList())
+				channel.Dispose();
+		}
+	}
+}
