@@ -18,6 +18,7 @@ namespace VELMERIX.Application.Views.Generic.Media
 			Title = Properties.Resources.STR_MediaPlayerForeground_MediaPlayerForeground_Title;
 			IsResizable = true;
 			Layout = new LayoutViewModel();
+			Player = new PlayerViewModel();
 			Layout.ActivateLayout(new Layout(null)
 			{
 				RowCount = 1,
@@ -29,25 +30,37 @@ namespace VELMERIX.Application.Views.Generic.Media
 
 		public LayoutViewModel Layout { get; private set; }
 
+		/// <summary>
+		/// Plays the channel's archive in playback.
+		/// </summary>
+		public PlayerViewModel Player { get; private set; }
+
 		public void ActivateLive(Channel channel)
 		{
 			Layout.UnmapAllViewports();
+			Player.Dispose();
 			Layout.PopupResource(channel, MediaPopupArgs.Empty);
 		}
 
 		/// <summary>
 		/// The tile plays the channel's archive from time. The interval (startTime, endTime) is the
-		/// player's range; the layouts' player that would keep to it is not written yet.
+		/// player's range; without one the player starts and ends at time.
 		/// </summary>
 		public void ActivatePlayback(Channel channel, DateTime time, DateTime? startTime, DateTime? endTime)
 		{
 			Layout.UnmapAllViewports();
+			// Drops the channel of the previous activation.
+			Player.Dispose();
+			var track = channel.ArchiveTracks.GetDefault(ArchiveTrackCollection.GetDefaultOptions.PreferPrimary);
+			if (track != null)
+				Player.CreateInstantChannel(track, null, startTime ?? time, endTime ?? time, time);
 			Layout.PopupResource(channel, new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time });
 		}
 
 		public override void Terminate()
 		{
 			Layout.Dispose();
+			Player.Dispose();
 			base.Terminate();
 		}
 
