@@ -25,6 +25,11 @@ namespace VELMERIX.Common.Extensions
       return source.Where(x => !EqualityComparer<T>.Default.Equals(x, item));
     }
 
+    public static bool ContainsAny<T>(this ICollection<T> collection, params T[] items)
+    {
+      return items.Any(collection.Contains);
+    }
+
     public static bool IsNullOrEmpty<T>(this ICollection<T> collection)
     {
       return collection == null || collection.Count == 0;

@@ -1,6 +1,5 @@
 using VELMERIX.Application.Properties;
 using VELMERIX.Application.Services.Notifications;
-using VELMERIX.Application.Services.Popups;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Foregrounds;
 using VELMERIX.Application.Views.Layouts;

@@ -6,6 +6,7 @@ namespace VELMERIX.Application.Services.Resources
         /// Explicit spaced values leave room for new kinds in each range; keep existing numbers
         /// stable.
         /// </summary>
+        None = -1,
         Default = 0,
         Local = 50,
         Layouts = 100,

@@ -12,7 +12,6 @@ using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.Views.Layouts.Dialogs;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Shared.Helpers;
-using VELMERIX.Shared.Types;
 using VELMERIXResources = VELMERIX.Application.Properties.Resources;
 
 namespace VELMERIX.Application.Views.Settings.General
