@@ -25,6 +25,11 @@ namespace VELMERIX.Common.Extensions
       return source.Where(x => !EqualityComparer<T>.Default.Equals(x, item));
     }
 
+    public static IOrderedEnumerable<T> OrderBy<T>(this IEnumerable<T> source, IComparer<T> comparer)
+    {
+      return source.OrderBy(x => x, comparer);
+    }
+
     public static bool ContainsAny<T>(this ICollection<T> collection, params T[] items)
     {
       return items.Any(collection.Contains);

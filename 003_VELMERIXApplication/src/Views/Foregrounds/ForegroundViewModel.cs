@@ -97,6 +97,11 @@ namespace VELMERIX.Application.Views.Foregrounds
 			set { SetProperty(ref _lastCriticalNotification, value, nameof(LastCriticalNotification)); }
 		}
 
+		/// <summary>
+		/// Whether the tab offers a context menu (a plug-in group's pages).
+		/// </summary>
+		public bool HasContextMenu { get; set; }
+
 		public bool IsActive => Owner.Active == this;
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Notifications;
+using ToastNotifications = VELMERIX.Application.Services.Notifications.ToastNotifications;
 using VELMERIX.Common;
 using VELMERIX.Controls.MVVM;
 
