@@ -145,6 +145,8 @@ namespace VELMERIX.Application.Services.Resources
 
 		public IEnumerable<Layout> Layouts => _resources.Values.OfType<Layout>();
 
+		public IEnumerable<VideoWall> VideoWalls => _resources.Values.OfType<VideoWall>();
+
 		public BindingCollection<object> LayoutTemplates { get; private set; }
 
 		public BindingCollection<UserButton> UserButtons { get; private set; }
