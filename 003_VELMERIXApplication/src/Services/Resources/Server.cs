@@ -36,6 +36,8 @@ namespace VELMERIX.Application.Services.Resources
 			RootPlaybackChannelsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
 			RootLayoutsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Layouts);
 			RootUserButtonsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
+			RootMapsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
+			Maps = new BindingCollection<Resource>();
 		}
 
 		/// <summary>
@@ -160,6 +162,13 @@ namespace VELMERIX.Application.Services.Resources
 		public VisualGroup RootLayoutsVisualGroup { get; private set; }
 
 		public VisualGroup RootUserButtonsVisualGroup { get; private set; }
+
+		/// <summary>
+		/// The server's maps; the domain's resource changes carry none, so these stay empty.
+		/// </summary>
+		public VisualGroup RootMapsVisualGroup { get; private set; }
+
+		public BindingCollection<Resource> Maps { get; private set; }
 
 		internal event EventHandler ConnectChanged;
 

@@ -13,6 +13,7 @@ using VELMERIX.Application.Services.Notifications;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Accelerators;
+using VELMERIX.Application.Views.Development;
 using VELMERIX.Application.Views.ConfigurationManagement;
 using VELMERIX.Application.Views.Layouts.Dialogs;
 using VELMERIX.Application.Views.Settings;
@@ -358,12 +359,12 @@ namespace VELMERIX.Application.Views.Menu
 			        case Application.Services.Resources.VisualGroup group:
 			            TraceVisualGroup(sb, group, prefix);
 			            break;
-			        case IResource resource:
-			            sb.AppendFormat("{0}Res: {1}{2}", prefix, resource.Title, GetIsNodeVisualFalse(resource));
-			            sb.AppendLine();
-			            break;
 			        case ArchiveTrack track:
 			            sb.AppendFormat("{0}Track: {1}{2}", prefix, track.Title, GetIsNodeVisualFalse(track));
+			            sb.AppendLine();
+			            break;
+			        case IResource resource:
+			            sb.AppendFormat("{0}Res: {1}{2}", prefix, resource.Title, GetIsNodeVisualFalse(resource));
 			            sb.AppendLine();
 			            break;
 			        default:

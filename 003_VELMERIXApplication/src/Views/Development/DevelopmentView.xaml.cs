@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace VELMERIX.Application.Views.Development
+{
+    /// <summary>
+    /// The development window the file menu opens (non-modal); its tools are not in the tree.
+    /// </summary>
+    public partial class DevelopmentView : UserControl
+    {
+        public DevelopmentView()
+        {
+            InitializeComponent();
+        }
+    }
+}
