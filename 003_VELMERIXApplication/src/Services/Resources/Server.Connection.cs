@@ -130,6 +130,7 @@ namespace VELMERIX.Application.Services.Resources
 			}
 			_children.Clear();
 			OrphanArchiveTracks.Clear();
+			_quickAccessItems.Clear();
 			if (wasConnected)
 			{
 				_service.OnServerDisconnected(this);
@@ -149,6 +150,17 @@ namespace VELMERIX.Application.Services.Resources
 			Update(args.ExternalServiceGroups, () => new ExternalServiceGroup(this), null);
 			Update(args.ExternalServices, () => new ExternalService(this), null);
 			Update(args.Resources, () => new Resource(this), null);
+			if (args.QuickAccessItems != null)
+			{
+				foreach (var item in args.QuickAccessItems.Changed)
+				{
+					_quickAccessItems[item.Id] = item;
+				}
+				foreach (int identifier in args.QuickAccessItems.Removed)
+				{
+					_quickAccessItems.Remove(identifier);
+				}
+			}
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{

@@ -19,6 +19,7 @@ namespace VELMERIX.Application.Services.Resources
 		private readonly ResourcesServicePersistentDataContract.ServerDataContract _data;
 		private readonly Dictionary<int, Resource> _resources = new Dictionary<int, Resource>();
 		private readonly Dictionary<int, HashSet<int>> _children = new Dictionary<int, HashSet<int>>();
+		private readonly Dictionary<int, Quanelin.DomainResources.QuickAccessItem> _quickAccessItems = new Dictionary<int, Quanelin.DomainResources.QuickAccessItem>();
 		private readonly List<UpdateResourceFilterEntry> _updateResourceFilters = new List<UpdateResourceFilterEntry>();
 		private string _password = string.Empty;
 		private bool _isConnected;
@@ -182,6 +183,14 @@ namespace VELMERIX.Application.Services.Resources
 		public Resource FindResource(int identifier)
 		{
 			return _resources.TryGetValue(identifier, out var resource) ? resource : null;
+		}
+
+		/// <summary>
+		/// The resources the server's quick-access entries give the text as number to.
+		/// </summary>
+		internal IEnumerable<Resource> FindQuickAccessResources(string quickAccessId)
+		{
+			return _quickAccessItems.Values.Where(x => x.QuickAccessId == quickAccessId).Select(x => FindResource(x.ResourceId)).Where(x => x != null);
 		}
 
 		public IEnumerable<Resource> FindResources(IEnumerable<int> identifiers)
