@@ -19,6 +19,7 @@ namespace VELMERIX.Application.Services.Resources
 		private readonly ResourcesServicePersistentDataContract.ServerDataContract _data;
 		private readonly Dictionary<int, Resource> _resources = new Dictionary<int, Resource>();
 		private readonly Dictionary<int, HashSet<int>> _children = new Dictionary<int, HashSet<int>>();
+		private readonly Dictionary<int, Quanelin.DomainResources.QuickAccessItem> _quickAccessItems = new Dictionary<int, Quanelin.DomainResources.QuickAccessItem>();
 		private readonly List<UpdateResourceFilterEntry> _updateResourceFilters = new List<UpdateResourceFilterEntry>();
 		private string _password = string.Empty;
 		private bool _isConnected;
@@ -36,6 +37,8 @@ namespace VELMERIX.Application.Services.Resources
 			RootPlaybackChannelsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
 			RootLayoutsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Layouts);
 			RootUserButtonsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
+			RootMapsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
+			Maps = new BindingCollection<Resource>();
 		}
 
 		/// <summary>
@@ -145,6 +148,8 @@ namespace VELMERIX.Application.Services.Resources
 
 		public IEnumerable<Layout> Layouts => _resources.Values.OfType<Layout>();
 
+		public IEnumerable<VideoWall> VideoWalls => _resources.Values.OfType<VideoWall>();
+
 		public BindingCollection<object> LayoutTemplates { get; private set; }
 
 		public BindingCollection<UserButton> UserButtons { get; private set; }
@@ -159,6 +164,13 @@ namespace VELMERIX.Application.Services.Resources
 
 		public VisualGroup RootUserButtonsVisualGroup { get; private set; }
 
+		/// <summary>
+		/// The server's maps; the domain's resource changes carry none, so these stay empty.
+		/// </summary>
+		public VisualGroup RootMapsVisualGroup { get; private set; }
+
+		public BindingCollection<Resource> Maps { get; private set; }
+
 		internal event EventHandler ConnectChanged;
 
 		/// <summary>
@@ -171,6 +183,14 @@ namespace VELMERIX.Application.Services.Resources
 		public Resource FindResource(int identifier)
 		{
 			return _resources.TryGetValue(identifier, out var resource) ? resource : null;
+		}
+
+		/// <summary>
+		/// The resources the server's quick-access entries give the text as number to.
+		/// </summary>
+		internal IEnumerable<Resource> FindQuickAccessResources(string quickAccessId)
+		{
+			return _quickAccessItems.Values.Where(x => x.QuickAccessId == quickAccessId).Select(x => FindResource(x.ResourceId)).Where(x => x != null);
 		}
 
 		public IEnumerable<Resource> FindResources(IEnumerable<int> identifiers)
