@@ -88,6 +88,20 @@ namespace VELMERIX.Application.Services.Libraries
 			}
 		}
 
+		/// <summary>
+		/// The settings video is exported with; a set value is kept as it is.
+		/// </summary>
+		public VideoExportSettings DefaultVideoExportSettings
+		{
+			get { return _data.DefaultVideoExportSettings ?? (_data.DefaultVideoExportSettings = new VideoExportSettings()); }
+			set
+			{
+				_data.DefaultVideoExportSettings = value;
+				RaisePropertyChanged();
+				OnPersistentDataChanged();
+			}
+		}
+
 		public override void Activate()
 		{
 			Refresh(null);
