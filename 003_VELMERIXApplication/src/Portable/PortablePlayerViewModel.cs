@@ -13,6 +13,7 @@ using VELMERIX.Common.Extensions;
 using VELMERIX.Controls.Behaviors;
 using VELMERIX.Controls.MVVM;
 using VELMERIX.Controls.ContextMenuButton;
+using Layout = VELMERIX.Application.Services.Resources.Layout;
 
 namespace VELMERIX.Application.Portable
 {
