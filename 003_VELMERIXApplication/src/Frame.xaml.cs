@@ -34,6 +34,13 @@ namespace VELMERIX.Application
 		public bool IsPrimary => ParentFrame == null;
 
 		/// <summary>
+		/// The frame's stored data (startup layout, video wall screen); the window service gives it.
+		/// </summary>
+		internal FrameDataViewModel FrameData { get; set; }
+
+		public FrameDataViewModel GetFrameData() => FrameData;
+
+		/// <summary>
 		/// The accelerator key bindings the window service gave this window (SetKeyboardBindings).
 		/// </summary>
 		public InputKeyBindingCollection KeyBindings { get; private set; }

@@ -266,7 +266,7 @@ namespace VELMERIX.Application.Services.Windows
 				Topmost = AlwaysOnTop
 			};
 
-			AddFrame(frame);
+			AddFrame(frame, displayIdentifier);
 			frame.Show();
 			frame.WindowState = WindowState.Maximized;
 			return true;
@@ -490,8 +490,17 @@ namespace VELMERIX.Application.Services.Windows
 			_customData.Remove<WindowServicePersistentDataContract>();
 		}
 
-		private void AddFrame(Frame frame)
+		private void AddFrame(Frame frame, string displayIdentifier = null)
 		{
+			// The stored data of the main frame, or of the frame on this display.
+			var info = _data.Frames.FirstOrDefault(x => x.IsPrimary == frame.IsPrimary && (frame.IsPrimary || x.DisplayIdentifier == displayIdentifier));
+			if (info == null)
+			{
+				info = new WindowServicePersistentDataContract.FrameInfoDataContract { Identifier = Guid.NewGuid(), IsPrimary = frame.IsPrimary, DisplayIdentifier = displayIdentifier };
+				_data.Frames.Add(info);
+			}
+			frame.FrameData = new FrameDataViewModel(frame, info);
+
 			_frames.Add(frame);
 			FrameController.Register(frame);
 			frame.Closed += OnFrameClosed;

@@ -1,0 +1,18 @@
+using System.Threading.Tasks;
+using Ralsavel.Diagnostics;
+
+namespace VELMERIX.Application.Services.Resources
+{
+	public partial class Server
+	{
+		/// <summary>
+		/// Deletes a layout of this server. The connection layer has no request for it (the
+		/// server's layout deletion is not in the tree), so it is reported as failed.
+		/// </summary>
+		public Task DeleteLayoutAsync(Layout layout)
+		{
+			Trace.Write("{0} ({1}): {2}", Properties.Resources.STR_DeleteLayoutAsyncRequest_Error, layout.Title, "no layout deletion request");
+			return Task.CompletedTask;
+		}
+	}
+}
