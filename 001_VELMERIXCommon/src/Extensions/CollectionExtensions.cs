@@ -35,6 +35,27 @@ namespace VELMERIX.Common.Extensions
       return items.Any(collection.Contains);
     }
 
+    /// <summary>
+    /// Index of item in the sorted list, or the bitwise complement of its insertion point.
+    /// </summary>
+    public static int BinarySearch<T>(this IList<T> list, T item, Comparison<T> comparison)
+    {
+      int low = 0;
+      int high = list.Count - 1;
+      while (low <= high)
+      {
+        int middle = low + (high - low) / 2;
+        int order = comparison(list[middle], item);
+        if (order == 0)
+          return middle;
+        if (order < 0)
+          low = middle + 1;
+        else
+          high = middle - 1;
+      }
+      return ~low;
+    }
+
     public static bool IsNullOrEmpty<T>(this ICollection<T> collection)
     {
       return collection == null || collection.Count == 0;

@@ -4,6 +4,17 @@ namespace Quanelin
 {
 	public partial class StreamReader
 	{
+		/// <summary>
+		/// The archive stream this reader reads (hides object.GetType, as the native reader's
+		/// GetType does); the server's archive names none.
+		/// </summary>
+		private ArchiveStreamType _type;
+
+		public new ArchiveStreamType GetType()
+		{
+			return _type;
+		}
+
 		private unsafe VMSServer.IRequestSession Reader => NativeModule.FromServerPointer<VMSServer.IRequestSession>(m_pReader.GetPtr());
 
 		/// <summary>

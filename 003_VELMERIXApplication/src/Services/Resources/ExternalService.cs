@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CentralServer;
 using Quanelin.Serialization.ExternalServices;
 
@@ -17,6 +18,11 @@ namespace VELMERIX.Application.Services.Resources
 		}
 
 		public Dictionary<string, ExternalServiceCriteria> Criterias { get; private set; }
+
+		/// <summary>
+		/// The channels the server relates to the service, by identifier.
+		/// </summary>
+		public Dictionary<int, Channel> Channels => GetChildren<Channel>().ToDictionary(x => x.Identifier);
 
 		/// <summary>
 		/// Takes the criteria from the domain resource's search criteria (JSON); a later criterion

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using CentralServer;
 using VELMERIX.Common;
 
@@ -28,6 +30,11 @@ namespace VELMERIX.Application.Services.Resources
 		public Guid GroupType { get; private set; }
 
 		public BindingCollection<ExternalService> Services { get; private set; }
+
+		/// <summary>
+		/// The channels of the group's services, each once.
+		/// </summary>
+		public IEnumerable<Channel> Channels => Services.SelectMany(x => x.Channels.Values).Distinct();
 
 		public ExternalServiceCapabilities Capabilities
 		{

@@ -150,6 +150,8 @@ namespace VELMERIX.Application.Services.Resources
 
 		public IEnumerable<VideoWall> VideoWalls => _resources.Values.OfType<VideoWall>();
 
+		public Dictionary<int, ExternalServiceGroup> ExternalServiceGroups => _resources.Values.OfType<ExternalServiceGroup>().ToDictionary(x => x.Identifier);
+
 		public BindingCollection<object> LayoutTemplates { get; private set; }
 
 		public BindingCollection<UserButton> UserButtons { get; private set; }

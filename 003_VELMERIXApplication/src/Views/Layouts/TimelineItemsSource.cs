@@ -337,7 +337,7 @@ namespace VELMERIX.Application.Views.Layouts
             private readonly Dictionary<ArchiveStreamType, StreamReader> _readers = new Dictionary<ArchiveStreamType, StreamReader>();
             public ArchiveTrackStreamReaderProvider(ArchiveTrack track)
             {
-                var readers = track.Server.Domain.CreateStreamReaders(track.DomainTrack, ArchiveOperationType.ReadAll);
+                var readers = track.Server.Domain.CreateStreamReaders(track.DomainTrack, ArchiveOperationType.Timeline);
                 foreach(var reader in readers)
                     _readers[reader.GetType()] = reader;
             }
