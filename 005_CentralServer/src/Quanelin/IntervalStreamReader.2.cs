@@ -7,11 +7,16 @@ namespace Quanelin
     public partial class IntervalStreamReader
     {
         /// <summary>
-        /// HRESULT_FROM_WIN32(ERROR_NOT_FOUND): the stream holds no data in or near the interval.
+        /// S_FALSE: the read ends; MinValue bounds carry no interval.
         /// </summary>
-        const int NotFound = unchecked((int)0x80070490);
+        const int Completed = 1;
 
-        readonly Dictionary<StreamReader, IManagedIntervalStreamReaderHandler> _streams = new Dictionary<StreamReader, IManagedIntervalStreamReaderHandler>();
+        readonly Dictionary<StreamReader, Action<int, DateTime, DateTime>> _streams = new Dictionary<StreamReader, Action<int, DateTime, DateTime>>();
+
+        /// <summary>
+        /// Reads the given streams of the track as one; handler hears one end per request.
+        /// </summary>
+        readonly IIntervalStreamReaderHandler _handler;
 
         public IntervalStreamReader()
         {
@@ -19,12 +24,21 @@ namespace Quanelin
             _nativeReader = new NativeStreamIntervalReader();
         }
 
+        public IntervalStreamReader(Domain domain, DomainResources.ArchiveTrack track, DomainResources.ArchiveTrackStreams streams, IIntervalStreamReaderHandler handler) : this()
+        {
+            _handler = handler;
+            foreach (var reader in domain.CreateStreamReaders(track, ArchiveOperationType.Timeline, streams))
+            {
+                _streams[reader] = null;
+            }
+        }
+
         /// <summary>
         /// The stream's intervals go to handler at each request.
         /// </summary>
         public void AddStream(StreamReader reader, IManagedIntervalStreamReaderHandler handler)
         {
-            _streams[reader] = handler;
+            _streams[reader] = handler.OnSeekCompleted;
         }
 
         public void RemoveStream(StreamReader reader)
@@ -34,18 +48,19 @@ namespace Quanelin
 
         /// <summary>
         /// Reads each stream's data from since; the server's archive holds no samples (GetSample
-        /// finds none), so each handler hears that nothing was found.
+        /// finds none), so each stream's read ends without an interval.
         /// </summary>
         public void SetRequest(DateTime since, DateTime till, TimeSpan breakLength)
         {
-            foreach (var stream in new List<KeyValuePair<StreamReader, IManagedIntervalStreamReaderHandler>>(_streams))
+            foreach (var stream in new List<KeyValuePair<StreamReader, Action<int, DateTime, DateTime>>>(_streams))
             {
                 DateTime time;
                 int flags;
                 stream.Key.SeekTime(since);
                 stream.Key.GetSample(out time, out flags, null, null);
-                stream.Value.OnSeekCompleted(NotFound, since, till);
+                stream.Value?.Invoke(Completed, DateTime.MinValue, DateTime.MinValue);
             }
+            _handler?.OnSeekCompleted(Completed, DateTime.MinValue, DateTime.MinValue);
         }
 
         /// <summary>
