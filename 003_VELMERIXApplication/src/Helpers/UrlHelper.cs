@@ -6,11 +6,24 @@ namespace VELMERIX.Application.Helpers
     {
         private static readonly string WorldWideWebPrefix = "www.";
 
+        /// <summary>
+        /// UriBuilder adds an http scheme when none is given, so "Example.com/path" still parses.
+        /// </summary>
+        public static Uri ToUri(this string url)
+        {
+            return new UriBuilder(url).Uri;
+        }
+
         public static string GetDomain(string url)
         {
-            // UriBuilder adds an http scheme when none is given, so "Example.com/path" still
-            // parses; its authority keeps any non-default port.
-            var uri = new UriBuilder(url).Uri;
+            return url.ToUri().GetDomain();
+        }
+
+        /// <summary>
+        /// The authority keeps any non-default port.
+        /// </summary>
+        public static string GetDomain(this Uri uri)
+        {
             var domain = uri.Authority;
             if (domain.StartsWith(WorldWideWebPrefix, StringComparison.OrdinalIgnoreCase))
             {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Windows.Input;
 using VELMERIX.Application.Domains;
+using VELMERIX.Application.Helpers;
 using CefSharp;
 using CentralServer;
 using VELMERIX.Shared.Visibility;

@@ -1,0 +1,24 @@
+using VELMERIX.Application.Helpers;
+using Xunit;
+
+namespace VELMERIX.Tests.Application
+{
+	public class UrlHelperTests
+	{
+		[Theory]
+		[InlineData("www.Example.com/path", "example.com")]
+		[InlineData("https://www.example.com:8443/x", "example.com:8443")]
+		[InlineData("http://intranet.local:80/", "intranet.local")]
+		public void AWebPageAddressGivesItsDomainWithoutWww(string address, string domain)
+		{
+			Assert.Equal(domain, address.ToUri().GetDomain());
+		}
+
+		[Fact]
+		public void AnAddressThatDoesNotParseGivesNoDomain()
+		{
+			Assert.False(UrlHelper.TryGetDomain("http://[bad", out var host));
+			Assert.Equal(string.Empty, host);
+		}
+	}
+}
