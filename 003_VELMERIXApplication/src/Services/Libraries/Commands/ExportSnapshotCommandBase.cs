@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Windows.Media.Imaging;
+using VELMERIX.Application.Services.Libraries.Extensions;
 using System.Windows.Input;
 using VELMERIX.Controls.Behaviors;
 
@@ -111,6 +114,52 @@ namespace VELMERIX.Application.Services.Libraries.Commands
 
 		protected virtual void Executed(bool cancelled)
 		{
+		}
+
+		/// <summary>
+		/// Writes the picture into the library under the snapshot settings' folder and name mask and
+		/// adds it to the library (the control panel's and the view port's snapshot commands).
+		/// </summary>
+		protected static void ExportSnapshot(LibraryService library, Func<BitmapSource> picture, string title, DateTime time, SnapshotExportSettings settings)
+		{
+			if (settings == null)
+				settings = library.DefaultSnapshotExportSettings;
+
+			// Only raster formats can hold a screenshot; other output types end the command
+			// silently.
+			if (settings.OutputType != Quanelin.Export.ExportOutputType.Png && settings.OutputType != Quanelin.Export.ExportOutputType.Jpg)
+				return;
+
+			var fileName = settings.UseDefaultPath ? library.DefaultPath : settings.Path;
+			fileName = Path.Combine(fileName, settings.FileNameMask);
+			fileName = Path.ChangeExtension(fileName, settings.OutputType.GetFileExtension());
+			// The extension is set before the pattern is expanded, so a title containing a dot
+			// cannot be taken for the extension and replaced.
+			fileName = LibraryService.FormatPatternString(fileName, title, time);
+			// The mask may name an existing file; a free name is picked here so an earlier
+			// snapshot is never overwritten by FileMode.Create below.
+			fileName = LibraryService.GetNonexistentPath(fileName);
+			// The target folder is created before the file stream opens, since FileStream does not
+			// create folders.
+			LibraryService.CreatePath(fileName);
+
+			var image = picture();
+			using(var fileStream = new FileStream(fileName, FileMode.Create))
+			{
+				BitmapEncoder encoder;
+				// Every type other than Png gets the JPEG encoder; this relies on the check above
+				// letting only Png and Jpg through.
+				if (settings.OutputType != Quanelin.Export.ExportOutputType.Png)
+					encoder = new JpegBitmapEncoder();
+				else
+					encoder = new PngBitmapEncoder();
+				encoder.Frames.Add(BitmapFrame.Create(image));
+				encoder.Save(fileStream);
+			}
+
+			// The file is registered in the library only after the encoder has finished writing
+			// it.
+			library.AddItem(fileName, true);
 		}
 	}
 }

@@ -3,11 +3,9 @@
 // has no call that gives a picture). The command writes the blank no-video image in its place;
 // the file name, the library folder and the library entry are the application's own.
 using System;
-using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using VELMERIX.Application.Domains;
-using VELMERIX.Application.Services.Libraries.Extensions;
 
 namespace VELMERIX.Application.Services.Libraries.Commands
 {
@@ -70,32 +68,7 @@ namespace VELMERIX.Application.Services.Libraries.Commands
 			if (_source == null || Service == null)
 				return;
 
-			if (settings == null)
-				settings = Service.DefaultSnapshotExportSettings;
-
-			// Only raster formats can hold a picture.
-			if (settings.OutputType != Quanelin.Export.ExportOutputType.Png && settings.OutputType != Quanelin.Export.ExportOutputType.Jpg)
-				return;
-
-			var fileName = settings.UseDefaultPath ? Service.DefaultPath : settings.Path;
-			fileName = Path.Combine(fileName, settings.FileNameMask);
-			fileName = Path.ChangeExtension(fileName, settings.OutputType.GetFileExtension());
-			fileName = LibraryService.FormatPatternString(fileName, title, time);
-			fileName = LibraryService.GetNonexistentPath(fileName);
-			LibraryService.CreatePath(fileName);
-
-			using (var fileStream = new FileStream(fileName, FileMode.Create))
-			{
-				BitmapEncoder encoder;
-				if (settings.OutputType != Quanelin.Export.ExportOutputType.Png)
-					encoder = new JpegBitmapEncoder();
-				else
-					encoder = new PngBitmapEncoder();
-				encoder.Frames.Add(BitmapFrame.Create(CreateBlankImage()));
-				encoder.Save(fileStream);
-			}
-
-			Service.AddItem(fileName, true);
+			ExportSnapshot(Service, CreateBlankImage, title, time, settings);
 		}
 
 		/// <summary>
