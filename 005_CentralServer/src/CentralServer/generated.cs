@@ -391,6 +391,9 @@ namespace CentralServer
 
         // The client's own number: a data provider's decoder (DataProvider.AddResource keeps it out of the flat list).
         RESOURCE_DECODER = 701,
+
+        // The client's own number: a client resource no server has reported (a kept selection's placeholder).
+        None = 9999,
     }
     
     /// <summary>

@@ -20,7 +20,7 @@ namespace VELMERIX.Application.Services.Resources
 		public Resource(Server server = null)
 		{
 			Server = server;
-			Type = ResourceType.Resource;
+			Type = ResourceType.None;
 			OriginalType = ResourceType.Resource;
 		}
 
@@ -80,6 +80,10 @@ namespace VELMERIX.Application.Services.Resources
 			{
 				Identifier = resource.Identifier;
 				Title = resource.Title ?? string.Empty;
+				if (Type == ResourceType.None)
+				{
+					Type = ResourceType.Resource;
+				}
 				if (OriginalType == ResourceType.Resource)
 				{
 					OriginalType = resource.Type;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using VELMERIX.Theme.Controls.Converters;
 using Ralsavel.Diagnostics;
 
 namespace VELMERIX.Application.Views.Generic.Resources

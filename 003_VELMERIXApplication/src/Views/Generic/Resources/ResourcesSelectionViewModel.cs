@@ -4,13 +4,11 @@ using System.Windows;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Properties;
 using VELMERIX.Application.Services.Resources;
-using VELMERIX.Application.Services.VisualGroups;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Controls.Behaviors;
 using VELMERIX.Controls.MVVM;
 using VELMERIX.Theme;
-using VELMERIX.Theme.Controls.Converters.SelectableDataNodes;
 
 namespace VELMERIX.Application.Views.Generic.Resources
 {
