@@ -56,6 +56,8 @@ namespace VELMERIX.Controls
                 Height = viewModel.DialogSize.Height;
             }
             ResizeMode = viewModel.IsResizable ? ResizeMode.CanResize : ResizeMode.NoResize;
+            if (!viewModel.ShowTitleBar)
+                WindowStyle = WindowStyle.None;
 
             InputBindings.Add(new KeyBinding(viewModel.CancelCommand, Key.Escape, ModifierKeys.None) { CommandParameter = this });
             viewModel.PropertyChanged += OnViewModelPropertyChanged;

@@ -17,6 +17,7 @@ namespace VELMERIX.Controls
         private string _description;
         private Size _dialogSize = Size.Empty;
         private bool _isResizable;
+        private bool _showTitleBar = true;
 
         public DialogViewModel()
         {
@@ -65,6 +66,15 @@ namespace VELMERIX.Controls
         {
             get { return _isResizable; }
             set { SetProperty(ref _isResizable, value); }
+        }
+
+        /// <summary>
+        /// Whether the dialog window has its title bar; without it the view fills the window.
+        /// </summary>
+        public bool ShowTitleBar
+        {
+            get { return _showTitleBar; }
+            set { SetProperty(ref _showTitleBar, value); }
         }
 
         public ICommand AcceptCommand { get; private set; }

@@ -61,7 +61,7 @@ namespace VELMERIX.Controls.MVVM
         }
 
         public string Name { get; protected set; }
-        public string Icon { get; protected set; }
+        public string Icon { get; set; }
         public string Description { get; protected set; }
 
         /// <summary>

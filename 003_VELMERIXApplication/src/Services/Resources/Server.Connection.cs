@@ -139,6 +139,10 @@ namespace VELMERIX.Application.Services.Resources
 
 		private void UpdateResources(DomainResourceUpdatingEventArgs args)
 		{
+			if (args.Features != null)
+			{
+				Features = args.Features.Value;
+			}
 			foreach (var entry in _updateResourceFilters)
 			{
 				entry.Filter.BeginUpdate();

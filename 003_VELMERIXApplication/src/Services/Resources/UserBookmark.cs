@@ -77,10 +77,67 @@ namespace VELMERIX.Application.Services.Resources
 		public BookmarkState State
 		{
 			get => _state;
-			set => SetProperty(ref _state, value);
+			set
+			{
+				var previousState = _state;
+				if (SetProperty(ref _state, value))
+				{
+					StateChanged?.Invoke(this, new UserBookmarkStateChangedEventArgs(previousState, value));
+				}
+			}
 		}
 
+		public event EventHandler<UserBookmarkStateChangedEventArgs> StateChanged;
+
 		public List<Quanelin.DomainResources.BookmarkComment> Comments { get; private set; }
+
+		/// <summary>
+		/// Its server takes changes of severity, state and comments only where it keeps alert
+		/// bookmarks.
+		/// </summary>
+		public bool CanUpdate => Server != null && Server.Features.HasFlag(Quanelin.ServerFeatures.AlertBookmarks);
+
+		/// <summary>
+		/// Another state than the current one; Hidden only where the server has that state.
+		/// </summary>
+		public bool CanChangeState(BookmarkState state)
+		{
+			return state != State && (state != BookmarkState.Hidden || Server.Features.HasFlag(Quanelin.ServerFeatures.AlertBookmarksHiddenState));
+		}
+
+		public ServerAsyncRequest SendUpdateSeverityRequest(Severity severity)
+		{
+			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.Severity);
+		}
+
+		public ServerAsyncRequest SendUpdateStateRequest(BookmarkState state)
+		{
+			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.State);
+		}
+
+		public ServerAsyncRequest SendAddCommentRequest(string comment)
+		{
+			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.AddComment);
+		}
+
+		/// <summary>
+		/// Takes the data of the same bookmark as a server reports it (Quanelin.DomainResources.UserBookmark).
+		/// </summary>
+		public void Update(object quanelin)
+		{
+			if (quanelin is Quanelin.DomainResources.UserBookmark bookmark)
+			{
+				ChannelIdentifier = bookmark.ChannelId;
+				Title = bookmark.Title ?? string.Empty;
+				Description = bookmark.Description ?? string.Empty;
+				SinceTime = bookmark.TimeFrom;
+				TillTime = bookmark.TimeTo;
+				UpdateTime = bookmark.Updated;
+				Severity = bookmark.Severity;
+				State = (BookmarkState)bookmark.State;
+				Comments = bookmark.Comments ?? new List<Quanelin.DomainResources.BookmarkComment>();
+			}
+		}
 
 		/// <summary>
 		/// Takes the later data of the same bookmark.

@@ -528,7 +528,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
 
         private ResourcesService _resourceService;
         private readonly WindowService _windowService;
-        private readonly IArchiveSampleProvider _sampleProvider = new ArchiveSampleProvider();
+        private readonly Services.Resources.IArchiveSampleProvider _sampleProvider = new ArchiveSampleProvider();
         private UserBookmarkNotificationSubscription _notificationSubscription;
     }
 }

@@ -8,7 +8,6 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
     using System.Windows.Input;
     using System.Windows.Media;
     using VELMERIX.Application.Services.Resources;
-    using VELMERIX.Application.Services.Resources.Server;
     using VELMERIX.Application.Views.Layouts.ViewPorts;
     using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
     using VELMERIX.Common.Extensions;
@@ -35,7 +34,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
         public NotificationEditViewModel(IArchiveSampleProvider sampleProvider, UserBookmark bookmark)
         {
             _sampleProvider = sampleProvider;
-            _resourcesService = Domains.CurrentDomain.ResolveService<ResourcesService>();
+            _resourcesService = VELMERIX.Application.Domains.CurrentDomain.ResolveService<ResourcesService>();
 
             Bookmark = bookmark;
 
@@ -44,7 +43,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
             WeakEventManager<INotifyCollectionChanged, NotifyCollectionChangedEventArgs>.AddHandler(
                 (INotifyCollectionChanged)Bookmark.Comments, "CollectionChanged", OnCommentsCollectionChanged);
 
-            IsBookmarkHiddenStateSupported = Bookmark.Server.Features.HasFlag(Quanelin.ServerFeatures.BookmarkHiddenState);
+            IsBookmarkHiddenStateSupported = Bookmark.Server.Features.HasFlag(Quanelin.ServerFeatures.AlertBookmarksHiddenState);
 
             ChangeSeverityCommand = new RelayCommand(OnChangeSeverity);
             ChangeStateCommand = new RelayCommand(OnChangeState);

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Media;
-using Quanelin.Actions;
 using VELMERIX.Application.Views.Layouts.Dialogs;
 using VELMERIX.Common;
 using VELMERIX.Controls;

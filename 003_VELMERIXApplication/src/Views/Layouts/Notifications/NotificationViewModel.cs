@@ -11,7 +11,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
     /// </summary>
     public class NotificationViewModel : ViewModel, IDragDataAware
     {
-        private readonly IArchiveSampleProvider _sampleProvider;
+        private readonly Services.Resources.IArchiveSampleProvider _sampleProvider;
         private NotificationEditViewModel _editViewModel;
         private bool _isSelected;
         /// <summary>
@@ -19,7 +19,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
         /// </summary>
         private bool _isFiltered = true;
 
-        public NotificationViewModel(IArchiveSampleProvider sampleProvider, UserBookmark bookmark)
+        public NotificationViewModel(Services.Resources.IArchiveSampleProvider sampleProvider, UserBookmark bookmark)
         {
             _sampleProvider = sampleProvider;
             Bookmark = bookmark;

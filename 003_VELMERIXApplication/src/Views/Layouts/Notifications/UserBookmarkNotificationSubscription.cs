@@ -18,10 +18,10 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
         private static readonly int MaxNotifications = CurrentDomain.Registry.ReadInteger("UserBookmarkNotificationSubscription::MaxNotifications", 500);
 
         private readonly NotificationDispatcher _dispatcher;
-        private readonly IArchiveSampleProvider _sampleProvider;
+        private readonly Services.Resources.IArchiveSampleProvider _sampleProvider;
         private bool _disposed;
 
-        public UserBookmarkNotificationSubscription(NotificationDispatcher dispatcher, INotificationFilter filter, IArchiveSampleProvider sampleProvider)
+        public UserBookmarkNotificationSubscription(NotificationDispatcher dispatcher, INotificationFilter filter, Services.Resources.IArchiveSampleProvider sampleProvider)
         {
             _dispatcher = dispatcher;
             _sampleProvider = sampleProvider;

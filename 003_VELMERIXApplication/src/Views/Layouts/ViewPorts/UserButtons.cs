@@ -16,6 +16,21 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 		{
 		}
 
+		/// <summary>
+		/// The buttons of a channel: those its server links to it (none without a channel).
+		/// </summary>
+		public UserButtons(ResourcesService resourcesService, Channel channel)
+		{
+			var server = channel != null ? resourcesService.FindServer(channel.ServerIdentifier) : null;
+			if (server == null)
+				return;
+			foreach (int identifier in channel.PredefinedUserButtonIdentifiers)
+			{
+				if (server.FindResource(identifier) is UserButton button)
+					_buttons.Add(button);
+			}
+		}
+
 		public event EventHandler UserButtonsChanged;
 
 		public List<UserButton> GetUserButtons()

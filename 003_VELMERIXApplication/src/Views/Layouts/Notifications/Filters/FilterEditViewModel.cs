@@ -7,8 +7,8 @@ using VELMERIX.Application.Views.Generic.Resources;
 using VELMERIX.Application.Views.Layouts.Notifications.Filters.Sources;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Controls.MVVM;
-using VELMERIX.Extensions.Domains;
-using CentralServer;
+using BookmarkState = CentralServer.BookmarkState;
+using Severity = CentralServer.Severity;
 
 namespace VELMERIX.Application.Views.Layouts.Notifications.Filters;
 
