@@ -1,26 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using ActiveGuard.Plugins.Logic.Common;
-using ActiveGuard.Plugins.UI.Common;
 using Quanelin.DomainResources;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services;
 using VELMERIX.Application.Services.Libraries.Commands;
-using VELMERIX.Application.Services.Persistent;
 using VELMERIX.Application.Services.Resources;
-using VELMERIX.Application.Services.Tracks;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using VELMERIX.Application.Views.Media;
-using VELMERIX.Application.Views.Tracks;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Shared;
 using VELMERIX.Streamer.ViewPortProcessing;
 using Ralsavel.Diagnostics;
 using Microsoft.TeamFoundation.MVVM;
 using ViewPortRendering;
+using ArchiveTrack = VELMERIX.Application.Services.Resources.ArchiveTrack;
 
 namespace VELMERIX.Application.Portable
 {
@@ -94,6 +90,7 @@ namespace VELMERIX.Application.Portable
             ExportSnapshotCommand.Source = RenderSource;
 
             _digitalPtzController = new DigitalPtzController(RenderSource);
+            _digitalPtzController.StateChanged += OnDigitalPtzControllerStateChanged;
 
             Overlays.Right.Add(new OverlayPresenterViewModel(OverlayVisibilityController,
                 new InputAudioToggleViewModel(OverlayVisibilityController, _playerChannel)));
@@ -366,7 +363,7 @@ namespace VELMERIX.Application.Portable
                 _owner._resolution.Resolution = imageSize;
                 _owner._motionDetectionStatus.Status = motionDetected
                                                            ? MotionDetectionStatus.Motion
-                                                           : MotionDetectionStatus.Standby;
+                                                           : MotionDetectionStatus.Still;
                 _owner._frameRate.FrameRate = frameRate;
                 _owner._bitrate.Bitrate = bitrate;
             }

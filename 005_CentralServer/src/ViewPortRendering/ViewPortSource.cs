@@ -13,7 +13,7 @@ namespace ViewPortRendering
 	/// <summary>
 	/// Owns one native view port render handle and releases it only when disposed explicitly.
 	/// </summary>
-	public class ViewPortSource : IDisposable
+	public partial class ViewPortSource : IDisposable
 	{
 		private object tag;
 
