@@ -58,7 +58,8 @@ namespace VELMERIX.Application.Views.Foregrounds
 
 			if (CurrentDomain.IsPortablePlayer)
 			{
-				AddForeground(new NativeArchivePlayerForeground(this));
+				// The portable player's foreground waits on its view port (README, Waiting on later work).
+				// AddForeground(new NativeArchivePlayerForeground(this));
 				Active = Items[0];
 				return;
 			}
