@@ -9,6 +9,7 @@ using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Panes;
+using LayoutsPaneViewModel = VELMERIX.Application.Views.Panes.LayoutsPaneViewModel;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Controls.MVVM;
