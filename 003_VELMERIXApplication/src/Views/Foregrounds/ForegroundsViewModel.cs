@@ -9,6 +9,7 @@ using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Panes;
+using LayoutsPaneViewModel = VELMERIX.Application.Views.Panes.LayoutsPaneViewModel;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Controls.MVVM;
@@ -58,7 +59,8 @@ namespace VELMERIX.Application.Views.Foregrounds
 
 			if (CurrentDomain.IsPortablePlayer)
 			{
-				AddForeground(new NativeArchivePlayerForeground(this));
+				// The portable player's foreground waits on its view port (README, Waiting on later work).
+				// AddForeground(new NativeArchivePlayerForeground(this));
 				Active = Items[0];
 				return;
 			}
