@@ -47,4 +47,14 @@ internal static class CommonData
     {
         Module1.ResetPasswordString((ElementHandle*)password);
     }
+
+    /// <summary>
+    /// Sets a password's text; its state word becomes 1, the plain-text form (2 marks a password
+    /// the server has encrypted, as User.IsPlainTextPassword and IsEncryptedPassword read it).
+    /// </summary>
+    internal static unsafe void SetSecureString(CentralServer.CPassword* password, string value)
+    {
+        CentralServer.CSObjectRecord.SetString(password, value);
+        password->m_nPasswordFlag = 1;
+    }
 }

@@ -240,5 +240,29 @@ namespace CentralServer
 		{
 			return EnableEncryption(CentralServer.EncryptionCipher.Aes128Cbc, password, hint);
 		}
+		/// <summary>
+		/// Gives the directory a new key for its server: a new identifier, the password and the time
+		/// now. The directory's record keeps the key's identifier and date, the hint and the cipher.
+		/// </summary>
+		public DirectoryKey EnableEncryption(EncryptionCipher cipher, string password, string hint)
+		{
+			DirectoryKey key = new DirectoryKey();
+			key.ServerId = ServerId;
+			key.DirectoryId = Id;
+			unsafe
+			{
+				CServerDirectoryKeyData* pKey = key.GetNativeData();
+				*(Guid*)&pKey->Key = Guid.NewGuid();
+				CommonData.SetSecureString(&pKey->Password, password);
+				pKey->Time = DateTime.Now.ToOADate();
+
+				CServerStorageDirectoryData* pData = GetNativeData();
+				*(Guid*)((byte*)pData + 44) = *(Guid*)&pKey->Key;
+				CSObjectRecord.SetString((byte*)pData + 60, hint);
+				*(double*)((byte*)pData + 64) = pKey->Time;
+				*(int*)((byte*)pData + 72) = (int)cipher;
+			}
+			return key;
+		}
 	}
 }

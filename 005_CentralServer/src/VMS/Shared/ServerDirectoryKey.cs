@@ -29,7 +29,7 @@ namespace VMS.Shared
 
 		protected unsafe NativeDirectoryKeyBase()
 		{
-			m_pData = (CentralServer.CServerDirectoryKeyData*)NativeRecord.Allocate(sizeof(CentralServer.CServerDirectoryKeyData), 4);
+			m_pData = (CentralServer.CServerDirectoryKeyData*)NativeRecord.Allocate(sizeof(CentralServer.CServerDirectoryKeyData), 4, 36);
 		}
 
 		private unsafe void ReleaseData()
@@ -38,7 +38,7 @@ namespace VMS.Shared
 			if (p != null)
 			{
 				m_pData = null;
-				NativeRecord.Free(p, sizeof(CentralServer.CServerDirectoryKeyData), 4);
+				NativeRecord.Free(p, sizeof(CentralServer.CServerDirectoryKeyData), 4, 36);
 			}
 		}
 	}
