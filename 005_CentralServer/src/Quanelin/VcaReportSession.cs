@@ -7,7 +7,7 @@ namespace Quanelin
 	/// <summary>
 	/// Owns the native report session handle and releases it on Dispose.
 	/// </summary>
-	public class VcaReportSession : IDisposable
+	public partial class VcaReportSession : IDisposable
 	{
 		internal readonly VcaReportDataSessionHandle m_pReportSession;
 

@@ -12,7 +12,7 @@ namespace ManagedReports
         private readonly SynchronizationContext _context = SynchronizationContext.Current;
         private bool _disposed;
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             _disposed = true;
         }

@@ -58,8 +58,7 @@ namespace VELMERIX.Tests.VMSManagedReports
         {
             var entrance = new VcaCounters.Counter { ChannelId = 3, DeviceCounterId = 7, Name = "Entrance" };
             var exit = new VcaCounters.Counter { ChannelId = 3, DeviceCounterId = 8, Name = "Exit" };
-            var request = new VcaReportRequest();
-            var provider = new CounterSeriesProvider(new[] { entrance, exit }, request);
+            var provider = new CounterSeriesProvider(OfOneServer(entrance, exit), new VcaReportRequest());
             List<VcaCounters.Counter> received = null;
             provider.CounterSeriesReceived += (sender, e) => received = e.Counters;
             IManagedVcaReportHandler handler = provider;
@@ -68,18 +67,42 @@ namespace VELMERIX.Tests.VMSManagedReports
             handler.OnReportResult(new VcaReportResult { Items = new List<VcaReportResult.Item> { Item(1, Ten, 5), Item(0, Ten, 12), Item(1, Nine, 4), Item(9, Nine, 99) } });
             handler.OnReportCompleted(0);
 
-            Assert.Equal(new[] { 0, 1 }, request.Counters.Select(counter => counter.Cookie));
-            Assert.Equal(new[] { 7, 8 }, request.Counters.Select(counter => counter.DeviceCounterId));
             Assert.Equal(new[] { "Entrance", "Exit" }, received.Select(counter => counter.Name));
             Assert.Equal(new[] { 12 }, received[0].Values.Select(value => value.EndValue));
             Assert.Equal(new[] { 4, 5 }, received[1].Values.Select(value => value.EndValue));
             Assert.Empty(entrance.Values);
         }
 
+        /// <summary>
+        /// The counters of one server's domain (none here: the domain's native status handler needs 4-byte pointers).
+        /// </summary>
+        private static IEnumerable<IGrouping<Domain, VcaCounters.Counter>> OfOneServer(params VcaCounters.Counter[] counters)
+        {
+            return counters.GroupBy(counter => (Domain)null);
+        }
+
+        [Fact]
+        public void CountersOfTwoServersAreHandedOnOnceBothReportsHaveCompleted()
+        {
+            var provider = new CounterSeriesProvider(OfOneServer(Counter("Entrance")).Concat(OfOneServer(Counter("Lobby"))), new VcaReportRequest());
+            List<VcaCounters.Counter> received = null;
+            provider.CounterSeriesReceived += (sender, e) => received = e.Counters;
+            IManagedVcaReportHandler handler = provider;
+
+            handler.OnReportResult(new VcaReportResult { Items = new List<VcaReportResult.Item> { Item(1, Nine, 6) } });
+            handler.OnReportCompleted(0);
+            Assert.Null(received);
+
+            handler.OnReportResult(new VcaReportResult { Items = new List<VcaReportResult.Item> { Item(0, Nine, 3) } });
+            handler.OnReportCompleted(0);
+            Assert.Equal(new[] { "Entrance", "Lobby" }, received.Select(counter => counter.Name));
+            Assert.Equal(new[] { 3, 6 }, received.Select(counter => counter.Values.Single().EndValue));
+        }
+
         [Fact]
         public void DisposedProviderRaisesNothing()
         {
-            var provider = new CounterSeriesProvider(new[] { Counter("Entrance") }, new VcaReportRequest());
+            var provider = new CounterSeriesProvider(OfOneServer(Counter("Entrance")), new VcaReportRequest());
             bool raised = false;
             provider.CounterSeriesReceived += (sender, e) => raised = true;
             provider.ProgressChanged += (sender, e) => raised = true;

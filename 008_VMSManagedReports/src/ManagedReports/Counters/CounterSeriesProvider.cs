@@ -38,29 +38,34 @@ namespace ManagedReports.Counters
     /// </summary>
     public class CounterSeriesProvider : ContextBoundProvider, IManagedVcaReportHandler
     {
-        private readonly VcaReportRequest _request;
-        private readonly List<VcaCounters.Counter> _series;
+        private readonly List<KeyValuePair<Domain, VcaReportRequest>> _requests = new List<KeyValuePair<Domain, VcaReportRequest>>();
+        private readonly List<VcaReportSession> _sessions = new List<VcaReportSession>();
+        private readonly List<VcaCounters.Counter> _series = new List<VcaCounters.Counter>();
+        private int _completed;
 
         /// <summary>
-        /// Each counter goes into the request with its index as the cookie, which the result items
-        /// carry back.
+        /// The counters come grouped by the domain of their server, which is asked for them in a
+        /// copy of request of its own. Each counter goes into it with its index as the cookie,
+        /// which the result items carry back.
         /// </summary>
-        public CounterSeriesProvider(IEnumerable<VcaCounters.Counter> counters, VcaReportRequest request)
+        public CounterSeriesProvider(IEnumerable<IGrouping<Domain, VcaCounters.Counter>> counters, VcaReportRequest request)
         {
-            _request = request;
-            _series = new List<VcaCounters.Counter>();
-            _request.Counters = new List<VcaReportRequest.Counter>();
-            foreach (VcaCounters.Counter counter in counters)
+            foreach (IGrouping<Domain, VcaCounters.Counter> domainCounters in counters)
             {
-                _request.Counters.Add(new VcaReportRequest.Counter(_series.Count, counter));
-                _series.Add(new VcaCounters.Counter
+                VcaReportRequest domainRequest = new VcaReportRequest(request) { Counters = new List<VcaReportRequest.Counter>() };
+                foreach (VcaCounters.Counter counter in domainCounters)
                 {
-                    ChannelId = counter.ChannelId,
-                    DeviceCounterId = counter.DeviceCounterId,
-                    Name = counter.Name,
-                    Color = counter.Color,
-                    VisualStyle = counter.VisualStyle
-                });
+                    domainRequest.Counters.Add(new VcaReportRequest.Counter(_series.Count, counter));
+                    _series.Add(new VcaCounters.Counter
+                    {
+                        ChannelId = counter.ChannelId,
+                        DeviceCounterId = counter.DeviceCounterId,
+                        Name = counter.Name,
+                        Color = counter.Color,
+                        VisualStyle = counter.VisualStyle
+                    });
+                }
+                _requests.Add(new KeyValuePair<Domain, VcaReportRequest>(domainCounters.Key, domainRequest));
             }
         }
 
@@ -69,12 +74,22 @@ namespace ManagedReports.Counters
         public event EventHandler<CounterSeriesReceivedEventArgs> CounterSeriesReceived;
 
         /// <summary>
-        /// Starts the report on the server. The client library has no report session to send it
-        /// through yet.
+        /// Starts the report on each domain's server, in a report session of its own.
         /// </summary>
         public void Send()
         {
-            throw new NotSupportedException("Counter reports need a report session of the server connection, which the client library does not offer yet.");
+            foreach (KeyValuePair<Domain, VcaReportRequest> request in _requests)
+            {
+                VcaReportSession session = request.Key.CreateVcaReportSession(this);
+                _sessions.Add(session);
+                session.Send(request.Value);
+            }
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            _sessions.ForEach(session => session.Dispose());
         }
 
         void IManagedReportHandler.OnReportProgress(double progress)
@@ -109,14 +124,16 @@ namespace ManagedReports.Counters
         }
 
         /// <summary>
-        /// Each series is handed on sorted by interval time. A failed report hands on what arrived
-        /// before the failure.
+        /// Once every domain's report has completed, each series is handed on sorted by interval
+        /// time. A failed report hands on what arrived before the failure.
         /// </summary>
         void IManagedReportHandler.OnReportCompleted(int errorCode)
         {
             List<VcaCounters.Counter> counters;
             lock (_series)
             {
+                if (++_completed < _requests.Count)
+                    return;
                 foreach (VcaCounters.Counter counter in _series)
                     counter.Values = counter.Values.OrderBy(value => value.IntervalTime).ToList();
                 counters = new List<VcaCounters.Counter>(_series);

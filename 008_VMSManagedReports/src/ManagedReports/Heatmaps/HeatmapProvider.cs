@@ -40,10 +40,13 @@ namespace ManagedReports.Heatmaps
     /// </summary>
     public class HeatmapProvider : ContextBoundProvider, IHeatmapProviderResponseHandler
     {
+        private readonly Domain _domain;
         private readonly ArchiveTrack _track;
+        private Quanelin.HeatmapProvider _provider;
 
-        public HeatmapProvider(ArchiveTrack track)
+        public HeatmapProvider(Domain domain, ArchiveTrack track)
         {
+            _domain = domain;
             _track = track;
         }
 
@@ -52,12 +55,18 @@ namespace ManagedReports.Heatmaps
         public event EventHandler<HeatmapProviderProgressChangedEventArgs> ProgressChanged;
 
         /// <summary>
-        /// Starts the request on the track's server. The client library has no heatmap request to
-        /// send it through yet.
+        /// Starts the request on the track's server, through its domain.
         /// </summary>
         public void Send(HeatmapProviderRequest request)
         {
-            throw new NotSupportedException("Heatmaps need a heatmap request of the server connection, which the client library does not offer yet.");
+            _provider = _domain.CreateHeatmapProvider(_track, this);
+            _provider.Send(request);
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            _provider?.Dispose();
         }
 
         void IHeatmapProviderResponseHandler.OnProgressChanged(double progress)

@@ -536,7 +536,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports
 			if (ReportType == ReportType.MotionUsage && SelectedSectionItem.GroupingMode == GroupingMode.Section)
 				request.Interval = ReportGroupingInterval.All;
 
-			_provider = new CounterSeriesProvider(selectedCounters.Select(counter => counter.VcaCounter), request);
+			_provider = new CounterSeriesProvider(selectedCounters.GroupBy(counter => counter.Server.Domain, counter => counter.VcaCounter), request);
 
 			// Subscribe before Send so an early reply is not missed.
 			_provider.CounterSeriesReceived += OnCounterSeriesReceived;
