@@ -59,8 +59,7 @@ namespace VELMERIX.Application.Views.Foregrounds
 
 			if (CurrentDomain.IsPortablePlayer)
 			{
-				// The portable player's foreground waits on its view port (README, Waiting on later work).
-				// AddForeground(new NativeArchivePlayerForeground(this));
+				AddForeground(new NativeArchivePlayerForeground(this));
 				Active = Items[0];
 				return;
 			}
