@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Quanelin;
 
 namespace VELMERIX.Application.Services.Resources
@@ -18,6 +19,18 @@ namespace VELMERIX.Application.Services.Resources
 		/// What the server supports, as it last reported.
 		/// </summary>
 		public ServerFeatures Features { get; private set; }
+
+		/// <summary>
+		/// The colour the server gives a severity; white for one it gives none.
+		/// </summary>
+		public System.Windows.Media.Color GetSeverityColor(CentralServer.Severity severity)
+		{
+			return _severityColors.TryGetValue(severity, out var color)
+				? System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B)
+				: System.Windows.Media.Colors.White;
+		}
+
+		private Dictionary<CentralServer.Severity, System.Drawing.Color> _severityColors = new Dictionary<CentralServer.Severity, System.Drawing.Color>();
 
 		public BookmarkReader CreateBookmarkReader(BookmarkReaderOperationType operationType)
 		{

@@ -35,6 +35,7 @@ namespace VELMERIX.Application.Services.Resources
 
 			_service = service;
 			_dispatcher = Dispatcher.CurrentDispatcher;
+			_connectionCookie = ++_connectionCookies;
 			Domain = new Quanelin.Domain();
 			Domain.AddStatusHandler(this);
 			Domain.Connect(Host, User, Password, Multicast, _data.MirroringServerConnectionString, RememberPassword, Identifier, _data.RecordingServerHosts, null);
@@ -115,6 +116,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnAlertBookmarksUpdate(AlertBookmarksUpdatingEventArgs args)
 		{
+			Invoke(() => NotifyAlertBookmarks(args.UpdatedBookmarks));
 		}
 
 		/// <summary>
@@ -130,6 +132,7 @@ namespace VELMERIX.Application.Services.Resources
 			}
 			_children.Clear();
 			OrphanArchiveTracks.Clear();
+			_service.NotificationDispatcher.RemoveServer(_connectionCookie);
 			_quickAccessItems.Clear();
 			if (wasConnected)
 			{
@@ -142,6 +145,10 @@ namespace VELMERIX.Application.Services.Resources
 			if (args.Features != null)
 			{
 				Features = args.Features.Value;
+			}
+			if (args.SeverityColorDictionary != null)
+			{
+				_severityColors = args.SeverityColorDictionary;
 			}
 			foreach (var entry in _updateResourceFilters)
 			{

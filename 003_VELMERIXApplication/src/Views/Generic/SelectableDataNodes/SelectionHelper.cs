@@ -11,7 +11,8 @@ namespace VELMERIX.Application.Views.Generic.SelectableDataNodes
     {
         /// <summary>
         /// Selects the node and the nodes below it. With selectParents, each parent whose children
-        /// are then all selected is selected too; with deselectOtherNodes, every other node of the tree
+        /// are then all selected is selected too, up to (not including) the top nodes, which the
+        /// user selects by themselves; with deselectOtherNodes, every other node of the tree
         /// is deselected first. The trees select several nodes and none of them has a single-selection
         /// mode, so ignoreSingleSelectionMode changes nothing.
         /// </summary>
@@ -30,7 +31,7 @@ namespace VELMERIX.Application.Views.Generic.SelectableDataNodes
             if (!selectParents)
                 return;
 
-            for (var parent = node.Parent; parent is ISelectableDataNode && parent.Parent != null; parent = parent.Parent)
+            for (var parent = node.Parent; parent?.Parent != null && !(parent.Parent is SelectableDataNodesViewModel); parent = parent.Parent)
             {
                 if (!parent.Children.All(x => x.IsSelected))
                     break;
