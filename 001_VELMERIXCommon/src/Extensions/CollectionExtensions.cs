@@ -17,6 +17,14 @@ namespace VELMERIX.Common.Extensions
       }
     }
 
+    public static void RemoveRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+    {
+      foreach (T item in items)
+      {
+        collection.Remove(item);
+      }
+    }
+
     /// <summary>
     /// The elements other than the given one.
     /// </summary>

@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using CentralServer;
-using CentralServerClient;
 using VELMERIX.Common;
 using GalaSoft.MvvmLight.CommandWpf;
 using Quanelin.DomainResources;
 using Quanelin.Localization;
 using VELMERIX.Common.Extensions;
+using DoorLockStates = Quanelin.DomainResources.DoorLockStates;
+using DoorOpenStates = Quanelin.DomainResources.DoorOpenStates;
+using DoorStatus = Quanelin.DomainResources.DoorStatus;
 
 namespace VELMERIX.Application.Services.Resources
 {
@@ -23,9 +25,9 @@ namespace VELMERIX.Application.Services.Resources
         /// </summary>
         public static readonly Dictionary<DoorActionFlags, DoorCommandTypes> Commands = new Dictionary<DoorActionFlags, DoorCommandTypes>()
         {
-            { DoorActionFlags.Unlock, DoorCommandTypes.Unlock },
-            { DoorActionFlags.Lock, DoorCommandTypes.Lock },
-            { DoorActionFlags.Open, DoorCommandTypes.Open }
+            { DoorActionFlags.UnlockDoor, DoorCommandTypes.Unlock },
+            { DoorActionFlags.LockDoor, DoorCommandTypes.Lock },
+            { DoorActionFlags.UnlockDoorTemporary, DoorCommandTypes.TempUnlock }
         };
         
         #region Fields
@@ -170,7 +172,7 @@ namespace VELMERIX.Application.Services.Resources
                 Actions.Clear();
 
                 // Actions use permission flags
-                if (door.IsActionPermitted == false) return;
+                if (door.IsActionsPermitted == false) return;
 
                 // Actions are added in the order the Commands map lists them, so buttons appear as
                 // unlock, lock, open.

@@ -20,6 +20,19 @@ namespace VELMERIX.Application.Services.Resources
 			_doors = doors;
 		}
 
+		public void BeginUpdate()
+		{
+		}
+
+		public void EndUpdate()
+		{
+		}
+
+		public void AddResource(IResource resource)
+		{
+			UpdateResource(resource);
+		}
+
 		public void UpdateResource(IResource resource)
 		{
 			var door = (AccessControlDoor)resource;

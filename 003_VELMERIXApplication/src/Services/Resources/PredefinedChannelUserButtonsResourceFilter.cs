@@ -1,4 +1,3 @@
-using CentralServerClient.Serialization.Objects;
 using VELMERIX.Application.Services.Resources;
 using Ralsavel.Diagnostics;
 

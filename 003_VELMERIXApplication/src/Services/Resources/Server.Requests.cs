@@ -14,5 +14,16 @@ namespace VELMERIX.Application.Services.Resources
 			Trace.Write("{0} ({1}): {2}", Properties.Resources.STR_DeleteLayoutAsyncRequest_Error, layout.Title, "no layout deletion request");
 			return Task.CompletedTask;
 		}
+
+		/// <summary>
+		/// Sends a door command (lock, unlock, temporary unlock) to the door's access control. The
+		/// connection layer has no request for it (the server's door commands are not in the
+		/// tree), so it is reported as failed.
+		/// </summary>
+		public Task SendDoorCommandAsync(AccessControlDoor door, Quanelin.DomainResources.DoorCommandTypes command)
+		{
+			Trace.Write("{0} ({1}, {2}): {3}", Properties.Resources.STR_SendAccessControlActionRequest_Error, door.Title, command, "no door command request");
+			return Task.CompletedTask;
+		}
 	}
 }

@@ -200,6 +200,11 @@ namespace VELMERIX.Application.Services.Resources
 			return identifiers.Select(FindResource).Where(x => x != null);
 		}
 
+		public TResource FindResource<TResource>(int identifier) where TResource : Resource
+		{
+			return FindResource(identifier) as TResource;
+		}
+
 		public Channel FindChannel(int identifier)
 		{
 			return FindResource(identifier) as Channel;

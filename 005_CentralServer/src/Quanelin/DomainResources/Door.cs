@@ -10,5 +10,11 @@ namespace Quanelin.DomainResources
 		public Door() : base(ResourceType.Door)
 		{
 		}
+
+		/// <summary>
+		/// The door actions the client offers (the application's AccessControlDoor lists them);
+		/// the native door record's reading (Init) does not fill them, so none until set.
+		/// </summary>
+		public DoorActionFlags ActionFlags { get; set; }
 	}
 }

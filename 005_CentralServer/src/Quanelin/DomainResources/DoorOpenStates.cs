@@ -14,6 +14,7 @@ namespace Quanelin.DomainResources
 		[Quanelin.Localization.Display(522)]
 		Offline,
 		[Quanelin.Localization.Display(523)]
-		Unavailable
+		Unavailable,
+		Online
 	}
 }

@@ -31,16 +31,16 @@ namespace VELMERIX.Application.Services.Resources.QuanelinWrappers
 			var controls = args.AccessControls.Added.Concat(args.AccessControls.Updated);
 			foreach (var control in controls)
 			{
-				var update = result.GetOrCreate(control.Id);
-				update.Id = control.Id;
+				var update = result.GetOrCreate(control.Identifier);
+				update.Identifier = control.Identifier;
 				update.Title = control.Title;
 				update.AccessControl = control;
 			}
 			var items = GetAndRemoveInternalItems(args); // Fails bad - DomainResourceUpdatingEventArgs are not supposed to be altered.
 			foreach (var item in items)
 			{
-				var update = result.GetOrCreate(item.Id);
-				update.Id = item.Id;
+				var update = result.GetOrCreate(item.Identifier);
+				update.Identifier = item.Identifier;
 				update.AccessControlItem = item;
 			}
 			return result.Values;
