@@ -59,6 +59,12 @@ namespace ViewPortRendering
 			}
 		}
 
+		/// <summary>
+		/// The watermark drawn over the picture, or null for none. The native renderer is not
+		/// rebuilt, so the settings are only kept.
+		/// </summary>
+		public ViewPortWatermarkSettings WatermarkSettings { get; set; }
+
 		public void Dispose()
 		{
 			Dispose(disposing: true);

@@ -131,6 +131,7 @@ namespace VELMERIX.Application.Services.Resources
 			_children.Clear();
 			OrphanArchiveTracks.Clear();
 			_quickAccessItems.Clear();
+			OsdWatermark.Clear();
 			if (wasConnected)
 			{
 				_service.OnServerDisconnected(this);
@@ -161,6 +162,8 @@ namespace VELMERIX.Application.Services.Resources
 					_quickAccessItems.Remove(identifier);
 				}
 			}
+
+			OsdWatermark.Update(args.OsdWatermarks);
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{

@@ -39,6 +39,7 @@ namespace VELMERIX.Application.Services.Resources
 			RootUserButtonsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
 			RootMapsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
 			Maps = new BindingCollection<Resource>();
+			OsdWatermark = new ServerOsdWatermark();
 		}
 
 		/// <summary>
@@ -172,6 +173,8 @@ namespace VELMERIX.Application.Services.Resources
 		public VisualGroup RootMapsVisualGroup { get; private set; }
 
 		public BindingCollection<Resource> Maps { get; private set; }
+
+		public ServerOsdWatermark OsdWatermark { get; private set; }
 
 		internal event EventHandler ConnectChanged;
 

@@ -7,7 +7,6 @@ using VELMERIX.Common.Extensions;
 using Quanelin.DomainResources;
 using Quanelin.Serialization;
 using Garvanex.Maps;
-using Garvanex.Maps.Renderers;
 using ViewPortRendering;
 using Resource = VELMERIX.Application.Services.Resources.Resource;
 
