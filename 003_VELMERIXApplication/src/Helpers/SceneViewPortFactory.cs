@@ -1,0 +1,22 @@
+using Garvanex.Maps;
+using ViewPortRendering;
+
+namespace VELMERIX.Application.Helpers
+{
+    /// <summary>
+    /// Creates the render sources of the video wall's view ports. The native scene renderer is
+    /// not rebuilt, so a source holds no picture (as the player's channels, see
+    /// PlayerViewModel).
+    /// </summary>
+    public static class SceneViewPortFactory
+    {
+        /// <summary>
+        /// A source showing the map, with the host that places the map in it.
+        /// </summary>
+        public static ViewPortSource CreateMapViewPort(Map map, bool preview, out MapHost mapHost)
+        {
+            mapHost = new MapHost();
+            return new ViewPortSource { Tag = map };
+        }
+    }
+}
