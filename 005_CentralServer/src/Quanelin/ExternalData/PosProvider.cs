@@ -13,6 +13,18 @@ namespace Quanelin.ExternalData
 		readonly NativePosProviderSink _sink;
 		readonly NativePosProvider _provider;
 
+		/// <summary>
+		/// Asks the track's domain for the receipt lines of the request. The connection layer has
+		/// no POS request (the server's POS provider is not in the tree), so the request ends at
+		/// once: the sink hears one completed response with E_NOTIMPL and no lines.
+		/// </summary>
+		public PosProvider(Domain domain, DomainResources.ArchiveTrack track, PosProviderRequest request, IPosProviderSink sink)
+		{
+			_sink = new NativePosProviderSink();
+			_provider = new NativePosProvider();
+			sink.OnResponseReceived(this, new PosProviderResponse { Result = unchecked((int)0x80004001), IsCompleted = true });
+		}
+
 		public void Initialize()
 		{
 		}
