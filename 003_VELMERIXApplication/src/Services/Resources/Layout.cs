@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using CentralServer;
 
@@ -30,6 +31,23 @@ namespace VELMERIX.Application.Services.Resources
 		/// A layout of a server that the user may not change.
 		/// </summary>
 		public bool IsReadOnly { get; set; }
+
+		/// <summary>
+		/// A layout of the server takes the domain layout's grid, the places of its viewports and
+		/// the resource each shows (a viewport of no object shows nothing).
+		/// </summary>
+		public override void Update(object quanelin)
+		{
+			base.Update(quanelin);
+			if (quanelin is Quanelin.DomainResources.Layout layout)
+			{
+				RowCount = layout.RowCount;
+				ColumnCount = layout.ColumnCount;
+				var viewPorts = layout.ViewPorts ?? new System.Collections.Generic.List<Quanelin.DomainResources.LayoutViewPort>();
+				ViewPorts = viewPorts.Select(x => x.Rect).ToArray();
+				Sources = viewPorts.Select(x => x.ObjectId == 0 ? new ViewPortData() : new ViewPortData { ServerIdentifier = ServerIdentifier, ResourceIdentifier = x.ObjectId }).ToArray();
+			}
+		}
 
 		internal void SetLocal(bool isLocal)
 		{

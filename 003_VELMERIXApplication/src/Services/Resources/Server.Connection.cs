@@ -99,6 +99,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnVideoWallCommand(VideoWallCommand command)
 		{
+			Invoke(() => OnVideoWallCommand(command));
 		}
 
 		void IManagedDomainStatusHandler.OnExternalServiceEvent(Quanelin.DomainResources.ExternalServiceEvent command)

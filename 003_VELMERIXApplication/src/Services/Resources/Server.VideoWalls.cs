@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Linq;
+using Quanelin.DomainResources;
+
+namespace VELMERIX.Application.Services.Resources
+{
+	/// <summary>
+	/// The video wall commands the server sends (a screen's layout or one of its viewports
+	/// changed), handed to the handlers subscribed to that wall's screen.
+	/// </summary>
+	public partial class Server
+	{
+		private readonly List<VideoWallCommandSubscription> _videoWallCommandSubscriptions = new List<VideoWallCommandSubscription>();
+
+		public void SubscribeVideoWallCommands(IVideoWallCommandHandler handler, int videoWallIdentifier, int screenIdentifier)
+		{
+			_videoWallCommandSubscriptions.Add(new VideoWallCommandSubscription(handler, videoWallIdentifier, screenIdentifier));
+		}
+
+		public void UnsubscribeVideoWallCommands(IVideoWallCommandHandler handler)
+		{
+			_videoWallCommandSubscriptions.RemoveAll(x => x.Handler == handler);
+		}
+
+		/// <summary>
+		/// A layout command (with whether a layout sequence runs it) or a viewport command goes to
+		/// each handler of the command's screen; the other commands concern no screen's layout.
+		/// </summary>
+		private void OnVideoWallCommand(VideoWallCommand command)
+		{
+			var handlers = _videoWallCommandSubscriptions
+				.Where(x => x.VideoWallIdentifier == command.VideoWallId && x.ScreenIdentifier == command.ScreenId)
+				.Select(x => x.Handler).ToList();
+			switch (command.Type)
+			{
+				case VideoWallCommandTypes.CustomLayout:
+					Layout layout = null;
+					if (command.DataObject is Quanelin.DomainResources.Layout domainLayout)
+					{
+						layout = new Layout(this);
+						layout.Update(domainLayout);
+					}
+					bool sequenceRunning = command.Flags.HasFlag(VideoWallCommandFlags.LayoutSequenceIsRunning);
+					handlers.ForEach(x => x.OnLayoutUpdated(layout, sequenceRunning, command.Initiator));
+					break;
+				case VideoWallCommandTypes.ViewPortUpdate:
+					var data = (ViewPortVideoWallCommandData)command.DataObject;
+					var viewPort = data.ViewPort.ObjectId == 0 ? new ViewPortData() : new ViewPortData { ServerIdentifier = Identifier, ResourceIdentifier = data.ViewPort.ObjectId };
+					handlers.ForEach(x => x.OnLayoutViewPortUpdated(data.ViewPortIndex, viewPort, command.Initiator));
+					break;
+			}
+		}
+
+		private class VideoWallCommandSubscription
+		{
+			public VideoWallCommandSubscription(IVideoWallCommandHandler handler, int videoWallIdentifier, int screenIdentifier)
+			{
+				Handler = handler;
+				VideoWallIdentifier = videoWallIdentifier;
+				ScreenIdentifier = screenIdentifier;
+			}
+
+			public IVideoWallCommandHandler Handler { get; }
+
+			public int VideoWallIdentifier { get; }
+
+			public int ScreenIdentifier { get; }
+		}
+	}
+}
