@@ -15,7 +15,7 @@ namespace Quanelin
         public DomainResourceUpdatingEventArgs()
         {
             m_cServers = new ObjectUpdate<Server>();
-            m_cChannels = new ObjectUpdate<Channel>();
+            m_cChannels = new ObjectUpdate<DomainResources.Channel>();
             m_cResources = new ObjectUpdate<Resource>();
             // Relations and archive tracks use plain added and removed lists instead of an
             // ObjectUpdate, and removed tracks are carried as whole objects.
@@ -55,7 +55,7 @@ namespace Quanelin
         }
 
         /// <summary>Gets or sets the list of updated channels.</summary>
-        public ObjectUpdate<Channel> Channels
+        public ObjectUpdate<DomainResources.Channel> Channels
         {
             get { return m_cChannels; }
             set { m_cChannels = value; }
@@ -258,7 +258,7 @@ namespace Quanelin
         }
 
         private ObjectUpdate<Server> m_cServers;
-        private ObjectUpdate<Channel> m_cChannels;
+        private ObjectUpdate<DomainResources.Channel> m_cChannels;
         private ObjectUpdate<Resource> m_cResources;
         private List<Relation> m_cAddedResourceRelations;
         private List<Relation> m_cRemovedResourceRelations;

@@ -63,6 +63,8 @@ namespace VELMERIX.Controls.MVVM
         public string Name { get; protected set; }
         public string Icon { get; protected set; }
         public string Description { get; protected set; }
+        public string ToolTipTitle { get; protected set; }
+        public string ToolTipDescription { get; protected set; }
 
         /// <summary>
         /// Any value the owner keeps with the item, e.g. the enum value behind a choice in a list.

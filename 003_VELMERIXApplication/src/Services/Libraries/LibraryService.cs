@@ -2,10 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Media.Imaging;
 using Quanelin.Export;
 using Quanelin.Serialization;
 using Ralsavel.Diagnostics;
 using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.Services.Libraries.Commands;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Views.Layouts.MotionExplorer;
 using VELMERIX.Application.Services.Libraries.DataContracts;
 using VELMERIX.Common;
 using VELMERIX.Shared.Helpers;
@@ -117,6 +121,26 @@ namespace VELMERIX.Application.Services.Libraries
 			RemoveItemOf(path);
 			Items.Add(item);
 			return item;
+		}
+
+		/// <summary>
+		/// Exports the archive track's picture at time into the library under the snapshot settings:
+		/// the sample the server's archive gives for that time. A request the archive cannot answer
+		/// is traced.
+		/// </summary>
+		public void ExportSnapshot(ArchiveTrack track, DateTime time, SnapshotExportSettings settings)
+		{
+			var provider = new ArchiveSampleProvider();
+			provider.RequestSample((cookie, status, image, imageTime) =>
+			{
+				provider.Dispose();
+				if (status != Quanelin.ArchiveSampleProviderResultStatus.Successful)
+				{
+					Trace.Write("{0} ({1}): {2}", track.FullTitle, time, CentralServer.CSException.GetErrorMessage((int)status, false));
+					return;
+				}
+				ExportSnapshotCommandBase.ExportSnapshot(this, () => (BitmapSource)image, track.FullTitle, imageTime, settings);
+			}, track, time);
 		}
 
 		/// <summary>

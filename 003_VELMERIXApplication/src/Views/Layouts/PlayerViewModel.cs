@@ -7,6 +7,7 @@ using VELMERIX.Application.Services.Libraries.Commands;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Common;
 using VELMERIX.Controls.MVVM;
+using Channel = VELMERIX.Application.Services.Resources.Channel;
 
 namespace VELMERIX.Application.Views.Layouts
 {

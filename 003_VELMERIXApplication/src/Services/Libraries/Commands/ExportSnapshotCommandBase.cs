@@ -118,9 +118,10 @@ namespace VELMERIX.Application.Services.Libraries.Commands
 
 		/// <summary>
 		/// Writes the picture into the library under the snapshot settings' folder and name mask and
-		/// adds it to the library (the control panel's and the view port's snapshot commands).
+		/// adds it to the library (the control panel's and the view port's snapshot commands, the
+		/// library's archive snapshot).
 		/// </summary>
-		protected static void ExportSnapshot(LibraryService library, Func<BitmapSource> picture, string title, DateTime time, SnapshotExportSettings settings)
+		internal static void ExportSnapshot(LibraryService library, Func<BitmapSource> picture, string title, DateTime time, SnapshotExportSettings settings)
 		{
 			if (settings == null)
 				settings = library.DefaultSnapshotExportSettings;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using Quanelin = CentralServerClient;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Common.Extensions;
@@ -43,7 +42,7 @@ namespace VELMERIX.Application.Views.Layouts.MotionExplorer
         {
             // Stays null when the result is not a success; the callback still receives the status.
             ImageSource image = null;
-            if (result.Status == Quanelin.ArchiveSampleProviderResultStatus.Success)
+            if (result.Status == Quanelin.ArchiveSampleProviderResultStatus.Successful)
             {
                 using (MemoryStream ms = new MemoryStream(result.SampleData))
                 {
