@@ -100,6 +100,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnVideoWallCommand(VideoWallCommand command)
 		{
+			Invoke(() => OnVideoWallCommand(command));
 		}
 
 		void IManagedDomainStatusHandler.OnExternalServiceEvent(Quanelin.DomainResources.ExternalServiceEvent command)
@@ -134,6 +135,7 @@ namespace VELMERIX.Application.Services.Resources
 			OrphanArchiveTracks.Clear();
 			_service.NotificationDispatcher.RemoveServer(_connectionCookie);
 			_quickAccessItems.Clear();
+			OsdWatermark.Clear();
 			if (wasConnected)
 			{
 				_service.OnServerDisconnected(this);
@@ -172,6 +174,8 @@ namespace VELMERIX.Application.Services.Resources
 					_quickAccessItems.Remove(identifier);
 				}
 			}
+
+			OsdWatermark.Update(args.OsdWatermarks);
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{
