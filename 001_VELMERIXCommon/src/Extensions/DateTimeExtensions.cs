@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq.Expressions;
 using System.Reflection;
 
@@ -50,6 +51,14 @@ namespace VELMERIX.Common.Extensions
 
       firstProperty.SetValue(owner, firstTime);
       lastProperty.SetValue(owner, lastTime);
+    }
+
+    /// <summary>
+    /// The date and time as the user reads them: the current culture's short date and long time.
+    /// </summary>
+    public static string ToDateTimeString(this DateTime dateTime)
+    {
+      return dateTime.ToString("G", CultureInfo.CurrentCulture);
     }
   }
 }

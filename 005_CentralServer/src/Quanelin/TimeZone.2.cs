@@ -1,42 +1,29 @@
 using System;
-using System.ComponentModel;
-using System.Runtime.InteropServices;
 
 namespace Quanelin
 {
 	/// <summary>
-	/// Conversions through the Win32 dynamic time zone the object holds.
+	/// Conversions through the system time zone (TimeZoneInfo) the object is made for; the
+	/// dynamic time zone record stays unset (the renderer that would take it is not rebuilt).
 	/// </summary>
 	unsafe partial class TimeZone
 	{
-		[DllImport("kernel32.dll", SetLastError = true)]
-		private static extern bool SystemTimeToTzSpecificLocalTimeEx(CDynamicTimeZone* timeZoneInformation, _SYSTEMTIME* universalTime, _SYSTEMTIME* localTime);
+		private readonly TimeZoneInfo _timeZoneInfo;
 
-		[DllImport("kernel32.dll", SetLastError = true)]
-		private static extern bool TzSpecificLocalTimeToSystemTimeEx(CDynamicTimeZone* timeZoneInformation, _SYSTEMTIME* localTime, _SYSTEMTIME* universalTime);
+		internal TimeZone(TimeZoneInfo timeZoneInfo)
+		{
+			_timeZoneInfo = timeZoneInfo;
+			_identifier = timeZoneInfo.Id;
+		}
 
 		public virtual DateTime ToLocal(DateTime utc)
 		{
-			_SYSTEMTIME universalTime;
-			_SYSTEMTIME localTime;
-			ToSystemTime(utc, &universalTime);
-			if (!SystemTimeToTzSpecificLocalTimeEx(_dynamicTimeZone, &universalTime, &localTime))
-			{
-				throw new Win32Exception(Marshal.GetLastWin32Error());
-			}
-			return FromSystemTime(&localTime);
+			return TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(utc, DateTimeKind.Utc), _timeZoneInfo);
 		}
 
 		public virtual DateTime FromLocal(DateTime local)
 		{
-			_SYSTEMTIME localTime;
-			_SYSTEMTIME universalTime;
-			ToSystemTime(local, &localTime);
-			if (!TzSpecificLocalTimeToSystemTimeEx(_dynamicTimeZone, &localTime, &universalTime))
-			{
-				throw new Win32Exception(Marshal.GetLastWin32Error());
-			}
-			return FromSystemTime(&universalTime);
+			return TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(local, DateTimeKind.Unspecified), _timeZoneInfo);
 		}
 
 		CDynamicTimeZone* ITimeZoneInternal.this[CDynamicTimeZone* p0]

@@ -1,5 +1,3 @@
-using Garvanex.Collections.Extensions;
-using Garvanex.Extensions;
 using VELMERIX.Application.Views.Generic.Export.EventEntries;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Controls.Behaviors;
@@ -13,12 +11,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
-using Quanelin.Controls.Extensions;
 using VELMERIX.Common;
 using VELMERIX.Controls;
 using System.Windows.Input;
 using Quanelin.Export;
-using Quanelin.Serialization.Core;
 
 namespace VELMERIX.Application.Views.Generic
 {

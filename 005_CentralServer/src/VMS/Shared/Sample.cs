@@ -59,7 +59,7 @@ namespace Quanelin
 
 	public partial class Sample: IDisposable
 	{
-		readonly NativeDecodedSample _nativeSample;
+		readonly NativeDecodedSample _nativeSample = new NativeDecodedSample();
 
 		/// <summary>
 		/// Releases the wrapped native sample first and then this object's own native reference.
@@ -68,6 +68,14 @@ namespace Quanelin
 		{
 			_nativeSample.Release();
 			Release();
+		}
+
+		/// <summary>
+		/// The finalizer's part: the sample holds no native reference besides the wrapped one,
+		/// which releases itself, so there is nothing more to release.
+		/// </summary>
+		void Release()
+		{
 		}
 
 		~Sample()
