@@ -4,6 +4,7 @@ using CentralServer;
 using Quanelin.DomainResources;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
+using RemoteDataProvider;
 using Server = VELMERIX.Application.Services.Resources.Server;
 
 namespace VELMERIX.Application.Services.Resources
