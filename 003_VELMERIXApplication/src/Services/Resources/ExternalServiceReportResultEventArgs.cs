@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Quanelin;
-using Quanelin.VcaCounters;
+using static Quanelin.VcaCounters;
 
 namespace VELMERIX.Application.Services.Resources
 {

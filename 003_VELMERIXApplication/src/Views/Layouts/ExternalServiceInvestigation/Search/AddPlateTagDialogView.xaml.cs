@@ -1,5 +1,5 @@
 using VELMERIX.Application.Services.Resources;
-using VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Json;
+using Quanelin.Serialization.ExternalServices.LicensePlateRecognition;
 using VELMERIX.Controls;
 using Microsoft.TeamFoundation.MVVM;
 using System;
