@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace VELMERIX.Application.Components.DataContracts
@@ -9,5 +10,19 @@ namespace VELMERIX.Application.Components.DataContracts
 	[DataContract(Namespace = "http://schemas.vms.com/garvanex/velmerix/20160123")]
 	public class TimeIntervalSelectionDataContract
 	{
+		[DataMember(Order = 0)]
+		public int Mode;
+
+		[DataMember(Order = 0)]
+		public int TimeUnit;
+
+		[DataMember(Order = 0)]
+		public int TimeUnitCount;
+
+		[DataMember(Order = 0)]
+		public DateTime FirstTime;
+
+		[DataMember(Order = 0)]
+		public DateTime LastTime;
 	}
 }

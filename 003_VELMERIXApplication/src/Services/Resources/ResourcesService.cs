@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GalaSoft.MvvmLight.Messaging;
 using Quanelin.Serialization;
 using Ralsavel.Diagnostics;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.Resources.DataContracts;
+using VELMERIX.Application.Services.Resources.Messages;
 using VELMERIX.Application.Services.Resources.Notifications;
 using VELMERIX.Common;
 using VELMERIX.Common.Encryption;
@@ -263,11 +265,13 @@ namespace VELMERIX.Application.Services.Resources
 		internal void OnServerConnected(Server server)
 		{
 			ServerConnected?.Invoke(this, new ServerConnectedEventArgs(server));
+			Messenger.Default.Send(new ConnectDisconnectMessage(server, ConnectDisconnectMessage.ActionType.Connect));
 		}
 
 		internal void OnServerDisconnected(Server server)
 		{
 			ServerDisconnected?.Invoke(this, new ServerDisconnectedEventArgs(server));
+			Messenger.Default.Send(new ConnectDisconnectMessage(server, ConnectDisconnectMessage.ActionType.Disconnect));
 		}
 
 		internal void OnResourcesUpdated(Server server)
