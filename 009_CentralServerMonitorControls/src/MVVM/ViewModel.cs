@@ -30,6 +30,9 @@ namespace VELMERIX.Controls.MVVM
         private string _title = "";
         private bool _isEnabled = true;
         private object _tag;
+        private string _toolTipTitle;
+        private string _toolTipDescription;
+        private bool _isAvailable = true;
         private PropertyForwarder _titlePropertyForwarder;
 
         /// <summary>
@@ -71,6 +74,28 @@ namespace VELMERIX.Controls.MVVM
         {
             get { return _tag; }
             set { SetProperty(ref _tag, value, "Tag"); }
+        }
+
+        public string ToolTipTitle
+        {
+            get { return _toolTipTitle; }
+            set { SetProperty(ref _toolTipTitle, value, "ToolTipTitle"); }
+        }
+
+        public string ToolTipDescription
+        {
+            get { return _toolTipDescription; }
+            set { SetProperty(ref _toolTipDescription, value, "ToolTipDescription"); }
+        }
+
+        /// <summary>
+        /// Whether what the view model shows can be used now (a search panel without any source
+        /// to search is not).
+        /// </summary>
+        public bool IsAvailable
+        {
+            get { return _isAvailable; }
+            set { SetProperty(ref _isAvailable, value, "IsAvailable"); }
         }
 
         public bool IsEnabled

@@ -8,5 +8,10 @@ namespace Quanelin.Export
     public class ArchiveTrackEventEntryImagesData : EventEntryImagesData
     {
         DateTime _time;
+
+        public ArchiveTrackEventEntryImagesData(DateTime time)
+        {
+            _time = time;
+        }
     }
 }

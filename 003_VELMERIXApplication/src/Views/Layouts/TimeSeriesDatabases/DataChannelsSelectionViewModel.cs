@@ -8,6 +8,8 @@ using CentralServer;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Generic.Resources;
 using VELMERIX.Common;
+using IResource = VELMERIX.Application.Services.Resources.IResource;
+using VisualGroup = VELMERIX.Application.Services.Resources.VisualGroup;
 
 namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 {

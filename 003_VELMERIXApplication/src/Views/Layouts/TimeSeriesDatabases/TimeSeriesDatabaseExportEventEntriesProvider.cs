@@ -69,7 +69,7 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 			var fields = data.Data;
 			foreach (var kv in fields)
 			{
-				var field = data.Schema.Fields.TryGetOrNull(kv.Key);
+				data.Schema.Fields.TryGetValue(kv.Key, out var field);
 				// Data keys with no field in the schema are skipped; null values export as empty
 				// text.
 				if (field == null)
