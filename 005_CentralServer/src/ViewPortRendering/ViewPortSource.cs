@@ -13,7 +13,7 @@ namespace ViewPortRendering
 	/// <summary>
 	/// Owns one native view port render handle and releases it only when disposed explicitly.
 	/// </summary>
-	public class ViewPortSource : IDisposable
+	public partial class ViewPortSource : IDisposable
 	{
 		private object tag;
 
@@ -58,6 +58,12 @@ namespace ViewPortRendering
 				tag = value;
 			}
 		}
+
+		/// <summary>
+		/// The watermark drawn over the picture, or null for none. The native renderer is not
+		/// rebuilt, so the settings are only kept.
+		/// </summary>
+		public ViewPortWatermarkSettings WatermarkSettings { get; set; }
 
 		public void Dispose()
 		{

@@ -39,6 +39,7 @@ namespace VELMERIX.Application.Services.Resources
 			RootUserButtonsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
 			RootMapsVisualGroup = new VisualGroup(this, Title, VisualGroupType.Default);
 			Maps = new BindingCollection<Resource>();
+			OsdWatermark = new ServerOsdWatermark();
 		}
 
 		/// <summary>
@@ -173,6 +174,8 @@ namespace VELMERIX.Application.Services.Resources
 
 		public BindingCollection<Resource> Maps { get; private set; }
 
+		public ServerOsdWatermark OsdWatermark { get; private set; }
+
 		internal event EventHandler ConnectChanged;
 
 		/// <summary>
@@ -198,6 +201,11 @@ namespace VELMERIX.Application.Services.Resources
 		public IEnumerable<Resource> FindResources(IEnumerable<int> identifiers)
 		{
 			return identifiers.Select(FindResource).Where(x => x != null);
+		}
+
+		public TResource FindResource<TResource>(int identifier) where TResource : Resource
+		{
+			return FindResource(identifier) as TResource;
 		}
 
 		public Channel FindChannel(int identifier)
