@@ -26,6 +26,17 @@ namespace VELMERIX.Common.Extensions
     }
 
     /// <summary>
+    /// Adds the item unless it is null.
+    /// </summary>
+    public static void AddNotNull<T>(this ICollection<T> collection, T item) where T : class
+    {
+      if (item != null)
+      {
+        collection.Add(item);
+      }
+    }
+
+    /// <summary>
     /// The elements other than the given one.
     /// </summary>
     public static IEnumerable<T> Except<T>(this IEnumerable<T> source, T item)

@@ -164,6 +164,7 @@ namespace VELMERIX.Application.Services.Resources
 			}
 
 			OsdWatermark.Update(args.OsdWatermarks);
+			UpdateDataProviders(args);
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{
