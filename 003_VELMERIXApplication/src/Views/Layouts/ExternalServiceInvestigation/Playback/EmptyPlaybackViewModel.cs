@@ -1,9 +1,5 @@
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback
 {
-    using VELMERIX.Application.Services.Initialization;
-    using VELMERIX.Application.Services.Persistence;
-    using VELMERIX.Application.Services.Player;
-    using VELMERIX.Application.Services.Server.Camera;
     using VELMERIX.Controls.MVVM;
 
     /// <summary>

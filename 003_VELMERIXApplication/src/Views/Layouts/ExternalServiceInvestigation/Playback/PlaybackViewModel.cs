@@ -10,6 +10,7 @@ using System;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Input;
+using ExternalServiceEvent = VELMERIX.Application.Services.Resources.ExternalServiceEvent;
 
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback
 {
@@ -67,7 +68,7 @@ namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playba
         #endregion
 
         #region [IManagedViewPortNotificationHandler]
-        public void OnInfo(DateTime time, ImageCodec codec, System.Drawing.Size imageSize, bool motionStatus)
+        public void OnInfo(DateTime time, ImageCodec codec, System.Drawing.Size imageSize, bool motionStatus, RectangleF viewPortVideoRect)
         {
         }
 
@@ -88,6 +89,10 @@ namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playba
         }
 
         public void OnCurrentSubstreamUpdated(SubstreamInfo substream)
+        {
+        }
+
+        public void OnGpsPositionInfo(GpsPositionInfo args)
         {
         }
         #endregion
