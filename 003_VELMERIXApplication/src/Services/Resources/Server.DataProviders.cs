@@ -8,8 +8,9 @@ namespace VELMERIX.Application.Services.Resources
 		private DataProviderCollection _dataProviders;
 
 		/// <summary>
-		/// The server's data providers, kept from the domain's resource updates; each hands on
-		/// the resource changes of the server to its resource tree.
+		/// The server's data providers, kept from the domain's resource updates. A provider holds
+		/// the resources the updates name for it; the collection is no update filter of the
+		/// server, which would hand every provider every resource of the server.
 		/// </summary>
 		public DataProviderCollection DataProviders
 		{
@@ -18,7 +19,6 @@ namespace VELMERIX.Application.Services.Resources
 				if (_dataProviders == null)
 				{
 					_dataProviders = new DataProviderCollection(this);
-					AddUpdateResourceFilter(_dataProviders, null, true);
 					_dataProviders.DataProvidersChanged += (sender, e) => _service?.OnDataProvidersChanged(e);
 				}
 				return _dataProviders;
