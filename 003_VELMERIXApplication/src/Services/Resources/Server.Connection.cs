@@ -131,6 +131,7 @@ namespace VELMERIX.Application.Services.Resources
 			_children.Clear();
 			OrphanArchiveTracks.Clear();
 			_quickAccessItems.Clear();
+			ClearDataProviders();
 			OsdWatermark.Clear();
 			if (wasConnected)
 			{

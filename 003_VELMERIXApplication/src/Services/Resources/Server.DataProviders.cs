@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using Quanelin;
+using Quanelin.DomainResources;
 
 namespace VELMERIX.Application.Services.Resources
 {
@@ -39,6 +41,22 @@ namespace VELMERIX.Application.Services.Resources
 			}
 
 			DataProviders.Update(providers.Added.Concat(providers.Updated).ToList(), providers.Removed, resources.Added, resources.Removed);
+		}
+
+		/// <summary>
+		/// The connection is gone: its providers are announced removed and a new connection
+		/// starts with a new collection (its resources are new objects).
+		/// </summary>
+		private void ClearDataProviders()
+		{
+			if (_dataProviders == null)
+			{
+				return;
+			}
+
+			var removed = _dataProviders.Select(x => x.Identifier).ToList();
+			_dataProviders.Update(new List<Quanelin.DomainResources.DataProvider>(), removed, new List<DataProviderResource>(), new List<string>());
+			_dataProviders = null;
 		}
 	}
 }
