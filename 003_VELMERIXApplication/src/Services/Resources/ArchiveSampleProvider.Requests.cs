@@ -1,38 +1,33 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using Quanelin;
 
 namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
-	/// Requests single pictures of archive tracks. 005 has the native sample provider's sink,
-	/// result and handle only, no request: each request is answered, on the domain's dispatcher, as
-	/// finding no data (ErrorNoData, no picture), as the empty archive of the server stand-in
-	/// would.
+	/// Requests single pictures of archive tracks through the motion explorer's provider (over 005's
+	/// <see cref="Quanelin.ArchiveSampleProvider"/>), which reads a track's whole sample: the flags,
+	/// resolution and analytics drawing are not part of 005's request.
 	/// </summary>
-	public class ArchiveSampleProvider : IArchiveSampleProvider
+	public class ArchiveSampleProvider : IArchiveSampleProvider, IDisposable
 	{
-		private readonly HashSet<int> _requests = new HashSet<int>();
-		private int _cookie;
+		private readonly Views.Layouts.MotionExplorer.ArchiveSampleProvider _provider = new Views.Layouts.MotionExplorer.ArchiveSampleProvider();
 
 		public int RequestSample(SampleRequestCompletedCallback callback, ArchiveTrack track, DateTime time,
 			ArchiveSampleProviderRequestFlags flags = default(ArchiveSampleProviderRequestFlags), Size? resolution = null,
 			VcaDrawableSettings vcaDrawableSettings = null)
 		{
-			int cookie = ++_cookie;
-			_requests.Add(cookie);
-			Domains.CurrentDomain.Dispatcher.BeginInvoke(new Action(() =>
-			{
-				if (_requests.Remove(cookie))
-					callback(cookie, ArchiveSampleProviderResultStatus.ErrorNoData, null, DateTime.MinValue);
-			}));
-			return cookie;
+			return _provider.RequestSample((cookie, status, imageSource, imageTime) => callback(cookie, status, imageSource, imageTime), track, time);
 		}
 
 		public void AbortRequest(int cookie)
 		{
-			_requests.Remove(cookie);
+			_provider.AbortRequest(cookie);
+		}
+
+		public void Dispose()
+		{
+			_provider.Dispose();
 		}
 	}
 }
