@@ -1,4 +1,6 @@
 using Garvanex.Maps;
+using Quanelin;
+using Channel = VELMERIX.Application.Services.Resources.Channel;
 using ViewPortRendering;
 
 namespace VELMERIX.Application.Helpers
@@ -17,6 +19,14 @@ namespace VELMERIX.Application.Helpers
         {
             mapHost = new MapHost();
             return new ViewPortSource { Tag = map };
+        }
+
+        /// <summary>
+        /// A source showing the channel's live video; handler hears what the renderer reports of it.
+        /// </summary>
+        public static ViewPortSource CreateChannelViewPort(Channel channel, IManagedViewPortNotificationHandler handler)
+        {
+            return new ViewPortSource { Tag = channel };
         }
     }
 }

@@ -44,5 +44,17 @@ namespace VELMERIX.Application.Services.Resources
 				}
 			}
 		}
+
+		/// <summary>
+		/// Takes also what the server permits the user to do with the channel.
+		/// </summary>
+		public override void Update(object quanelin)
+		{
+			base.Update(quanelin);
+			if (quanelin is Quanelin.DomainResources.Channel channel)
+			{
+				PermittedCapabilities = channel.PermittedCapabilities;
+			}
+		}
 	}
 }

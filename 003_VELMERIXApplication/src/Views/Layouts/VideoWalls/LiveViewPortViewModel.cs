@@ -11,6 +11,7 @@ using Quanelin;
 using Quanelin.DomainResources;
 using Quanelin.Serialization;
 using Ralsavel.Diagnostics;
+using Channel = VELMERIX.Application.Services.Resources.Channel;
 
 namespace VELMERIX.Application.Views.Layouts.VideoWalls
 {

@@ -1,0 +1,18 @@
+using Quanelin.DomainResources.ViewPortParameters;
+
+namespace Quanelin.DomainResources
+{
+    /// <summary>
+    /// The view port's notification settings. The native library encodes them into the record's domain
+    /// parameters; that encoding is not in the tree, so Fill does not send them: the view port keeps them.
+    /// </summary>
+    public unsafe partial class LayoutViewPort
+    {
+        NotificationSettings _notificationSettings;
+
+        public void SetNotificationSettings(NotificationSettings settings)
+        {
+            _notificationSettings = settings;
+        }
+    }
+}
