@@ -9,7 +9,6 @@ using Ralsavel.Diagnostics;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.Libraries.Commands;
 using VELMERIX.Application.Services.Resources;
-using VELMERIX.Application.Views.Layouts.MotionExplorer;
 using VELMERIX.Application.Services.Libraries.DataContracts;
 using VELMERIX.Common;
 using VELMERIX.Shared.Helpers;

@@ -35,6 +35,7 @@ namespace VELMERIX.Application.Services.Resources
 
 			_service = service;
 			_dispatcher = Dispatcher.CurrentDispatcher;
+			_connectionCookie = ++_connectionCookies;
 			Domain = new Quanelin.Domain();
 			Domain.AddStatusHandler(this);
 			Domain.Connect(Host, User, Password, Multicast, _data.MirroringServerConnectionString, RememberPassword, Identifier, _data.RecordingServerHosts, null);
@@ -116,6 +117,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnAlertBookmarksUpdate(AlertBookmarksUpdatingEventArgs args)
 		{
+			Invoke(() => NotifyAlertBookmarks(args.UpdatedBookmarks));
 		}
 
 		/// <summary>
@@ -131,6 +133,7 @@ namespace VELMERIX.Application.Services.Resources
 			}
 			_children.Clear();
 			OrphanArchiveTracks.Clear();
+			_service.NotificationDispatcher.RemoveServer(_connectionCookie);
 			_quickAccessItems.Clear();
 			OsdWatermark.Clear();
 			if (wasConnected)
@@ -141,6 +144,14 @@ namespace VELMERIX.Application.Services.Resources
 
 		private void UpdateResources(DomainResourceUpdatingEventArgs args)
 		{
+			if (args.Features != null)
+			{
+				Features = args.Features.Value;
+			}
+			if (args.SeverityColorDictionary != null)
+			{
+				_severityColors = args.SeverityColorDictionary;
+			}
 			foreach (var entry in _updateResourceFilters)
 			{
 				entry.Filter.BeginUpdate();
