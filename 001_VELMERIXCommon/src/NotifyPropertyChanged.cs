@@ -47,7 +47,16 @@ namespace VELMERIX.Common
     /// </summary>
     protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
     {
-      RaisePropertyChanged(((MemberExpression)property.Body).Member.Name);
+      RaisePropertyChanged(ReflectionHelpers.GetPropertyName(property));
+    }
+
+    /// <summary>
+    /// Listens to the source's property changes through a weak event, so that the source does
+    /// not keep this object alive.
+    /// </summary>
+    protected void AddPropertyChangedWeakHandler(INotifyPropertyChanged source, EventHandler<PropertyChangedEventArgs> handler)
+    {
+      PropertyChangedEventManager.AddHandler(source, handler, string.Empty);
     }
 
     protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)

@@ -16,6 +16,7 @@ namespace Quanelin
         None = 0x00,
         SplicePoint = 0x01,
         KeepAspectRatio = 0x02,
-        DrawVcaObjects = 0x04
+        DrawVcaObjects = 0x04,
+        Decode = 0x08
     }
 }

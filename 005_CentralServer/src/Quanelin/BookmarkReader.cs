@@ -9,7 +9,7 @@ namespace Quanelin
 	/// <summary>
 	/// Owns a native bookmark reader handle, freed only when disposed explicitly.
 	/// </summary>
-	public class BookmarkReader : IDisposable
+	public partial class BookmarkReader : IDisposable
 	{
 		private BookmarkReaderOperationType m_OperationType;
 

@@ -25,5 +25,13 @@ namespace VELMERIX.Application.Services.Resources
 			Trace.Write("{0} ({1}, {2}): {3}", Properties.Resources.STR_SendAccessControlActionRequest_Error, door.Title, command, "no door command request");
 			return Task.CompletedTask;
 		}
+
+		/// <summary>
+		/// A reader of this server's user bookmarks over its connection.
+		/// </summary>
+		public BookmarkReader CreateBookmarkReader(Quanelin.BookmarkReaderOperationType operationType)
+		{
+			return new BookmarkReader(this, _dispatcher, operationType);
+		}
 	}
 }

@@ -18,6 +18,7 @@ namespace VELMERIX.Application.Services.Resources
 		private DateTime _updateTime;
 		private Severity _severity;
 		private BookmarkState _state;
+		private System.Drawing.Color _color;
 
 		public UserBookmark(Server server)
 		{
@@ -83,6 +84,11 @@ namespace VELMERIX.Application.Services.Resources
 		public List<Quanelin.DomainResources.BookmarkComment> Comments { get; private set; }
 
 		/// <summary>
+		/// The colour the server gave the bookmark (kept as System.Drawing's, as the server sends it).
+		/// </summary>
+		public System.Windows.Media.Color Color => System.Windows.Media.Color.FromArgb(_color.A, _color.R, _color.G, _color.B);
+
+		/// <summary>
 		/// Takes the later data of the same bookmark.
 		/// </summary>
 		public void Update(UserBookmark bookmark)
@@ -96,6 +102,25 @@ namespace VELMERIX.Application.Services.Resources
 			Severity = bookmark.Severity;
 			State = bookmark.State;
 			Comments = bookmark.Comments;
+			_color = bookmark._color;
+		}
+
+		/// <summary>
+		/// Takes the data of the server's bookmark (a Quanelin.DomainResources.UserBookmark).
+		/// </summary>
+		public void Update(object quanelin)
+		{
+			var bookmark = (Quanelin.DomainResources.UserBookmark)quanelin;
+			ChannelIdentifier = bookmark.ChannelId;
+			Title = bookmark.Title;
+			Description = bookmark.Description;
+			SinceTime = bookmark.TimeFrom;
+			TillTime = bookmark.TimeTo;
+			UpdateTime = bookmark.Updated;
+			Severity = bookmark.Severity;
+			State = (BookmarkState)bookmark.State;
+			Comments = bookmark.Comments;
+			_color = bookmark.Color;
 		}
 	}
 }

@@ -27,6 +27,9 @@ using Ralsavel.Diagnostics;
 using WindowService = VELMERIX.Application.Services.Windows.WindowService;
 using Resources = VELMERIX.Application.Properties.Resources;
 using Server = VELMERIX.Application.Services.Resources.Server;
+using BookmarkReader = VELMERIX.Application.Services.Resources.BookmarkReader;
+using UserBookmark = VELMERIX.Application.Services.Resources.UserBookmark;
+using Channel = VELMERIX.Application.Services.Resources.Channel;
 
 namespace VELMERIX.Application.Views.Layouts {
 
@@ -173,7 +176,7 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		private BookmarkReader CreateReader(Server server) {
-			var reader = server.CreateBookmarkReader(BookmarkReaderOperationType.Select);
+			var reader = server.CreateBookmarkReader(BookmarkReaderOperationType.Search);
 			reader.SearchProgress += OnBookmarkReaderSearchProgress;
 			return reader;
 		}
@@ -280,7 +283,7 @@ namespace VELMERIX.Application.Views.Layouts {
 			if (e.Bookmarks is not null) {
 				Bookmarks.AddRange(e.Bookmarks);
 			}
-			if (e.Result == 0 && e.Flags.HasFlag(UserBookmarkResponseFlags.Overflow)) {
+			if (e.Result == 0 && e.Flags.HasFlag(UserBookmarkResponseFlags.LimitExceeded)) {
 				e.Result = SearchUserBookmarkOverflowError;
 			}
 			if (e.Result != 0) {

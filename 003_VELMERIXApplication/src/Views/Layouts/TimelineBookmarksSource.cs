@@ -16,7 +16,7 @@ namespace VELMERIX.Application.Views.Layouts
         const int BookmarkLimit = 1000;
 
         readonly BookmarkReader _reader;
-        readonly List<UserBookmark> _bookmarks = new List<UserBookmark>();
+        readonly List<ITimelineBookmark> _bookmarks = new List<ITimelineBookmark>();
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
@@ -58,8 +58,9 @@ namespace VELMERIX.Application.Views.Layouts
         {
             if (e.Bookmarks == null || e.Bookmarks.Count == 0)
                 return;
-            foreach (var bookmark in e.Bookmarks)
+            foreach (var userBookmark in e.Bookmarks)
             {
+                var bookmark = new Timeline.TimelineBookmark(userBookmark, null);
                 // Each bookmark is appended and raised as a single-item Add, so listeners can add
                 // at the end without rescanning.
                 _bookmarks.Add(bookmark);

@@ -15,12 +15,12 @@ namespace VELMERIX.Application.Views.Layouts
     /// </summary>
     public class TimelineImageProvider : ITimelineImageProvider, IDisposable
     {
-        private readonly IArchiveSampleProvider _sampleProvider;
+        private readonly Services.Resources.IArchiveSampleProvider _sampleProvider;
         private readonly ArchiveTrack _track;
         private readonly Dictionary<Int32, Request> _requests = new Dictionary<Int32, Request>();
         private Boolean _disposed;
 
-        public TimelineImageProvider(IArchiveSampleProvider sampleProvider, ArchiveTrack track)
+        public TimelineImageProvider(Services.Resources.IArchiveSampleProvider sampleProvider, ArchiveTrack track)
         {
             if (sampleProvider == null) throw new ArgumentNullException();
             if (track == null) throw new ArgumentNullException();

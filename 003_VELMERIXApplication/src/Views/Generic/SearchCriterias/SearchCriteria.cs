@@ -12,6 +12,7 @@ namespace VELMERIX.Application.Views.Generic.SearchCriterias
 		private string _description;
 		private bool _isOptional;
 		private bool _isSelected = true;
+		private bool _isValid = true;
 
 		public string Title
 		{
@@ -35,6 +36,15 @@ namespace VELMERIX.Application.Views.Generic.SearchCriterias
 		{
 			get => _isSelected;
 			set => SetProperty(ref _isSelected, value);
+		}
+
+		/// <summary>
+		/// Whether the criterion, as the user set it, can be searched with.
+		/// </summary>
+		public bool IsValid
+		{
+			get => _isValid;
+			protected set => SetProperty(ref _isValid, value);
 		}
 	}
 }

@@ -10,8 +10,9 @@ using System.Linq;
 using CentralServer;
 using Quanelin;
 using Quanelin.DomainResources;
-using VELMERIX.Application.Services.Server;
 using System.Windows.Media;
+using ArchiveTrack = VELMERIX.Application.Services.Resources.ArchiveTrack;
+using UserBookmark = VELMERIX.Application.Services.Resources.UserBookmark;
 
 namespace VELMERIX.Application.Views.Layouts.Timeline
 {

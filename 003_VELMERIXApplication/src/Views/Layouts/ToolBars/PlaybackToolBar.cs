@@ -3,9 +3,7 @@ using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using VELMERIX.Controls.MVVM;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
-using Quanelin.Proto.Archive;
 using Quanelin.Serialization;
-using Quanelin.Serialization.Converters;
 using Microsoft.TeamFoundation.MVVM;
 using GalaSoft.MvvmLight.Command;
 
