@@ -39,7 +39,7 @@ namespace VELMERIX.Application.Views.Generic.SearchCriterias
 		}
 
 		/// <summary>
-		/// Whether the criterion, as the user set it, can be searched with.
+		/// Whether what the user entered makes a criterion; the criterion tells.
 		/// </summary>
 		public bool IsValid
 		{
