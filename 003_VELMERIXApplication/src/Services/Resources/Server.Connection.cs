@@ -131,6 +131,7 @@ namespace VELMERIX.Application.Services.Resources
 			_children.Clear();
 			OrphanArchiveTracks.Clear();
 			_quickAccessItems.Clear();
+			ClearDataProviders();
 			OsdWatermark.Clear();
 			if (wasConnected)
 			{
@@ -168,6 +169,7 @@ namespace VELMERIX.Application.Services.Resources
 			}
 
 			OsdWatermark.Update(args.OsdWatermarks);
+			UpdateDataProviders(args);
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{
