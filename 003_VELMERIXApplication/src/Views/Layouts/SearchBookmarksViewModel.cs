@@ -30,6 +30,7 @@ using Server = VELMERIX.Application.Services.Resources.Server;
 using BookmarkReader = VELMERIX.Application.Services.Resources.BookmarkReader;
 using UserBookmark = VELMERIX.Application.Services.Resources.UserBookmark;
 using Channel = VELMERIX.Application.Services.Resources.Channel;
+using BookmarkState = CentralServer.BookmarkState;
 
 namespace VELMERIX.Application.Views.Layouts {
 
