@@ -30,6 +30,8 @@ namespace VELMERIX.Controls.MVVM
         private string _title = "";
         private bool _isEnabled = true;
         private object _tag;
+        private string _toolTipTitle;
+        private string _toolTipDescription;
         private bool _isAvailable = true;
         private PropertyForwarder _titlePropertyForwarder;
 
@@ -64,8 +66,6 @@ namespace VELMERIX.Controls.MVVM
         public string Name { get; protected set; }
         public string Icon { get; set; }
         public string Description { get; protected set; }
-        public string ToolTipTitle { get; protected set; }
-        public string ToolTipDescription { get; protected set; }
 
         /// <summary>
         /// Any value the owner keeps with the item, e.g. the enum value behind a choice in a list.
@@ -74,6 +74,18 @@ namespace VELMERIX.Controls.MVVM
         {
             get { return _tag; }
             set { SetProperty(ref _tag, value, "Tag"); }
+        }
+
+        public string ToolTipTitle
+        {
+            get { return _toolTipTitle; }
+            set { SetProperty(ref _toolTipTitle, value, "ToolTipTitle"); }
+        }
+
+        public string ToolTipDescription
+        {
+            get { return _toolTipDescription; }
+            set { SetProperty(ref _toolTipDescription, value, "ToolTipDescription"); }
         }
 
         /// <summary>

@@ -4,9 +4,9 @@ using Quanelin;
 namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
-	/// The server's bookmark requests. The connection layer (005) has neither a bookmark search
-	/// nor a bookmark update request: a reader's search ends without bookmarks and an update
-	/// request completes without a result, both traced.
+	/// The server's bookmark requests: a reader searches through the domain's bookmark reader.
+	/// The connection layer (005) has no bookmark update request: an update request completes
+	/// without a result, traced.
 	/// </summary>
 	public partial class Server
 	{
@@ -34,7 +34,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		public BookmarkReader CreateBookmarkReader(BookmarkReaderOperationType operationType)
 		{
-			return new BookmarkReader(this, operationType);
+			return new BookmarkReader(this, _dispatcher, operationType);
 		}
 
 		internal ServerAsyncRequest SendUpdateUserBookmarkRequest(UserBookmark bookmark, Quanelin.DomainResources.UserBookmark.UpdateFlags flags)

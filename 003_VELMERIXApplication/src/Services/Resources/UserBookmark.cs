@@ -18,6 +18,7 @@ namespace VELMERIX.Application.Services.Resources
 		private DateTime _updateTime;
 		private Severity _severity;
 		private BookmarkState _state;
+		private System.Drawing.Color _color;
 
 		public UserBookmark(Server server)
 		{
@@ -92,6 +93,11 @@ namespace VELMERIX.Application.Services.Resources
 		public List<Quanelin.DomainResources.BookmarkComment> Comments { get; private set; }
 
 		/// <summary>
+		/// The colour the server gave the bookmark (kept as System.Drawing's, as the server sends it).
+		/// </summary>
+		public System.Windows.Media.Color Color => System.Windows.Media.Color.FromArgb(_color.A, _color.R, _color.G, _color.B);
+
+		/// <summary>
 		/// Its server takes changes of severity, state and comments only where it keeps alert
 		/// bookmarks.
 		/// </summary>
@@ -136,6 +142,7 @@ namespace VELMERIX.Application.Services.Resources
 				Severity = bookmark.Severity;
 				State = (BookmarkState)bookmark.State;
 				Comments = bookmark.Comments ?? new List<Quanelin.DomainResources.BookmarkComment>();
+				_color = bookmark.Color;
 			}
 		}
 
@@ -153,6 +160,7 @@ namespace VELMERIX.Application.Services.Resources
 			Severity = bookmark.Severity;
 			State = bookmark.State;
 			Comments = bookmark.Comments;
+			_color = bookmark._color;
 		}
 	}
 }
