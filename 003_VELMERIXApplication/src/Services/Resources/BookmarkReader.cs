@@ -1,68 +1,78 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Threading;
 using Quanelin;
 using Quanelin.DomainResources;
 
 namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
-	/// Reads a server's bookmarks: each search reports its bookmarks through SearchProgress, on the
-	/// domain's dispatcher. The connection layer has no bookmark search request, so a search is
-	/// answered at once as completed without bookmarks, the failure traced.
+	/// A server's bookmark reader (Quanelin.BookmarkReader): what the server answers to a search,
+	/// and the changes it sends later, reach SearchProgress and Update as this server's bookmarks,
+	/// on the thread that opened the server and after the call that asked; a disposed reader
+	/// raises nothing more.
 	/// </summary>
-	public class BookmarkReader : IDisposable
+	public class BookmarkReader : IManagedBookmarkReaderHandler, IDisposable
 	{
 		private readonly Server _server;
-		private readonly BookmarkReaderOperationType _operationType;
-		private int _cookie;
+		private readonly Dispatcher _dispatcher;
+		private readonly Quanelin.BookmarkReader _reader;
 		private bool _disposed;
 
-		public BookmarkReader(Server server, BookmarkReaderOperationType operationType)
+		internal BookmarkReader(Server server, Dispatcher dispatcher, BookmarkReaderOperationType operationType)
 		{
 			_server = server;
-			_operationType = operationType;
+			_dispatcher = dispatcher;
+			_reader = server.Domain.CreateBookmarkReader(operationType, this);
 		}
 
 		public event EventHandler<BookmarkReaderSearchProgressEventArgs> SearchProgress;
 
-		/// <summary>
-		/// Starts a search; returns its cookie, which its progress reports carry.
-		/// </summary>
-		public int Search(SearchUserBookmarkRequest request)
+		public event EventHandler<BookmarkReaderSearchProgressEventArgs> Update;
+
+		public void Search(SearchUserBookmarkRequest request)
 		{
-			int cookie = ++_cookie;
-			Ralsavel.Diagnostics.Trace.Write("{0}: no bookmark search request ({1})", _server, _operationType);
-			Domains.CurrentDomain.Dispatcher.BeginInvoke(new Action(() =>
-				OnSearchCompleted(cookie, UserBookmarkResponseFlags.Completed, new List<Quanelin.DomainResources.UserBookmark>(), 0)));
-			return cookie;
+			_reader.Search(request);
 		}
 
 		public void Dispose()
 		{
-			_disposed = true;
-		}
-
-		private void OnSearchCompleted(int cookie, UserBookmarkResponseFlags flags, List<Quanelin.DomainResources.UserBookmark> list, int errorCode)
-		{
 			if (_disposed)
-				return;
-
-			SearchProgress?.Invoke(this, new BookmarkReaderSearchProgressEventArgs
 			{
-				Server = _server,
-				Cookie = cookie,
-				Flags = flags,
-				Bookmarks = list.Select(CreateBookmark).ToList(),
-				Result = errorCode
-			});
+				return;
+			}
+			_disposed = true;
+			_reader.Dispose();
 		}
 
-		private UserBookmark CreateBookmark(Quanelin.DomainResources.UserBookmark bookmark)
+		void IManagedBookmarkReaderHandler.OnSearchCompleted(int cookie, UserBookmarkResponseFlags flags, List<Quanelin.DomainResources.UserBookmark> list, int errorCode)
 		{
-			var result = new UserBookmark(_server) { Identifier = bookmark.Id };
-			result.Update((object)bookmark);
-			return result;
+			Post(false, cookie, flags, list, errorCode);
+		}
+
+		void IManagedBookmarkReaderHandler.OnUpdateCompleted(int cookie, UserBookmarkResponseFlags flags, List<Quanelin.DomainResources.UserBookmark> list, int errorCode)
+		{
+			Post(true, cookie, flags, list, errorCode);
+		}
+
+		private void Post(bool update, int cookie, UserBookmarkResponseFlags flags, List<Quanelin.DomainResources.UserBookmark> list, int errorCode)
+		{
+			var bookmarks = (list ?? new List<Quanelin.DomainResources.UserBookmark>()).Select(x =>
+			{
+				var bookmark = new UserBookmark(_server) { Identifier = x.Id };
+				bookmark.Update(x);
+				return bookmark;
+			}).ToList();
+			_dispatcher.BeginInvoke((Action)(() =>
+			{
+				if (_disposed)
+				{
+					return;
+				}
+				var args = new BookmarkReaderSearchProgressEventArgs { Server = _server, Cookie = cookie, Flags = flags, Bookmarks = bookmarks, Result = errorCode };
+				(update ? Update : SearchProgress)?.Invoke(this, args);
+			}));
 		}
 	}
 }

@@ -135,6 +135,7 @@ namespace VELMERIX.Application.Services.Resources
 			OrphanArchiveTracks.Clear();
 			_service.NotificationDispatcher.RemoveServer(_connectionCookie);
 			_quickAccessItems.Clear();
+			ClearDataProviders();
 			OsdWatermark.Clear();
 			if (wasConnected)
 			{
@@ -176,6 +177,7 @@ namespace VELMERIX.Application.Services.Resources
 			}
 
 			OsdWatermark.Update(args.OsdWatermarks);
+			UpdateDataProviders(args);
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{

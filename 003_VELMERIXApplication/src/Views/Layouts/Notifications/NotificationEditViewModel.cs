@@ -16,6 +16,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
     using VELMERIX.Controls.Images;
     using Microsoft.TeamFoundation.MVVM;
     using CentralServer;
+    using BookmarkReader = VELMERIX.Application.Services.Resources.BookmarkReader;
 
     /// <summary>
     /// View model for one bookmark's detail popup: archive snapshot, severity, state, comments and
