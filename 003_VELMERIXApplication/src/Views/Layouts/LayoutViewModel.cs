@@ -394,10 +394,14 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		/// <summary>
-		/// The view model of a tile that shows the resource.
+		/// The view model of a tile that shows the resource: a web page's own tile; the tree has no
+		/// live tile of the other resources, so they get the empty one.
 		/// </summary>
 		public ViewPortViewModel CreateViewPortViewModel(ViewPortContainerViewModel container, IResource resource)
 		{
+			var page = resource as ClientWebPage;
+			if (page != null)
+				return new ClientWebPageViewModel(container, page);
 			return new EmptyViewModel(container);
 		}
 
