@@ -69,6 +69,9 @@ namespace VELMERIX.HttpApi
         webSocket.Abort();
       }
 
+      // Stopped before it is closed: Mono's listener still reports IsListening after Close alone,
+      // which kept ListenAsync retrying the closed listener.
+      _listener.Stop();
       _listener.Close();
     }
 
