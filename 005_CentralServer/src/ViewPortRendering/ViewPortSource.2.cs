@@ -22,6 +22,14 @@ namespace ViewPortRendering
 		public VcaDrawableType VcaDrawableTypes { get; set; } = VcaDrawableType.Default;
 
 		/// <summary>
+		/// The native handle starts empty (no renderer attaches one here); Dispose releases it.
+		/// </summary>
+		public ViewPortSource()
+		{
+			m_pViewPortRender = new VMS.Shared.NativeViewPortHandle();
+		}
+
+		/// <summary>
 		/// A copy: changing it does not move the view port.
 		/// </summary>
 		public PtzPosition GetDPtzPosition()
