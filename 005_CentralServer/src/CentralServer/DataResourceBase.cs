@@ -15,7 +15,7 @@ namespace CentralServer
         {
             // Builds a new managed string from the native title on every read; there is no setter.
             get { return new String(m_pData->Title); }
-            set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
+            set { global::CentralServer.CSObjectRecord.SetString(&m_pData->Title, value); }
         }
 
         public virtual unsafe int FolderId

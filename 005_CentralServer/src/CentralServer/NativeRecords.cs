@@ -648,47 +648,48 @@ namespace CentralServer
         [FieldOffset(8)] public int m_nAudioId;
     }
 
+    /// <summary>Channel source record: resource ids at 8/20/32/60/68/76/84/144/148 as MatchesSourceId compares them (the parent at 32, GetSourceId), the VARIANT form from 40.</summary>
     [StructLayout(LayoutKind.Explicit)]
     public unsafe partial struct CSourceData
     {
         [FieldOffset(0)] public int DataChannelId;
         [FieldOffset(4)] public int Enable;
-        [FieldOffset(8)] public char* SourceGuid;
-        [FieldOffset(12)] public int ParentId;
+        [FieldOffset(8)] public int MainStorage;
+        [FieldOffset(12)] public char* Title;
         [FieldOffset(16)] public int ServerId;
         [FieldOffset(20)] public int RecordingGroup;
-        [FieldOffset(24)] public int MainStorage;
+        [FieldOffset(24)] public char* SourceGuid;
         [FieldOffset(28)] public char* DataId;
-        [FieldOffset(32)] public char* Title;
+        [FieldOffset(32)] public int ParentId;
         [FieldOffset(36)] public int FolderID;
         [FieldOffset(40)] public int ResourceVersion;
         [FieldOffset(40)] public ChannelVariantData VariantData;
         [FieldOffset(44)] public int Index;
         [FieldOffset(48)] public char* IndexData;
-        [FieldOffset(52)] public int SubstreamRecordingGroupId;
-        [FieldOffset(56)] public int EdgeStreamRecordingGroupId;
-        [FieldOffset(60)] public int MDMode;
+        [FieldOffset(52)] public int MDMode;
+        [FieldOffset(56)] public int MDMinimalFrameInterval;
+        [FieldOffset(60)] public int SubstreamRecordingGroupId;
         [FieldOffset(64)] public int MDUseLowResolutionStream;
-        [FieldOffset(68)] public int MDMinimalFrameInterval;
+        [FieldOffset(68)] public int EdgeStreamRecordingGroupId;
         [FieldOffset(72)] public int MDSensitivity;
-        [FieldOffset(76)] public int UseNewEngine;
+        [FieldOffset(76)] public int SubStreamStorageId;
         [FieldOffset(80)] public int VideoAnalyticsEnabled;
-        [FieldOffset(84)] public int SelectedVideoAnalyticsEngines;
+        [FieldOffset(84)] public int EdgeStreamStorageId;
         [FieldOffset(88)] public int ChannelFlags;
         [FieldOffset(92)] public char* VideoAnalyticsConfig;
-        [FieldOffset(96)] public int SubStreamStorageId;
+        [FieldOffset(96)] public int UseNewEngine;
         [FieldOffset(100)] public int SubStreamStorageStreamTypes;
-        [FieldOffset(104)] public int EdgeStreamStorageId;
+        [FieldOffset(104)] public int SelectedVideoAnalyticsEngines;
         [FieldOffset(108)] public int VideoLostTime;
-        [FieldOffset(112)] public int AudioSourceId;
-        [FieldOffset(116)] public int DataSourceId;
+        [FieldOffset(112)] public double PosOverlayH;
         [FieldOffset(120)] public char* ConfigurationData;
         [FieldOffset(124)] public int ReplicationChannelId;
         [FieldOffset(128)] public int DeviceModelId;
         [FieldOffset(132)] public int PosOverlayLineCount;
         [FieldOffset(136)] public int PosOverlayLineTimeout;
         [FieldOffset(140)] public int PosOverlayArgbColor;
-        [FieldOffset(144)] public double PosOverlayH;
+        [FieldOffset(144)] public int AudioSourceId;
+        [FieldOffset(148)] public int DataSourceId;
         [FieldOffset(152)] public double PosOverlayX;
         [FieldOffset(160)] public double PosOverlayY;
         [FieldOffset(168)] public double PosOverlayW;

@@ -35,7 +35,7 @@ namespace VMS.Shared
 
         protected unsafe SourceDisposable()
         {
-            m_pData = (CentralServer.CSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CSourceData), 4);
+            m_pData = (CentralServer.CSourceData*)NativeRecord.Allocate(sizeof(CentralServer.CSourceData), 4, (int)&((CentralServer.CSourceData*)null)->Title);
         }
 
         private unsafe void VMS_Object_Destroy()
@@ -44,7 +44,7 @@ namespace VMS.Shared
             if (p != null)
             {
                 m_pData = null;
-                NativeRecord.Free(p, sizeof(CentralServer.CSourceData), 4);
+                NativeRecord.Free(p, sizeof(CentralServer.CSourceData), 4, (int)&((CentralServer.CSourceData*)null)->Title);
             }
         }
     }
