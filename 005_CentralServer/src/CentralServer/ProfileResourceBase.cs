@@ -13,7 +13,7 @@ namespace CentralServer
         #region IResource
         public virtual unsafe String Title
         {
-            // Builds a new managed string from the native title on every read; there is no setter.
+            // Builds a new managed string from the native title on every read.
             get { return new String(m_pData->Title); }
             set { global::CentralServer.CSObjectRecord.SetTitle(m_pData, value); }
         }
