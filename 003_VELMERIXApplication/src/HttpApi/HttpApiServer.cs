@@ -70,8 +70,12 @@ namespace VELMERIX.HttpApi
       }
 
       // Stopped before it is closed: Mono's listener still reports IsListening after Close alone,
-      // which kept ListenAsync retrying the closed listener.
-      _listener.Stop();
+      // which kept ListenAsync retrying the closed listener. A second Stop only closes again.
+      if (_listener.IsListening)
+      {
+        _listener.Stop();
+      }
+
       _listener.Close();
     }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.Net;
+using System.Threading;
 using System.Net.Sockets;
 using Newtonsoft.Json.Linq;
 using VELMERIX.Application.Services.HttpApi;
@@ -64,6 +66,37 @@ namespace VELMERIX.Tests.Application
 
             Assert.Equal((int)HttpApiErrorCode.JsonNotParsed, error["code"].Value<int>());
             Assert.Contains("secret", error["data"]["text"].Value<string>());
+        }
+
+        private class DisposedListenerTraces : TraceListener
+        {
+            public int Count;
+
+            public override void Write(string message) { }
+
+            public override void WriteLine(string message)
+            {
+                if (message.Contains(nameof(ObjectDisposedException)))
+                    Interlocked.Increment(ref Count);
+            }
+        }
+
+        [Fact]
+        public void StoppedServerStopsListening()
+        {
+            var traces = new DisposedListenerTraces();
+            System.Diagnostics.Trace.Listeners.Add(traces);
+            try
+            {
+                _server.Stop();
+                Thread.Sleep(200);
+            }
+            finally
+            {
+                System.Diagnostics.Trace.Listeners.Remove(traces);
+            }
+
+            Assert.Equal(0, traces.Count);
         }
 
         [Fact]
