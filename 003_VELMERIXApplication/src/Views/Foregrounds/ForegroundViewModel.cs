@@ -19,8 +19,6 @@ namespace VELMERIX.Application.Views.Foregrounds
 	{
 		private object _viewModel;
 		private string _icon;
-		private string _toolTipTitle;
-		private string _toolTipDescription;
 		private bool _isVisible;
 		private IResource _resource;
 		private NotificationItem _lastCriticalNotification;
@@ -56,18 +54,6 @@ namespace VELMERIX.Application.Views.Foregrounds
 		{
 			get { return _icon; }
 			set { SetProperty(ref _icon, value, nameof(Icon)); }
-		}
-
-		public string ToolTipTitle
-		{
-			get { return _toolTipTitle; }
-			set { SetProperty(ref _toolTipTitle, value, nameof(ToolTipTitle)); }
-		}
-
-		public string ToolTipDescription
-		{
-			get { return _toolTipDescription; }
-			set { SetProperty(ref _toolTipDescription, value, nameof(ToolTipDescription)); }
 		}
 
 		/// <summary>
