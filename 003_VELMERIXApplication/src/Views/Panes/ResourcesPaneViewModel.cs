@@ -1,6 +1,4 @@
 using System;
-using VELMERIX.Application.Domains;
-using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Foregrounds;
 using VELMERIX.Shared.Visibility;
 
@@ -16,11 +14,8 @@ namespace VELMERIX.Application.Views.Panes
 			: base(type, purpose)
 		{
 			Foregrounds = foregrounds;
-			ResourcesService = CurrentDomain.ResolveService<ResourcesService>();
 		}
 
 		public ForegroundsViewModel Foregrounds { get; }
-
-		protected ResourcesService ResourcesService { get; }
 	}
 }
