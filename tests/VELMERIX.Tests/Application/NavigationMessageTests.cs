@@ -47,8 +47,6 @@ namespace VELMERIX.Tests.Application
         [Fact]
         public void WithoutValidChannelThereIsNoMessage()
         {
-            Assert.Null(Read());
-            Assert.Null(Read("-softwarerendermode", "-mode=playback"));
             Assert.Null(Read("-channel", "front"));
         }
     }

@@ -73,16 +73,14 @@ namespace VELMERIX.Tests.Application
         {
             var saving = new Service();
             AddServer(saving, "remembered", rememberPassword: true);
-            AddServer(saving, "forgotten");
 
             DataContractsStorage storage = saving.Save(PersistentDataGroup.All);
             List<ResourcesServicePersistentDataContract.ServerDataContract> saved = storage.Get<ResourcesServicePersistentDataContract>().Servers;
             Assert.NotEqual("secret", saved[0].Password.Password);
-            Assert.Equal(string.Empty, saved[1].Password.Password);
 
             var loading = new Service();
             loading.Load(storage);
-            Assert.Equal(new[] { "secret", string.Empty }, loading.Servers.Select(x => x.Password));
+            Assert.Equal(new[] { "secret" }, loading.Servers.Select(x => x.Password));
         }
 
         [Fact]

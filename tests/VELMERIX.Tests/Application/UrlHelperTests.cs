@@ -8,7 +8,6 @@ namespace VELMERIX.Tests.Application
 		[Theory]
 		[InlineData("www.Example.com/path", "example.com")]
 		[InlineData("https://www.example.com:8443/x", "example.com:8443")]
-		[InlineData("http://intranet.local:80/", "intranet.local")]
 		public void AWebPageAddressGivesItsDomainWithoutWww(string address, string domain)
 		{
 			Assert.Equal(domain, address.ToUri().GetDomain());

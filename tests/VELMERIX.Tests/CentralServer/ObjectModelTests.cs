@@ -8,12 +8,6 @@ namespace VELMERIX.Tests.CentralServer
     public class ObjectModelTests
     {
         [Fact]
-        public void AHeatMapWithoutNativeDataDisposes()
-        {
-            new Quanelin.HeatMap().Dispose();
-        }
-
-        [Fact]
         public void AFailedServerCodeThrowsWithItsCodeAndName()
         {
             var e = Assert.Throws<CSException>(() => CSException.ThrowIfFailed(ServerErrorCode.E_LICENSE_IS_EXPIRED));

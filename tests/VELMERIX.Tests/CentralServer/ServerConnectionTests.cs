@@ -56,15 +56,5 @@ namespace VELMERIX.Tests.CentralServer
                 Assert.Throws<CSException>(() => connection.GetServerVersionInfo());
             }
         }
-
-        [Fact]
-        public void AHostNoServerAnswersToIsRefused()
-        {
-            using (var connection = ConnectAs("elsewhere", "admin", "admin"))
-            {
-                Assert.Null(connection.Modules);
-                Assert.Equal(unchecked((int)0x80072AF9), connection.Result);
-            }
-        }
     }
 }

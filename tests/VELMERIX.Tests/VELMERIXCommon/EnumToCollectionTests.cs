@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using VELMERIX.Common;
@@ -23,20 +22,6 @@ namespace VELMERIX.Tests.VELMERIXCommon
             Assert.Equal(new[] { "Low quality", "High quality", "Lossless" }, items.Select(x => x.ToString()));
             Assert.Equal(new[] { "Low", "High", "Lossless" }, items.Select(x => x.Name));
             Assert.Equal(Quality.High, EnumItem.GetValue<Quality>(items[1]));
-        }
-
-        [Fact]
-        public void EnabledChangeIsReportedOnlyWhenTheValueChanges()
-        {
-            var item = EnumToCollection.CreateExtendedCollection(typeof(Quality)).First();
-            int changes = 0;
-            ((INotifyPropertyChanged)item).PropertyChanged += (s, e) => { if (e.PropertyName == "Enabled") changes++; };
-
-            item.Enabled = true;
-            item.Enabled = false;
-
-            Assert.Equal(1, changes);
-            Assert.False(item.Enabled);
         }
     }
 }

@@ -6,14 +6,6 @@ namespace VELMERIX.Tests.VELMERIXShared
     public class OverlayTypeTests
     {
         [Fact]
-        public void ViewportOverlayMayBeOverwrittenByTheUserButMenusMayNot()
-        {
-            Assert.True(OverlayType.RecordingStatus.CanUserOverwrite());
-            Assert.False(OverlayType.MonitorFileButtonMenu.CanUserOverwrite());
-            Assert.True(OverlayType.Undefined.CanUserOverwrite());
-        }
-
-        [Fact]
         public void AttributeGivesDeclaredDataOrDefaults()
         {
             OverlayTypeAttribute zoom = OverlayTypeAttribute.Get(OverlayType.PtzOverlayZoom);

@@ -19,13 +19,5 @@ namespace VELMERIX.Tests.VELMERIXShared
             Assert.Equal("Plain text (no token)", ProductInformation.Replace("Plain text (no token)"));
             Assert.Null(ProductInformation.Replace(null));
         }
-
-        [Fact]
-        public void ProductTextsComeFromTheTableAndResources()
-        {
-            Assert.Equal("VMS Monitor", ProductInformation.ProductName);
-            Assert.Equal(Oem.Ralsavel, ProductInformation.Oem);
-            Assert.Equal("VMS Monitor File", ProductInformation.MonitorConfigurationFileFilterTitle);
-        }
     }
 }

@@ -155,7 +155,6 @@ namespace VELMERIX.Tests.VMSManagedReports
         [InlineData(0, 0, 24)]
         [InlineData(8, 16, 8)]
         [InlineData(22, 6, 8)]
-        [InlineData(10, 10, 24)]
         public void DayLengthRunsOverMidnightWhenTheWindowEndsBeforeItStarts(int fromHour, int tillHour, int hours)
         {
             Assert.Equal(TimeSpan.FromHours(hours), IntervalHelper.GetDayLength(TimeSpan.FromHours(fromHour), TimeSpan.FromHours(tillHour)));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Common;
@@ -24,11 +23,6 @@ namespace VELMERIX.Application.Services.Notifications.ServerConnectionNotificati
             _resourcesService.ServerConnected += OnServerConnected;
             _resourcesService.ServerRemoved += OnServerRemoved;
         }
-
-        /// <summary>
-        /// The servers whose disconnection is notified and not yet cleared.
-        /// </summary>
-        public IEnumerable<Server> DisconnectedServers => _disconnectedServers.ToList();
 
         public void Dispose()
         {
