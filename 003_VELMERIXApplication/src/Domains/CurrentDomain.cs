@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Threading;
 using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Properties;
 using VELMERIX.Common;
 using VELMERIX.Shared.Helpers;
@@ -37,7 +38,7 @@ namespace VELMERIX.Application.Domains
 		/// <summary>
 		/// Data contracts that are saved with the domain's data but belong to no service.
 		/// </summary>
-		public static CustomDataService Persistent => ResolveService<CustomDataService>();
+		public static WindowService Persistent => ResolveService<WindowService>();
 
 		/// <summary>
 		/// The user's persistent data: a file in the user's roaming application data.

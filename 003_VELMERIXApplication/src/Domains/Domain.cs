@@ -21,8 +21,6 @@ namespace VELMERIX.Application.Domains
 	/// </remarks>
 	public partial class Domain
 	{
-		private static readonly Guid CustomDataServiceIdentifier = new Guid("{5A2DAB5A-2786-41F6-A0F7-830DDE099B45}");
-
 		private readonly List<PersistentDomainService> _services = new List<PersistentDomainService>();
 		private readonly Dictionary<Type, PersistentDomainService> _servicesByType = new Dictionary<Type, PersistentDomainService>();
 		private readonly string _persistentDataPath;
@@ -40,7 +38,6 @@ namespace VELMERIX.Application.Domains
 			this.Dispatcher = Dispatcher.CurrentDispatcher;
 			this._persistentDataPath = persistentDataPath;
 
-			this.AddService(new CustomDataService(), CustomDataServiceIdentifier);
 			this.CreateServices();
 		}
 

@@ -58,17 +58,8 @@ namespace VELMERIX.Application.Views.Layouts.Reports
 			var template = new CountersReportTemplate
 			{
 				ChartDataSource = _report.ChartDataSource,
-				VisualizationSectionDividers = _report.VisualizationSectionDividers,
-				GridDataSource = new ObservableCollection<GridDataItem>(_report.ChartDataSource.Series
-					.SelectMany(series => series.Items.Select(item => new GridDataItem
-					{
-						Group = series.SeriesName,
-						ArgumentMember = item.ArgumentMember,
-						ValueMember = item.ValueMember
-					})))
+				VisualizationSectionDividers = _report.VisualizationSectionDividers
 			};
-			// ExportPdf works on the template its DataContext holds.
-			template.DataContext = template;
 			template.ExportPdf(ExportPath, _report.Counters.Select(counter => counter.Name).ToList());
 
 			DialogResult = true;
