@@ -13,11 +13,6 @@ namespace VELMERIX.Application.Domains.Services
 		/// <summary>
 		/// The user's own data, saved by the domain.
 		/// </summary>
-		User,
-
-		/// <summary>
-		/// A configuration file the user imports.
-		/// </summary>
-		Import
+		User
 	}
 }
