@@ -130,7 +130,9 @@ namespace VELMERIX.Controls.MVVM
             {
                 // The old forwarder is released first, so the previous source stops writing Title.
                 if (_titlePropertyForwarder != null)
+                {
                     _titlePropertyForwarder.Release();
+                }
                 _titlePropertyForwarder = PropertyForwarder.Create(
                     source, sourceProperty,
                     this, () => Title);
