@@ -41,8 +41,32 @@ internal partial class Module1
     [DllImport("ucrtbase.dll", EntryPoint = "iswspace", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern int iswspace(ushort c);
 
-    [DllImport("ucrtbase.dll", EntryPoint = "wmemcpy_s", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int wmemcpy_s(char* destination, uint destinationCount, char* source, uint count);
+    /// <summary>
+    /// The CRT's checked copy of count characters: 0, or EINVAL (22) for a missing buffer and
+    /// ERANGE (34) when destination is too small (which is then cleared). Written here, not
+    /// imported, because only Windows' ucrtbase has it.
+    /// </summary>
+    internal static unsafe int wmemcpy_s(char* destination, uint destinationCount, char* source, uint count)
+    {
+        if (count == 0u)
+        {
+            return 0;
+        }
+        if (destination == null)
+        {
+            return 22;
+        }
+        if (source == null || destinationCount < count)
+        {
+            for (uint i = 0u; i < destinationCount; i++)
+            {
+                destination[i] = '\0';
+            }
+            return source == null ? 22 : 34;
+        }
+        memmove(destination, source, count * 2u);
+        return 0;
+    }
 
     [DllImport("ucrtbase.dll", EntryPoint = "__stdio_common_vswprintf", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __stdio_common_vswprintf(ulong options, char* buffer, uint bufferCount, char* format, void* locale, sbyte* args);

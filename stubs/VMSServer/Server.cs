@@ -15,7 +15,8 @@ namespace VMSServer
 		Servers,
 		Channels,
 		Layouts,
-		VisualGroups
+		VisualGroups,
+		Relations
 	}
 
 	public sealed class Server
@@ -69,6 +70,7 @@ namespace VMSServer
 				case ResourceList.Servers: resources = _settings.Resources.Servers; break;
 				case ResourceList.Channels: resources = _settings.Resources.Channels; break;
 				case ResourceList.Layouts: resources = _settings.Resources.Layouts; break;
+				case ResourceList.Relations: resources = _settings.Resources.Relations; break;
 				default: resources = _settings.Resources.VisualGroups; break;
 			}
 			return resources.Select(r => (object)ToRecord(r)).ToArray();

@@ -62,7 +62,8 @@ namespace VMSServer
 
 	/// <summary>
 	/// Each resource is the fields of the client's record in their order (the resource part: Id,
-	/// ResourceVersion, FolderId, Title, ResourceType; then the record's own fields).
+	/// ResourceVersion, FolderId, Title, ResourceType; then the record's own fields, the change
+	/// type among them: 0 added, 1 updated).
 	/// </summary>
 	public sealed class ResourceSettings
 	{
@@ -73,5 +74,8 @@ namespace VMSServer
 		public List<JObject> Layouts { get; set; } = new List<JObject>();
 
 		public List<JObject> VisualGroups { get; set; } = new List<JObject>();
+
+		/// <summary>Parent and child: the members of a visual group.</summary>
+		public List<JObject> Relations { get; set; } = new List<JObject>();
 	}
 }

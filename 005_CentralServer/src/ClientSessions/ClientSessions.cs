@@ -12,7 +12,6 @@ namespace ClientSessions
     {
         public struct CArray { }
     }
-    public struct CChannelData { }
     public struct CChannelItemData { }
     public struct CDataProviderData { }
     public struct CDataProviderResourceData { }
@@ -29,11 +28,9 @@ namespace ClientSessions
         public struct CItem { }
     }
     public struct COAuth2ClientAuthData { }
-    public struct CResourceData { }
     public struct CSearchAccessControlCardHolderRequest { }
     public struct CSecurityAction { }
     public struct CSecurityStatus { }
-    public struct CServerData { }
     public struct CUserSessionStatusData { }
     public struct CUserSessionStatusResponse { }
     public struct CVcaCounterData { }

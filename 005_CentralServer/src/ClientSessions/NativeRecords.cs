@@ -117,10 +117,58 @@ namespace ClientSessions
         [FieldOffset(28)] public int m_Connected;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    // The resource part (as CentralServer.CResourceData) and the change type at 24
+    // (Module1.ReadResourceChanges).
+    [StructLayout(LayoutKind.Explicit, Size = 28)]
+    public unsafe partial struct CResourceData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
+        [FieldOffset(24)] public int ChangeType;
+    }
+
+    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    public unsafe partial struct CServerData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
+        [FieldOffset(24)] public int ChangeType;
+    }
+
+    // Channel.Init: the system id at 32, the user's permission words at 36 and 40 (bit n of word
+    // n / 32 for UserPermissions n), the status at 44, the replication source at 48.
+    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    public unsafe partial struct CChannelData
+    {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
+        [FieldOffset(24)] public int ChangeType;
+        [FieldOffset(32)] public char* SystemId;
+        [FieldOffset(36)] public int Permissions;
+        [FieldOffset(40)] public int PermissionsHigh;
+        [FieldOffset(44)] public int Status;
+        [FieldOffset(48)] public int ReplicationSource;
+    }
+
+    // The view port array (data, count, capacity, grow-by) at 32 and the change type at 56
+    // (Module1.ReadLayoutChanges).
+    [StructLayout(LayoutKind.Explicit, Size = 60)]
     public unsafe partial struct CLayoutData
     {
         [FieldOffset(4)] public CentralServer.CResourceData.CObjectHeader ObjectHeader;
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(20)] public int ResourceType;
+        [FieldOffset(56)] public int ChangeType;
         [FieldOffset(12)] public int FolderId;
         [FieldOffset(16)] public char* Title;
         [FieldOffset(24)] public int Columns;

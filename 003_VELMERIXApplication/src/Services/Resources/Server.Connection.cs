@@ -6,6 +6,9 @@ using CentralServer;
 using Quanelin;
 using Quanelin.DomainResources;
 using Quanelin.Helpers;
+using Quanelin.Serialization.ClientWebPages;
+using VELMERIX.Application.Domains;
+using VELMERIX.Common;
 using Action = System.Action;
 using Relation = Quanelin.DomainResources.Relation;
 
@@ -82,7 +85,14 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnDisconnected(DomainStatusDisconnectingEventArgs args)
 		{
-			Invoke(OnConnectionLost);
+			Invoke(() =>
+			{
+				if (!IsConnected && CSException.Failed(args.ErrorCode))
+				{
+					CurrentDomain.Domain?.Notify(SeverityLevel.High, Properties.Resources.STR_Server_OnDisconnected_Failed_Format, this, CSException.GetErrorMessage(args.ErrorCode));
+				}
+				OnConnectionLost();
+			});
 		}
 
 		void IManagedDomainStatusHandler.OnDomainResourcesChanged(DomainResourceUpdatingEventArgs args)
@@ -158,12 +168,13 @@ namespace VELMERIX.Application.Services.Resources
 				entry.Filter.BeginUpdate();
 			}
 
-			Update(args.Channels, () => new Channel(this), Channels);
-			Update(args.Layouts, () => new Layout(this), null);
-			Update(args.VideoWalls, () => new VideoWall(this), null);
-			Update(args.ExternalServiceGroups, () => new ExternalServiceGroup(this), null);
-			Update(args.ExternalServices, () => new ExternalService(this), null);
-			Update(args.Resources, () => new Resource(this), null);
+			Update(args.Channels, _ => new Channel(this), Channels);
+			Update(args.Layouts, _ => new Layout(this), null);
+			Update(args.VideoWalls, _ => new VideoWall(this), null);
+			Update(args.ExternalServiceGroups, _ => new ExternalServiceGroup(this), null);
+			Update(args.ExternalServices, _ => new ExternalService(this), null);
+			Update(args.Resources, x => x.Type == ResourceType.VisualGroup ? new VisualGroup(this, x.Title, VisualGroupType.Default) : new Resource(this), null);
+			Update(args.ClientUnits, x => x.UnitType == ClientUnitType.WebPage ? new ClientWebPage(this) { Configuration = ClientWebPageConfiguration.Deserialize(x.Configuration) } : new Resource(this), null);
 			if (args.QuickAccessItems != null)
 			{
 				foreach (var item in args.QuickAccessItems.Changed)
@@ -183,6 +194,7 @@ namespace VELMERIX.Application.Services.Resources
 			{
 				if (_children.TryGetValue(relation.ParentId, out var children) && children.Remove(relation.ChildId))
 				{
+					(FindResource(relation.ParentId) as VisualGroup)?.Children.Remove(FindResource(relation.ChildId));
 					ForEachFilter(FindResource(relation.ChildId), filter => filter.RemoveRelation(relation.ParentId, relation.ChildId));
 				}
 			}
@@ -194,6 +206,7 @@ namespace VELMERIX.Application.Services.Resources
 				}
 				if (children.Add(relation.ChildId))
 				{
+					(FindResource(relation.ParentId) as VisualGroup)?.Children.Add(FindResource(relation.ChildId));
 					ForEachFilter(FindResource(relation.ChildId), filter => filter.AddRelation(relation.ParentId, relation.ChildId));
 				}
 			}
@@ -219,7 +232,7 @@ namespace VELMERIX.Application.Services.Resources
 		/// Creates a client resource for each added domain resource, updates the known ones and
 		/// removes those gone; the update filters of their types hear each change.
 		/// </summary>
-		private void Update<TDomain, TClient>(ObjectUpdate<TDomain> update, Func<TClient> create, ICollection<TClient> collection)
+		private void Update<TDomain, TClient>(ObjectUpdate<TDomain> update, Func<TDomain, TClient> create, ICollection<TClient> collection)
 			where TDomain : Quanelin.DomainResources.Resource
 			where TClient : Resource
 		{
@@ -237,13 +250,17 @@ namespace VELMERIX.Application.Services.Resources
 					continue;
 				}
 
-				resource = create();
+				resource = create(item);
 				resource.Update(item);
 				_resources[resource.Identifier] = resource;
 				collection?.Add(resource);
-				if (resource is Channel)
+				if (resource is Channel || resource is VisualGroup)
 				{
 					RootChannelsVisualGroup.Children.Add(resource);
+				}
+				else if (resource is Layout)
+				{
+					RootLayoutsVisualGroup.Children.Add(resource);
 				}
 				ForEachFilter(resource, filter => filter.AddResource(resource));
 			}
@@ -304,6 +321,7 @@ namespace VELMERIX.Application.Services.Resources
 				Channels.Remove(channel);
 			}
 			RootChannelsVisualGroup.Children.Remove(resource);
+			RootLayoutsVisualGroup.Children.Remove(resource);
 			ForEachFilter(resource, filter => filter.RemoveResource(resource));
 			resource.Remove();
 		}

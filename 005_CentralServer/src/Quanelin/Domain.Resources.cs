@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Quanelin.DomainResources;
+using VMSServer;
+
+namespace Quanelin
+{
+	public partial class Domain
+	{
+		/// <summary>
+		/// Reads the server's resource lists into the native change arrays, through Module1's
+		/// readers into one update, and hands that to the status handlers.
+		/// </summary>
+		private unsafe void DispatchResources(VMSServer.IDomain server)
+		{
+			DomainResourceUpdatingEventArgs args = new DomainResourceUpdatingEventArgs();
+			ReadResources(server, ResourceList.Servers, typeof(ClientSessions.CServerData), 52u, null,
+				p => Module1.ReadServerChanges(args.Servers.Added, args.Servers.Updated, (NativeLists.DataBlockAqs*)p),
+				p => Module1.ReleaseAqsData((NativeLists.DataBlockAqs*)p));
+			ReadResources(server, ResourceList.Channels, typeof(ClientSessions.CChannelData), 52u, null,
+				p => Module1.ReadChannelChanges(args.Channels.Added, args.Channels.Updated, (NativeLists.ChannelArray*)p),
+				p => Module1.ReleaseChannelArray((NativeLists.ChannelArray*)p));
+			ReadResources(server, ResourceList.Layouts, typeof(ClientSessions.CLayoutData), 60u, AppendLayoutViewPorts,
+				p => Module1.ReadLayoutChanges(args.Layouts.Added, args.Layouts.Updated, (NativeLists.DataBlockAqv*)p),
+				p => Module1.ReleaseAqvData((NativeLists.DataBlockAqv*)p));
+			ReadResources(server, ResourceList.VisualGroups, typeof(ClientSessions.CResourceData), 28u, null,
+				p => Module1.ReadResourceChanges(args.Resources.Added, args.Resources.Updated, (NativeLists.DataBlockAqq*)p),
+				p => Module1.ReleaseAqqData((NativeLists.DataBlockAqq*)p));
+			ReadResources(server, ResourceList.Relations, typeof(ClientSessions.CRelationData), 12u, null,
+				p => ReadRelations(args.AddedResourceRelations, (byte*)p),
+				p => Module1.free(*(void**)p));
+			NotifyResourcesChanged(args);
+		}
+
+		private static unsafe void ReadResources(VMSServer.IDomain server, ResourceList list, Type record, uint recordSize, Action<IntPtr, object[]> fill, Action<IntPtr> read, Action<IntPtr> release)
+		{
+			object[] records = NativeModule.ReadServerReply(reply => server.GetResources(list, reply));
+			NativeModule.ReadServerRecords(records, record, recordSize, fill, read, release);
+		}
+
+		/// <summary>
+		/// A layout's view ports (its form's eighth element) go into its view port array at 32,
+		/// one GetLayoutViewPortAt slot each.
+		/// </summary>
+		private static unsafe void AppendLayoutViewPorts(IntPtr layout, object[] fields)
+		{
+			foreach (object viewPort in (object[])fields[7])
+			{
+				CentralServer.CLayoutViewPortData* slot = Module1.GetLayoutViewPortAt((NativeLists.LayoutViewPortArray*)((byte*)layout + 32));
+				NativeModule.ReadRecordForm(slot, typeof(CentralServer.CLayoutViewPortData), (object[])viewPort);
+			}
+		}
+
+		/// <summary>The relations of an array of 12-byte relation records.</summary>
+		private static unsafe void ReadRelations(List<Relation> relations, byte* array)
+		{
+			byte* items = *(byte**)array;
+			for (uint i = 0; i < *(uint*)(array + 4); i++)
+			{
+				relations.Add(new Relation((ClientSessions.CRelationData*)(items + i * 12u)));
+			}
+		}
+
+		/// <summary>
+		/// Hands args to each status handler through the resources action (a handle of args),
+		/// which is released afterwards.
+		/// </summary>
+		private unsafe void NotifyResourcesChanged(DomainResourceUpdatingEventArgs args)
+		{
+			int* action = (int*)Module1.calloc(1u, 4u);
+			*action = (int)GCHandle.ToIntPtr(GCHandle.Alloc(args));
+			try
+			{
+				NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)action, handler));
+			}
+			finally
+			{
+				Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)action);
+				Module1.free(action);
+			}
+		}
+	}
+}
