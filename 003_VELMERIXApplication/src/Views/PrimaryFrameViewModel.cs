@@ -5,6 +5,7 @@ using Quanelin.Serialization;
 using VELMERIX.Application.Properties;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
+using VELMERIX.Application.Views.Connections;
 using VELMERIX.Application.Views.Foregrounds;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Application.Views.Menu;
@@ -33,6 +34,7 @@ namespace VELMERIX.Application.Views
 			}
 
 			Menu = new FileMenuViewModel(this);
+			Connections = new ToggleConnectionsViewModel();
 
 			Foregrounds.PropertyChanged += OnForegroundsPropertyChanged;
 			UpdateVisiblePanes();
@@ -41,6 +43,11 @@ namespace VELMERIX.Application.Views
 		public BaseFileMenuViewModel Menu { get; }
 
 		public PanesViewModel Panes { get; }
+
+		/// <summary>
+		/// The frame's button that opens the connections dialog.
+		/// </summary>
+		public ToggleConnectionsViewModel Connections { get; }
 
 		public ForegroundsViewModel Foregrounds { get; }
 

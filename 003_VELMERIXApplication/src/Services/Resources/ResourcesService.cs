@@ -130,9 +130,9 @@ namespace VELMERIX.Application.Services.Resources
 			var storage = new DataContractsStorage();
 			var data = new ResourcesServicePersistentDataContract();
 
-			if (groups.HasFlag(PersistentDataGroup.Connections))
+			if ((groups & (PersistentDataGroup.Connections | PersistentDataGroup.ConnectionsWithPasswords)) != 0)
 			{
-				data.Servers.AddRange(Servers.Select(x => GetServerData(x, groups.HasFlag(PersistentDataGroup.ConnectionsWithPasswords))));
+				data.Servers.AddRange(Servers.Select(x => GetServerData(x, groups.HasFlag(PersistentDataGroup.ConnectionsWithPasswords), groups.HasFlag(PersistentDataGroup.PasswordProtected))));
 			}
 			if (groups.HasFlag(PersistentDataGroup.LocalResources))
 			{
@@ -158,7 +158,7 @@ namespace VELMERIX.Application.Services.Resources
 				return;
 			}
 
-			if (groups.HasFlag(PersistentDataGroup.Connections))
+			if ((groups & (PersistentDataGroup.Connections | PersistentDataGroup.ConnectionsWithPasswords)) != 0)
 			{
 				foreach (var serverData in data.Servers)
 				{
@@ -190,15 +190,21 @@ namespace VELMERIX.Application.Services.Resources
 
 		/// <summary>
 		/// The saved form of the connection: the password only when the user chose to remember
-		/// it and passwords are asked for, and then encrypted.
+		/// it and passwords are asked for, and then encrypted for this user and machine, or as
+		/// plain text into a file that a password protects.
 		/// </summary>
-		private static ResourcesServicePersistentDataContract.ServerDataContract GetServerData(Server server, bool withPassword)
+		private static ResourcesServicePersistentDataContract.ServerDataContract GetServerData(Server server, bool withPassword, bool plainPassword)
 		{
 			var data = Serializer.Deserialize<ResourcesServicePersistentDataContract.ServerDataContract>(Serializer.Serialize(server.Data));
 			data.Password = new ResourcesServicePersistentDataContract.ServerPasswordDataContract();
-			data.IsPasswordEncrypted = true;
+			data.IsPasswordEncrypted = !plainPassword;
 			if (withPassword && server.RememberPassword && server.Password.Length > 0)
 			{
+				if (plainPassword)
+				{
+					data.Password.Password = server.Password;
+					return data;
+				}
 				EncryptedPassword password = PasswordEncryptor.Encrypt(server.Password);
 				data.Password.EncryptionMethod = password.Method;
 				data.Password.Password = password.Password;

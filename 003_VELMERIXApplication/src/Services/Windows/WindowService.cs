@@ -209,11 +209,6 @@ namespace VELMERIX.Application.Services.Windows
 				_numpadResourceQuickAccess = new NumpadResourceQuickAccess();
 			}
 
-			if ((FullscreenHelper.ExclusivityMode)_data.ExclusivityMode != FullscreenHelper.ExclusivityMode.Off)
-			{
-				SetExclusivityMode(true);
-			}
-
 			// The first instance's own navigation keys (-channel ...) run once the frame is up.
 			NavigationMessage startupNavigation = CurrentDomain.StartupArgs != null ? NavigationMessage.FromCommandLineArgs(CurrentDomain.StartupArgs) : null;
 			if (startupNavigation != null)

@@ -1,3 +1,5 @@
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Controls.MVVM;
 using VELMERIX.Shared.Visibility;
 
@@ -10,15 +12,22 @@ namespace VELMERIX.Application.Views.Menu
     public abstract class BaseFileMenuViewModel : ViewModel
     {
         /// <summary>
-        /// Whether one button of the menu bar shows; all of them show by default.
+        /// Whether one button of the menu bar shows: while its overlay type is not hidden.
         /// </summary>
         public class FileMenuButtonVisibilityItem : ViewModel
         {
-            private bool _isVisible = true;
+            private bool _isVisible;
 
             public FileMenuButtonVisibilityItem(OverlayType overlayType)
             {
                 OverlayType = overlayType;
+                var layoutAppearanceService = CurrentDomain.ResolveService<LayoutAppearanceService>();
+                _isVisible = layoutAppearanceService.GetAppearanceEnabled(overlayType);
+                layoutAppearanceService.OverlayVisibilityModeChanged += (sender, e) =>
+                {
+                    if (e.Type == overlayType)
+                        IsVisible = layoutAppearanceService.GetAppearanceEnabled(overlayType);
+                };
             }
 
             public OverlayType OverlayType { get; }

@@ -12,8 +12,8 @@ namespace VELMERIX.Application.Services.Notifications.ToastNotifications
     /// <summary>
     /// Shows toasts: small topmost windows stacked in one corner of the primary display's work
     /// area, the newest nearest the corner. Each closes after its display time or when clicked
-    /// (which runs its action); beyond the display limit the oldest closes. While disabled no
-    /// toast is shown.
+    /// (which runs its action); beyond the display limit the oldest closes. While disabled (as
+    /// it starts, like the service's toggle) no toast is shown.
     /// </summary>
     public class ToastNotificationsManager
     {
@@ -21,7 +21,7 @@ namespace VELMERIX.Application.Services.Notifications.ToastNotifications
         private const double ToastMargin = 8;
 
         private readonly List<Window> _toasts = new List<Window>();
-        private bool _isEnabled = true;
+        private bool _isEnabled;
         private ToastNotificationsPosition _position = ToastNotificationsPosition.BottomLeft;
         private int _displayLimit = 5;
 
