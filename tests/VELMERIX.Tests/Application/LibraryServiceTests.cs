@@ -113,5 +113,21 @@ namespace VELMERIX.Tests.Application
 
             Assert.Equal(new[] { "new.png", "saved.jpg" }, service.Items.Select(x => x.Title).OrderBy(x => x));
         }
+
+        [Fact]
+        public void VideoExportPageEditsACopyOfTheDefaultSettingsUntilAccepted()
+        {
+            var library = new LibraryService();
+            var page = new VELMERIX.Application.Views.Settings.Export.VideoExportViewModel(library.DefaultVideoExportSettings, settings => library.DefaultVideoExportSettings = settings);
+
+            page.UseDefaultPath = false;
+            page.Path = _directory;
+            page.FileNameMask = "$(StreamTitle) $(Year)";
+            Assert.True(library.DefaultVideoExportSettings.UseDefaultPath);
+
+            page.AcceptChanges();
+
+            Assert.Equal(new object[] { false, _directory, "$(StreamTitle) $(Year)" }, new object[] { library.DefaultVideoExportSettings.UseDefaultPath, library.DefaultVideoExportSettings.Path, library.DefaultVideoExportSettings.FileNameMask });
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows.DataContracts;
 using VELMERIX.Application.Services.Windows.VideoWall;
@@ -65,6 +68,55 @@ namespace VELMERIX.Application.Services.Windows
 			_data.StartupLayoutIdentifier = layoutOrSequence.Identifier;
 			_data.StartupLayoutTitle = layoutOrSequence.Title;
 			_data.StartupLayoutServerIdentifier = layoutOrSequence.ServerIdentifier;
+		}
+
+		/// <summary>
+		/// Opens the startup layout or layout sequence in the frame: a local one at once, a
+		/// server's once that server has sent its resources. One that is gone is reported.
+		/// </summary>
+		public void OpenStartupLayout(ResourcesService resourcesService)
+		{
+			if (_data.StartupLayoutIdentifier == null)
+			{
+				return;
+			}
+			if (_data.StartupLayoutServerIdentifier == Guid.Empty)
+			{
+				ActivateStartupLayout(resourcesService);
+				return;
+			}
+
+			EventHandler<ServerResourceUpdatedEventArgs> onResourcesUpdated = null;
+			onResourcesUpdated = (sender, e) =>
+			{
+				if (e.Server.Identifier == _data.StartupLayoutServerIdentifier)
+				{
+					resourcesService.ResourcesUpdated -= onResourcesUpdated;
+					ActivateStartupLayout(resourcesService);
+				}
+			};
+			resourcesService.ResourcesUpdated += onResourcesUpdated;
+		}
+
+		private void ActivateStartupLayout(ResourcesService resourcesService)
+		{
+			int identifier = _data.StartupLayoutIdentifier.Value;
+			Resource resource = _data.StartupLayoutServerIdentifier == Guid.Empty
+				? (Resource)resourcesService.Layouts.FirstOrDefault(x => x.Identifier == identifier) ?? resourcesService.LayoutSequences.FirstOrDefault(x => x.Identifier == identifier)
+				: resourcesService.FindServer(_data.StartupLayoutServerIdentifier)?.FindResource(identifier);
+
+			if (resource is Layout layout)
+			{
+				FrameWindow.ViewModel.ActivateLayout(layout);
+			}
+			else if (resource is LayoutSequence sequence)
+			{
+				FrameWindow.ViewModel.ActivateLayoutSequence(sequence);
+			}
+			else
+			{
+				CurrentDomain.Domain.Notify(SeverityLevel.Warning, Properties.Resources.STR_WindowService_LoadStartupLayout_NotFound_Error, _data.StartupLayoutTitle);
+			}
 		}
 	}
 }

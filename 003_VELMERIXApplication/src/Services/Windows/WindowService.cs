@@ -160,6 +160,42 @@ namespace VELMERIX.Application.Services.Windows
 		}
 
 		/// <summary>
+		/// Whether a map marker opens its resource on a single click (else on a double click).
+		/// </summary>
+		public bool MapSingleClickResourceActivation
+		{
+			get => _data.MapSingleClickResourceActivation;
+			set
+			{
+				_data.MapSingleClickResourceActivation = value;
+				OnPersistentDataChanged();
+			}
+		}
+
+		/// <summary>
+		/// Whether numbers typed on the numpad open the resources they give quick access to; a
+		/// change takes effect while the main frame is open.
+		/// </summary>
+		public bool IsNumpadResourceQuickAccessEnabled
+		{
+			get => _data.IsNumpadResourceQuickAccessEnabled;
+			set
+			{
+				_data.IsNumpadResourceQuickAccessEnabled = value;
+				if (MainFrame != null && value && _numpadResourceQuickAccess == null)
+				{
+					_numpadResourceQuickAccess = new NumpadResourceQuickAccess();
+				}
+				else if (!value)
+				{
+					_numpadResourceQuickAccess.SafeDispose();
+					_numpadResourceQuickAccess = null;
+				}
+				OnPersistentDataChanged();
+			}
+		}
+
+		/// <summary>
 		/// The foregrounds of the main frame (live, playback, events, reports, ...). They exist
 		/// once the domain is initialized, before the window is shown; null before that (while
 		/// the services load their saved data).
@@ -495,6 +531,7 @@ namespace VELMERIX.Application.Services.Windows
 				_data.Frames.Add(info);
 			}
 			frame.FrameData = new FrameDataViewModel(frame, info);
+			frame.FrameData.OpenStartupLayout(Domain.ResolveService<ResourcesService>());
 
 			_frames.Add(frame);
 			FrameController.Register(frame);
