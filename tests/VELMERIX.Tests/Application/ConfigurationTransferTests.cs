@@ -39,7 +39,7 @@ namespace VELMERIX.Tests.Application
         public void PasswordProtectedExportOfConnectionsWithPasswordsCarriesThemAsPlainText()
         {
             var exporting = new ResourcesService();
-            ConnectionsListTests.UseDomain(exporting);
+            TestDomain.Use(exporting);
             Server server = exporting.CreateServer();
             server.Host = "localhost";
             server.Password = "secret";
@@ -51,7 +51,7 @@ namespace VELMERIX.Tests.Application
             EncryptedConfigurationHelper.EncryptDataToFile(_path, content, "file password");
 
             var importing = new ResourcesService();
-            ConnectionsListTests.UseDomain(importing);
+            TestDomain.Use(importing);
             var storage = Serializer.Deserialize<DataContractsStorage>(EncryptedConfigurationHelper.DecryptDataFromFile(_path, "file password"));
             CurrentDomain.Domain.ImportPersistentData(storage, PersistentDataSource.User, OnlyConnectionsWithPasswords(new ConfigurationImportViewModel()));
 

@@ -1,9 +1,4 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
 using VELMERIX.Application.Domains;
-using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Connections;
 using Xunit;
@@ -13,28 +8,11 @@ namespace VELMERIX.Tests.Application
     [Collection(nameof(CurrentDomain))]
     public class ConnectionsListTests
     {
-        /// <summary>
-        /// Makes the running domain one of the given services alone: the whole domain's window
-        /// service holds WPF windows, which don't load here.
-        /// </summary>
-        internal static void UseDomain(params PersistentDomainService[] services)
-        {
-            var domain = (Domain)FormatterServices.GetUninitializedObject(typeof(Domain));
-            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-            typeof(Domain).GetField("_services", Private).SetValue(domain, services.ToList());
-            typeof(Domain).GetField("_servicesByType", Private).SetValue(domain, services.ToDictionary(x => x.GetType()));
-            foreach (PersistentDomainService service in services)
-            {
-                typeof(PersistentDomainService).GetProperty("Identifier", Private).SetValue(service, service.GetType().GUID);
-            }
-            typeof(CurrentDomain).GetProperty(nameof(CurrentDomain.Domain)).SetValue(null, domain);
-        }
-
         [Fact]
         public void ServerIsAddedEditedDisconnectedAndRemovedThroughTheList()
         {
             var resourcesService = new ResourcesService();
-            UseDomain(resourcesService);
+            TestDomain.Use(resourcesService);
             var connections = new ConnectionsViewModel();
 
             connections.AddServerCommand.Execute(null);

@@ -1,13 +1,16 @@
 using System.Collections.Generic;
 using Quanelin.Serialization;
+using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.LayoutAppearance;
+using VELMERIX.Application.Views.Menu;
 using VELMERIX.Shared.DataContracts;
 using VELMERIX.Shared.Visibility;
 using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
+    [Collection(nameof(CurrentDomain))]
     public class LayoutAppearanceServiceTests
     {
         private class Service : LayoutAppearanceService
@@ -86,6 +89,23 @@ namespace VELMERIX.Tests.Application
             Assert.False(loading.IsVideoWallLiveVideoEnabled);
             Assert.True(loading.MaintainAspectRatio);
             Assert.Equal(300, loading.InstantPlaybackDuration);
+        }
+
+        [Fact]
+        public void MenuButtonIsHiddenWhereTheAdministratorHidesItsOverlay()
+        {
+            var service = new LayoutAppearanceService();
+            TestDomain.Use(service);
+            var visibility = new VisibilityDataContract();
+            visibility.OverlayVisibilityModes[(int)OverlayType.MonitorEditButtonMenu] = (int)OverlayVisibilityMode.Hidden;
+            var administrator = new DataContractsStorage();
+            administrator.Add(visibility);
+            var domainData = new DataContractsStorage();
+            domainData.Add(typeof(LayoutAppearanceService).GUID, administrator);
+            CurrentDomain.Domain.ImportPersistentData(domainData, PersistentDataSource.Administrator, PersistentDataGroup.All);
+
+            Assert.False(new BaseFileMenuViewModel.FileMenuButtonVisibilityItem(OverlayType.MonitorEditButtonMenu).IsVisible);
+            Assert.True(new BaseFileMenuViewModel.FileMenuButtonVisibilityItem(OverlayType.MonitorViewButtonMenu).IsVisible);
         }
     }
 }

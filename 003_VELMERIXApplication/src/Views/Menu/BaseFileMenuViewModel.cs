@@ -12,7 +12,8 @@ namespace VELMERIX.Application.Views.Menu
     public abstract class BaseFileMenuViewModel : ViewModel
     {
         /// <summary>
-        /// Whether one button of the menu bar shows: while its overlay type is not hidden.
+        /// Whether one button of the menu bar shows: unless the administrator hides its overlay
+        /// type (the user can't change those).
         /// </summary>
         public class FileMenuButtonVisibilityItem : ViewModel
         {
@@ -21,13 +22,7 @@ namespace VELMERIX.Application.Views.Menu
             public FileMenuButtonVisibilityItem(OverlayType overlayType)
             {
                 OverlayType = overlayType;
-                var layoutAppearanceService = CurrentDomain.ResolveService<LayoutAppearanceService>();
-                _isVisible = layoutAppearanceService.GetAppearanceEnabled(overlayType);
-                layoutAppearanceService.OverlayVisibilityModeChanged += (sender, e) =>
-                {
-                    if (e.Type == overlayType)
-                        IsVisible = layoutAppearanceService.GetAppearanceEnabled(overlayType);
-                };
+                _isVisible = CurrentDomain.ResolveService<LayoutAppearanceService>().GetAppearanceEnabled(overlayType);
             }
 
             public OverlayType OverlayType { get; }

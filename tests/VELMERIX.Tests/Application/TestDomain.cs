@@ -1,0 +1,32 @@
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Domains.Services;
+
+namespace VELMERIX.Tests.Application
+{
+    /// <summary>
+    /// The tests that set the running domain share it: they are in the collection named after
+    /// CurrentDomain, so they run one after another.
+    /// </summary>
+    public static class TestDomain
+    {
+        /// <summary>
+        /// Makes the running domain one of the given services alone: the whole domain's window
+        /// service holds WPF windows, which don't load here.
+        /// </summary>
+        public static void Use(params PersistentDomainService[] services)
+        {
+            var domain = (Domain)FormatterServices.GetUninitializedObject(typeof(Domain));
+            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(Domain).GetField("_services", Private).SetValue(domain, services.ToList());
+            typeof(Domain).GetField("_servicesByType", Private).SetValue(domain, services.ToDictionary(x => x.GetType()));
+            foreach (PersistentDomainService service in services)
+            {
+                typeof(PersistentDomainService).GetProperty("Identifier", Private).SetValue(service, service.GetType().GUID);
+            }
+            typeof(CurrentDomain).GetProperty(nameof(CurrentDomain.Domain)).SetValue(null, domain);
+        }
+    }
+}
