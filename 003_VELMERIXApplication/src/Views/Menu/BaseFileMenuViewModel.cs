@@ -1,3 +1,5 @@
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Controls.MVVM;
 using VELMERIX.Shared.Visibility;
 
@@ -10,15 +12,17 @@ namespace VELMERIX.Application.Views.Menu
     public abstract class BaseFileMenuViewModel : ViewModel
     {
         /// <summary>
-        /// Whether one button of the menu bar shows; all of them show by default.
+        /// Whether one button of the menu bar shows: unless the administrator hides its overlay
+        /// type (the user can't change those).
         /// </summary>
         public class FileMenuButtonVisibilityItem : ViewModel
         {
-            private bool _isVisible = true;
+            private bool _isVisible;
 
             public FileMenuButtonVisibilityItem(OverlayType overlayType)
             {
                 OverlayType = overlayType;
+                _isVisible = CurrentDomain.ResolveService<LayoutAppearanceService>().GetAppearanceEnabled(overlayType);
             }
 
             public OverlayType OverlayType { get; }
