@@ -135,6 +135,8 @@ namespace VELMERIX.Application.Views.Layouts {
 			for (int i = 0; i < count; i++)
 			{
 				var container = new ViewPortContainerViewModel(this);
+				if (i < layout.ViewPorts.Length)
+					container.Place = layout.ViewPorts[i];
 				ViewPorts.Add(container);
 				if (i < layout.Sources.Length)
 					SetSource(container, layout.Sources[i]);

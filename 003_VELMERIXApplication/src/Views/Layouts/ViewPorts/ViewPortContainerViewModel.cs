@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows;
 using Quanelin.Serialization;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.LayoutAppearance;
@@ -52,6 +53,11 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 		/// The layout of the tile; null for a tile shown alone (a plug-in page).
 		/// </summary>
 		public LayoutViewModel Layout { get; private set; }
+
+		/// <summary>
+		/// The tile's place in its layout, in parts of the whole layout; all of it by default.
+		/// </summary>
+		public Rect Place { get; set; } = new Rect(0, 0, 1, 1);
 
 		public ViewPortViewModel ViewModel
 		{
