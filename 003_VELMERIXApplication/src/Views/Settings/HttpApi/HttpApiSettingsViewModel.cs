@@ -16,6 +16,7 @@ namespace VELMERIX.Application.Views.Settings.HttpApi
         private readonly HttpApiService _httpApiService;
         private bool _isHttpApiEnabled;
         private int _httpApiPort;
+        private bool _isExternalConnectionsEnabled;
 
         public HttpApiSettingsViewModel()
         {
@@ -24,6 +25,7 @@ namespace VELMERIX.Application.Views.Settings.HttpApi
 
             IsHttpApiEnabled = _httpApiService.IsHttpApiEnabled;
             HttpApiPort = _httpApiService.HttpApiPort;
+            IsExternalConnectionsEnabled = _httpApiService.IsExternalConnectionsEnabled;
         }
 
         public bool IsHttpApiEnabled
@@ -38,12 +40,19 @@ namespace VELMERIX.Application.Views.Settings.HttpApi
             set { SetProperty(ref _httpApiPort, value); }
         }
 
+        public bool IsExternalConnectionsEnabled
+        {
+            get { return _isExternalConnectionsEnabled; }
+            set { SetProperty(ref _isExternalConnectionsEnabled, value); }
+        }
+
         #region IChangeTracking
 
         public void AcceptChanges()
         {
             _httpApiService.IsHttpApiEnabled = IsHttpApiEnabled;
             _httpApiService.HttpApiPort = HttpApiPort;
+            _httpApiService.IsExternalConnectionsEnabled = IsExternalConnectionsEnabled;
         }
 
         public bool IsChanged
