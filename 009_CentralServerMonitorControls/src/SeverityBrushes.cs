@@ -13,15 +13,19 @@ namespace VELMERIX.Controls
             switch (severity)
             {
                 case Severity.Critical:
+                case Severity.Error:
                     return Brushes.Red;
                 case Severity.High:
                     return Brushes.OrangeRed;
                 case Severity.Normal:
+                case Severity.Warning:
                     return Brushes.Orange;
                 case Severity.Low:
                     return Brushes.Gold;
                 case Severity.Info:
+                case Severity.Ok:
                     return Brushes.Green;
+                case Severity.Hidden:
                 default:
                     return Brushes.Transparent;
             }

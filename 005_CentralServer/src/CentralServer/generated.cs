@@ -689,6 +689,8 @@ namespace CentralServer
         Debug = 10,
         
         Hidden = 11,
+        
+        Ok = 12,
     }
     
     public enum SharedChannelTypes

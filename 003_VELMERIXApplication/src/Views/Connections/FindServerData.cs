@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Windows.Input;
 using Microsoft.TeamFoundation.MVVM;
 using VELMERIX.Common;
@@ -50,6 +51,7 @@ namespace VELMERIX.Application.Views.Connections
 		public ICommand UseUserNameAndPaswordCommand { get; set; }
 		public ICommand ResetUserNameAndPaswordCommand { get; set; }
 		public ICommand SelectServerCommand { get; set; }
+		public ICommand OpenHyperlinkCommand { get; set; }
 		
 		public event EventHandler IsSelectedChanged; 
 
@@ -61,6 +63,7 @@ namespace VELMERIX.Application.Views.Connections
 			UseUserNameAndPaswordCommand = new RelayCommand(OnUseUserNameAndPasword);
 			ResetUserNameAndPaswordCommand = new RelayCommand(OnResetUserNameAndPasword);
 			SelectServerCommand = new RelayCommand(OnSelectServer);
+			OpenHyperlinkCommand = new RelayCommand(OnOpenHyperlink);
 		}
 
 		private void OnUseUserNameAndPasword(object obj)
@@ -81,6 +84,14 @@ namespace VELMERIX.Application.Views.Connections
 			PossibleToAddUserNameAndPassword = IsSelected;
 		}
 		
+		/// <summary>
+		/// Opens the server's web interface: the address (the parameter) over http in the default browser.
+		/// </summary>
+		private void OnOpenHyperlink(object address)
+		{
+			Process.Start("http://" + address);
+		}
+
 		private bool _isSelected;
 		private bool _possibleToAddUserNameAndPassword;
 		private bool _possibleToEnterUserNameAndPassword;

@@ -10,7 +10,7 @@ namespace VELMERIX.Application.Views.Converters {
             { VELMERIX.Common.SeverityLevel.Alarm, CentralServer.Severity.Error },
             { VELMERIX.Common.SeverityLevel.Critical, CentralServer.Severity.Error },
             { VELMERIX.Common.SeverityLevel.Warning, CentralServer.Severity.Warning },
-            { VELMERIX.Common.SeverityLevel.Information, CentralServer.Severity.Info },
+            { VELMERIX.Common.SeverityLevel.Information, CentralServer.Severity.Ok },
             { VELMERIX.Common.SeverityLevel.Debug, CentralServer.Severity.Hidden }
         };
 

@@ -51,6 +51,7 @@ namespace VELMERIX.Application.Views.Layouts
             DeleteCommand = new WindowRelayCommand(OnDelete, CanDelete);
             CopyCommand = new WindowRelayCommand(OnCopy, CanCopy);
             PrintCommand = new WindowRelayCommand(OnPrint, CanPrint);
+            PdfPrinting = new PdfPrinter();
         }
         #endregion
         #region implementation 
@@ -285,7 +286,7 @@ namespace VELMERIX.Application.Views.Layouts
         public IPdfPrinting PdfPrinting { get; set; }
         /// <summary>
         /// Each failure below means CanPrint should have disabled the command, or PdfPrinting was
-        /// never assigned by the owner.
+        /// set to null by the owner.
         /// </summary>
         private void OnPrint(object sender, object parameter)
         {

@@ -1,7 +1,7 @@
 namespace ManagedReports.Printing
 {
     /// <summary>
-    /// Prints a PDF document; the view that owns the library hands one in.
+    /// Prints a PDF document; the library prints through one (a PdfPrinter unless its owner sets another).
     /// </summary>
     public interface IPdfPrinting
     {
