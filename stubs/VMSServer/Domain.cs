@@ -65,7 +65,7 @@ namespace VMSServer
 
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public sealed class Domain : IDomain
+	public sealed partial class Domain : IDomain
 	{
 		private readonly Connection _connection;
 

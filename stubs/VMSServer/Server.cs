@@ -74,7 +74,7 @@ namespace VMSServer
 			return resources.Select(r => (object)ToRecord(r)).ToArray();
 		}
 
-		private static object ToRecord(JToken token)
+		internal static object ToRecord(JToken token)
 		{
 			switch (token.Type)
 			{

@@ -63,6 +63,7 @@ namespace Quanelin
 				};
 				DomainStatusConnectingEventArgs args = new DomainStatusConnectingEventArgs(centralServer, centralServer, null, 0, DomainStatusConnectingMode.Main);
 				NativeModule.NotifyDomainStatusHandlers(_owner.m_pManagedHandlerWrapper.op_MemberSelection(), handler => handler.OnConnected(args));
+				_owner.DispatchServerEvents(_server);
 			}
 
 			public void OnDisconnecting(int result)

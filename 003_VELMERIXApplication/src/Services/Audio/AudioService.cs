@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Media;
 using Quanelin.Serialization;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.Audio.DataContracts;
@@ -13,6 +14,11 @@ namespace VELMERIX.Application.Services.Audio
     public class AudioService : PersistentDomainService
     {
         private AudioServiceDataContract _data = new AudioServiceDataContract();
+
+        /// <summary>
+        /// The player of the sound playing (a MediaPlayer), kept while it plays.
+        /// </summary>
+        private object _player;
 
         public bool IsGenericSoundsEnabled
         {
@@ -44,6 +50,22 @@ namespace VELMERIX.Application.Services.Audio
             }
             _data.GenericSoundFiles[(int)sound] = path ?? string.Empty;
             OnPersistentDataChanged();
+        }
+
+        /// <summary>
+        /// Plays the sound chosen for sound, while the sounds are on; nothing when none is chosen.
+        /// </summary>
+        public void PlayGenericSound(GenericSound sound)
+        {
+            string path = GetGenericSoundFile(sound);
+            if (!IsGenericSoundsEnabled || string.IsNullOrEmpty(path))
+            {
+                return;
+            }
+            MediaPlayer player = new MediaPlayer();
+            player.Open(new Uri(DecodeGenericSoundPath(path)));
+            player.Play();
+            _player = player;
         }
 
         /// <summary>

@@ -15,6 +15,8 @@ using VELMERIX.Common.Extensions;
 using Quanelin.Serialization;
 using VELMERIX.Application.Views.Foregrounds;
 using System.Windows;
+using Quanelin.DomainResources;
+using VELMERIX.Application.Services.Audio;
 
 namespace VELMERIX.Application.Services.Notifications
 {
@@ -219,8 +221,9 @@ namespace VELMERIX.Application.Services.Notifications
             };
             _updateNotificationManager.Initialize();
             _serverConnectionNotifications = new ServerConnectionNotificationManager(Domain.ResolveService<ResourcesService>());
-            _userConfirmationManager = new UserConfirmationManager();
+            _userConfirmationManager = new UserConfirmationManager(Domain.ResolveService<ResourcesService>());
             _userConfirmationManager.Initialize();
+            Domain.ResolveService<ResourcesService>().MessageReceived += OnServerMessage;
         }
 
         /// <summary>
@@ -233,6 +236,7 @@ namespace VELMERIX.Application.Services.Notifications
             _serverConnectionNotifications.SafeDispose();
             _serverConnectionNotifications = null;
             _userConfirmationManager.Terminate();
+            Domain.ResolveService<ResourcesService>().MessageReceived -= OnServerMessage;
             _serverDisconnectedNotifier.SafeDispose();
             _serverDisconnectedNotifier = null;
             base.Deactivate();
@@ -327,6 +331,29 @@ namespace VELMERIX.Application.Services.Notifications
         private void OnDomainNotified(object sender, DomainNotificationEventArgs e)
         {
             AddItem(new NotificationItem(NotificationItemType.System, e.Severity, e.Flags, e.Text));
+        }
+
+        /// <summary>
+        /// A server's message goes to the notifications (the alert and notification panes), to a
+        /// message box over the main frame and to the server notification sound its audio id
+        /// names, as its flags say.
+        /// </summary>
+        private void OnServerMessage(object sender, ServerMessageEventArgs e)
+        {
+            ShowMessageCommand command = e.Command;
+            if (command.Flags.HasFlag(ShowMessageCommandFlags.AlertPane) || command.Flags.HasFlag(ShowMessageCommandFlags.NotificationPane))
+            {
+                AddItem(new NotificationItem(NotificationItemType.System, SeverityLevel.Information, command.Message));
+            }
+            if (command.Flags.HasFlag(ShowMessageCommandFlags.PlayAudio))
+            {
+                Domain.ResolveService<AudioService>().PlayGenericSound(GenericSound.ServerNotification1 + command.AudioId - 1);
+            }
+            if (command.Flags.HasFlag(ShowMessageCommandFlags.MessageBox))
+            {
+                CurrentDomain.Dispatcher.BeginInvoke(new Action(() =>
+                    VELMERIX.Controls.MessageBox.Show(CurrentDomain.ResolveService<WindowService>().MainFrame, command.Message, e.Server.ToString(), MessageBoxButton.OK, MessageBoxImage.Information)));
+            }
         }
 
         private ToastNotificationsMode _showToastNotificationsMode;

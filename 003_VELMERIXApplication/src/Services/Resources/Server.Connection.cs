@@ -92,6 +92,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnUpgradeOffered(ClientUpgradeOfferingEventArgs args)
 		{
+			Invoke(() => _service.OnUpgradeOffered(args.UpgradeData));
 		}
 
 		void IManagedDomainStatusHandler.OnLicenseInfo(LicenseInfoEventArgs args)
@@ -113,6 +114,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnShowMessageCommand(ShowMessageCommand command)
 		{
+			Invoke(() => _service.OnShowMessageCommand(this, command));
 		}
 
 		void IManagedDomainStatusHandler.OnAlertBookmarksUpdate(AlertBookmarksUpdatingEventArgs args)

@@ -1,11 +1,11 @@
 using VELMERIX.Application.Domains;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Common;
 
 namespace VELMERIX.Application.Services.Notifications.UpdateNotifications
 {
     /// <summary>
-    /// Offers a newer client (UpdateAvailableView) when one is announced, while IsEnabled. The
-    /// announcement comes from the servers' connection layer; in this tree no server reports a
-    /// client version, so nothing is offered.
+    /// Notifies the newer client a server offers, while IsEnabled.
     /// </summary>
     public class UpdateNotificationManager
     {
@@ -22,10 +22,20 @@ namespace VELMERIX.Application.Services.Notifications.UpdateNotifications
 
         public void Initialize()
         {
+            _domain.ResolveService<ResourcesService>().UpgradeOffered += OnUpgradeOffered;
         }
 
         public void Terminate()
         {
+            _domain.ResolveService<ResourcesService>().UpgradeOffered -= OnUpgradeOffered;
+        }
+
+        private void OnUpgradeOffered(object sender, ServerUpgradeOfferedEventArgs e)
+        {
+            if (IsEnabled)
+            {
+                _notificationService.AddItem(new NotificationItem(NotificationItemType.System, SeverityLevel.Information, string.Format(Properties.Resources.STR_UpdateAvailableMessageFormat, e.UpgradeData.PackageVersion, e.UpgradeData.PackageUrl)));
+            }
         }
     }
 }

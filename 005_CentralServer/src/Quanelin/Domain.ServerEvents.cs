@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using Quanelin.DomainResources;
+using Srv;
+
+namespace Quanelin
+{
+	public partial class Domain
+	{
+		/// <summary>
+		/// What the server sends as the connection comes up reaches the status handlers through
+		/// their dispatchers: its alert bookmarks, each of its messages and the client upgrade it
+		/// offers.
+		/// </summary>
+		private unsafe void DispatchServerEvents(VMSServer.Domain server)
+		{
+			List<UserBookmark> bookmarks = server.GetEvents(VMSServer.EventList.AlertBookmarks).Cast<object[]>().Select(ToAlertBookmark).ToList();
+			if (bookmarks.Count != 0)
+			{
+				DispatchHandle(new AlertBookmarksUpdatingEventArgs(0, bookmarks), (b, handler) => Module1.DispatchAlertBookmarksUpdate((CDomainStatusHandlerWrapper.CAlertBookmarksAction*)b, handler), b => Module1.ReleaseAlertBookmarksAction((CDomainStatusHandlerWrapper.CAlertBookmarksAction*)b));
+			}
+			foreach (object[] message in server.GetEvents(VMSServer.EventList.Messages))
+			{
+				ShowMessageCommand command = new ShowMessageCommand
+				{
+					Flags = (ShowMessageCommandFlags)message[0],
+					Message = (string)message[1],
+					ChannelPaneId = (int)message[2],
+					AudioId = (int)message[3],
+					RequestId = (int)message[4],
+					RequestTimeoutSeconds = (int)message[5],
+					EventTime = DateTime.Now
+				};
+				DispatchHandle(command, (b, handler) => Module1.DispatchShowMessageCommand((CDomainStatusHandlerWrapper.CShowCommandAction*)b, handler), b => Module1.ReleaseShowCommandAction((CDomainStatusHandlerWrapper.CShowCommandAction*)b));
+			}
+			foreach (object[] offer in server.GetEvents(VMSServer.EventList.UpgradeOffers))
+			{
+				DispatchUpgradeOffer(offer.Cast<string>().ToArray());
+			}
+		}
+
+		private static UserBookmark ToAlertBookmark(object[] record)
+		{
+			return new UserBookmark
+			{
+				Id = (int)record[0],
+				ChannelId = (int)record[1],
+				Title = (string)record[2],
+				Description = (string)record[3],
+				TimeFrom = (DateTime)record[4],
+				TimeTo = (DateTime)record[5],
+				Updated = (DateTime)record[5],
+				Severity = (CentralServer.Severity)(int)record[6],
+				State = (BookmarkState)(int)record[7],
+				Comments = new List<BookmarkComment>()
+			};
+		}
+
+		/// <summary>
+		/// An action block holding a handle of value, dispatched to each handler, then released.
+		/// </summary>
+		private unsafe void DispatchHandle(object value, Action<IntPtr, IManagedDomainStatusHandler> dispatch, Action<IntPtr> release)
+		{
+			IntPtr action = Marshal.AllocHGlobal(4);
+			Marshal.WriteInt32(action, (int)GCHandle.ToIntPtr(GCHandle.Alloc(value)));
+			try
+			{
+				NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => dispatch(action, handler));
+			}
+			finally
+			{
+				release(action);
+				Marshal.FreeHGlobal(action);
+			}
+		}
+
+		/// <summary>
+		/// The upgrade action points at the response: the host, package address and version, one
+		/// string pointer each.
+		/// </summary>
+		private unsafe void DispatchUpgradeOffer(string[] offer)
+		{
+			IntPtr action = Marshal.AllocHGlobal(16);
+			for (int i = 0; i < 3; i++)
+			{
+				Marshal.WriteInt32(action, 4 + 4 * i, (int)Marshal.StringToHGlobalUni(offer[i]));
+			}
+			Marshal.WriteInt32(action, (int)action + 4);
+			try
+			{
+				NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchUpgradeOffered((CDomainStatusHandlerWrapper.CUpgradeAction*)action, handler));
+			}
+			finally
+			{
+				for (int i = 0; i < 3; i++)
+				{
+					Marshal.FreeHGlobal((IntPtr)Marshal.ReadInt32(action, 4 + 4 * i));
+				}
+				Marshal.FreeHGlobal(action);
+			}
+		}
+	}
+}

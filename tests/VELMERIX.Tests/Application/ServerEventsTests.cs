@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using ShowMessageCommand = Quanelin.DomainResources.ShowMessageCommand;
+using ShowMessageCommandFlags = Quanelin.DomainResources.ShowMessageCommandFlags;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Services.Resources.Notifications;
+using Xunit;
+
+namespace VELMERIX.Tests.Application
+{
+    /// <summary>
+    /// What the server stand-in sends a connecting client (the Events section of VMSServer.json)
+    /// reaches the resources service through the server's connection.
+    /// </summary>
+    public class ServerEventsTests
+    {
+        private class Subscription : INotificationSubscription
+        {
+            public List<UserBookmark> Shown { get; } = new List<UserBookmark>();
+
+            public object CreateElement(NotificationData data) => ((UserBookmarkNotification)data.Notification).Bookmark;
+
+            public void Reset() => Shown.Clear();
+
+            public void UpdateElement(object element, NotificationData data, bool isFiltered)
+            {
+            }
+
+            public void AddElement(object element, object anchorElement) => Shown.Add((UserBookmark)element);
+
+            public void RemoveElement(object element) => Shown.Remove((UserBookmark)element);
+
+            public void EndUpdate()
+            {
+            }
+        }
+
+        private class AnyNotification : INotificationFilter
+        {
+            public bool Filter(NotificationFilterContext context, NotificationData data) => true;
+        }
+
+        private static Server Connect(ResourcesService service)
+        {
+            service.Activate();
+            Server server = service.CreateServer();
+            server.Host = "localhost";
+            server.User = "admin";
+            server.Password = "admin";
+            server.Connect = true;
+            service.AddServer(server, true);
+            return server;
+        }
+
+        [Fact]
+        public void TheServersAlertBookmarksReachTheEventsTab()
+        {
+            var service = new ResourcesService();
+            var subscription = new Subscription();
+            service.NotificationDispatcher.Subscribe(subscription, new AnyNotification(), 10);
+
+            Server server = Connect(service);
+
+            UserBookmark bookmark = Assert.Single(subscription.Shown);
+            Assert.Equal(500, bookmark.Identifier);
+            Assert.Equal(100, bookmark.ChannelIdentifier);
+            Assert.Equal("Motion at the gate", bookmark.Title);
+            Assert.Equal(global::CentralServer.Severity.High, bookmark.Severity);
+            Assert.Same(server, bookmark.Server);
+            service.Deactivate();
+            Assert.Empty(subscription.Shown);
+        }
+
+        [Fact]
+        public void TheServersMessageComesWithItsFlagsAndItsRequestForAText()
+        {
+            var service = new ResourcesService();
+            var messages = new List<ShowMessageCommand>();
+            var requests = new List<UserConfirmationRequest>();
+            service.MessageReceived += (sender, e) => messages.Add(e.Command);
+            service.UserConfirmationRequested += (sender, e) => requests.Add(e.Request);
+
+            Connect(service);
+            service.Deactivate();
+
+            ShowMessageCommand message = Assert.Single(messages);
+            Assert.Equal("Confirm the gate is closed", message.Message);
+            Assert.Equal(ShowMessageCommandFlags.AlertPane | ShowMessageCommandFlags.NotificationPane | ShowMessageCommandFlags.PlayAudio | ShowMessageCommandFlags.RequestText, message.Flags);
+            Assert.Equal(1, message.AudioId);
+            Assert.Same(message, Assert.Single(requests).Command);
+        }
+    }
+}
