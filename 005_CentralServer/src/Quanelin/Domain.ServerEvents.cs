@@ -54,8 +54,20 @@ namespace Quanelin
 				Updated = (DateTime)record[5],
 				Severity = (CentralServer.Severity)(int)record[6],
 				State = (BookmarkState)(int)record[7],
-				Comments = new List<BookmarkComment>()
+				Comments = record.Length > 8 ? ((object[])record[8]).Cast<object[]>().Select(c => new BookmarkComment { Description = (string)c[0], Created = (DateTime)c[1], UserName = (string)c[2], Type = BookmarkCommentType.Text }).ToList() : new List<BookmarkComment>()
 			};
+		}
+
+		/// <summary>
+		/// Changes the server's alert bookmark as flags say (bookmark's severity and state, comment
+		/// added) and gives it as the server then holds it; null when the server holds no such
+		/// bookmark.
+		/// </summary>
+		public unsafe UserBookmark UpdateUserBookmark(UserBookmark bookmark, UserBookmark.UpdateFlags flags, string comment)
+		{
+			VMSServer.IServerEvents server = NativeModule.FromServerPointer<VMSServer.IServerEvents>(m_pDomain.GetPtr());
+			object[] record = server.UpdateAlertBookmark((int)bookmark.Id, (int)flags, (int)bookmark.Severity, (int)bookmark.State, comment);
+			return record == null ? null : ToAlertBookmark(record);
 		}
 
 		/// <summary>

@@ -4,9 +4,9 @@ using Quanelin;
 namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
-	/// The server's bookmark requests: a reader searches through the domain's bookmark reader.
-	/// The connection layer (005) has no bookmark update request: an update request completes
-	/// without a result, traced.
+	/// The server's bookmark requests: a reader searches through the domain's bookmark reader, an
+	/// update goes to the domain; without a connection an update request completes without a
+	/// result, traced.
 	/// </summary>
 	public partial class Server
 	{
@@ -37,9 +37,19 @@ namespace VELMERIX.Application.Services.Resources
 			return new BookmarkReader(this, _dispatcher, operationType);
 		}
 
-		internal ServerAsyncRequest SendUpdateUserBookmarkRequest(UserBookmark bookmark, Quanelin.DomainResources.UserBookmark.UpdateFlags flags)
+		/// <summary>
+		/// The bookmark with the severity and state given, and the comment added, as flags say; the
+		/// request completes with the bookmark as the server then holds it.
+		/// </summary>
+		internal ServerAsyncRequest SendUpdateUserBookmarkRequest(UserBookmark bookmark, Quanelin.DomainResources.UserBookmark.UpdateFlags flags, CentralServer.Severity severity, CentralServer.BookmarkState state, string comment)
 		{
-			return ServerAsyncRequest.Failed(this, "bookmark update (" + flags + ")");
+			if (Domain == null)
+			{
+				return ServerAsyncRequest.Failed(this, "bookmark update (" + flags + ")");
+			}
+			var request = new ServerAsyncRequest(this);
+			request.Complete(Domain.UpdateUserBookmark(new Quanelin.DomainResources.UserBookmark { Id = bookmark.Identifier, Severity = severity, State = (Quanelin.DomainResources.BookmarkState)state }, flags, comment));
+			return request;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using CentralServer;
 using VELMERIX.Common;
 
@@ -23,7 +24,7 @@ namespace VELMERIX.Application.Services.Resources
 		public UserBookmark(Server server)
 		{
 			Server = server;
-			Comments = new List<Quanelin.DomainResources.BookmarkComment>();
+			Comments = new ObservableCollection<Quanelin.DomainResources.BookmarkComment>();
 		}
 
 		public Server Server { get; private set; }
@@ -90,7 +91,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		public event EventHandler<UserBookmarkStateChangedEventArgs> StateChanged;
 
-		public List<Quanelin.DomainResources.BookmarkComment> Comments { get; private set; }
+		public ObservableCollection<Quanelin.DomainResources.BookmarkComment> Comments { get; }
 
 		/// <summary>
 		/// The colour the server gave the bookmark (kept as System.Drawing's, as the server sends it).
@@ -113,17 +114,17 @@ namespace VELMERIX.Application.Services.Resources
 
 		public ServerAsyncRequest SendUpdateSeverityRequest(Severity severity)
 		{
-			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.Severity);
+			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.Severity, severity, State, null);
 		}
 
 		public ServerAsyncRequest SendUpdateStateRequest(BookmarkState state)
 		{
-			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.State);
+			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.State, Severity, state, null);
 		}
 
 		public ServerAsyncRequest SendAddCommentRequest(string comment)
 		{
-			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.AddComment);
+			return Server.SendUpdateUserBookmarkRequest(this, Quanelin.DomainResources.UserBookmark.UpdateFlags.AddComment, Severity, State, comment);
 		}
 
 		/// <summary>
@@ -141,7 +142,7 @@ namespace VELMERIX.Application.Services.Resources
 				UpdateTime = bookmark.Updated;
 				Severity = bookmark.Severity;
 				State = (BookmarkState)bookmark.State;
-				Comments = bookmark.Comments ?? new List<Quanelin.DomainResources.BookmarkComment>();
+				SetComments(bookmark.Comments ?? new List<Quanelin.DomainResources.BookmarkComment>());
 				_color = bookmark.Color;
 			}
 		}
@@ -159,8 +160,21 @@ namespace VELMERIX.Application.Services.Resources
 			UpdateTime = bookmark.UpdateTime;
 			Severity = bookmark.Severity;
 			State = bookmark.State;
-			Comments = bookmark.Comments;
+			SetComments(bookmark.Comments);
 			_color = bookmark._color;
+		}
+
+		/// <summary>
+		/// The collection stays, with the comments given in it (those watching it hear the change).
+		/// </summary>
+		private void SetComments(IEnumerable<Quanelin.DomainResources.BookmarkComment> comments)
+		{
+			List<Quanelin.DomainResources.BookmarkComment> given = new List<Quanelin.DomainResources.BookmarkComment>(comments);
+			Comments.Clear();
+			foreach (Quanelin.DomainResources.BookmarkComment comment in given)
+			{
+				Comments.Add(comment);
+			}
 		}
 	}
 }
