@@ -215,6 +215,7 @@ internal partial class Module1
                     SetString((StringRef*)&termText, p, term.Length);
                 }
                 AddTailValue((ComPortBlockAmh*)(node + 8), termText);
+                ReleaseStringAt(&termText, 0);
             }
         }
         LinkTailNodeN1(list, node);

@@ -3,7 +3,7 @@ using NativeLists;
 
 /// <summary>
 /// Adding and removing managed handlers on the handler lists of the native channel and map
-/// wrappers. A handler list is a node list (head, tail, count, blocks, free list, block size;
+/// wrappers, and notifying a map wrapper's handlers. A handler list is a node list (head, tail, count, blocks, free list, block size;
 /// nodes of 12 bytes: next, previous, and a GCHandle to the managed handler), as the wrappers'
 /// release code walks it. Handlers are notified in the order they were added; removal matches the
 /// handler object itself.
@@ -139,5 +139,21 @@ internal partial class Module1
     internal static unsafe void nmv(Srv.MapStatusHandlerList* list, Quanelin.IManagedMapStatusHandler p)
     {
         RemoveHandlerNode(list, p);
+    }
+
+    /// <summary>The geo position reaches each handler of the map wrapper's list (at 12).</summary>
+    internal static unsafe void nad(Srv.CMapStatusHandlerWrapper* wrapper, Quanelin.GeoPositionUpdatingEventArgs args)
+    {
+        if (wrapper == null)
+        {
+            return;
+        }
+        byte* node = (byte*)*(int*)((byte*)wrapper + 12);
+        while (node != null)
+        {
+            byte* next = (byte*)*(int*)node;
+            GetMapStatusHandler((MapStatusHandle*)(node + 8)).OnGeoPositionUpdated(args);
+            node = next;
+        }
     }
 }

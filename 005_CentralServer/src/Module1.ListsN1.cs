@@ -47,13 +47,16 @@ internal partial class Module1
         return (int)GCHandle.ToIntPtr(GCHandle.Alloc(target));
     }
 
+    /// <summary>
+    /// The element is a string: the new node holds a reference of its own to value's text.
+    /// </summary>
     internal static unsafe __POSITION* AddTailValue(ComPortBlockAmh* list, int value)
     {
         AllocNodeBlock(list);
         byte* node = *(byte**)((byte*)list + 16);
         if (node != null)
         {
-            *(int*)(node + 8) = value;
+            CopyStringRef((StringRef*)(node + 8), (StringRef*)&value);
         }
         return LinkTailNodeN1(list, node);
     }

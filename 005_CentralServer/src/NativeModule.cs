@@ -1,6 +1,6 @@
 // Helpers of the native client library that the wrappers call through the NativeModule holder.
-// The ConnectionImpl* functions and DestroyConnectionImpl are the server connection's and wait for
-// the server stand-in (README).
+// The ConnectionImpl* functions and DestroyConnectionImpl, the server connection's, are in
+// NativeModule.Connection.cs.
 using NativeLists;
 
 internal static partial class NativeModule

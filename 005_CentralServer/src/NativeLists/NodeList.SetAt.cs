@@ -1,6 +1,7 @@
 // CRBMap<int, CStringW>::SetAt over the NodeList record: the text of a key is replaced, or a node
 // is inserted and the red-black balance restored as ATL's CRBTree does (colour at 8 of a node,
-// red 0 and black 1; a zeroed tree gets its nil node first).
+// red 0 and black 1; a zeroed tree gets its nil node first, in a block of its own as the other trees'
+// sentinels are, which the tree's release frees).
 using System.Runtime.InteropServices;
 
 namespace NativeLists
@@ -17,7 +18,12 @@ namespace NativeLists
         {
             if (m_pNil == null)
             {
-                m_pNil = NewNode();
+                m_pNil = (CNode*)Module1.malloc((uint)sizeof(CNode));
+                if (m_pNil == null)
+                {
+                    Module1.AtlThrow(-2147024882);
+                }
+                *m_pNil = default(CNode);
                 *Color(m_pNil) = Black;
                 m_pNil->m_pLeft = m_pNil->m_pRight = m_pNil->m_pParent = m_pNil;
                 m_pRoot = m_pNil;
