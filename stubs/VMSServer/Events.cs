@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace VMSServer
@@ -40,14 +39,12 @@ namespace VMSServer
 	[ComVisible(true)]
 	[Guid("3e8b1f6a-94c2-4d7e-b05a-6c1d2f8e9a47")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-	public interface IServerEvents
+	public interface IAlertBookmarks
 	{
-		object[] GetEvents(EventList list);
-
 		object[] UpdateAlertBookmark(int id, int flags, int severity, int state, string comment);
 	}
 
-	public sealed partial class Domain : IServerEvents
+	public sealed partial class Domain : IAlertBookmarks
 	{
 		/// <summary>One list as object[] of records; none before the connection is up.</summary>
 		public object[] GetEvents(EventList list)

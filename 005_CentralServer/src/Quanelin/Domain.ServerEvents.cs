@@ -41,6 +41,10 @@ namespace Quanelin
 			}
 		}
 
+		/// <summary>
+		/// A bookmark record: id, channel, title, description, start, end, severity, state, and
+		/// the comments (text, time, user) once it has any.
+		/// </summary>
 		private static UserBookmark ToAlertBookmark(object[] record)
 		{
 			return new UserBookmark
@@ -65,7 +69,7 @@ namespace Quanelin
 		/// </summary>
 		public unsafe UserBookmark UpdateUserBookmark(UserBookmark bookmark, UserBookmark.UpdateFlags flags, string comment)
 		{
-			VMSServer.IServerEvents server = NativeModule.FromServerPointer<VMSServer.IServerEvents>(m_pDomain.GetPtr());
+			VMSServer.IAlertBookmarks server = NativeModule.FromServerPointer<VMSServer.IAlertBookmarks>(m_pDomain.GetPtr());
 			object[] record = server.UpdateAlertBookmark((int)bookmark.Id, (int)flags, (int)bookmark.Severity, (int)bookmark.State, comment);
 			return record == null ? null : ToAlertBookmark(record);
 		}
