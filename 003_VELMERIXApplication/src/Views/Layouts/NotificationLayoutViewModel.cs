@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Notifications;
+using VELMERIX.Application.Views.Layouts.Notifications;
 using ToastNotifications = VELMERIX.Application.Services.Notifications.ToastNotifications;
 using VELMERIX.Common;
 using VELMERIX.Controls.MVVM;
@@ -23,6 +24,7 @@ namespace VELMERIX.Application.Views.Layouts
 				comparer);
 
             _notificationService = CurrentDomain.ResolveService<NotificationService>();
+            NotificationsTabs = new NotificationsTabsViewModel();
 
             // The toast flag is read from the service. The toggle is editable only in the
             // ControlWithToggle mode.
@@ -35,6 +37,11 @@ namespace VELMERIX.Application.Views.Layouts
 		#region implementation 
 
 		public FilteredCollection<NotificationItem> Items { get; private set; }
+
+		/// <summary>
+		/// The tabs of the servers' alert bookmarks, beside the notifications.
+		/// </summary>
+		public NotificationsTabsViewModel NotificationsTabs { get; private set; }
 
 		private NotificationItem _selectedItem;
 		public NotificationItem SelectedItem
