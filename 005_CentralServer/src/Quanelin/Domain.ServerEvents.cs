@@ -19,7 +19,7 @@ namespace Quanelin
 			List<UserBookmark> bookmarks = server.GetEvents(VMSServer.EventList.AlertBookmarks).Cast<object[]>().Select(ToAlertBookmark).ToList();
 			if (bookmarks.Count != 0)
 			{
-				DispatchHandle(new AlertBookmarksUpdatingEventArgs(0, bookmarks), (b, handler) => Module1.DispatchAlertBookmarksUpdate((CDomainStatusHandlerWrapper.CAlertBookmarksAction*)b, handler), b => Module1.ReleaseAlertBookmarksAction((CDomainStatusHandlerWrapper.CAlertBookmarksAction*)b));
+				DispatchAlertBookmarks(bookmarks);
 			}
 			foreach (object[] message in server.GetEvents(VMSServer.EventList.Messages))
 			{
@@ -64,14 +64,24 @@ namespace Quanelin
 
 		/// <summary>
 		/// Changes the server's alert bookmark as flags say (bookmark's severity and state, comment
-		/// added) and gives it as the server then holds it; null when the server holds no such
-		/// bookmark.
+		/// added) and gives it as the server then holds it; the status handlers hear of the changed
+		/// bookmark too. Null when the server holds no such bookmark.
 		/// </summary>
 		public unsafe UserBookmark UpdateUserBookmark(UserBookmark bookmark, UserBookmark.UpdateFlags flags, string comment)
 		{
 			VMSServer.IAlertBookmarks server = NativeModule.FromServerPointer<VMSServer.IAlertBookmarks>(m_pDomain.GetPtr());
 			object[] record = server.UpdateAlertBookmark((int)bookmark.Id, (int)flags, (int)bookmark.Severity, (int)bookmark.State, comment);
-			return record == null ? null : ToAlertBookmark(record);
+			if (record == null)
+			{
+				return null;
+			}
+			DispatchAlertBookmarks(new List<UserBookmark> { ToAlertBookmark(record) });
+			return ToAlertBookmark(record);
+		}
+
+		private unsafe void DispatchAlertBookmarks(List<UserBookmark> bookmarks)
+		{
+			DispatchHandle(new AlertBookmarksUpdatingEventArgs(0, bookmarks), (b, handler) => Module1.DispatchAlertBookmarksUpdate((CDomainStatusHandlerWrapper.CAlertBookmarksAction*)b, handler), b => Module1.ReleaseAlertBookmarksAction((CDomainStatusHandlerWrapper.CAlertBookmarksAction*)b));
 		}
 
 		/// <summary>
