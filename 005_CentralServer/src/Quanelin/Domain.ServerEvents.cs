@@ -10,9 +10,9 @@ namespace Quanelin
 	public partial class Domain
 	{
 		/// <summary>
-		/// What the server sends as the connection comes up reaches the status handlers through
+		/// What the server sends once the connection is up reaches the status handlers through
 		/// their dispatchers: its alert bookmarks, each of its messages and the client upgrade it
-		/// offers.
+		/// offers (nothing after a refusal).
 		/// </summary>
 		private unsafe void DispatchServerEvents(VMSServer.Domain server)
 		{

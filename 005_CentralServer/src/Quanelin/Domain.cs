@@ -63,7 +63,6 @@ namespace Quanelin
 				};
 				DomainStatusConnectingEventArgs args = new DomainStatusConnectingEventArgs(centralServer, centralServer, null, 0, DomainStatusConnectingMode.Main);
 				NativeModule.NotifyDomainStatusHandlers(_owner.m_pManagedHandlerWrapper.op_MemberSelection(), handler => handler.OnConnected(args));
-				_owner.DispatchServerEvents(_server);
 			}
 
 			public void OnDisconnecting(int result)
@@ -105,6 +104,7 @@ namespace Quanelin
 			handler.Server = server;
 			m_pDomain.Attach((IDomain*)NativeModule.ToServerPointer<VMSServer.IDomain>(server));
 			server.Connect(connectArgs.Host, connectArgs.User, connectArgs.Password, connectArgs.TwoFactorAuthToken);
+			DispatchServerEvents(server);
 		}
 
 		/// <summary>
