@@ -221,7 +221,7 @@ namespace VELMERIX.Application.Services.Notifications
             };
             _updateNotificationManager.Initialize();
             _serverConnectionNotifications = new ServerConnectionNotificationManager(Domain.ResolveService<ResourcesService>());
-            _userConfirmationManager = new UserConfirmationManager(Domain.ResolveService<ResourcesService>());
+            _userConfirmationManager = new UserConfirmationManager();
             _userConfirmationManager.Initialize();
             Domain.ResolveService<ResourcesService>().MessageReceived += OnServerMessage;
         }

@@ -14,21 +14,14 @@ namespace VELMERIX.Application.Services.Notifications.UserConfirmations
     /// </summary>
     public class UserConfirmationManager
     {
-        private readonly ResourcesService _resourcesService;
-
-        public UserConfirmationManager(ResourcesService resourcesService)
-        {
-            _resourcesService = resourcesService;
-        }
-
         public void Initialize()
         {
-            _resourcesService.UserConfirmationRequested += OnUserConfirmationRequested;
+            CurrentDomain.ResolveService<ResourcesService>().UserConfirmationRequested += OnUserConfirmationRequested;
         }
 
         public void Terminate()
         {
-            _resourcesService.UserConfirmationRequested -= OnUserConfirmationRequested;
+            CurrentDomain.ResolveService<ResourcesService>().UserConfirmationRequested -= OnUserConfirmationRequested;
         }
 
         /// <summary>
