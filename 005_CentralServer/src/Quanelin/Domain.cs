@@ -105,6 +105,7 @@ namespace Quanelin
 			handler.Server = server;
 			m_pDomain.Attach((IDomain*)NativeModule.ToServerPointer<VMSServer.IDomain>(server));
 			server.Connect(connectArgs.Host, connectArgs.User, connectArgs.Password, connectArgs.TwoFactorAuthToken);
+			DispatchServerEvents(server);
 		}
 
 		/// <summary>

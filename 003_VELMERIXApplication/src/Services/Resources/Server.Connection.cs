@@ -102,6 +102,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnUpgradeOffered(ClientUpgradeOfferingEventArgs args)
 		{
+			Invoke(() => _service.OnUpgradeOffered(args.UpgradeData));
 		}
 
 		void IManagedDomainStatusHandler.OnLicenseInfo(LicenseInfoEventArgs args)
@@ -123,6 +124,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		void IManagedDomainStatusHandler.OnShowMessageCommand(ShowMessageCommand command)
 		{
+			Invoke(() => _service.OnShowMessageCommand(this, command));
 		}
 
 		void IManagedDomainStatusHandler.OnAlertBookmarksUpdate(AlertBookmarksUpdatingEventArgs args)

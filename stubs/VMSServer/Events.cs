@@ -1,0 +1,83 @@
+// Stand-in for the product's server: what it sends a client as the client connects, from the
+// "Events" section of VMSServer.json: its alert bookmarks, its messages to the operator and the
+// client upgrade it offers. Each travels as a record of its fields in order. A client changes an
+// alert bookmark's severity and state and adds comments to it; the server keeps the changes while
+// it runs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using Newtonsoft.Json.Linq;
+
+namespace VMSServer
+{
+	/// <summary>The lists of what the server sends a client on connection.</summary>
+	public enum EventList
+	{
+		AlertBookmarks,
+		Messages,
+		UpgradeOffers
+	}
+
+	public sealed class EventSettings
+	{
+		public List<JObject> AlertBookmarks { get; set; } = new List<JObject>();
+
+		public List<JObject> Messages { get; set; } = new List<JObject>();
+
+		public List<JObject> UpgradeOffers { get; set; } = new List<JObject>();
+
+		internal static readonly Lazy<EventSettings> Instance = new Lazy<EventSettings>(() =>
+		{
+			string assembly = new Uri(typeof(EventSettings).Assembly.CodeBase).LocalPath;
+			JToken events = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(assembly), "VMSServer.json")))["Events"];
+			return events?.ToObject<EventSettings>() ?? new EventSettings();
+		});
+	}
+
+	[ComVisible(true)]
+	[Guid("3e8b1f6a-94c2-4d7e-b05a-6c1d2f8e9a47")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	public interface IAlertBookmarks
+	{
+		object[] UpdateAlertBookmark(int id, int flags, int severity, int state, string comment);
+	}
+
+	public sealed partial class Domain : IAlertBookmarks
+	{
+		/// <summary>One list as object[] of records; none before the connection is up.</summary>
+		public object[] GetEvents(EventList list)
+		{
+			if (_connection.Server == null)
+				return new object[0];
+			EventSettings settings = EventSettings.Instance.Value;
+			List<JObject> events = list == EventList.AlertBookmarks ? settings.AlertBookmarks : list == EventList.Messages ? settings.Messages : settings.UpgradeOffers;
+			return events.Select(e => Server.ToRecord(e)).ToArray();
+		}
+
+		/// <summary>
+		/// Changes the alert bookmark as flags say (1 its severity, 0x10 its state, 8 a comment of
+		/// the connection's user) and gives its record, its comments last; null for a bookmark
+		/// the server does not hold or before the connection is up.
+		/// </summary>
+		public object[] UpdateAlertBookmark(int id, int flags, int severity, int state, string comment)
+		{
+			JObject bookmark = EventSettings.Instance.Value.AlertBookmarks.FirstOrDefault(b => (int)b["Id"] == id);
+			if (_connection.Server == null || bookmark == null)
+				return null;
+			lock (bookmark)
+			{
+				if ((flags & 1) != 0)
+					bookmark["Severity"] = severity;
+				if ((flags & 0x10) != 0)
+					bookmark["State"] = state;
+				if (bookmark["Comments"] == null)
+					bookmark["Comments"] = new JArray();
+				if ((flags & 8) != 0)
+					((JArray)bookmark["Comments"]).Add(new JObject { ["Description"] = comment, ["Created"] = DateTime.Now, ["UserName"] = _connection.User });
+				return (object[])Server.ToRecord(bookmark);
+			}
+		}
+	}
+}
