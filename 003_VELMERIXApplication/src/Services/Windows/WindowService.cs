@@ -411,7 +411,7 @@ namespace VELMERIX.Application.Services.Windows
 			Trace.Write("Navigation: {0} channel(s), {1}", message.Channels.Count, message.Mode);
 
 			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
-			var channels = new List<Channel>();
+			var channels = new List<KeyValuePair<Channel, int>>();
 			foreach (NavigationMessageChannelData channelData in message.Channels)
 			{
 				Server server = resourcesService.Servers.FirstOrDefault(s => s.IsConnected &&
@@ -419,7 +419,7 @@ namespace VELMERIX.Application.Services.Windows
 				Channel channel = server?.Channels.FirstOrDefault(c => c.Identifier == channelData.Identifier);
 				if (channel != null)
 				{
-					channels.Add(channel);
+					channels.Add(new KeyValuePair<Channel, int>(channel, channelData.PresetIndex));
 				}
 			}
 
@@ -436,21 +436,26 @@ namespace VELMERIX.Application.Services.Windows
 			MainFrame.Activate();
 
 			ForegroundsViewModel foregrounds = GetPrimaryFrameForegrounds();
-			var args = new MediaPopupArgs();
-			if (message.Mode == LayoutViewModelMode.Playback)
+			bool playback = message.Mode == LayoutViewModelMode.Playback;
+			if (playback)
 			{
 				foregrounds.ActivatePlayback(message.Time);
-				args.Flags = MediaPopupFlags.Playback;
-				args.Time = message.Time;
 			}
 			else
 			{
 				foregrounds.ActivateLive();
 			}
 
-			foreach (Channel channel in channels)
+			foreach (KeyValuePair<Channel, int> channel in channels)
 			{
-				foregrounds.PopupResource(channel, args);
+				foregrounds.PopupResource(channel.Key, new MediaPopupArgs
+				{
+					Flags = playback ? MediaPopupFlags.Playback : MediaPopupFlags.None,
+					Time = message.Time,
+					SinceTime = message.SinceTime,
+					TillTime = message.TillTime,
+					PresetIndex = channel.Value
+				});
 			}
 		}
 

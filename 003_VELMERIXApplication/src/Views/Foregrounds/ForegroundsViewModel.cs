@@ -18,7 +18,7 @@ using VELMERIX.Shared.Visibility;
 namespace VELMERIX.Application.Views.Foregrounds
 {
 	/// <summary>
-	/// The tabs of a frame: live (and playback, the same layouts in playback mode), events,
+	/// The tabs of a frame: live, playback (layouts in playback mode), events,
 	/// reports, and the plug-in pages that HttpPluginsService adds; the portable player has only
 	/// its archive player. One tab is active at a time.
 	/// </summary>
@@ -70,6 +70,10 @@ namespace VELMERIX.Application.Views.Foregrounds
 			Live.Panes.AddRange(new PaneViewModel[] { GenericPanes.ChannelsPane, GenericPanes.LayoutsPane, GenericPanes.MapsPane, GenericPanes.UserButtonPane });
 			AddForeground(Live);
 
+			Playback = new PlaybackViewModel(this);
+			Playback.Panes.AddRange(new PaneViewModel[] { GenericPanes.PlaybackChannelsPane, GenericPanes.LayoutsPane, GenericPanes.MapsPane });
+			AddForeground(Playback);
+
 			Events = new ForegroundViewModel(this, OverlayType.Notifications)
 			{
 				Title = Resources.STR_NotificationsViewModel_Title,
@@ -94,6 +98,8 @@ namespace VELMERIX.Application.Views.Foregrounds
 
 		public LiveViewModel Live { get; }
 
+		public PlaybackViewModel Playback { get; }
+
 		public ForegroundViewModel Events { get; }
 
 		public ForegroundViewModel Active
@@ -102,7 +108,7 @@ namespace VELMERIX.Application.Views.Foregrounds
 			set { Activate(value, null); }
 		}
 
-		public bool IsLiveOrPlaybackActive => Live != null && Active == Live;
+		public bool IsLiveOrPlaybackActive => Live != null && (Active == Live || Active == Playback);
 
 		/// <summary>
 		/// The layouts of the live tab, where resources pop up.
@@ -132,15 +138,30 @@ namespace VELMERIX.Application.Views.Foregrounds
 		}
 
 		/// <summary>
-		/// The live tab in playback mode at the given time.
+		/// The playback tab at the given time.
 		/// </summary>
 		public void ActivatePlayback(DateTime time)
 		{
-			Activate(Live, new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time });
+			Activate(Playback, new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time });
 		}
 
+		/// <summary>
+		/// The playback tab playing the track from since to till, at time.
+		/// </summary>
+		public void ActivatePlayback(ArchiveTrack track, DateTime time, DateTime since, DateTime till)
+		{
+			var args = new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time, SinceTime = since, TillTime = till };
+			Activate(Playback, args);
+			Playback.Layout.PopupResource(track, args);
+		}
+
+		/// <summary>
+		/// A playback popup goes to the playback tab while it is active, else to the live tab's layouts.
+		/// </summary>
 		public bool PopupResource(IResource resource, MediaPopupArgs args)
 		{
+			if (Playback != null && Active == Playback && (args.Flags & MediaPopupFlags.Playback) != 0)
+				return Playback.Layout.PopupResource(resource, args);
 			return Media.PopupResource(resource, args);
 		}
 

@@ -4,9 +4,11 @@ using System.Linq;
 using System.Timers;
 using System.Windows;
 using Quanelin.Serialization;
+using Garvanex.Maps;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
+using VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
@@ -26,9 +28,9 @@ namespace VELMERIX.Application.Views.Layouts {
 	/// The layouts of the live tab: the tiles of the active Layout (each shows a resource of the
 	/// resources service), the selected and the maximized tile, a running layout sequence, and
 	/// the popup cycles through which resources and layouts are put into tiles. Live or playback
-	/// is its Mode.
+	/// is its Mode; in playback the tiles play their tracks in the layout's Player.
 	/// </summary>
-	public class LayoutViewModel : ViewModel, IMediaViewModel, ILayoutSource, IDisposable
+	public class LayoutViewModel : ViewModel, IMediaViewModel, ILayoutSource, ILayoutViewModel, IDisposable
 	{
 		private readonly Timer _sequenceTimer = new Timer { AutoReset = false };
 		private Layout _activeLayout;
@@ -44,6 +46,7 @@ namespace VELMERIX.Application.Views.Layouts {
 		public LayoutViewModel()
 		{
 			ViewPorts = new BindingCollection<ViewPortContainerViewModel>();
+			Player = new PlayerViewModel(this);
 			_sequenceTimer.Elapsed += OnSequenceTimerElapsed;
 			ViewPortSelectionManager.SelectedViewPortChanged += OnSelectedViewPortChanged;
 		}
@@ -51,6 +54,8 @@ namespace VELMERIX.Application.Views.Layouts {
 		public event EventHandler IsSequenceRunningChanged;
 
 		public BindingCollection<ViewPortContainerViewModel> ViewPorts { get; }
+
+		public PlayerViewModel Player { get; }
 
 		/// <summary>
 		/// The layout whose tiles are shown; its ViewPorts give each tile's place.
@@ -168,10 +173,31 @@ namespace VELMERIX.Application.Views.Layouts {
 			return true;
 		}
 
+		/// <summary>
+		/// A running sequence that was saved again goes on as saved.
+		/// </summary>
 		public bool CheckExecutedLayoutSequence(LayoutSequence sequence)
 		{
-			return _sequence != null && sequence != null
-				&& _sequence.Identifier == sequence.Identifier && _sequence.ServerIdentifier == sequence.ServerIdentifier;
+			if (_sequence == null || sequence == null
+				|| _sequence.Identifier != sequence.Identifier || _sequence.ServerIdentifier != sequence.ServerIdentifier)
+				return false;
+
+			ActivateLayoutSequence(sequence);
+			return true;
+		}
+
+		/// <summary>
+		/// Shows the layout in playback: the player plays from first to last, at current.
+		/// </summary>
+		public void ActivatePlaybackLayout(Layout layout, DateTime current, DateTime first, DateTime last, int maximizedViewPortIndex = -1)
+		{
+			Mode = LayoutViewModelMode.Playback;
+			if (!ActivateLayout(layout))
+				return;
+
+			Player.Initialize(first, last, current);
+			if (maximizedViewPortIndex >= 0 && maximizedViewPortIndex < ViewPorts.Count)
+				ToggleViewPortMaximization(ViewPorts[maximizedViewPortIndex]);
 		}
 
 		/// <summary>
@@ -242,34 +268,59 @@ namespace VELMERIX.Application.Views.Layouts {
 
 		/// <summary>
 		/// Shows the resource in a tile: the one that shows it already, else the first empty one,
-		/// else the next tile of the popup index cycle. Locked tiles keep what they show.
+		/// else the next tile of the popup index cycle. Locked tiles keep what they show. In
+		/// playback the player goes to the args' time (and interval); a live tile goes to the
+		/// args' preset.
 		/// </summary>
 		public bool PopupResource(IResource resource, MediaPopupArgs args)
 		{
 			if (resource == null)
 				return false;
 
-			if (args != null)
-				Mode = (args.Flags & MediaPopupFlags.Playback) != 0 ? LayoutViewModelMode.Playback : LayoutViewModelMode.Live;
-
+			// A recorded popup over live plays the channel's track in a tile of its own.
+			var track = args != null && (args.Flags & MediaPopupFlags.Playback) != 0 && Mode == LayoutViewModelMode.Live
+				? (resource as Channel)?.ArchiveTracks.GetDefault(ArchiveTrackCollection.GetDefaultOptions.PreferPrimary)
+				: null;
 			var container = FindViewPort(resource);
-			if (container != null)
+			if (container == null || track != null)
 			{
-				SelectedViewPort = container;
-				return true;
+				container = container
+					?? ViewPorts.FirstOrDefault(x => x.ViewModel is EmptyViewModel && !x.ViewModel.IsLocked)
+					?? NextPopupViewPort();
+				if (container == null)
+					return false;
+
+				if (track != null)
+					container.ViewModel = new InstantPlaybackViewModel(container, (Channel)resource, track, args.SinceTime ?? args.Time, args.TillTime ?? args.Time, args.Time);
+				else
+					container.SetResource(resource, new DataContractsStorage());
 			}
 
-			if (ViewPorts.Count == 0)
-				return false;
-
-			container = ViewPorts.FirstOrDefault(x => x.ViewModel is EmptyViewModel && !x.ViewModel.IsLocked)
-				?? NextPopupViewPort();
-			if (container == null)
-				return false;
-
-			container.SetResource(resource, new DataContractsStorage());
 			SelectedViewPort = container;
+			if (args == null)
+				return true;
+
+			if (Mode == LayoutViewModelMode.Playback)
+				GotoTime(args);
+
+			var ptz = container.ViewModel.ActivePtzController;
+			if (ptz != null && args.PresetIndex >= 0 && args.PresetIndex < ptz.Presets.Length)
+				ptz.ActivatePreset(ptz.Presets[args.PresetIndex]);
 			return true;
+		}
+
+		/// <summary>
+		/// Moves the player to the args' time (none leaves it), playing their interval when they give one.
+		/// </summary>
+		public void GotoTime(MediaPopupArgs args)
+		{
+			if (args.Time == default(DateTime))
+				return;
+
+			if (args.SinceTime != null || args.TillTime != null)
+				Player.Initialize(args.SinceTime ?? args.Time, args.TillTime ?? args.Time, args.Time);
+			else
+				Player.GotoTime(args.Time, immediately: true);
 		}
 
 		public bool HasResource(IResource resource)
@@ -299,7 +350,7 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		/// <summary>
-		/// No tile view model of a map is in the layouts, so no map tile can highlight the channel.
+		/// A map tile's host marks nothing, so no map tile can highlight the channel.
 		/// </summary>
 		public bool HighlightOnMap(int channelId, List<int> mapIdList)
 		{
@@ -394,15 +445,25 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		/// <summary>
-		/// The view model of a tile that shows the resource: a web page's own tile; the tree has no
-		/// live tile of the other resources, so they get the empty one.
+		/// The view model of a tile that shows the resource: a web page's and a map's own tiles; a
+		/// channel's live tile, or in playback its track's tile (a tile with no track when it has
+		/// none); a track's playback tile in the player. Other resources get the empty tile.
 		/// </summary>
 		public ViewPortViewModel CreateViewPortViewModel(ViewPortContainerViewModel container, IResource resource)
 		{
-			var page = resource as ClientWebPage;
-			if (page != null)
+			if (resource is ClientWebPage page)
 				return new ClientWebPageViewModel(container, page);
-			return new EmptyViewModel(container);
+			if (resource is Map map)
+				return new MapViewModel(container, map);
+			if (resource is ArchiveTrack track)
+				return new MultiPlaybackViewModel(container, Player, track, track, MultiPlaybackViewModelCreationModes.OmitAutoTrackSelection);
+			if (!(resource is Channel channel))
+				return new EmptyViewModel(container);
+			if (Mode == LayoutViewModelMode.Live)
+				return new LiveViewModel(container, channel);
+			if (channel.ArchiveTracks.Count == 0)
+				return new TracklessPlaybackViewModel(container, channel);
+			return new MultiPlaybackViewModel(container, Player, channel, null, MultiPlaybackViewModelCreationModes.None);
 		}
 
 		/// <summary>
@@ -438,6 +499,7 @@ namespace VELMERIX.Application.Views.Layouts {
 			_sequenceTimer.Elapsed -= OnSequenceTimerElapsed;
 			_sequenceTimer.Dispose();
 			ReleaseViewPorts();
+			Player.Dispose();
 		}
 
 		private static void SetSource(ViewPortContainerViewModel container, ViewPortData data)

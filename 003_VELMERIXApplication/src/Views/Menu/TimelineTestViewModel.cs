@@ -94,15 +94,17 @@ namespace VELMERIX.Application.Views.Menu
             var s = CurrentDomain.ResolveService<ResourcesService>();
             // Nothing starts without a connected server.
             var server = s.Servers.FirstOrDefault(x => x.IsConnected);
-            if (server == null)
+            // Uses the first orphan archive track of the server; nothing starts without one.
+            var track = server?.OrphanArchiveTracks.FirstOrDefault();
+            if (track == null)
             {
+                _timelineItemsSource = null;
                 return;
             }
 
-            // Uses the first orphan archive track of the server. First throws if there is none.
             // The two spans are five minutes and five seconds.
             _timelineItemsSource = new TimelineItemsSource(
-                server.OrphanArchiveTracks.First(),
+                track,
                 TimeSpan.FromMinutes(5d),
                 TimeSpan.FromSeconds(5d),
                 null);

@@ -24,8 +24,8 @@ namespace VELMERIX.Application.Services.HttpApi.Actions
         }
 
         var args = actionData.Mode == ViewMode.Live
-          ? new MediaPopupArgs()
-          : new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = actionData.Time };
+          ? new MediaPopupArgs { PresetIndex = actionData.PresetIndex }
+          : new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = actionData.Time, SinceTime = actionData.StartTime, TillTime = actionData.EndTime };
         CurrentDomain.ResolveService<WindowService>().ShowTriggeredPopup(channel, args);
       });
     }

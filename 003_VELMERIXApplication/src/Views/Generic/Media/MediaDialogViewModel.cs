@@ -18,7 +18,7 @@ namespace VELMERIX.Application.Views.Generic.Media
 			Title = Properties.Resources.STR_MediaPlayerForeground_MediaPlayerForeground_Title;
 			IsResizable = true;
 			Layout = new LayoutViewModel();
-			Player = new PlayerViewModel();
+			Player = Layout.Player;
 			Layout.ActivateLayout(new Layout(null)
 			{
 				RowCount = 1,
@@ -39,6 +39,7 @@ namespace VELMERIX.Application.Views.Generic.Media
 		{
 			Layout.UnmapAllViewports();
 			Player.Dispose();
+			Layout.Mode = LayoutViewModelMode.Live;
 			Layout.PopupResource(channel, MediaPopupArgs.Empty);
 		}
 
@@ -51,6 +52,7 @@ namespace VELMERIX.Application.Views.Generic.Media
 			Layout.UnmapAllViewports();
 			// Drops the channel of the previous activation.
 			Player.Dispose();
+			Layout.Mode = LayoutViewModelMode.Playback;
 			var track = channel.ArchiveTracks.GetDefault(ArchiveTrackCollection.GetDefaultOptions.PreferPrimary);
 			if (track != null)
 				Player.CreateInstantChannel(track, null, startTime ?? time, endTime ?? time, time);

@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 using VELMERIX.Application.Views.Layouts.ViewPorts.DataContracts;
 using Quanelin;
 using Quanelin.Serialization;
@@ -10,8 +11,10 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 	/// The PTZ of a live channel's view port: whether its PTZ controls are on, and which of the
 	/// camera's PTZ operations the user may use (the channel's permitted capabilities). The controls
 	/// are available only while the user may use one of them; losing that turns them off.
+	/// The client library sends no camera command and reports no preset, tour or mode, so the
+	/// movements go nowhere and the lists are empty.
 	/// </summary>
-	public class ChannelPtzController : IDisposable
+	public class ChannelPtzController : IPtzController, IDisposable
 	{
 		private readonly Channel _channel;
 		private bool _isEnabled;
@@ -23,6 +26,22 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 		}
 
 		public event EventHandler StateChanged;
+
+		public event EventHandler<PtzCapabilitiesChangedEventArgs> CapabilitiesChanged;
+
+		public event EventHandler<PresetsChangedEventArgs> PresetsChanged { add { } remove { } }
+
+		public event EventHandler<ToursChangedEventArgs> ToursChanged { add { } remove { } }
+
+		public event EventHandler<ModesChangedEventArgs> ModesChanged { add { } remove { } }
+
+		public event EventHandler IsEnabledChanged;
+
+		public Preset[] Presets { get; } = new Preset[0];
+
+		public Tour[] Tours { get; } = new Tour[0];
+
+		public PtzMode[] Modes { get; } = new PtzMode[0];
 
 		/// <summary>
 		/// The PTZ operations the user may use on the channel.
@@ -43,9 +62,46 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 				if (_isEnabled == value)
 					return;
 				_isEnabled = value;
+				IsEnabledChanged?.Invoke(this, EventArgs.Empty);
 				OnStateChanged();
 			}
 		}
+
+		public void PanTilt(Point value) { }
+
+		public void ExecutePanTiltCommand(PanTiltCommand command) { }
+
+		public void Zoom(double value) { }
+
+		public void ZoomStep(Point position, double delta) { }
+
+		public void ZoomRegion(Rect region) { }
+
+		public void Focus(double value) { }
+
+		public void AutoFocus() { }
+
+		public void Iris(double value) { }
+
+		public void AutoIris() { }
+
+		public void ActivatePreset(Preset preset) { }
+
+		public void SavePreset(Preset preset) { }
+
+		public void AddPreset(Preset preset) { }
+
+		public void RemovePreset(Preset preset) { }
+
+		public void ActivateTour(Tour tour) { }
+
+		public void DeactivateTour() { }
+
+		public void SaveTour(Tour tour) { }
+
+		public void RemoveTour(Tour tour) { }
+
+		public void SetMode(PtzMode mode) { }
 
 		/// <summary>
 		/// Restores whether the controls were on. Storage without the contract leaves the controller
@@ -74,6 +130,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 		{
 			if (!IsAvailable)
 				IsEnabled = false;
+			CapabilitiesChanged?.Invoke(this, new PtzCapabilitiesChangedEventArgs());
 			OnStateChanged();
 		}
 	}

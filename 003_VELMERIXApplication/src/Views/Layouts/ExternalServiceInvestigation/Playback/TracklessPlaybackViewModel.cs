@@ -1,6 +1,8 @@
 using Quanelin;
 using VELMERIX.Application.Services.Libraries;
 using VELMERIX.Application.Services.Libraries.Commands;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Common;
 using VELMERIX.Controls.Behaviors;
 using VELMERIX.Controls.MVVM;
@@ -9,12 +11,18 @@ using System.Windows;
 namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback
 {
     /// <summary>
-    /// A view model with no track; it adds nothing to the ViewModel base.
+    /// A playback tile of a resource with no track: it shows the resource's title and plays nothing.
     /// </summary>
-    public class TracklessPlaybackViewModel : ViewModel
+    public class TracklessPlaybackViewModel : ViewPortViewModel, IViewPortResourceAware
     {
-        public TracklessPlaybackViewModel()
+        public TracklessPlaybackViewModel(ViewPortContainerViewModel container, Resource resource)
+            : base(container)
         {
+            IsEmpty = false;
+            Resource = resource;
+            SetTitleSource<Resource, string>(resource, x => x.Title);
         }
+
+        public Resource Resource { get; }
     }
 }

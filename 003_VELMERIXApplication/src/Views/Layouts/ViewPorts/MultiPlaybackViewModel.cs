@@ -1,0 +1,67 @@
+using System.Linq;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
+
+namespace VELMERIX.Application.Views.Layouts.ViewPorts
+{
+	/// <summary>
+	/// A playback tile of a layout: a track played as a channel of the layout's player, at the
+	/// player's time. The channel's default track is played unless the creation mode omits that
+	/// choice; a channel the player already plays for the track is shared, not played twice.
+	/// </summary>
+	public class MultiPlaybackViewModel : ViewPortViewModel, IViewPortResourceAware, IViewPortTrackAware
+	{
+		private readonly PlayerViewModel _player;
+		private readonly bool _ownsPlayerChannel;
+
+		public MultiPlaybackViewModel(ViewPortContainerViewModel container, PlayerViewModel player, Resource resource, ArchiveTrack track, MultiPlaybackViewModelCreationModes modes)
+			: base(container)
+		{
+			IsEmpty = false;
+			_player = player;
+			Resource = resource;
+			if (track == null && (modes & MultiPlaybackViewModelCreationModes.OmitAutoTrackSelection) == 0 && resource is Channel channel)
+				track = channel.ArchiveTracks.GetDefault(ArchiveTrackCollection.GetDefaultOptions.PreferPrimary);
+			Track = track;
+			SetTitleSource<Resource, string>(resource, x => x.Title);
+
+			PlayerChannel = player.Channels.FirstOrDefault(x => x.Track == track);
+			if (PlayerChannel == null)
+			{
+				PlayerChannel = player.CreateChannel(track, ExportSnapshotCommand);
+				_ownsPlayerChannel = true;
+			}
+			RenderSource = PlayerChannel.CreateRenderSource(null);
+		}
+
+		public Resource Resource { get; }
+
+		public ArchiveTrack Track { get; }
+
+		public PlayerViewModel.PlayerChannel PlayerChannel { get; }
+
+		/// <summary>
+		/// Selecting the tile selects its channel in the player.
+		/// </summary>
+		public override void OnSelectedChanged(bool selected)
+		{
+			if (selected)
+				_player.SelectedChannel = PlayerChannel;
+		}
+
+		protected override void OnGetOverlays(OverlayVisibilityController controller, Overlays overlays)
+		{
+			base.OnGetOverlays(controller, overlays);
+
+			overlays.Right.Add(new InputAudioToggleViewModel(controller, PlayerChannel));
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && _ownsPlayerChannel)
+				PlayerChannel.Dispose();
+
+			base.Dispose(disposing);
+		}
+	}
+}
