@@ -16,7 +16,7 @@ namespace VELMERIX.Application.Services.Resources
 		/// <summary>
 		/// The track to show by default: the primary track, else the first; null when empty.
 		/// </summary>
-		public ArchiveTrack GetDefault(GetDefaultOptions options)
+		public ArchiveTrack GetDefault(GetDefaultOptions options = GetDefaultOptions.PreferPrimary)
 		{
 			return this.FirstOrDefault(x => x.IsPrimary) ?? this.FirstOrDefault();
 		}
