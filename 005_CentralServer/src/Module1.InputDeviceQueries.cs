@@ -1,26 +1,35 @@
+using System.Net;
+using System.Net.Sockets;
+
 // Stands in for the queries of the native input device library (see Module1.InputDevicesN4.cs),
-// which is not in the tree: the manager finds no device, so none of the device queries is reached.
+// which is not in the tree: the devices its setting names, with their names as titles and no
+// buttons to list.
 internal partial class Module1
 {
-    /// <summary>No device is found: 0.</summary>
     internal static unsafe int GetInputDeviceCount(CInputDeviceManager* manager)
     {
-        return 0;
+        lock (InputDeviceHosts)
+        {
+            return InputDeviceHosts.Count;
+        }
     }
 
     internal static unsafe NativeLists.NativeDataHandle* GetInputDeviceData(CInputDeviceManager* manager, int index)
     {
-        return null;
+        lock (InputDeviceHosts)
+        {
+            return (NativeLists.NativeDataHandle*)InputDeviceHosts[index].Data;
+        }
     }
 
     internal static unsafe char* GetInputDeviceName(CInputDevice* device)
     {
-        return null;
+        return (char*)FindInputDeviceHost(device).NameText;
     }
 
     internal static unsafe char* GetInputDeviceTitle(CInputDevice* device)
     {
-        return null;
+        return (char*)FindInputDeviceHost(device).NameText;
     }
 
     internal static unsafe int GetInputDeviceButtonCount(CInputDevice* device, int bShifted)
@@ -33,18 +42,36 @@ internal partial class Module1
         return null;
     }
 
-    /// <summary>No device takes a handler: 0.</summary>
+    /// <summary>The device keeps one handler, the last one added: 1 when the device is one the manager found.</summary>
     internal static unsafe int AddInputDeviceEventHandler(CInputDevice* device, QuanelinInput.IEventHandler handler)
     {
-        return 0;
+        if (FindInputDeviceHost(device) == null)
+            return 0;
+
+        SetInputHandler((InputHandle*)((byte*)device + 36), handler);
+        return 1;
     }
 
+    /// <summary>Opens the device's port on this machine; a port that can't be opened reports nothing.</summary>
     internal static unsafe void StartInputDevice(CInputDevice* device)
     {
+        InputDeviceHost host = FindInputDeviceHost(device);
+        if (host == null || host.Listener != null)
+            return;
+
+        try
+        {
+            host.Listener = new UdpClient(new IPEndPoint(IPAddress.Loopback, host.Port));
+        }
+        catch (SocketException)
+        {
+            return;
+        }
+        ListenInputDevice(host);
     }
 
     internal static unsafe int IsInputDeviceAvailable(CInputDevice* device)
     {
-        return 0;
+        return FindInputDeviceHost(device) != null ? 1 : 0;
     }
 }

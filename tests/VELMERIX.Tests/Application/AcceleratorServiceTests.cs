@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Windows.Threading;
 using Quanelin.Serialization;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.Accelerators;
@@ -135,6 +139,41 @@ namespace VELMERIX.Tests.Application
             Assert.True(defaultAtFirst);
             Assert.Null(nextRun.GetBindings(device).FindCommand(defaultKey));
             Assert.NotNull(device.Defaults.FindKey(nameof(AcceleratorCommandIdentifier.SelectNextViewport)));
+        }
+    
+        [Fact]
+        public void KeyThatADeviceOfTheStandInsSettingReportsPressedRunsItsBoundCommand()
+        {
+            TestDomain.Enter();
+            int port = new Random().Next(40000, 60000);
+            Environment.SetEnvironmentVariable("VELMERIX_INPUT_DEVICES", "Desk keypad=" + port);
+            var service = new AcceleratorService(() => new QuanelinInputDeviceFactory());
+            service.Activate();
+            try
+            {
+                IInputDevice device = Assert.Single(service.Devices);
+                Assert.Equal("Desk keypad", device.Title);
+                service.SetBinding(device, nameof(AcceleratorCommandIdentifier.SelectNextViewport), new JoystickInputKey(null, 7, null));
+                var frame = new DispatcherFrame();
+                int ran = 0;
+                service.FindCommand(AcceleratorCommandIdentifier.SelectNextViewport).Executed += (sender, e) => { ran++; frame.Continue = false; };
+                var timeout = new DispatcherTimer(TimeSpan.FromSeconds(10), DispatcherPriority.Normal, (sender, e) => frame.Continue = false, Dispatcher.CurrentDispatcher);
+
+                using (var keypad = new UdpClient())
+                {
+                    byte[] report = Encoding.ASCII.GetBytes("7 down");
+                    keypad.Send(report, report.Length, new IPEndPoint(IPAddress.Loopback, port));
+                }
+                Dispatcher.PushFrame(frame);
+                timeout.Stop();
+
+                Assert.Equal(1, ran);
+            }
+            finally
+            {
+                service.Deactivate();
+                Environment.SetEnvironmentVariable("VELMERIX_INPUT_DEVICES", null);
+            }
         }
     }
 }

@@ -1,13 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
 using Garvanex.Maps;
-using VELMERIX.Application.Domains;
-using VELMERIX.Application.Domains.Services;
-using VELMERIX.Application.Services.LayoutAppearance;
-using VELMERIX.Application.Services.Libraries;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using PlaybackViewModel = VELMERIX.Application.Views.Foregrounds.PlaybackViewModel;
@@ -21,20 +14,9 @@ namespace VELMERIX.Tests.Application
 {
     public class LayoutTilesTests
     {
-        /// <summary>
-        /// A domain of the services the tiles resolve (the whole domain needs WPF's window service).
-        /// </summary>
-        static LayoutTilesTests()
+        public LayoutTilesTests()
         {
-            if (CurrentDomain.Domain != null)
-                return;
-            var domain = (Domain)FormatterServices.GetUninitializedObject(typeof(Domain));
-            typeof(Domain).GetField("_servicesByType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(domain, new Dictionary<Type, PersistentDomainService>
-            {
-                [typeof(LibraryService)] = new LibraryService(),
-                [typeof(LayoutAppearanceService)] = new LayoutAppearanceService()
-            });
-            typeof(CurrentDomain).GetProperty(nameof(CurrentDomain.Domain)).SetValue(null, domain);
+            TestDomain.Enter();
         }
 
         private static Channel ChannelWithTrack(out ArchiveTrack track)

@@ -8,6 +8,8 @@ using Quanelin.Serialization;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.IPC;
+using VELMERIX.Application.Services.Accelerators;
+using VELMERIX.Application.Services.Accelerators.InputDevices;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows.DataContracts;
 using VELMERIX.Application.Services.Windows.ResourceQuickAccess;
@@ -214,6 +216,8 @@ namespace VELMERIX.Application.Services.Windows
 				SetExclusivityMode(true);
 			}
 
+			SubscribeAccelerators(CurrentDomain.ResolveService<AcceleratorService>());
+
 			// The first instance's own navigation keys (-channel ...) run once the frame is up.
 			NavigationMessage startupNavigation = CurrentDomain.StartupArgs != null ? NavigationMessage.FromCommandLineArgs(CurrentDomain.StartupArgs) : null;
 			if (startupNavigation != null)
@@ -393,6 +397,27 @@ namespace VELMERIX.Application.Services.Windows
 			foreach (Frame frame in _frames)
 			{
 				frame.ViewModel.CheckExecutedLayoutSequence(sequence);
+			}
+		}
+
+		/// <summary>
+		/// The accelerators act on the frame the user worked in last; its tabs are the main frame's.
+		/// </summary>
+		private void SubscribeAccelerators(AcceleratorService accelerators)
+		{
+			var targets = new Dictionary<AcceleratorCommandIdentifier, Action<Frame>>
+			{
+				{ AcceleratorCommandIdentifier.FullScreen, frame => FrameCommands.ToggleFullscreenWindowCommand.Execute(frame) },
+				{ AcceleratorCommandIdentifier.GlobalCancelCommand, frame => FrameCommands.GlobalCancelCommand.Execute(frame) },
+				{ AcceleratorCommandIdentifier.ActivateLiveForeground, frame => GetPrimaryFrameForegrounds().ActivateLive() },
+				{ AcceleratorCommandIdentifier.ActivatePlaybackForeground, frame => GetPrimaryFrameForegrounds().Active = GetPrimaryFrameForegrounds().Playback },
+				{ AcceleratorCommandIdentifier.SelectPrevViewport, frame => frame.ViewModel.SelectPrevViewport() },
+				{ AcceleratorCommandIdentifier.SelectNextViewport, frame => frame.ViewModel.SelectNextViewport() },
+				{ AcceleratorCommandIdentifier.UnmapAllViewports, frame => frame.ViewModel.UnmapAllViewports() }
+			};
+			foreach (KeyValuePair<AcceleratorCommandIdentifier, Action<Frame>> target in targets)
+			{
+				accelerators.FindCommand(target.Key).Executed += (sender, e) => target.Value(FrameController.ActiveOrDefaultFrame);
 			}
 		}
 

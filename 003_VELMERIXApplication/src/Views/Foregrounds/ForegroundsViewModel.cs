@@ -111,9 +111,9 @@ namespace VELMERIX.Application.Views.Foregrounds
 		public bool IsLiveOrPlaybackActive => Live != null && (Active == Live || Active == Playback);
 
 		/// <summary>
-		/// The layouts of the live tab, where resources pop up.
+		/// The layouts of the playback tab while it is active, else those of the live tab.
 		/// </summary>
-		internal IMediaViewModel Media => (IMediaViewModel)Live.ViewModel;
+		internal IMediaViewModel Media => Playback != null && Active == Playback ? Playback.Layout : (IMediaViewModel)Live.ViewModel;
 
 		public void AddForeground(ForegroundViewModel foreground)
 		{
@@ -162,7 +162,7 @@ namespace VELMERIX.Application.Views.Foregrounds
 		{
 			if (Playback != null && Active == Playback && (args.Flags & MediaPopupFlags.Playback) != 0)
 				return Playback.Layout.PopupResource(resource, args);
-			return Media.PopupResource(resource, args);
+			return Live.Layout.PopupResource(resource, args);
 		}
 
 		public void PopupObject(object item)
