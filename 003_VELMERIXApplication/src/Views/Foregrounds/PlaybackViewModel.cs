@@ -9,7 +9,7 @@ namespace VELMERIX.Application.Views.Foregrounds
 {
 	/// <summary>
 	/// The playback tab: layouts in playback mode, their tiles playing in the layout's player.
-	/// The tab shows the player (its Layout is the layouts); activating it with a time moves the
+	/// The tab shows itself (the layouts over the player); activating it with a time moves the
 	/// player there.
 	/// </summary>
 	public class PlaybackViewModel : ForegroundViewModel
@@ -26,7 +26,7 @@ namespace VELMERIX.Application.Views.Foregrounds
 			Layout = new LayoutViewModel { Mode = LayoutViewModelMode.Playback };
 			// One empty tile until a layout is chosen.
 			Layout.ActivateLayout(new Layout(null));
-			ViewModel = Layout.Player;
+			ViewModel = this;
 		}
 
 		public LayoutViewModel Layout { get; }
