@@ -16,8 +16,8 @@ namespace VELMERIX.Application.Views
 {
 	/// <summary>
 	/// What a frame shows: the menu, the panes beside the active tab, and the tabs
-	/// (foregrounds). As the frame's media view model it hands layouts and resources to the live
-	/// tab's layouts.
+	/// (foregrounds). As the frame's media view model it hands layouts and resources to the
+	/// layouts of the active live or playback tab.
 	/// </summary>
 	public class PrimaryFrameViewModel : ViewModel, IMediaViewModel, IDisposable
 	{

@@ -25,7 +25,7 @@ namespace VELMERIX.Application.Views.Layouts {
     }
 
 	/// <summary>
-	/// The layouts of the live tab: the tiles of the active Layout (each shows a resource of the
+	/// The layouts of the live or the playback tab: the tiles of the active Layout (each shows a resource of the
 	/// resources service), the selected and the maximized tile, a running layout sequence, and
 	/// the popup cycles through which resources and layouts are put into tiles. Live or playback
 	/// is its Mode; in playback the tiles play their tracks in the layout's Player.
@@ -284,7 +284,7 @@ namespace VELMERIX.Application.Views.Layouts {
 			var container = FindViewPort(resource);
 			if (container == null || track != null)
 			{
-				container = container
+				container = (container != null && !container.ViewModel.IsLocked ? container : null)
 					?? ViewPorts.FirstOrDefault(x => x.ViewModel is EmptyViewModel && !x.ViewModel.IsLocked)
 					?? NextPopupViewPort();
 				if (container == null)
