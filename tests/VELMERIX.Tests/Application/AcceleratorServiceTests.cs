@@ -16,6 +16,7 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
+    [Collection(TestDomain.Collection)]
     public class AcceleratorServiceTests
     {
         private class Service : AcceleratorService

@@ -12,10 +12,13 @@ namespace VELMERIX.Tests.Application
 {
     /// <summary>
     /// A current domain of the services the tiles resolve, on the calling thread's dispatcher (the
-    /// whole domain needs WPF's window service).
+    /// whole domain needs WPF's window service). The tests that set the current domain run one at a
+    /// time in its collection.
     /// </summary>
     internal static class TestDomain
     {
+        public const string Collection = "CurrentDomain";
+
         public static void Enter()
         {
             lock (typeof(TestDomain))
