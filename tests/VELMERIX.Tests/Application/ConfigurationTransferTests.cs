@@ -11,7 +11,7 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(nameof(CurrentDomain))]
+    [Collection(TestDomain.Collection)]
     public class ConfigurationTransferTests : IDisposable
     {
         private readonly string _path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".vmc");

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(nameof(CurrentDomain))]
+    [Collection(TestDomain.Collection)]
     public class ConnectionsListTests
     {
         [Fact]

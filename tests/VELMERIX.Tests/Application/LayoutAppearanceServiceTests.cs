@@ -10,7 +10,7 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(nameof(CurrentDomain))]
+    [Collection(TestDomain.Collection)]
     public class LayoutAppearanceServiceTests
     {
         private class Service : LayoutAppearanceService

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
 using Quanelin.Serialization;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
@@ -12,6 +10,7 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
+    [Collection(TestDomain.Collection)]
     public class ResourcesServiceTests
     {
         private class Service : ResourcesService
@@ -54,20 +53,10 @@ namespace VELMERIX.Tests.Application
             var service = new Service();
             service.Activate();
             var notified = new List<string>();
-            var domain = (Domain)FormatterServices.GetUninitializedObject(typeof(Domain));
-            domain.Notified += (sender, e) => notified.Add(e.Text);
-            PropertyInfo current = typeof(CurrentDomain).GetProperty(nameof(CurrentDomain.Domain));
-            current.SetValue(null, domain);
-            Server server, refused;
-            try
-            {
-                server = ConnectToStandIn(service, "admin");
-                refused = ConnectToStandIn(service, "wrong");
-            }
-            finally
-            {
-                current.SetValue(null, null);
-            }
+            TestDomain.Use(service);
+            CurrentDomain.Domain.Notified += (sender, e) => notified.Add(e.Text);
+            Server server = ConnectToStandIn(service, "admin");
+            Server refused = ConnectToStandIn(service, "wrong");
 
             Assert.True(server.IsConnected);
             Assert.Equal(new Guid("7c1e5a52-0f6b-4c55-9a44-3f0c2d5e8a11"), server.Identifier);

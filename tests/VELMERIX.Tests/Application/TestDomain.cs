@@ -1,8 +1,11 @@
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Windows.Threading;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.Services.LayoutAppearance;
+using VELMERIX.Application.Services.Libraries;
 
 namespace VELMERIX.Tests.Application
 {
@@ -12,9 +15,11 @@ namespace VELMERIX.Tests.Application
     /// </summary>
     public static class TestDomain
     {
+        public const string Collection = nameof(CurrentDomain);
+
         /// <summary>
-        /// Makes the running domain one of the given services alone: the whole domain's window
-        /// service holds WPF windows, which don't load here.
+        /// Makes the running domain one of the given services alone, on the calling thread's
+        /// dispatcher: the whole domain's window service holds WPF windows, which don't load here.
         /// </summary>
         public static void Use(params PersistentDomainService[] services)
         {
@@ -22,11 +27,20 @@ namespace VELMERIX.Tests.Application
             const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
             typeof(Domain).GetField("_services", Private).SetValue(domain, services.ToList());
             typeof(Domain).GetField("_servicesByType", Private).SetValue(domain, services.ToDictionary(x => x.GetType()));
+            typeof(Domain).GetProperty(nameof(Domain.Dispatcher)).SetValue(domain, Dispatcher.CurrentDispatcher);
             foreach (PersistentDomainService service in services)
             {
                 typeof(PersistentDomainService).GetProperty("Identifier", Private).SetValue(service, service.GetType().GUID);
             }
             typeof(CurrentDomain).GetProperty(nameof(CurrentDomain.Domain)).SetValue(null, domain);
+        }
+
+        /// <summary>
+        /// The services a layout's tiles resolve.
+        /// </summary>
+        public static void Enter()
+        {
+            Use(new LibraryService(), new LayoutAppearanceService());
         }
     }
 }

@@ -8,6 +8,8 @@ using Quanelin.Serialization;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.IPC;
+using VELMERIX.Application.Services.Accelerators;
+using VELMERIX.Application.Services.Accelerators.InputDevices;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows.DataContracts;
 using VELMERIX.Application.Services.Windows.ResourceQuickAccess;
@@ -245,6 +247,8 @@ namespace VELMERIX.Application.Services.Windows
 				_numpadResourceQuickAccess = new NumpadResourceQuickAccess();
 			}
 
+			SubscribeAccelerators(CurrentDomain.ResolveService<AcceleratorService>());
+
 			// The first instance's own navigation keys (-channel ...) run once the frame is up.
 			NavigationMessage startupNavigation = CurrentDomain.StartupArgs != null ? NavigationMessage.FromCommandLineArgs(CurrentDomain.StartupArgs) : null;
 			if (startupNavigation != null)
@@ -427,6 +431,27 @@ namespace VELMERIX.Application.Services.Windows
 			}
 		}
 
+		/// <summary>
+		/// The accelerators act on the frame the user worked in last; its tabs are the main frame's.
+		/// </summary>
+		private void SubscribeAccelerators(AcceleratorService accelerators)
+		{
+			var targets = new Dictionary<AcceleratorCommandIdentifier, Action<Frame>>
+			{
+				{ AcceleratorCommandIdentifier.FullScreen, frame => FrameCommands.ToggleFullscreenWindowCommand.Execute(frame) },
+				{ AcceleratorCommandIdentifier.GlobalCancelCommand, frame => FrameCommands.GlobalCancelCommand.Execute(frame) },
+				{ AcceleratorCommandIdentifier.ActivateLiveForeground, frame => GetPrimaryFrameForegrounds().ActivateLive() },
+				{ AcceleratorCommandIdentifier.ActivatePlaybackForeground, frame => GetPrimaryFrameForegrounds().Active = GetPrimaryFrameForegrounds().Playback },
+				{ AcceleratorCommandIdentifier.SelectPrevViewport, frame => frame.ViewModel.SelectPrevViewport() },
+				{ AcceleratorCommandIdentifier.SelectNextViewport, frame => frame.ViewModel.SelectNextViewport() },
+				{ AcceleratorCommandIdentifier.UnmapAllViewports, frame => frame.ViewModel.UnmapAllViewports() }
+			};
+			foreach (KeyValuePair<AcceleratorCommandIdentifier, Action<Frame>> target in targets)
+			{
+				accelerators.FindCommand(target.Key).Executed += (sender, e) => target.Value(FrameController.ActiveOrDefaultFrame);
+			}
+		}
+
 		public void SavePersistentFramesData()
 		{
 			OnPersistentDataChanged();
@@ -442,7 +467,7 @@ namespace VELMERIX.Application.Services.Windows
 			Trace.Write("Navigation: {0} channel(s), {1}", message.Channels.Count, message.Mode);
 
 			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
-			var channels = new List<Channel>();
+			var channels = new List<KeyValuePair<Channel, int>>();
 			foreach (NavigationMessageChannelData channelData in message.Channels)
 			{
 				Server server = resourcesService.Servers.FirstOrDefault(s => s.IsConnected &&
@@ -450,7 +475,7 @@ namespace VELMERIX.Application.Services.Windows
 				Channel channel = server?.Channels.FirstOrDefault(c => c.Identifier == channelData.Identifier);
 				if (channel != null)
 				{
-					channels.Add(channel);
+					channels.Add(new KeyValuePair<Channel, int>(channel, channelData.PresetIndex));
 				}
 			}
 
@@ -467,21 +492,26 @@ namespace VELMERIX.Application.Services.Windows
 			MainFrame.Activate();
 
 			ForegroundsViewModel foregrounds = GetPrimaryFrameForegrounds();
-			var args = new MediaPopupArgs();
-			if (message.Mode == LayoutViewModelMode.Playback)
+			bool playback = message.Mode == LayoutViewModelMode.Playback;
+			if (playback)
 			{
 				foregrounds.ActivatePlayback(message.Time);
-				args.Flags = MediaPopupFlags.Playback;
-				args.Time = message.Time;
 			}
 			else
 			{
 				foregrounds.ActivateLive();
 			}
 
-			foreach (Channel channel in channels)
+			foreach (KeyValuePair<Channel, int> channel in channels)
 			{
-				foregrounds.PopupResource(channel, args);
+				foregrounds.PopupResource(channel.Key, new MediaPopupArgs
+				{
+					Flags = playback ? MediaPopupFlags.Playback : MediaPopupFlags.None,
+					Time = message.Time,
+					SinceTime = message.SinceTime,
+					TillTime = message.TillTime,
+					PresetIndex = channel.Value
+				});
 			}
 		}
 
