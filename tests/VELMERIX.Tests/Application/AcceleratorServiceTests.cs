@@ -16,7 +16,6 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(TestDomain.Collection)]
     public class AcceleratorServiceTests
     {
         private class Service : AcceleratorService

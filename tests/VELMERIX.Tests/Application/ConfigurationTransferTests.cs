@@ -11,7 +11,6 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(TestDomain.Collection)]
     public class ConfigurationTransferTests : IDisposable
     {
         private readonly string _path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".vmc");

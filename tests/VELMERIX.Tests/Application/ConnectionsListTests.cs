@@ -5,7 +5,6 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(TestDomain.Collection)]
     public class ConnectionsListTests
     {
         [Fact]

@@ -12,7 +12,6 @@ using Channel = VELMERIX.Application.Services.Resources.Channel;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(TestDomain.Collection)]
     public class LayoutTilesTests
     {
         public LayoutTilesTests()

@@ -10,7 +10,6 @@ using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    [Collection(TestDomain.Collection)]
     public class ResourcesServiceTests
     {
         private class Service : ResourcesService

@@ -7,16 +7,14 @@ using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.Services.Libraries;
 
+// The program's services run on one thread, and some tests set the running domain: the tests run
+// one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace VELMERIX.Tests.Application
 {
-    /// <summary>
-    /// The tests that set the running domain share it: they are in the collection named after
-    /// CurrentDomain, so they run one after another.
-    /// </summary>
     public static class TestDomain
     {
-        public const string Collection = nameof(CurrentDomain);
-
         /// <summary>
         /// Makes the running domain one of the given services alone, on the calling thread's
         /// dispatcher: the whole domain's window service holds WPF windows, which don't load here.
