@@ -16,7 +16,11 @@ namespace VMSServer
 		Channels,
 		Layouts,
 		VisualGroups,
-		Relations
+		Relations,
+		ClientUnits,
+		VideoWalls,
+		ControlPanels,
+		ControlPanelItems
 	}
 
 	public sealed class Server
@@ -64,15 +68,7 @@ namespace VMSServer
 		/// </summary>
 		public object[] GetResources(ResourceList list)
 		{
-			List<JObject> resources;
-			switch (list)
-			{
-				case ResourceList.Servers: resources = _settings.Resources.Servers; break;
-				case ResourceList.Channels: resources = _settings.Resources.Channels; break;
-				case ResourceList.Layouts: resources = _settings.Resources.Layouts; break;
-				case ResourceList.Relations: resources = _settings.Resources.Relations; break;
-				default: resources = _settings.Resources.VisualGroups; break;
-			}
+			List<JObject> resources = (List<JObject>)typeof(ResourceSettings).GetProperty(list.ToString()).GetValue(_settings.Resources);
 			return resources.Select(r => (object)ToRecord(r)).ToArray();
 		}
 

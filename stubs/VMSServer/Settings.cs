@@ -77,5 +77,15 @@ namespace VMSServer
 
 		/// <summary>Parent and child: the members of a visual group.</summary>
 		public List<JObject> Relations { get; set; } = new List<JObject>();
+
+		/// <summary>Client units: a web page's configuration is its JSON text.</summary>
+		public List<JObject> ClientUnits { get; set; } = new List<JObject>();
+
+		public List<JObject> VideoWalls { get; set; } = new List<JObject>();
+
+		public List<JObject> ControlPanels { get; set; } = new List<JObject>();
+
+		/// <summary>The items of the control panels: the change type first, then the item's fields.</summary>
+		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
 	}
 }

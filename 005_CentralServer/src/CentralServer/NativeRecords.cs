@@ -813,6 +813,21 @@ namespace CentralServer
         [FieldOffset(32)] public int ColumnCount;
     }
 
+    /// <summary>
+    /// A video wall's screen (56 bytes, VideoWallScreen): its id, title and place, then its layout
+    /// sequences in the array at 40.
+    /// </summary>
+    [StructLayout(LayoutKind.Explicit, Size = 56)]
+    public unsafe partial struct CVideoWallScreenData
+    {
+        [FieldOffset(0)] public int Id;
+        [FieldOffset(4)] public char* Title;
+        [FieldOffset(8)] public double X;
+        [FieldOffset(16)] public double Y;
+        [FieldOffset(24)] public double Width;
+        [FieldOffset(32)] public double Height;
+    }
+
     /// <summary>Grid size, then the 72-byte view ports in the array at 8 (its count at 12).</summary>
     [StructLayout(LayoutKind.Explicit, Size = 24)]
     public unsafe partial struct CVisualLayoutData

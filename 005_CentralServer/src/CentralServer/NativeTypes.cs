@@ -142,7 +142,6 @@ namespace CentralServer
     public struct CVcaCounterValue { }
     public struct CVcaCounterValuesData { }
     public struct CVcaRuleParameter { }
-    public struct CVideoWallScreenData { }
     public struct ControlPanelItemRef { }
     public struct ControlPanelRef { }
     public struct DataSourceRef { }

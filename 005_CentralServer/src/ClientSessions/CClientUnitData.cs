@@ -5,10 +5,15 @@ using System.Runtime.InteropServices;
 
 namespace ClientSessions
 {
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Explicit, Size = 36)]
     public unsafe partial struct CClientUnitData
     {
         [FieldOffset(4)] public int m_Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
+        [FieldOffset(24)] public int ChangeType;
         [FieldOffset(28)] public CentralServer.ClientUnitType m_UnitType;
         [FieldOffset(32)] public char* m_szConfiguration;
     }

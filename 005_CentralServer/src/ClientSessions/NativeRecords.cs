@@ -57,6 +57,12 @@ namespace ClientSessions
     [StructLayout(LayoutKind.Explicit, Size = 48)]
     public unsafe partial struct CControlPanel
     {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
+        [FieldOffset(24)] public int ChangeType;
         [FieldOffset(28)] public int m_ServerId;
         [FieldOffset(32)] public int m_SharingMode;
         [FieldOffset(36)] public int m_Type;
@@ -66,6 +72,7 @@ namespace ClientSessions
     [StructLayout(LayoutKind.Explicit, Size = 32)]
     public unsafe partial struct CControlPanelItem
     {
+        [FieldOffset(0)] public int ChangeType;
         [FieldOffset(4)] public int m_Id;
         [FieldOffset(8)] public int m_PanelId;
         [FieldOffset(12)] public char* m_szItemId;
@@ -288,11 +295,22 @@ namespace ClientSessions
         [FieldOffset(12)] public int Flags;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    // The screens (data, count, capacity, grow-by) at 36, the change type at 56 and the manage
+    // permission (1) at 60 (Module1.ReadVideoWallChanges, VideoWall.Init).
+    [StructLayout(LayoutKind.Explicit, Size = 64)]
     public unsafe partial struct CVideoWallData
     {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
         [FieldOffset(28)] public int RowCount;
         [FieldOffset(32)] public int ColumnCount;
+        [FieldOffset(36)] public CentralServer.CVideoWallScreenData* Screens;
+        [FieldOffset(40)] public uint ScreensCount;
+        [FieldOffset(56)] public int ChangeType;
+        [FieldOffset(60)] public int IsManagePermitted;
     }
 
     [StructLayout(LayoutKind.Explicit)]

@@ -29,7 +29,19 @@ namespace Quanelin
 				p => Module1.ReleaseAqqData((NativeLists.DataBlockAqq*)p));
 			ReadResources(server, ResourceList.Relations, typeof(ClientSessions.CRelationData), 12u, null,
 				p => ReadRelations(args.AddedResourceRelations, (byte*)p),
-				p => Module1.free(*(void**)p));
+				p => ReleaseRecords((byte*)p, 12u));
+			ReadResources(server, ResourceList.ClientUnits, typeof(ClientSessions.CClientUnitData), 36u, null,
+				p => Module1.ReadClientUnitChanges(args.ClientUnits.Added, args.ClientUnits.Updated, (NativeLists.ClientUnitArray*)p),
+				p => Module1.ReleaseClientUnitArray((NativeLists.ClientUnitArray*)p));
+			ReadResources(server, ResourceList.VideoWalls, typeof(ClientSessions.CVideoWallData), 64u, AppendVideoWallScreens,
+				p => Module1.ReadVideoWallChanges(args.VideoWalls.Added, args.VideoWalls.Updated, (NativeLists.DataBlockAqw*)p),
+				p => Module1.ReleaseAqwData((NativeLists.DataBlockAqw*)p));
+			ReadResources(server, ResourceList.ControlPanels, typeof(ClientSessions.CControlPanel), 48u, null,
+				p => Module1.ReadControlPanelChanges(args.ControlPanels.Added, args.ControlPanels.Updated, (NativeLists.ControlPanelArray*)p),
+				p => Module1.ReleaseControlPanelArray((NativeLists.ControlPanelArray*)p));
+			ReadResources(server, ResourceList.ControlPanelItems, typeof(ClientSessions.CControlPanelItem), 32u, null,
+				p => Module1.ReadControlPanelItemChanges(args.ControlPanelItems.Added, args.ControlPanelItems.Updated, (NativeLists.ControlPanelItemArray*)p),
+				p => ReleaseRecords((byte*)p, 32u, 12, 16, 24));
 			NotifyResourcesChanged(args);
 		}
 
@@ -50,6 +62,33 @@ namespace Quanelin
 				CentralServer.CLayoutViewPortData* slot = Module1.GetLayoutViewPortAt((NativeLists.LayoutViewPortArray*)((byte*)layout + 32));
 				NativeModule.ReadRecordForm(slot, typeof(CentralServer.CLayoutViewPortData), (object[])viewPort);
 			}
+		}
+
+		/// <summary>
+		/// A video wall's screens (its form's eighth element) go into its screen array at 36, one
+		/// GetVideoWallScreenAt slot each.
+		/// </summary>
+		private static unsafe void AppendVideoWallScreens(IntPtr videoWall, object[] fields)
+		{
+			foreach (object screen in (object[])fields[7])
+			{
+				CentralServer.CVideoWallScreenData* slot = Module1.GetVideoWallScreenAt((NativeLists.VideoWallItems*)((byte*)videoWall + 36));
+				NativeModule.ReadRecordForm(slot, typeof(CentralServer.CVideoWallScreenData), (object[])screen);
+			}
+		}
+
+		/// <summary>Releases the texts at textOffsets of each record of an array, then its block.</summary>
+		private static unsafe void ReleaseRecords(byte* array, uint recordSize, params int[] textOffsets)
+		{
+			byte* items = *(byte**)array;
+			for (uint i = 0; i < *(uint*)(array + 4); i++)
+			{
+				foreach (int offset in textOffsets)
+				{
+					Module1.ReleaseStringAt(items + i * recordSize, offset);
+				}
+			}
+			Module1.free(items);
 		}
 
 		/// <summary>The relations of an array of 12-byte relation records.</summary>
