@@ -1,8 +1,8 @@
 // Stand-in for the product's server: the domain object and the request sessions the client holds
 // as native interface pointers (COM-style; the client releases them with Marshal.Release). The
 // configuration lists come from the settings file; it holds no recordings, so archive, video,
-// export, heatmap, counter, audit and search requests get an empty result through the same reply
-// path; and it always answers that nothing is licensed.
+// heatmap, counter, audit and search requests get an empty result through the same reply path;
+// and it always answers that nothing is licensed.
 using System;
 using System.Runtime.InteropServices;
 
@@ -13,7 +13,6 @@ namespace VMSServer
 	{
 		Archive,
 		Video,
-		Export,
 		Heatmap,
 		Counter,
 		Audit,
@@ -21,8 +20,7 @@ namespace VMSServer
 		DataProvider,
 		ControlPanel,
 		Configuration,
-		Status,
-		TwoFactorAuthentication
+		Status
 	}
 
 	[ComVisible(true)]
@@ -46,6 +44,12 @@ namespace VMSServer
 		/// <summary>An empty result as a VARIANT at reply.</summary>
 		int Request(RequestKind kind, IntPtr reply);
 
+		/// <summary>
+		/// The streams (ArchiveTrackStreams bits) among streams that the archive holds of the track
+		/// of the channel with channelGuid, as a VARIANT at reply.
+		/// </summary>
+		int GetArchiveStreams(string channelGuid, int streams, IntPtr reply);
+
 		/// <summary>No licence (an empty list at reply) and E_INVALID_LICENSE, whatever is asked.</summary>
 		int GetLicenses(IntPtr reply);
 
@@ -59,6 +63,9 @@ namespace VMSServer
 	{
 		/// <summary>Sends the request; the (empty) result is a VARIANT at reply.</summary>
 		int Send(IntPtr reply);
+
+		/// <summary>Where a reader's next Send starts (an OLE automation date).</summary>
+		void Seek(double time);
 
 		void Cancel();
 	}
@@ -121,6 +128,15 @@ namespace VMSServer
 			return ResultCodes.OK;
 		}
 
+		public int GetArchiveStreams(string channelGuid, int streams, IntPtr reply)
+		{
+			Server server = _connection.Server;
+			if (server == null)
+				return ResultCodes.WaitConnection;
+			Server.Reply(server.GetArchiveStreams(channelGuid, streams), reply);
+			return ResultCodes.OK;
+		}
+
 		public int GetLicenses(IntPtr reply)
 		{
 			Server.Reply(new object[0], reply);
@@ -147,9 +163,17 @@ namespace VMSServer
 			_kind = kind;
 		}
 
+		/// <summary>Where the next Send starts; the archive holds no samples after it either.</summary>
+		public double Time { get; private set; }
+
 		public int Send(IntPtr reply)
 		{
 			return _domain.Request(_kind, reply);
+		}
+
+		public void Seek(double time)
+		{
+			Time = time;
 		}
 
 		public void Cancel()

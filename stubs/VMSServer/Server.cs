@@ -20,7 +20,8 @@ namespace VMSServer
 		ClientUnits,
 		VideoWalls,
 		ControlPanels,
-		ControlPanelItems
+		ControlPanelItems,
+		ArchiveTracks
 	}
 
 	public sealed class Server
@@ -41,13 +42,9 @@ namespace VMSServer
 			return !string.IsNullOrEmpty(host) && string.Equals(host, server._settings.Host, StringComparison.OrdinalIgnoreCase) ? server : null;
 		}
 
-		public string Host => _settings.Host;
-
 		public VersionSettings Version => _settings.Version;
 
 		public Guid CentralServerId => _settings.CentralServer.Id;
-
-		public string CentralServerTitle => _settings.CentralServer.Title;
 
 		/// <summary>OK for a user and password it holds, else E_INVALID_USERNAME_OR_PASSWORD.</summary>
 		public int Authorize(string user, string password)
@@ -70,6 +67,18 @@ namespace VMSServer
 		{
 			List<JObject> resources = (List<JObject>)typeof(ResourceSettings).GetProperty(list.ToString()).GetValue(_settings.Resources);
 			return resources.Select(r => (object)ToRecord(r)).ToArray();
+		}
+
+		/// <summary>
+		/// The streams (their bits) among streams that the archive tracks of the channel with
+		/// channelGuid hold.
+		/// </summary>
+		public object[] GetArchiveStreams(string channelGuid, int streams)
+		{
+			int held = _settings.Resources.ArchiveTracks
+				.Where(t => (string)t["Channel"]?["ChannelGuid"] == channelGuid)
+				.Aggregate(0, (all, t) => all | (int)t["Streams"]);
+			return Enumerable.Range(0, 31).Select(bit => 1 << bit).Where(bit => (held & streams & bit) != 0).Select(bit => (object)bit).ToArray();
 		}
 
 		private static object ToRecord(JToken token)

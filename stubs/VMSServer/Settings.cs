@@ -85,6 +85,13 @@ namespace VMSServer
 
 		public List<JObject> ControlPanels { get; set; } = new List<JObject>();
 
+		/// <summary>
+		/// The channels' archive tracks: the channel (server, domain, channel guid), the channel's
+		/// id, the type (0 primary), title, streams (ArchiveTrackStreams bits), operational and
+		/// duration. They hold no samples.
+		/// </summary>
+		public List<JObject> ArchiveTracks { get; set; } = new List<JObject>();
+
 		/// <summary>The items of the control panels: the change type first, then the item's fields.</summary>
 		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
 	}

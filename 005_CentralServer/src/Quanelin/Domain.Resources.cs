@@ -42,7 +42,42 @@ namespace Quanelin
 			ReadResources(server, ResourceList.ControlPanelItems, typeof(ClientSessions.CControlPanelItem), 32u, null,
 				p => Module1.ReadControlPanelItemChanges(args.ControlPanelItems.Added, args.ControlPanelItems.Updated, (NativeLists.ControlPanelItemArray*)p),
 				p => ReleaseRecords((byte*)p, 32u, 12, 16, 24));
+			ReadResources(server, ResourceList.ArchiveTracks, typeof(Srv.CArchiveTrack), 48u, null,
+				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.bjr*)p)),
+				p => ReleaseRecords((byte*)p, 48u, 4, 12, 24));
 			NotifyResourcesChanged(args);
+		}
+
+		/// <summary>
+		/// Asks the server for its licence and hands it to the status handlers (the licence
+		/// action points to the licence record): its first licence, or none when it refuses.
+		/// </summary>
+		private unsafe void DispatchLicenseInfo(VMSServer.IDomain server)
+		{
+			object[] licenses = new object[0];
+			try
+			{
+				licenses = NativeModule.ReadServerReply(server.GetLicenses);
+			}
+			catch (CentralServer.CSException)
+			{
+			}
+			byte* license = (byte*)Module1.calloc(1u, 112u);
+			int* action = (int*)Module1.calloc(1u, 4u);
+			*action = (int)license;
+			try
+			{
+				if (licenses.Length != 0)
+				{
+					NativeModule.ReadRecordForm(license, typeof(LicenseHelpers.CSimpleLicenseData), (object[])licenses[0]);
+				}
+				NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchLicenseInfo((Srv.CDomainStatusHandlerWrapper.CLicenseInfoAction*)action, handler));
+			}
+			finally
+			{
+				Module1.free(action);
+				Module1.free(license);
+			}
 		}
 
 		private static unsafe void ReadResources(VMSServer.IDomain server, ResourceList list, Type record, uint recordSize, Action<IntPtr, object[]> fill, Action<IntPtr> read, Action<IntPtr> release)

@@ -64,6 +64,7 @@ namespace Quanelin
 				DomainStatusConnectingEventArgs args = new DomainStatusConnectingEventArgs(centralServer, centralServer, null, 0, DomainStatusConnectingMode.Main);
 				NativeModule.NotifyDomainStatusHandlers(_owner.m_pManagedHandlerWrapper.op_MemberSelection(), handler => handler.OnConnected(args));
 				_owner.DispatchResources(_server);
+				_owner.DispatchLicenseInfo(_server);
 			}
 
 			public void OnDisconnecting(int result)
@@ -108,17 +109,18 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// One reader for each stream of the track that the server's archive names.
+		/// One reader for each of streams that the server's archive holds of the track.
 		/// </summary>
 		public unsafe List<StreamReader> CreateStreamReaders(DomainResources.ArchiveTrack track, ArchiveOperationType operationType, DomainResources.ArchiveTrackStreams streams)
 		{
 			VMSServer.IDomain server = NativeModule.FromServerPointer<VMSServer.IDomain>(m_pDomain.GetPtr());
-			object[] archiveStreams = NativeModule.ReadServerReply(reply => server.Request(VMSServer.RequestKind.Archive, reply));
-			if (archiveStreams.Length != 0)
+			object[] archiveStreams = NativeModule.ReadServerReply(reply => server.GetArchiveStreams(track.ChannelGuid, (int)streams, reply));
+			List<StreamReader> readers = new List<StreamReader>();
+			foreach (int stream in archiveStreams)
 			{
-				throw new NotSupportedException("The server stand-in holds no recordings.");
+				readers.Add(new StreamReader(server.CreateRequestSession(VMSServer.RequestKind.Archive), StreamReader.GetStreamType((DomainResources.ArchiveTrackStreams)stream)));
 			}
-			return new List<StreamReader>();
+			return readers;
 		}
 
 		/// <summary>
