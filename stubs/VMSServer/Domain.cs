@@ -1,8 +1,8 @@
 // Stand-in for the product's server: the domain object and the request sessions the client holds
 // as native interface pointers (COM-style; the client releases them with Marshal.Release). The
-// configuration lists come from the settings file; it holds no recordings, so archive, video,
-// heatmap, counter, audit and search requests get an empty result through the same reply path;
-// and it always answers that nothing is licensed.
+// configuration lists, archive tracks and counter readings come from the settings file; it holds
+// no recordings, so archive, video, heatmap, audit and search requests get an empty result through
+// the same reply path; and it always answers that nothing is licensed.
 using System;
 using System.Runtime.InteropServices;
 
@@ -66,6 +66,12 @@ namespace VMSServer
 
 		/// <summary>Where a reader's next Send starts (an OLE automation date).</summary>
 		void Seek(double time);
+
+		/// <summary>
+		/// A report of one counter: its readings from from till to grouped by interval, as a
+		/// VARIANT at reply.
+		/// </summary>
+		int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply);
 
 		void Cancel();
 	}
@@ -137,6 +143,15 @@ namespace VMSServer
 			return ResultCodes.OK;
 		}
 
+		internal int GetCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
+		{
+			Server server = _connection.Server;
+			if (server == null)
+				return ResultCodes.WaitConnection;
+			Server.Reply(server.GetVcaCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek), reply);
+			return ResultCodes.OK;
+		}
+
 		public int GetLicenses(IntPtr reply)
 		{
 			Server.Reply(new object[0], reply);
@@ -174,6 +189,11 @@ namespace VMSServer
 		public void Seek(double time)
 		{
 			Time = time;
+		}
+
+		public int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
+		{
+			return _domain.GetCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek, reply);
 		}
 
 		public void Cancel()

@@ -21,7 +21,8 @@ namespace VMSServer
 		VideoWalls,
 		ControlPanels,
 		ControlPanelItems,
-		ArchiveTracks
+		ArchiveTracks,
+		VcaCounters
 	}
 
 	public sealed class Server
@@ -79,6 +80,49 @@ namespace VMSServer
 				.Where(t => (string)t["Channel"]?["ChannelGuid"] == channelGuid)
 				.Aggregate(0, (all, t) => all | (int)t["Streams"]);
 			return Enumerable.Range(0, 31).Select(bit => 1 << bit).Where(bit => (held & streams & bit) != 0).Select(bit => (object)bit).ToArray();
+		}
+
+		/// <summary>
+		/// The readings of a counter from from till to (OLE automation dates), grouped by interval
+		/// (the client's ReportGroupingInterval; weeks start on firstDayOfWeek): per group its time,
+		/// the change over it, its maximum, minimum, first, last and average reading.
+		/// </summary>
+		public object[] GetVcaCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek)
+		{
+			JObject counter = _settings.Resources.VcaCounters.FirstOrDefault(c => (int)c["ChannelId"] == channelId && (int)c["DeviceCounterId"] == deviceCounterId);
+			if (counter == null)
+				return new object[0];
+			DateTime since = DateTime.FromOADate(from), till = DateTime.FromOADate(to);
+			return counter["Values"]
+				.Select(v => new { Time = (DateTime)v["Time"], Value = (int)v["Value"] })
+				.Where(v => v.Time >= since && v.Time < till)
+				.OrderBy(v => v.Time)
+				.GroupBy(v => GroupTime(v.Time, interval, (DayOfWeek)firstDayOfWeek, since))
+				.Select(g => (object)new object[]
+				{
+					g.Key.ToOADate(), g.Last().Value - g.First().Value, g.Max(v => v.Value), g.Min(v => v.Value),
+					g.First().Value, g.Last().Value, g.Average(v => v.Value)
+				})
+				.ToArray();
+		}
+
+		/// <summary>The start of the group of time (a cycle's place in year 1 for the cyclic groupings).</summary>
+		private static DateTime GroupTime(DateTime time, int interval, DayOfWeek firstDayOfWeek, DateTime since)
+		{
+			switch (interval)
+			{
+				case 1: return new DateTime(time.Year, time.Month, time.Day, time.Hour, time.Minute, 0);
+				case 2: return new DateTime(time.Year, time.Month, time.Day, time.Hour, 0, 0);
+				case 3: return time.Date;
+				case 4: return time.Date.AddDays(-(((int)time.DayOfWeek - (int)firstDayOfWeek + 7) % 7));
+				case 5: return new DateTime(time.Year, time.Month, 1);
+				case 7: return new DateTime(1, 1, 1).AddDays(((int)time.DayOfWeek - (int)firstDayOfWeek + 7) % 7);
+				case 8: return new DateTime(1, 1, 1, time.Hour, 0, 0);
+				case 9: return new DateTime(1, 1, time.Day);
+				case 10: return new DateTime(1, time.Month, 1);
+				case 11: return new DateTime(time.Year, (time.Month - 1) / 3 * 3 + 1, 1);
+				default: return since;
+			}
 		}
 
 		private static object ToRecord(JToken token)

@@ -92,6 +92,12 @@ namespace VMSServer
 		/// </summary>
 		public List<JObject> ArchiveTracks { get; set; } = new List<JObject>();
 
+		/// <summary>
+		/// The VCA counters of the channels: channel, counter id, name and the readings over time
+		/// (Time, Value) that reports are made of.
+		/// </summary>
+		public List<JObject> VcaCounters { get; set; } = new List<JObject>();
+
 		/// <summary>The items of the control panels: the change type first, then the item's fields.</summary>
 		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
 	}

@@ -124,17 +124,18 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// The VCA counters of the server's channels, that counter reports can be made of.
+		/// The VCA counters of the server's channels, that counter reports can be made of (each
+		/// record: channel, counter id, name).
 		/// </summary>
 		public unsafe List<VcaCounters.Counter> GetVcaCounters()
 		{
 			VMSServer.IDomain server = NativeModule.FromServerPointer<VMSServer.IDomain>(m_pDomain.GetPtr());
-			object[] counters = NativeModule.ReadServerReply(reply => server.Request(VMSServer.RequestKind.Counter, reply));
-			if (counters.Length != 0)
+			List<VcaCounters.Counter> counters = new List<VcaCounters.Counter>();
+			foreach (object[] counter in NativeModule.ReadServerReply(reply => server.GetResources(VMSServer.ResourceList.VcaCounters, reply)))
 			{
-				throw new NotSupportedException("The server stand-in holds no counters.");
+				counters.Add(new VcaCounters.Counter { ChannelId = (int)counter[0], DeviceCounterId = (int)counter[1], Name = (string)counter[2] });
 			}
-			return new List<VcaCounters.Counter>();
+			return counters;
 		}
 
 		/// <summary>

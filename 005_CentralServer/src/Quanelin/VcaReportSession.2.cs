@@ -36,8 +36,9 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// Sends the report request; the server's result items reach the handler, then the
-		/// completion (with the server's code when it failed the request).
+		/// Sends the report request: each counter's items (its readings from From till To grouped
+		/// by Interval, with the counter's cookie) reach the handler, then the completion (with the
+		/// server's code when it failed the request).
 		/// </summary>
 		public unsafe void Send(VcaReportRequest request)
 		{
@@ -45,10 +46,25 @@ namespace Quanelin
 			int errorCode = 0;
 			try
 			{
-				if (NativeModule.ReadServerReply(session.Send).Length != 0)
+				VcaReportResult result = new VcaReportResult();
+				foreach (VcaReportRequest.Counter counter in request.Counters)
 				{
-					throw new NotSupportedException("The server stand-in holds no counter values.");
+					foreach (object[] item in NativeModule.ReadServerReply(reply => session.SendCounterReport(counter.ChannelId, counter.DeviceCounterId, request.From.ToOADate(), request.To.ToOADate(), (int)request.Interval, (int)request.FirstDayOfWeek, reply)))
+					{
+						result.Items.Add(new VcaReportResult.Item
+						{
+							Cookie = counter.Cookie,
+							IntervalTime = DateTime.FromOADate((double)item[0]),
+							Interval = (int)item[1],
+							MaxValue = (int)item[2],
+							MinValue = (int)item[3],
+							StartValue = (int)item[4],
+							EndValue = (int)item[5],
+							AverageValue = (double)item[6]
+						});
+					}
 				}
+				_handler.OnReportResult(result);
 			}
 			catch (CentralServer.CSException e)
 			{
