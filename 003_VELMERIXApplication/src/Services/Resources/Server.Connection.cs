@@ -257,6 +257,7 @@ namespace VELMERIX.Application.Services.Resources
 				if (resource is Channel || resource is VisualGroup)
 				{
 					RootChannelsVisualGroup.Children.Add(resource);
+					RootPlaybackChannelsVisualGroup.Children.Add(resource);
 				}
 				else if (resource is Layout)
 				{
@@ -321,6 +322,7 @@ namespace VELMERIX.Application.Services.Resources
 				Channels.Remove(channel);
 			}
 			RootChannelsVisualGroup.Children.Remove(resource);
+			RootPlaybackChannelsVisualGroup.Children.Remove(resource);
 			RootLayoutsVisualGroup.Children.Remove(resource);
 			ForEachFilter(resource, filter => filter.RemoveResource(resource));
 			resource.Remove();
