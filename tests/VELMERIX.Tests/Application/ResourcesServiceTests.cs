@@ -58,29 +58,29 @@ namespace VELMERIX.Tests.Application
             domain.Notified += (sender, e) => notified.Add(e.Text);
             PropertyInfo current = typeof(CurrentDomain).GetProperty(nameof(CurrentDomain.Domain));
             current.SetValue(null, domain);
-            Server server, refused;
             try
             {
-                server = ConnectToStandIn(service, "admin");
-                refused = ConnectToStandIn(service, "wrong");
+                Server server = ConnectToStandIn(service, "admin");
+                Server refused = ConnectToStandIn(service, "wrong");
+
+                Assert.True(server.IsConnected);
+                Assert.Equal(new Guid("7c1e5a52-0f6b-4c55-9a44-3f0c2d5e8a11"), server.Identifier);
+                Assert.Equal(new[] { "Channel 1", "Channel 2" }, server.Channels.Select(x => x.Title));
+                Layout layout = Assert.IsType<Layout>(Assert.Single(server.RootLayoutsVisualGroup.Children));
+                Assert.Equal("Layout 1", layout.Title);
+                Assert.Equal(new[] { 100, 101 }, layout.Sources.Select(x => x.ResourceIdentifier));
+                Assert.Equal(0.5, layout.ViewPorts[1].X);
+                VisualGroup group = Assert.Single(server.RootChannelsVisualGroup.Children.OfType<VisualGroup>());
+                Assert.Equal("All channels", group.Title);
+                Assert.Equal(new[] { "Channel 1", "Channel 2" }, group.Children.Cast<Resource>().Select(x => x.Title));
+                Assert.False(refused.IsConnected);
+                Assert.Contains(string.Format(VELMERIX.Application.Properties.Resources.STR_Server_OnDisconnected_Failed_Format, refused, "E_INVALID_USERNAME_OR_PASSWORD"), notified);
             }
             finally
             {
                 current.SetValue(null, null);
+                service.Deactivate();
             }
-
-            Assert.True(server.IsConnected);
-            Assert.Equal(new Guid("7c1e5a52-0f6b-4c55-9a44-3f0c2d5e8a11"), server.Identifier);
-            Assert.Equal(new[] { "Channel 1", "Channel 2" }, server.Channels.Select(x => x.Title));
-            Layout layout = Assert.IsType<Layout>(Assert.Single(server.RootLayoutsVisualGroup.Children));
-            Assert.Equal("Layout 1", layout.Title);
-            Assert.Equal(new[] { 100, 101 }, layout.Sources.Select(x => x.ResourceIdentifier));
-            Assert.Equal(0.5, layout.ViewPorts[1].X);
-            VisualGroup group = Assert.Single(server.RootChannelsVisualGroup.Children.OfType<VisualGroup>());
-            Assert.Equal("All channels", group.Title);
-            Assert.Equal(new[] { "Channel 1", "Channel 2" }, group.Children.Cast<Resource>().Select(x => x.Title));
-            Assert.False(refused.IsConnected);
-            Assert.Contains(string.Format(VELMERIX.Application.Properties.Resources.STR_Server_OnDisconnected_Failed_Format, refused, "E_INVALID_USERNAME_OR_PASSWORD"), notified);
         }
 
         [Fact]

@@ -82,6 +82,28 @@ namespace VELMERIX.Tests.VMSManagedReports
         }
 
         [Fact]
+        public void ACounterReportOfAServerHoldsItsReadingsGroupedByTheAskedInterval()
+        {
+            // The server stand-in (VMSServer.json) reads its counter hourly on 1 and 2 December 2026.
+            var domain = new Domain();
+            domain.Connect("localhost", "admin", "admin", false, null, false, Guid.Empty, null, null);
+            VcaCounters.Counter counter = Assert.Single(domain.GetVcaCounters());
+            var request = new VcaReportRequest { From = new DateTime(2026, 12, 1), To = new DateTime(2026, 12, 2, 9, 30, 0), Interval = ReportGroupingInterval.Day };
+            var provider = new CounterSeriesProvider(new[] { counter }.GroupBy(x => domain), request);
+            List<VcaCounters.Counter> received = null;
+            provider.CounterSeriesReceived += (sender, e) => received = e.Counters;
+
+            provider.Send();
+            provider.Dispose();
+            domain.Dispose();
+
+            Assert.Equal("People in", Assert.Single(received).Name);
+            Assert.Equal(new[] { new DateTime(2026, 12, 1), new DateTime(2026, 12, 2) }, received[0].Values.Select(value => value.IntervalTime));
+            Assert.Equal(new[] { 20, 16 }, received[0].Values.Select(value => value.Interval));
+            Assert.Equal(new[] { 20, 41 }, received[0].Values.Select(value => value.EndValue));
+        }
+
+        [Fact]
         public void CountersOfTwoServersAreHandedOnOnceBothReportsHaveCompleted()
         {
             var provider = new CounterSeriesProvider(OfOneServer(Counter("Entrance")).Concat(OfOneServer(Counter("Lobby"))), new VcaReportRequest());
