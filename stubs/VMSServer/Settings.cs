@@ -77,5 +77,28 @@ namespace VMSServer
 
 		/// <summary>Parent and child: the members of a visual group.</summary>
 		public List<JObject> Relations { get; set; } = new List<JObject>();
+
+		/// <summary>Client units: a web page's configuration is its JSON text.</summary>
+		public List<JObject> ClientUnits { get; set; } = new List<JObject>();
+
+		public List<JObject> VideoWalls { get; set; } = new List<JObject>();
+
+		public List<JObject> ControlPanels { get; set; } = new List<JObject>();
+
+		/// <summary>
+		/// The channels' archive tracks: the channel (server, domain, channel guid), the channel's
+		/// id, the type (0 primary), title, streams (ArchiveTrackStreams bits), operational and
+		/// duration. They hold no samples.
+		/// </summary>
+		public List<JObject> ArchiveTracks { get; set; } = new List<JObject>();
+
+		/// <summary>
+		/// The VCA counters of the channels: channel, counter id, name and the readings over time
+		/// (Time, Value) that reports are made of.
+		/// </summary>
+		public List<JObject> VcaCounters { get; set; } = new List<JObject>();
+
+		/// <summary>The items of the control panels: the change type first, then the item's fields.</summary>
+		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
 	}
 }

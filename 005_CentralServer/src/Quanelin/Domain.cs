@@ -64,6 +64,7 @@ namespace Quanelin
 				DomainStatusConnectingEventArgs args = new DomainStatusConnectingEventArgs(centralServer, centralServer, null, 0, DomainStatusConnectingMode.Main);
 				NativeModule.NotifyDomainStatusHandlers(_owner.m_pManagedHandlerWrapper.op_MemberSelection(), handler => handler.OnConnected(args));
 				_owner.DispatchResources(_server);
+				_owner.DispatchLicenseInfo(_server);
 			}
 
 			public void OnDisconnecting(int result)
@@ -109,31 +110,33 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// One reader for each stream of the track that the server's archive names.
+		/// One reader for each of streams that the server's archive holds of the track.
 		/// </summary>
 		public unsafe List<StreamReader> CreateStreamReaders(DomainResources.ArchiveTrack track, ArchiveOperationType operationType, DomainResources.ArchiveTrackStreams streams)
 		{
 			VMSServer.IDomain server = NativeModule.FromServerPointer<VMSServer.IDomain>(m_pDomain.GetPtr());
-			object[] archiveStreams = NativeModule.ReadServerReply(reply => server.Request(VMSServer.RequestKind.Archive, reply));
-			if (archiveStreams.Length != 0)
+			object[] archiveStreams = NativeModule.ReadServerReply(reply => server.GetArchiveStreams(track.ChannelGuid, (int)streams, reply));
+			List<StreamReader> readers = new List<StreamReader>();
+			foreach (int stream in archiveStreams)
 			{
-				throw new NotSupportedException("The server stand-in holds no recordings.");
+				readers.Add(new StreamReader(server.CreateRequestSession(VMSServer.RequestKind.Archive), StreamReader.GetStreamType((DomainResources.ArchiveTrackStreams)stream)));
 			}
-			return new List<StreamReader>();
+			return readers;
 		}
 
 		/// <summary>
-		/// The VCA counters of the server's channels, that counter reports can be made of.
+		/// The VCA counters of the server's channels, that counter reports can be made of (each
+		/// record: channel, counter id, name).
 		/// </summary>
 		public unsafe List<VcaCounters.Counter> GetVcaCounters()
 		{
 			VMSServer.IDomain server = NativeModule.FromServerPointer<VMSServer.IDomain>(m_pDomain.GetPtr());
-			object[] counters = NativeModule.ReadServerReply(reply => server.Request(VMSServer.RequestKind.Counter, reply));
-			if (counters.Length != 0)
+			List<VcaCounters.Counter> counters = new List<VcaCounters.Counter>();
+			foreach (object[] counter in NativeModule.ReadServerReply(reply => server.GetResources(VMSServer.ResourceList.VcaCounters, reply)))
 			{
-				throw new NotSupportedException("The server stand-in holds no counters.");
+				counters.Add(new VcaCounters.Counter { ChannelId = (int)counter[0], DeviceCounterId = (int)counter[1], Name = (string)counter[2] });
 			}
-			return new List<VcaCounters.Counter>();
+			return counters;
 		}
 
 		/// <summary>

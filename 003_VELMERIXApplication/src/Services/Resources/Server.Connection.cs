@@ -259,6 +259,7 @@ namespace VELMERIX.Application.Services.Resources
 				if (resource is Channel || resource is VisualGroup)
 				{
 					RootChannelsVisualGroup.Children.Add(resource);
+					RootPlaybackChannelsVisualGroup.Children.Add(resource);
 				}
 				else if (resource is Layout)
 				{
@@ -323,6 +324,7 @@ namespace VELMERIX.Application.Services.Resources
 				Channels.Remove(channel);
 			}
 			RootChannelsVisualGroup.Children.Remove(resource);
+			RootPlaybackChannelsVisualGroup.Children.Remove(resource);
 			RootLayoutsVisualGroup.Children.Remove(resource);
 			ForEachFilter(resource, filter => filter.RemoveResource(resource));
 			resource.Remove();
