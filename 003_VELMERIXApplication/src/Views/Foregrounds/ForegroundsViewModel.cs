@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Portable;
 using VELMERIX.Application.Properties;
@@ -8,6 +9,7 @@ using VELMERIX.Application.Services.Notifications;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts;
+using VELMERIX.Application.Views.Layouts.MotionExplorer;
 using VELMERIX.Application.Views.Panes;
 using LayoutsPaneViewModel = VELMERIX.Application.Views.Panes.LayoutsPaneViewModel;
 using VELMERIX.Common;
@@ -82,6 +84,28 @@ namespace VELMERIX.Application.Views.Foregrounds
 
 			AddForeground(new ReportsViewModel(this));
 
+			Library = new ForegroundViewModel(this, OverlayType.Undefined)
+			{
+				Title = Resources.STR_LibraryViewModel_Title,
+				ToolTipTitle = Resources.STR_LibraryViewModel_LibraryViewModel_ToolTipTitle,
+				ToolTipDescription = Resources.STR_LibraryViewModel_LibraryViewModel_ToolTipDescription,
+				Icon = "LibraryIcon",
+				ViewModel = new LibraryLayoutViewModel(),
+				IsVisible = true
+			};
+			AddForeground(Library);
+
+			MotionExplorer = new ForegroundViewModel(this, OverlayType.SendToMotionExplorer)
+			{
+				Title = Resources.STR_MotionExplorerForeground_MotionExplorerForeground_ToolTipTitle,
+				ToolTipTitle = Resources.STR_MotionExplorerForeground_MotionExplorerForeground_ToolTipTitle,
+				ToolTipDescription = Resources.STR_MotionExplorerForeground_MotionExplorerForeground_ToolTipDescription,
+				Icon = "MotionExplorerIcon",
+				ViewModel = new MotionIncidentViewModel(new Layouts.MotionExplorer.ArchiveSampleProvider(), Rect.Empty),
+				IsVisible = true
+			};
+			AddForeground(MotionExplorer);
+
 			Active = Live;
 		}
 
@@ -95,6 +119,10 @@ namespace VELMERIX.Application.Views.Foregrounds
 		public LiveViewModel Live { get; }
 
 		public ForegroundViewModel Events { get; }
+
+		public ForegroundViewModel Library { get; }
+
+		public ForegroundViewModel MotionExplorer { get; }
 
 		public ForegroundViewModel Active
 		{
@@ -147,6 +175,20 @@ namespace VELMERIX.Application.Views.Foregrounds
 		public void PopupObject(object item)
 		{
 			Media.PopupObject(item, new MediaPopupArgs());
+		}
+
+		/// <summary>
+		/// The motion explorer tab on the channel's default track at the current time.
+		/// </summary>
+		public void SendToMotionExplorer(Channel channel)
+		{
+			ArchiveTrack track = channel.ArchiveTracks.GetDefault(ArchiveTrackCollection.GetDefaultOptions.PreferPrimary);
+			if (track == null)
+				return;
+
+			DateTime now = DateTime.UtcNow;
+			((MotionIncidentViewModel)MotionExplorer.ViewModel).SetInterval(track, new MotionInterval(now, now));
+			Active = MotionExplorer;
 		}
 
 		public void ActivateNotification(NotificationItem notification)

@@ -29,6 +29,11 @@ namespace VELMERIX.Application.Services.Libraries.Commands
             _libraryService = CurrentDomain.ResolveService<LibraryService>();
         }
 
+        internal ExportControlPanelSnapshotCommand(LibraryService libraryService)
+        {
+            _libraryService = libraryService;
+        }
+
         #endregion
 
         #region Public properties
@@ -82,7 +87,44 @@ namespace VELMERIX.Application.Services.Libraries.Commands
             if (_screenshotExporter == null)
                 return;
 
-            ExportSnapshot(_libraryService, _screenshotExporter.ExportScreenshot, title, time, settings);
+            if (settings == null)
+                settings = _libraryService.DefaultSnapshotExportSettings;
+
+            // Only raster formats can hold a screenshot; other output types end the command
+            // silently.
+            if (settings.OutputType != Quanelin.Export.ExportOutputType.Png && settings.OutputType != Quanelin.Export.ExportOutputType.Jpg)
+                return;
+
+            var fileName = settings.UseDefaultPath ? _libraryService.DefaultPath : settings.Path;
+            fileName = Path.Combine(fileName, settings.FileNameMask);
+            fileName = Path.ChangeExtension(fileName, settings.OutputType.GetFileExtension());
+            // The extension is set before the pattern is expanded, so a title containing a dot
+            // cannot be taken for the extension and replaced.
+            fileName = LibraryService.FormatPatternString(fileName, title, time);
+            // The mask may name an existing file; a free name is picked here so an earlier
+            // snapshot is never overwritten by FileMode.Create below.
+            fileName = LibraryService.GetNonexistentPath(fileName);
+            // The target folder is created before the file stream opens, since FileStream does not
+            // create folders.
+            LibraryService.CreatePath(fileName);
+
+            var image = _screenshotExporter.ExportScreenshot();
+            using(var fileStream = new FileStream(fileName, FileMode.Create))
+            {
+                BitmapEncoder encoder;
+                // Every type other than Png gets the JPEG encoder; this relies on the check above
+                // letting only Png and Jpg through.
+                if (settings.OutputType != Quanelin.Export.ExportOutputType.Png)
+                    encoder = new JpegBitmapEncoder();
+                else
+                    encoder = new PngBitmapEncoder();
+                encoder.Frames.Add(BitmapFrame.Create(image));
+                encoder.Save(fileStream);
+            }
+
+            // The file is registered in the library only after the encoder has finished writing
+            // it.
+            _libraryService.AddItem(fileName, true);
         }
 
         protected override void Executed(bool cancelled)

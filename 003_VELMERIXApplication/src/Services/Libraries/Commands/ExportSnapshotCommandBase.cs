@@ -117,50 +117,28 @@ namespace VELMERIX.Application.Services.Libraries.Commands
 		}
 
 		/// <summary>
-		/// Writes the picture into the library under the snapshot settings' folder and name mask and
-		/// adds it to the library (the control panel's and the view port's snapshot commands, the
-		/// library's archive snapshot).
+		/// Writes the picture into the library as the control panel's snapshot command does (the
+		/// view port's snapshot command and the library's archive snapshot share its export).
 		/// </summary>
 		internal static void ExportSnapshot(LibraryService library, Func<BitmapSource> picture, string title, DateTime time, SnapshotExportSettings settings)
 		{
-			if (settings == null)
-				settings = library.DefaultSnapshotExportSettings;
+			var command = new ExportControlPanelSnapshotCommand(library) { ScreenshotExporter = new PictureScreenshot(picture) };
+			command.Execute(title, time, settings);
+		}
 
-			// Only raster formats can hold a screenshot; other output types end the command
-			// silently.
-			if (settings.OutputType != Quanelin.Export.ExportOutputType.Png && settings.OutputType != Quanelin.Export.ExportOutputType.Jpg)
-				return;
+		private class PictureScreenshot : IExportControlPanelScreenshot
+		{
+			private readonly Func<BitmapSource> _picture;
 
-			var fileName = settings.UseDefaultPath ? library.DefaultPath : settings.Path;
-			fileName = Path.Combine(fileName, settings.FileNameMask);
-			fileName = Path.ChangeExtension(fileName, settings.OutputType.GetFileExtension());
-			// The extension is set before the pattern is expanded, so a title containing a dot
-			// cannot be taken for the extension and replaced.
-			fileName = LibraryService.FormatPatternString(fileName, title, time);
-			// The mask may name an existing file; a free name is picked here so an earlier
-			// snapshot is never overwritten by FileMode.Create below.
-			fileName = LibraryService.GetNonexistentPath(fileName);
-			// The target folder is created before the file stream opens, since FileStream does not
-			// create folders.
-			LibraryService.CreatePath(fileName);
-
-			var image = picture();
-			using(var fileStream = new FileStream(fileName, FileMode.Create))
+			public PictureScreenshot(Func<BitmapSource> picture)
 			{
-				BitmapEncoder encoder;
-				// Every type other than Png gets the JPEG encoder; this relies on the check above
-				// letting only Png and Jpg through.
-				if (settings.OutputType != Quanelin.Export.ExportOutputType.Png)
-					encoder = new JpegBitmapEncoder();
-				else
-					encoder = new PngBitmapEncoder();
-				encoder.Frames.Add(BitmapFrame.Create(image));
-				encoder.Save(fileStream);
+				_picture = picture;
 			}
 
-			// The file is registered in the library only after the encoder has finished writing
-			// it.
-			library.AddItem(fileName, true);
+			public BitmapSource ExportScreenshot()
+			{
+				return _picture();
+			}
 		}
 	}
 }
