@@ -41,7 +41,7 @@ namespace Quanelin
             m_cQuickAccessItems = new ObjectUpdate<QuickAccessItem>();
             m_cResourceIcons = new ObjectUpdate<ResourceIcon>();
             m_cOsdWatermarks = new ObjectUpdate<OsdWatermark>();
-            m_cControlPanels = new ObjectUpdate<ControlPanel>();
+            m_cControlPanels = new ObjectUpdate<DomainResources.ControlPanel>();
             // Not created here, and so null until assigned: the two color dictionaries,
             // RecodingServersHosts, Features and ShareVideoPolicies. Readers must null-check them.
             m_cControlPanelItems = new ObjectUpdate<ControlPanelItem>();
@@ -244,7 +244,7 @@ namespace Quanelin
         }
 
         /// <summary>Gets or sets the list of updated control panels.</summary>
-        public ObjectUpdate<ControlPanel> ControlPanels
+        public ObjectUpdate<DomainResources.ControlPanel> ControlPanels
         {
             get { return m_cControlPanels; }
             set { m_cControlPanels = value; }
@@ -285,7 +285,7 @@ namespace Quanelin
         private ObjectUpdate<ResourceIcon> m_cResourceIcons;
         private ObjectUpdate<OsdWatermark> m_cOsdWatermarks;
         private ShareVideoPolicies m_cShareVideoPolicies;
-        private ObjectUpdate<ControlPanel> m_cControlPanels;
+        private ObjectUpdate<DomainResources.ControlPanel> m_cControlPanels;
         private ObjectUpdate<ControlPanelItem> m_cControlPanelItems;
     }
 }

@@ -12,5 +12,19 @@ namespace VELMERIX.Application.Services.Resources
 		{
 			Type = ResourceType.ControlPanel;
 		}
+
+		/// <summary>
+		/// The panel's layout (the JSON of ControlPanel.Common's ControlPanelSettings).
+		/// </summary>
+		public string UiData { get; private set; }
+
+		public override void Update(object quanelin)
+		{
+			base.Update(quanelin);
+			if (quanelin is Quanelin.DomainResources.ControlPanel controlPanel)
+			{
+				UiData = controlPanel.UiData;
+			}
+		}
 	}
 }

@@ -12,6 +12,7 @@ using ControlPanel.Common.Interface;
 using ControlPanel.Common.Items;
 using ControlPanel.Common.Serialization;
 using ControlPanel.Common.ViewItems;
+using ControlPanels.Managed;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Controls;
 using DynamicData;

@@ -1,13 +1,18 @@
+using System;
 using System.Collections.Generic;
-using Quanelin.DomainResources;
 
 namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
-	/// ControlPanels has no initializer and is null until assigned.
+	/// The server's control panels that were added or changed.
 	/// </summary>
-	public class ControlPanelsUpdatedEventArgs
+	public class ControlPanelsUpdatedEventArgs : EventArgs
 	{
-		public List<Quanelin.DomainResources.ControlPanel> ControlPanels { get; set; }
+		public ControlPanelsUpdatedEventArgs(List<Quanelin.DomainResources.ControlPanel> controlPanels)
+		{
+			ControlPanels = controlPanels;
+		}
+
+		public List<Quanelin.DomainResources.ControlPanel> ControlPanels { get; }
 	}
 }

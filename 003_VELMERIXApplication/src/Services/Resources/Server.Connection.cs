@@ -136,6 +136,7 @@ namespace VELMERIX.Application.Services.Resources
 			_service.NotificationDispatcher.RemoveServer(_connectionCookie);
 			_quickAccessItems.Clear();
 			ClearDataProviders();
+			_controlPanelItems.Clear();
 			OsdWatermark.Clear();
 			if (wasConnected)
 			{
@@ -163,6 +164,7 @@ namespace VELMERIX.Application.Services.Resources
 			Update(args.VideoWalls, () => new VideoWall(this), null);
 			Update(args.ExternalServiceGroups, () => new ExternalServiceGroup(this), null);
 			Update(args.ExternalServices, () => new ExternalService(this), null);
+			Update(args.ControlPanels, () => new ControlPanel(this), null);
 			Update(args.Resources, () => new Resource(this), null);
 			if (args.QuickAccessItems != null)
 			{
@@ -178,6 +180,7 @@ namespace VELMERIX.Application.Services.Resources
 
 			OsdWatermark.Update(args.OsdWatermarks);
 			UpdateDataProviders(args);
+			UpdateControlPanels(args);
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{

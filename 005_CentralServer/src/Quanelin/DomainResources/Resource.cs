@@ -48,6 +48,11 @@ namespace Quanelin.DomainResources
             }
         }
 
+        /// <summary>
+        /// The same as Identifier.
+        /// </summary>
+        public int Id => _identifier;
+
         public string Title
         {
             get

@@ -23,6 +23,8 @@ using VideoWallScreen = VELMERIX.Application.Services.Resources.VideoWallScreen;
 
 namespace VELMERIX.Application.Views.Layouts.VideoWalls
 {
+	using ControlPanel = VELMERIX.Application.Services.Resources.ControlPanel;
+
 	/// <summary>
 	/// View model for one video wall screen. ViewPorts mirrors the server's current layout. Local
 	/// edits are sent to the server and the affected view ports stay pending until the server
