@@ -10,6 +10,7 @@ using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Layouts.MotionExplorer;
+using VELMERIX.Application.Views.Layouts.VideoWalls;
 using VELMERIX.Application.Views.Panes;
 using LayoutsPaneViewModel = VELMERIX.Application.Views.Panes.LayoutsPaneViewModel;
 using VELMERIX.Common;
@@ -95,6 +96,19 @@ namespace VELMERIX.Application.Views.Foregrounds
 			};
 			AddForeground(Library);
 
+			var videoWalls = new VideoWallsViewModel();
+			VideoWalls = new ForegroundViewModel(this, OverlayType.VideoWall)
+			{
+				Title = Resources.STR_VideoWallsForeground_VideoWallsForeground_ToolTipTitle,
+				ToolTipTitle = Resources.STR_VideoWallsForeground_VideoWallsForeground_ToolTipTitle,
+				ToolTipDescription = Resources.STR_VideoWallsForeground_VideoWallsForeground_ToolTipDescription,
+				Icon = "VideoWallIcon",
+				ViewModel = videoWalls,
+				IsVisible = true
+			};
+			VideoWalls.Panes.Add(videoWalls.VideoWallsPane);
+			AddForeground(VideoWalls);
+
 			MotionExplorer = new ForegroundViewModel(this, OverlayType.SendToMotionExplorer)
 			{
 				Title = Resources.STR_MotionExplorerForeground_MotionExplorerForeground_ToolTipTitle,
@@ -121,6 +135,8 @@ namespace VELMERIX.Application.Views.Foregrounds
 		public ForegroundViewModel Events { get; }
 
 		public ForegroundViewModel Library { get; }
+
+		public ForegroundViewModel VideoWalls { get; }
 
 		public ForegroundViewModel MotionExplorer { get; }
 
