@@ -63,6 +63,12 @@ internal partial class Module1
         ReleaseArrayN4(array, 48u, 40, ResourceTitleOffset);
     }
 
+    /// <summary>Changed control panel items: 32-byte records, the item id, title and icon.</summary>
+    internal static unsafe void ReleaseControlPanelItemArray(ControlPanelItemArray* array)
+    {
+        ReleaseArrayN4(array, 32u, 12, 16, 24);
+    }
+
     /// <summary>Resources of a server status request: 24-byte resource records.</summary>
     internal static unsafe void ReleaseResourceDataArray(GrowableResourceDataArray* array)
     {

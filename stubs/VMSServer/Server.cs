@@ -16,7 +16,9 @@ namespace VMSServer
 		Channels,
 		Layouts,
 		VisualGroups,
-		Relations
+		Relations,
+		ControlPanels,
+		ControlPanelItems
 	}
 
 	public sealed class Server
@@ -71,6 +73,8 @@ namespace VMSServer
 				case ResourceList.Channels: resources = _settings.Resources.Channels; break;
 				case ResourceList.Layouts: resources = _settings.Resources.Layouts; break;
 				case ResourceList.Relations: resources = _settings.Resources.Relations; break;
+				case ResourceList.ControlPanels: resources = _settings.Resources.ControlPanels; break;
+				case ResourceList.ControlPanelItems: resources = _settings.Resources.ControlPanelItems; break;
 				default: resources = _settings.Resources.VisualGroups; break;
 			}
 			return resources.Select(r => (object)ToRecord(r)).ToArray();

@@ -77,5 +77,11 @@ namespace VMSServer
 
 		/// <summary>Parent and child: the members of a visual group.</summary>
 		public List<JObject> Relations { get; set; } = new List<JObject>();
+
+		/// <summary>A panel's UiData is its layout (the client's ControlPanelSettings JSON).</summary>
+		public List<JObject> ControlPanels { get; set; } = new List<JObject>();
+
+		/// <summary>The change type first, then the item's record id, its panel, its item id.</summary>
+		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
 	}
 }

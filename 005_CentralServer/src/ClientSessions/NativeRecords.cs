@@ -54,9 +54,17 @@ namespace ClientSessions
         [FieldOffset(80)] public long Version;
     }
 
+    // The resource part (as CentralServer.CResourceData) and the change type at 24
+    // (Module1.ReadControlPanelChanges).
     [StructLayout(LayoutKind.Explicit, Size = 48)]
     public unsafe partial struct CControlPanel
     {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
+        [FieldOffset(24)] public int ChangeType;
         [FieldOffset(28)] public int m_ServerId;
         [FieldOffset(32)] public int m_SharingMode;
         [FieldOffset(36)] public int m_Type;
@@ -66,6 +74,7 @@ namespace ClientSessions
     [StructLayout(LayoutKind.Explicit, Size = 32)]
     public unsafe partial struct CControlPanelItem
     {
+        [FieldOffset(0)] public int ChangeType;
         [FieldOffset(4)] public int m_Id;
         [FieldOffset(8)] public int m_PanelId;
         [FieldOffset(12)] public char* m_szItemId;

@@ -30,6 +30,12 @@ namespace Quanelin
 			ReadResources(server, ResourceList.Relations, typeof(ClientSessions.CRelationData), 12u, null,
 				p => ReadRelations(args.AddedResourceRelations, (byte*)p),
 				p => Module1.free(*(void**)p));
+			ReadResources(server, ResourceList.ControlPanels, typeof(ClientSessions.CControlPanel), 48u, null,
+				p => Module1.ReadControlPanelChanges(args.ControlPanels.Added, args.ControlPanels.Updated, (NativeLists.ControlPanelArray*)p),
+				p => Module1.ReleaseControlPanelArray((NativeLists.ControlPanelArray*)p));
+			ReadResources(server, ResourceList.ControlPanelItems, typeof(ClientSessions.CControlPanelItem), 32u, null,
+				p => Module1.ReadControlPanelItemChanges(args.ControlPanelItems.Added, args.ControlPanelItems.Updated, (NativeLists.ControlPanelItemArray*)p),
+				p => Module1.ReleaseControlPanelItemArray((NativeLists.ControlPanelItemArray*)p));
 			NotifyResourcesChanged(args);
 		}
 
