@@ -394,14 +394,17 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		/// <summary>
-		/// The view model of a tile that shows the resource: a web page's own tile; the tree has no
-		/// live tile of the other resources, so they get the empty one.
+		/// The view model of a tile that shows the resource: a web page's or a control panel's own
+		/// tile; the tree has no live tile of the other resources, so they get the empty one.
 		/// </summary>
 		public ViewPortViewModel CreateViewPortViewModel(ViewPortContainerViewModel container, IResource resource)
 		{
 			var page = resource as ClientWebPage;
 			if (page != null)
 				return new ClientWebPageViewModel(container, page);
+			var controlPanel = resource as Services.Resources.ControlPanel;
+			if (controlPanel != null)
+				return new ControlPanelViewModel(container, controlPanel);
 			return new EmptyViewModel(container);
 		}
 
