@@ -18,7 +18,9 @@ namespace VMSServer
 		VisualGroups,
 		Relations,
 		ControlPanels,
-		ControlPanelItems
+		ControlPanelItems,
+		VideoWalls,
+		VideoWallCommands
 	}
 
 	public sealed class Server
@@ -75,6 +77,8 @@ namespace VMSServer
 				case ResourceList.Relations: resources = _settings.Resources.Relations; break;
 				case ResourceList.ControlPanels: resources = _settings.Resources.ControlPanels; break;
 				case ResourceList.ControlPanelItems: resources = _settings.Resources.ControlPanelItems; break;
+				case ResourceList.VideoWalls: resources = _settings.Resources.VideoWalls; break;
+				case ResourceList.VideoWallCommands: resources = _settings.Resources.VideoWallCommands; break;
 				default: resources = _settings.Resources.VisualGroups; break;
 			}
 			return resources.Select(r => (object)ToRecord(r)).ToArray();

@@ -83,5 +83,14 @@ namespace VMSServer
 
 		/// <summary>The change type first, then the item's record id, its panel, its item id.</summary>
 		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
+
+		/// <summary>A wall's Screens: id, title and rectangle (X, Y, Width, Height) each.</summary>
+		public List<JObject> VideoWalls { get; set; } = new List<JObject>();
+
+		/// <summary>
+		/// Sent on connection: a screen's view port shows a resource (VideoWallId, ScreenId,
+		/// Initiator, ViewPortIndex, ObjectId).
+		/// </summary>
+		public List<JObject> VideoWallCommands { get; set; } = new List<JObject>();
 	}
 }

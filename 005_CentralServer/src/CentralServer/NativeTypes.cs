@@ -1,6 +1,8 @@
 // Native records of the C++ client library, declared for the unsafe code that holds them by pointer.
 // Records that the code reads by field carry those fields at the offsets the code uses (x86).
 
+using System.Runtime.InteropServices;
+
 namespace CentralServer
 {
     public struct AccessRef { }
@@ -142,7 +144,17 @@ namespace CentralServer
     public struct CVcaCounterValue { }
     public struct CVcaCounterValuesData { }
     public struct CVcaRuleParameter { }
-    public struct CVideoWallScreenData { }
+    /// <summary>A video wall screen: id, title, and its rectangle as four doubles.</summary>
+    [StructLayout(LayoutKind.Explicit, Size = 56)]
+    public unsafe struct CVideoWallScreenData
+    {
+        [FieldOffset(0)] public int Id;
+        [FieldOffset(4)] public char* Title;
+        [FieldOffset(8)] public double X;
+        [FieldOffset(16)] public double Y;
+        [FieldOffset(24)] public double Width;
+        [FieldOffset(32)] public double Height;
+    }
     public struct ControlPanelItemRef { }
     public struct ControlPanelRef { }
     public struct DataSourceRef { }

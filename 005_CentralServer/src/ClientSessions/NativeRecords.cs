@@ -297,11 +297,22 @@ namespace ClientSessions
         [FieldOffset(12)] public int Flags;
     }
 
-    [StructLayout(LayoutKind.Explicit)]
+    // The resource part, the screen array (data, count) at 36, the change type at 56 and the
+    // manage permission at 60 (Module1.ReadVideoWallChanges, VideoWall.Init).
+    [StructLayout(LayoutKind.Explicit, Size = 64)]
     public unsafe partial struct CVideoWallData
     {
+        [FieldOffset(4)] public int Id;
+        [FieldOffset(8)] public int ResourceVersion;
+        [FieldOffset(12)] public int FolderId;
+        [FieldOffset(16)] public char* Title;
+        [FieldOffset(20)] public int ResourceType;
         [FieldOffset(28)] public int RowCount;
         [FieldOffset(32)] public int ColumnCount;
+        [FieldOffset(36)] public CentralServer.CVideoWallScreenData* Screens;
+        [FieldOffset(40)] public uint ScreensCount;
+        [FieldOffset(56)] public int ChangeType;
+        [FieldOffset(60)] public int IsManagePermitted;
     }
 
     [StructLayout(LayoutKind.Explicit)]

@@ -36,7 +36,50 @@ namespace Quanelin
 			ReadResources(server, ResourceList.ControlPanelItems, typeof(ClientSessions.CControlPanelItem), 32u, null,
 				p => Module1.ReadControlPanelItemChanges(args.ControlPanelItems.Added, args.ControlPanelItems.Updated, (NativeLists.ControlPanelItemArray*)p),
 				p => Module1.ReleaseControlPanelItemArray((NativeLists.ControlPanelItemArray*)p));
+			ReadResources(server, ResourceList.VideoWalls, typeof(ClientSessions.CVideoWallData), 64u, AppendVideoWallScreens,
+				p => Module1.ReadVideoWallChanges(args.VideoWalls.Added, args.VideoWalls.Updated, (NativeLists.DataBlockAqw*)p),
+				p => Module1.ReleaseAqwData((NativeLists.DataBlockAqw*)p));
 			NotifyResourcesChanged(args);
+			DispatchVideoWallCommands(server);
+		}
+
+		/// <summary>
+		/// A video wall's screens (its form's eighth element) go into its screen array at 36.
+		/// </summary>
+		private static unsafe void AppendVideoWallScreens(IntPtr videoWall, object[] fields)
+		{
+			NativeLists.VideoWallItems* screens = (NativeLists.VideoWallItems*)((byte*)videoWall + 36);
+			foreach (object screen in (object[])fields[7])
+			{
+				uint index = Module1.AddVideoWallScreen(screens);
+				NativeModule.ReadRecordForm(*(byte**)screens + index * 56u, typeof(CentralServer.CVideoWallScreenData), (object[])screen);
+			}
+		}
+
+		/// <summary>
+		/// The server's video wall commands (a screen's view port shows a resource: wall, screen,
+		/// initiator, view port index, resource), each handed to the status handlers through the
+		/// video wall action (a handle of the command).
+		/// </summary>
+		private unsafe void DispatchVideoWallCommands(VMSServer.IDomain server)
+		{
+			foreach (object[] fields in NativeModule.ReadServerReply(reply => server.GetResources(ResourceList.VideoWallCommands, reply)))
+			{
+				var viewPort = new ViewPortVideoWallCommandData { ViewPortIndex = (int)fields[3] };
+				viewPort.ViewPort.ObjectId = (int)fields[4];
+				var command = new VideoWallCommand((int)fields[0], (int)fields[1], viewPort) { Initiator = (string)fields[2] };
+				int* action = (int*)Module1.calloc(1u, 4u);
+				*action = (int)GCHandle.ToIntPtr(GCHandle.Alloc(command));
+				try
+				{
+					NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)action, handler));
+				}
+				finally
+				{
+					Module1.FreeVideoWallHandle((aag*)action);
+					Module1.free(action);
+				}
+			}
 		}
 
 		private static unsafe void ReadResources(VMSServer.IDomain server, ResourceList list, Type record, uint recordSize, Action<IntPtr, object[]> fill, Action<IntPtr> read, Action<IntPtr> release)

@@ -30,6 +30,30 @@ namespace VELMERIX.Application.Services.Resources
 		public BindingCollection<VideoWallScreen> Screens { get; private set; }
 
 		/// <summary>
+		/// Takes the domain wall's screens (their place in whole units) after its identifier and title.
+		/// </summary>
+		public override void Update(object quanelin)
+		{
+			base.Update(quanelin);
+			if (quanelin is Quanelin.DomainResources.VideoWall videoWall)
+			{
+				Screens.Clear();
+				foreach (var screen in videoWall.Screens)
+				{
+					Screens.Add(new VideoWallScreen(this, Server)
+					{
+						Identifier = screen.Id,
+						Title = screen.Title,
+						X = (int)screen.Rect.X,
+						Y = (int)screen.Rect.Y,
+						Width = (int)screen.Rect.Width,
+						Height = (int)screen.Rect.Height
+					});
+				}
+			}
+		}
+
+		/// <summary>
 		/// A copy of the wall and its screens, that later updates of the server do not change.
 		/// </summary>
 		public VideoWall Clone()
