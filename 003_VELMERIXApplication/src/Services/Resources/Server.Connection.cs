@@ -171,7 +171,7 @@ namespace VELMERIX.Application.Services.Resources
 
 			Update(args.Channels, _ => new Channel(this), Channels);
 			Update(args.Layouts, _ => new Layout(this), null);
-			Update(args.VideoWalls, _ => new VideoWall(this), null);
+			Update(args.VideoWalls, _ => new VideoWall(this), VideoWalls);
 			Update(args.ExternalServiceGroups, _ => new ExternalServiceGroup(this), null);
 			Update(args.ExternalServices, _ => new ExternalService(this), null);
 			Update(args.ControlPanels, _ => new ControlPanel(this), null);
@@ -322,6 +322,10 @@ namespace VELMERIX.Application.Services.Resources
 			if (resource is Channel channel)
 			{
 				Channels.Remove(channel);
+			}
+			if (resource is VideoWall videoWall)
+			{
+				VideoWalls.Remove(videoWall);
 			}
 			RootChannelsVisualGroup.Children.Remove(resource);
 			RootLayoutsVisualGroup.Children.Remove(resource);

@@ -30,6 +30,7 @@ namespace VELMERIX.Application.Services.Resources
 			_data = data;
 			_password = password ?? string.Empty;
 			Channels = new BindingCollection<Channel>();
+			VideoWalls = new BindingCollection<VideoWall>();
 			LayoutTemplates = new BindingCollection<object>();
 			UserButtons = new BindingCollection<UserButton>();
 			OrphanArchiveTracks = new ArchiveTrackCollection();
@@ -149,7 +150,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		public IEnumerable<Layout> Layouts => _resources.Values.OfType<Layout>();
 
-		public IEnumerable<VideoWall> VideoWalls => _resources.Values.OfType<VideoWall>();
+		public BindingCollection<VideoWall> VideoWalls { get; private set; }
 
 		public Dictionary<int, ExternalServiceGroup> ExternalServiceGroups => _resources.Values.OfType<ExternalServiceGroup>().ToDictionary(x => x.Identifier);
 
