@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Windows.Media.Imaging;
-using VELMERIX.Application.Services.Libraries.Extensions;
 using System.Windows.Input;
 using VELMERIX.Controls.Behaviors;
 
