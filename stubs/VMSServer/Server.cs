@@ -22,7 +22,8 @@ namespace VMSServer
 		ControlPanels,
 		ControlPanelItems,
 		ArchiveTracks,
-		VcaCounters
+		VcaCounters,
+		VideoWallCommands
 	}
 
 	public sealed class Server

@@ -81,8 +81,10 @@ namespace VMSServer
 		/// <summary>Client units: a web page's configuration is its JSON text.</summary>
 		public List<JObject> ClientUnits { get; set; } = new List<JObject>();
 
+		/// <summary>A wall's Screens: id, title and rectangle (X, Y, Width, Height) each.</summary>
 		public List<JObject> VideoWalls { get; set; } = new List<JObject>();
 
+		/// <summary>A panel's UiData is its layout (the client's ControlPanelSettings JSON).</summary>
 		public List<JObject> ControlPanels { get; set; } = new List<JObject>();
 
 		/// <summary>
@@ -100,5 +102,11 @@ namespace VMSServer
 
 		/// <summary>The items of the control panels: the change type first, then the item's fields.</summary>
 		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
+
+		/// <summary>
+		/// Sent on connection: a screen's view port shows a resource (VideoWallId, ScreenId,
+		/// Initiator, ViewPortIndex, ObjectId).
+		/// </summary>
+		public List<JObject> VideoWallCommands { get; set; } = new List<JObject>();
 	}
 }

@@ -54,6 +54,8 @@ namespace ClientSessions
         [FieldOffset(80)] public long Version;
     }
 
+    // The resource part (as CentralServer.CResourceData) and the change type at 24
+    // (Module1.ReadControlPanelChanges).
     [StructLayout(LayoutKind.Explicit, Size = 48)]
     public unsafe partial struct CControlPanel
     {

@@ -46,6 +46,33 @@ namespace Quanelin
 				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.bjr*)p)),
 				p => ReleaseRecords((byte*)p, 48u, 4, 12, 24));
 			NotifyResourcesChanged(args);
+			DispatchVideoWallCommands(server);
+		}
+
+		/// <summary>
+		/// The server's video wall commands (a screen's view port shows a resource: wall, screen,
+		/// initiator, view port index, resource), each handed to the status handlers through the
+		/// video wall action (a handle of the command).
+		/// </summary>
+		private unsafe void DispatchVideoWallCommands(VMSServer.IDomain server)
+		{
+			foreach (object[] fields in NativeModule.ReadServerReply(reply => server.GetResources(ResourceList.VideoWallCommands, reply)))
+			{
+				var viewPort = new ViewPortVideoWallCommandData { ViewPortIndex = (int)fields[3] };
+				viewPort.ViewPort.ObjectId = (int)fields[4];
+				var command = new VideoWallCommand((int)fields[0], (int)fields[1], viewPort) { Initiator = (string)fields[2] };
+				int* action = (int*)Module1.calloc(1u, 4u);
+				*action = (int)GCHandle.ToIntPtr(GCHandle.Alloc(command));
+				try
+				{
+					NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)action, handler));
+				}
+				finally
+				{
+					Module1.FreeVideoWallHandle((aag*)action);
+					Module1.free(action);
+				}
+			}
 		}
 
 		/// <summary>

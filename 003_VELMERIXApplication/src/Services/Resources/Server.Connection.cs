@@ -148,6 +148,7 @@ namespace VELMERIX.Application.Services.Resources
 			_service.NotificationDispatcher.RemoveServer(_connectionCookie);
 			_quickAccessItems.Clear();
 			ClearDataProviders();
+			_controlPanelItems.Clear();
 			OsdWatermark.Clear();
 			if (wasConnected)
 			{
@@ -172,9 +173,10 @@ namespace VELMERIX.Application.Services.Resources
 
 			Update(args.Channels, _ => new Channel(this), Channels);
 			Update(args.Layouts, _ => new Layout(this), null);
-			Update(args.VideoWalls, _ => new VideoWall(this), null);
+			Update(args.VideoWalls, _ => new VideoWall(this), VideoWalls);
 			Update(args.ExternalServiceGroups, _ => new ExternalServiceGroup(this), null);
 			Update(args.ExternalServices, _ => new ExternalService(this), null);
+			Update(args.ControlPanels, _ => new ControlPanel(this), null);
 			Update(args.Resources, x => x.Type == ResourceType.VisualGroup ? new VisualGroup(this, x.Title, VisualGroupType.Default) : new Resource(this), null);
 			Update(args.ClientUnits, x => x.UnitType == ClientUnitType.WebPage ? new ClientWebPage(this) { Configuration = ClientWebPageConfiguration.Deserialize(x.Configuration) } : new Resource(this), null);
 			if (args.QuickAccessItems != null)
@@ -191,6 +193,7 @@ namespace VELMERIX.Application.Services.Resources
 
 			OsdWatermark.Update(args.OsdWatermarks);
 			UpdateDataProviders(args);
+			UpdateControlPanels(args);
 
 			foreach (var relation in args.RemovedResourceRelations ?? new List<Relation>())
 			{
@@ -322,6 +325,10 @@ namespace VELMERIX.Application.Services.Resources
 			if (resource is Channel channel)
 			{
 				Channels.Remove(channel);
+			}
+			if (resource is VideoWall videoWall)
+			{
+				VideoWalls.Remove(videoWall);
 			}
 			RootChannelsVisualGroup.Children.Remove(resource);
 			RootPlaybackChannelsVisualGroup.Children.Remove(resource);

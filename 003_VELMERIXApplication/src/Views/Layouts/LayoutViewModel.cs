@@ -447,14 +447,17 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		/// <summary>
-		/// The view model of a tile that shows the resource: a web page's and a map's own tiles; a
-		/// channel's live tile, or in playback its track's tile (a tile with no track when it has
-		/// none); a track's playback tile in the player. Other resources get the empty tile.
+		/// The view model of a tile that shows the resource: a web page's, a control panel's and a
+		/// map's own tiles; a channel's live tile, or in playback its track's tile (a tile with no
+		/// track when it has none); a track's playback tile in the player. Other resources get the
+		/// empty tile.
 		/// </summary>
 		public ViewPortViewModel CreateViewPortViewModel(ViewPortContainerViewModel container, IResource resource)
 		{
 			if (resource is ClientWebPage page)
 				return new ClientWebPageViewModel(container, page);
+			if (resource is Services.Resources.ControlPanel controlPanel)
+				return new ControlPanelViewModel(container, controlPanel);
 			if (resource is Map map)
 				return new MapViewModel(container, map);
 			if (resource is ArchiveTrack track)
