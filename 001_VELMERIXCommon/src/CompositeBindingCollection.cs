@@ -6,7 +6,7 @@ namespace VELMERIX.Common
 {
   /// <summary>
   /// The items of several collections as one, in the order the collections were added. It takes
-  /// them again, reported as one Reset, whenever a collection is added or removed or one that
+  /// them again, reported as one Reset, whenever a collection is added or one that
   /// reports its changes changes.
   /// </summary>
   public class CompositeBindingCollection<T> : BindingCollection<T>
@@ -19,19 +19,6 @@ namespace VELMERIX.Common
       if (collection is INotifyCollectionChanged notifyingCollection)
       {
         notifyingCollection.CollectionChanged += OnCollectionChanged;
-      }
-      Reload();
-    }
-
-    public void RemoveCollection(IEnumerable<T> collection)
-    {
-      if (!_collections.Remove(collection))
-      {
-        return;
-      }
-      if (collection is INotifyCollectionChanged notifyingCollection)
-      {
-        notifyingCollection.CollectionChanged -= OnCollectionChanged;
       }
       Reload();
     }

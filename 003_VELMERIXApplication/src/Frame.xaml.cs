@@ -41,11 +41,6 @@ namespace VELMERIX.Application
 		public FrameDataViewModel GetFrameData() => FrameData;
 
 		/// <summary>
-		/// The accelerator key bindings the window service gave this window (SetKeyboardBindings).
-		/// </summary>
-		public InputKeyBindingCollection KeyBindings { get; private set; }
-
-		/// <summary>
 		/// Full screen hides the window's frame and covers the display; a one-pixel strip at
 		/// the top of the display (FullScreenMouseHandler) offers the way back.
 		/// </summary>
@@ -107,9 +102,11 @@ namespace VELMERIX.Application
 			}
 		}
 
+		/// <summary>
+		/// The accelerator service runs the commands of the keys itself; the frame keeps no bindings.
+		/// </summary>
 		public void SetKeyboardBindings(InputKeyBindingCollection bindings)
 		{
-			KeyBindings = bindings;
 		}
 
 		protected override void OnClosed(System.EventArgs e)

@@ -15,120 +15,120 @@ using VELMERIX.Shared.Helpers;
 
 namespace VELMERIX.Application.Views
 {
-	/// <summary>
-	/// What a frame shows: the menu, the panes beside the active tab, and the tabs
-	/// (foregrounds). As the frame's media view model it hands layouts and resources to the
-	/// layouts of the active live or playback tab.
-	/// </summary>
-	public class PrimaryFrameViewModel : ViewModel, IMediaViewModel, IDisposable
-	{
-		public PrimaryFrameViewModel()
-		{
-			Title = ProductInformation.ProductName;
+    /// <summary>
+    /// What a frame shows: the menu, the panes beside the active tab, and the tabs
+    /// (foregrounds). As the frame's media view model it hands layouts and resources to the
+    /// layouts of the active live or playback tab.
+    /// </summary>
+    public class PrimaryFrameViewModel : ViewModel, IMediaViewModel, IDisposable
+    {
+        public PrimaryFrameViewModel()
+        {
+            Title = ProductInformation.ProductName;
 
-			Foregrounds = new ForegroundsViewModel();
-			Panes = new PanesViewModel();
-			if (Foregrounds.GenericPanes != null)
-			{
-				Panes.AddPanes(Foregrounds.GenericPanes.All);
-			}
+            Foregrounds = new ForegroundsViewModel();
+            Panes = new PanesViewModel();
+            if (Foregrounds.GenericPanes != null)
+            {
+                Panes.AddPanes(Foregrounds.GenericPanes.All);
+            }
 
-			Menu = new FileMenuViewModel(this);
-			Connections = new ToggleConnectionsViewModel();
+            Menu = new FileMenuViewModel(this);
+            Connections = new ToggleConnectionsViewModel();
 
-			Foregrounds.PropertyChanged += OnForegroundsPropertyChanged;
-			UpdateVisiblePanes();
-		}
+            Foregrounds.PropertyChanged += OnForegroundsPropertyChanged;
+            UpdateVisiblePanes();
+        }
 
-		public BaseFileMenuViewModel Menu { get; }
+        public BaseFileMenuViewModel Menu { get; }
 
-		public PanesViewModel Panes { get; }
+        public PanesViewModel Panes { get; }
 
-		/// <summary>
-		/// The frame's button that opens the connections dialog.
-		/// </summary>
-		public ToggleConnectionsViewModel Connections { get; }
+        /// <summary>
+        /// The frame's button that opens the connections dialog.
+        /// </summary>
+        public ToggleConnectionsViewModel Connections { get; }
 
-		public ForegroundsViewModel Foregrounds { get; }
+        public ForegroundsViewModel Foregrounds { get; }
 
-		public bool WasLayoutPopup => Media.WasLayoutPopup;
+        public bool WasLayoutPopup => Media.WasLayoutPopup;
 
-		private IMediaViewModel Media => Foregrounds.Media;
+        private IMediaViewModel Media => Foregrounds.Media;
 
-		public void GetPersistentData(DataContractsStorage storage)
-		{
-			Panes.GetPersistentData(storage);
-		}
+        public void GetPersistentData(DataContractsStorage storage)
+        {
+            Panes.GetPersistentData(storage);
+        }
 
-		public void SetPersistentData(DataContractsStorage storage)
-		{
-			Panes.SetPersistentData(storage);
-		}
+        public void SetPersistentData(DataContractsStorage storage)
+        {
+            Panes.SetPersistentData(storage);
+        }
 
-		public bool ActivateLayout(Layout layout) => Media.ActivateLayout(layout);
+        public bool ActivateLayout(Layout layout) => Media.ActivateLayout(layout);
 
-		public bool SetViewPort(int index, ViewPortData data) => Media.SetViewPort(index, data);
+        public bool SetViewPort(int index, ViewPortData data) => Media.SetViewPort(index, data);
 
-		public bool ActivateLayoutSequence(LayoutSequence sequence) => Media.ActivateLayoutSequence(sequence);
+        public bool ActivateLayoutSequence(LayoutSequence sequence) => Media.ActivateLayoutSequence(sequence);
 
-		public bool CheckExecutedLayoutSequence(LayoutSequence sequence) => Media.CheckExecutedLayoutSequence(sequence);
+        public bool CheckExecutedLayoutSequence(LayoutSequence sequence) => Media.CheckExecutedLayoutSequence(sequence);
 
-		public bool IsLiveModeActive() => Media.IsLiveModeActive();
+        public bool IsLiveModeActive() => Media.IsLiveModeActive();
 
-		public bool PopupLayout(Layout layout) => Media.PopupLayout(layout);
+        public bool PopupLayout(Layout layout) => Media.PopupLayout(layout);
 
-		public void ResetPopupLayoutCycle() => Media.ResetPopupLayoutCycle();
+        public void ResetPopupLayoutCycle() => Media.ResetPopupLayoutCycle();
 
-		public void PopupObject(object item, MediaPopupArgs args) => Media.PopupObject(item, args);
+        public void PopupObject(object item, MediaPopupArgs args) => Media.PopupObject(item, args);
 
-		public bool PopupResource(IResource resource, MediaPopupArgs args) => Foregrounds.PopupResource(resource, args);
+        public bool PopupResource(IResource resource, MediaPopupArgs args) => Foregrounds.PopupResource(resource, args);
 
-		public bool HasResource(IResource resource) => Media.HasResource(resource);
+        public bool HasResource(IResource resource) => Media.HasResource(resource);
 
-		public bool HasEmptyViewPort() => Media.HasEmptyViewPort();
+        public bool HasEmptyViewPort() => Media.HasEmptyViewPort();
 
-		public bool IsPopupIndexCycleCompleted() => Media.IsPopupIndexCycleCompleted();
+        public bool IsPopupIndexCycleCompleted() => Media.IsPopupIndexCycleCompleted();
 
-		public void ResetPopupIndexCycle() => Media.ResetPopupIndexCycle();
+        public void ResetPopupIndexCycle() => Media.ResetPopupIndexCycle();
 
-		public void SetPopupIndexCycleCompleted() => Media.SetPopupIndexCycleCompleted();
+        public void SetPopupIndexCycleCompleted() => Media.SetPopupIndexCycleCompleted();
 
-		public bool HighlightOnMap(int channelId, List<int> mapIdList) => Media.HighlightOnMap(channelId, mapIdList);
+        public bool HighlightOnMap(int channelId, List<int> mapIdList) => Media.HighlightOnMap(channelId, mapIdList);
 
-		public bool TrySelectFirstAvailableViewport() => Media.TrySelectFirstAvailableViewport();
+        public bool TrySelectFirstAvailableViewport() => Media.TrySelectFirstAvailableViewport();
 
-		public void SelectPrevViewport() => Media.SelectPrevViewport();
+        public void SelectPrevViewport() => Media.SelectPrevViewport();
 
-		public void SelectNextViewport() => Media.SelectNextViewport();
+        public void SelectNextViewport() => Media.SelectNextViewport();
 
-		public int GetViewportsCount() => Media.GetViewportsCount();
+        public int GetViewportsCount() => Media.GetViewportsCount();
 
-		public void UnmapAllViewports() => Media.UnmapAllViewports();
+        public void UnmapAllViewports() => Media.UnmapAllViewports();
 
-		public void AutoMapAllViewports(IEnumerable<Channel> channels) => Media.AutoMapAllViewports(channels);
+        public void AutoMapAllViewports(IEnumerable<Channel> channels) => Media.AutoMapAllViewports(channels);
 
-		public ViewPortContainerViewModel GetSelectedViewPort() => Media.GetSelectedViewPort();
+        public ViewPortContainerViewModel GetSelectedViewPort() => Media.GetSelectedViewPort();
 
-		public void Dispose()
-		{
-			Foregrounds.PropertyChanged -= OnForegroundsPropertyChanged;
-			Foregrounds.Dispose();
-		}
+        public void Dispose()
+        {
+            Foregrounds.PropertyChanged -= OnForegroundsPropertyChanged;
+            Foregrounds.Dispose();
+        }
 
-		private void OnForegroundsPropertyChanged(object sender, PropertyChangedEventArgs e)
-		{
-			if (e.PropertyName == nameof(ForegroundsViewModel.Active))
-			{
-				UpdateVisiblePanes();
-			}
-		}
+        private void OnForegroundsPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(ForegroundsViewModel.Active))
+            {
+                UpdateVisiblePanes();
+            }
+        }
 
-		/// <summary>
-		/// The panes beside the frame are those of the active tab.
-		/// </summary>
-		private void UpdateVisiblePanes()
-		{
-			Panes.SetVisiblePanes(Foregrounds.Active != null ? (IEnumerable<PaneViewModel>)Foregrounds.Active.Panes : new PaneViewModel[0]);
-		}
-	}
+        /// <summary>
+        /// The panes beside the frame are those of the active tab.
+        /// </summary>
+        private void UpdateVisiblePanes()
+        {
+            Panes.SetVisiblePanes(Foregrounds.Active != null ? (IEnumerable<PaneViewModel>)Foregrounds.Active.Panes : new PaneViewModel[0]);
+        }
+    }
 }

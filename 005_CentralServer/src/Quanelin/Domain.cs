@@ -148,14 +148,6 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// A motion heatmap request of the track on the server; the answer goes to handler.
-		/// </summary>
-		public unsafe HeatmapProvider CreateHeatmapProvider(DomainResources.ArchiveTrack track, IHeatmapProviderResponseHandler handler)
-		{
-			return new HeatmapProvider(m_pDomain.GetPtr(), track, handler);
-		}
-
-		/// <summary>
 		/// Ends the connection (the handlers hear it) and releases the server's domain.
 		/// </summary>
 		private unsafe void ReleaseDomain()

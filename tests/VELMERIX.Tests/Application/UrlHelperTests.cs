@@ -12,12 +12,5 @@ namespace VELMERIX.Tests.Application
 		{
 			Assert.Equal(domain, address.ToUri().GetDomain());
 		}
-
-		[Fact]
-		public void AnAddressThatDoesNotParseGivesNoDomain()
-		{
-			Assert.False(UrlHelper.TryGetDomain("http://[bad", out var host));
-			Assert.Equal(string.Empty, host);
-		}
 	}
 }

@@ -141,7 +141,7 @@ namespace VELMERIX.Application.Services.LayoutAppearance
 				{
 					_data.VcaDrawingClassColors[(int)classColor.Key] = new ColorDataContract(classColor.Value);
 				}
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(VcaDrawingSettings));
 				OnPersistentDataChanged();
 			}
 		}

@@ -52,7 +52,7 @@ namespace VELMERIX.Application.Services.Libraries
 
 				string oldFolder = DefaultPath;
 				_data.DefaultPath = value;
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(DefaultPath));
 				OnPersistentDataChanged();
 				Refresh(oldFolder);
 			}
@@ -72,7 +72,7 @@ namespace VELMERIX.Application.Services.Libraries
 				}
 
 				_data.UseDefaultPath = value;
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(UseDefaultPath));
 				OnPersistentDataChanged();
 			}
 		}
@@ -86,7 +86,7 @@ namespace VELMERIX.Application.Services.Libraries
 			set
 			{
 				_data.DefaultSnapshotExportSettings = value;
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(DefaultSnapshotExportSettings));
 				OnPersistentDataChanged();
 			}
 		}
@@ -100,7 +100,7 @@ namespace VELMERIX.Application.Services.Libraries
 			set
 			{
 				_data.DefaultVideoExportSettings = value;
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(DefaultVideoExportSettings));
 				OnPersistentDataChanged();
 			}
 		}

@@ -22,8 +22,6 @@ namespace VELMERIX.Application.Services.Resources
 
 		public ArchiveTrackStreams Streams { get; set; }
 
-		public bool HasMotion => (Streams & ArchiveTrackStreams.Motion) != 0;
-
 		/// <summary>
 		/// The track the channel is recorded to first.
 		/// </summary>

@@ -26,8 +26,6 @@ namespace VELMERIX.Application.Services.Resources
 
 		public DateTime Time { get; set; }
 
-		public int ServiceIdentifier { get; set; }
-
 		public ExternalServiceGroup ServiceGroup { get; set; }
 
 		public Guid ServiceGroupType => ServiceGroup?.GroupType ?? Guid.Empty;

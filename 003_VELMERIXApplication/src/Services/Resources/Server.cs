@@ -60,7 +60,7 @@ namespace VELMERIX.Application.Services.Resources
 				if (_data.Identifier != value)
 				{
 					_data.Identifier = value;
-					RaisePropertyChanged();
+					RaisePropertyChanged(nameof(Identifier));
 					DataChanged?.Invoke(this, EventArgs.Empty);
 				}
 			}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Threading;
 using Quanelin.Serialization;
 using VELMERIX.Application.Domains;
@@ -280,34 +279,6 @@ namespace VELMERIX.Application.Services.Windows
 		}
 
 		/// <summary>
-		/// Opens a frame over the whole display, owned by the given frame (the main frame if
-		/// none). False when no display has the identifier.
-		/// </summary>
-		public bool OpenChildFrame(string displayIdentifier, Frame parentFrame)
-		{
-			MonitorInfo display = Displays.FirstOrDefault(d => d.DisplayIdentifier == displayIdentifier);
-			if (display == null)
-			{
-				return false;
-			}
-
-			var frame = new Frame(new PrimaryFrameViewModel(), parentFrame ?? MainFrame)
-			{
-				WindowStartupLocation = WindowStartupLocation.Manual,
-				Left = display.Bounds.Left,
-				Top = display.Bounds.Top,
-				Width = display.Bounds.Width,
-				Height = display.Bounds.Height,
-				Topmost = AlwaysOnTop
-			};
-
-			AddFrame(frame, displayIdentifier);
-			frame.Show();
-			frame.WindowState = WindowState.Maximized;
-			return true;
-		}
-
-		/// <summary>
 		/// Closing the main frame ends the application; other frames just close.
 		/// </summary>
 		public void CloseFrame(Frame frame)
@@ -337,38 +308,6 @@ namespace VELMERIX.Application.Services.Windows
 			}
 
 			return displays;
-		}
-
-		/// <summary>
-		/// Shows each display's number on it for a few seconds.
-		/// </summary>
-		public void IdentifyDisplays()
-		{
-			foreach (MonitorInfo display in GetDisplaysInfo())
-			{
-				var window = new Window
-				{
-					WindowStyle = WindowStyle.None,
-					ResizeMode = ResizeMode.NoResize,
-					ShowInTaskbar = false,
-					Topmost = true,
-					SizeToContent = SizeToContent.WidthAndHeight,
-					WindowStartupLocation = WindowStartupLocation.Manual,
-					Left = display.Bounds.Left + 40,
-					Top = display.Bounds.Top + 40,
-					Content = new TextBlock { Text = display.Position.ToString(), FontSize = 160, Margin = new Thickness(40, 0, 40, 0) }
-				};
-
-				var timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(3) };
-				timer.Tick += (sender, e) =>
-				{
-					timer.Stop();
-					window.Close();
-				};
-
-				window.Show();
-				timer.Start();
-			}
 		}
 
 		/// <summary>

@@ -87,7 +87,7 @@ namespace VELMERIX.Application.Views.Layouts {
 					_selectedViewPort.Selected = true;
 				// The process-wide selection holds the tile's view model while it shows something.
 				ViewPortSelectionManager.SelectedViewPort = value != null && !value.ViewModel.IsEmpty ? value.ViewModel : null;
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(SelectedViewPort));
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace VELMERIX.Application.Views.Layouts {
 				if (_isSequenceRunning == value)
 					return;
 				_isSequenceRunning = value;
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(IsSequenceRunning));
 				IsSequenceRunningChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}

@@ -10,7 +10,6 @@ namespace VELMERIX.Application.Views.Generic.SearchCriterias
 	{
 		private bool _isSearching;
 		private bool _isCancelable;
-		private bool _allowSearch = true;
 
 		public SearchCriteriasViewModel()
 		{
@@ -35,30 +34,9 @@ namespace VELMERIX.Application.Views.Generic.SearchCriterias
 			set => SetProperty(ref _isCancelable, value);
 		}
 
-		public bool AllowSearch
-		{
-			get => _allowSearch;
-			set => SetProperty(ref _allowSearch, value);
-		}
-
-		public void AddCriteria(SearchCriteria criteria)
-		{
-			Criterias.Add(criteria);
-		}
-
 		public void AddCriterias(params SearchCriteria[] criterias)
 		{
 			Criterias.AddRange(criterias);
-		}
-
-		public void InsertCriteria(int index, SearchCriteria criteria)
-		{
-			Criterias.Insert(index, criteria);
-		}
-
-		public void RemoveCriteria(SearchCriteria criteria)
-		{
-			Criterias.Remove(criteria);
 		}
 
 		public void Search()

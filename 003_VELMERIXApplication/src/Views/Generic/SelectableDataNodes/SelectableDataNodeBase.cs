@@ -47,7 +47,7 @@ namespace VELMERIX.Application.Views.Generic.SelectableDataNodes
                 _parent?.RemoveChild(this);
                 _parent = value;
                 _parent?.AddChild(this);
-                RaisePropertyChanged();
+                RaisePropertyChanged(nameof(Parent));
             }
         }
 

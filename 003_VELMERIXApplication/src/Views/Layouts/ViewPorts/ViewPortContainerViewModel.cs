@@ -80,7 +80,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 				}
 				oldViewModel.SafeDispose();
 
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(ViewModel));
 				ViewModelChanged?.Invoke(this, new ViewModelChangedEventArgs(oldViewModel, _viewModel));
 			}
 		}

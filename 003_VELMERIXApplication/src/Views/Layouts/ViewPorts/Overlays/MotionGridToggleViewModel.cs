@@ -29,7 +29,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts.Overlays
 			set
 			{
 				_renderSource.MotionGridVisible = value;
-				RaisePropertyChanged();
+				RaisePropertyChanged(nameof(IsChecked));
 			}
 		}
 	}
