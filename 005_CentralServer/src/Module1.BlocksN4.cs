@@ -4,9 +4,9 @@ using NativeLists;
 /// <summary>
 /// Releases of the change arrays and blocks of Module1.16, the export view port and track records
 /// of Module1.10/12, and the element destructors of Modules 1.5 to 1.9. An array is (data, count,
-/// capacity, grow-by); what each element owns is what the tree's readers take from it (the
+/// capacity, grow-by); what each element owns is what the library's readers take from it (the
 /// resource title at 16 and the texts the domain resources read). Blocks and records that nothing
-/// in the tree fills own nothing: their release frees their own storage only.
+/// in the library fills own nothing: their release frees their own storage only.
 /// </summary>
 internal partial class Module1
 {
@@ -105,7 +105,7 @@ internal partial class Module1
         *(uint*)((byte*)array + 4) = count + 1u;
     }
 
-    // Blocks nothing in the tree adds to or reads from: their release frees the storage only.
+    // Blocks nothing in the library adds to or reads from: their release frees the storage only.
 
     internal static unsafe void ReleaseAqzData(DataBlockAqz* array)
     {
@@ -335,7 +335,7 @@ internal partial class Module1
 
     /// <summary>
     /// Hands the event to the PDF writer held in the handle at 32 (the entry type carries no
-    /// members in the tree).
+    /// members here).
     /// </summary>
     internal static unsafe void AddEventEntryToPdf(Quanelin.Export.CEvenEntriesPdf* pdf, Srv.Export.CEventEntryExportData* entry, EventEntryImageArray* images)
     {

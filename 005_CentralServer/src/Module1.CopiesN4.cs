@@ -3,8 +3,8 @@ using NativeLists;
 
 /// <summary>
 /// Copies and destructors of the records the object model clones (through CreateEmpty and the
-/// record's copy) and of records whose layout the tree shows only through what its code stores:
-/// a record holds what the tree's code puts into it. A copy over an existing record copies its
+/// record's copy) and of records whose layout the library shows only through what its code stores:
+/// a record holds what the library's code puts into it. A copy over an existing record copies its
 /// bytes and gives each text (ATL string) a new reference, releasing the target's old one; a copy
 /// construction into raw memory copies the bytes and adds a reference to each text. A destroy
 /// releases those texts and lists only. Resource records keep their first word, as
@@ -167,7 +167,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Export configuration (608 bytes) and archive export data (624 bytes): nothing in the tree
+    /// Export configuration (608 bytes) and archive export data (624 bytes): nothing in the library
     /// stores a text or list in them, so their bytes are the copy and there is nothing to release.
     /// </summary>
     internal static unsafe void CopyExportConfiguration(ArchiveExporter.CExportConfiguration* target, ArchiveExporter.CExportConfiguration* source)
@@ -194,7 +194,7 @@ internal partial class Module1
         ReleaseTextsN4(mail, 36, 32, 28, 8, 4, 0);
     }
 
-    /// <summary>A POS data parser: nothing in the tree stores into it.</summary>
+    /// <summary>A POS data parser: nothing in the library stores into it.</summary>
     internal static unsafe void sgx(CPosDataParser* parser)
     {
     }

@@ -4,13 +4,13 @@ using NativeLists;
 /// <summary>
 /// Element constructors and destructors of the arrays, lists and trees in Modules 1.11 to 1.24,
 /// 1_0, the generated VCA interop part and the web-cam part, and the string filter of the VCA
-/// queries. An element holds what the tree's code stores in it: its texts (ATL strings) start
-/// empty and are released, other members start at zero. Elements nothing in the tree fills own
+/// queries. An element holds what the library's code stores in it: its texts (ATL strings) start
+/// empty and are released, other members start at zero. Elements nothing in the library fills own
 /// nothing.
 /// </summary>
 internal partial class Module1
 {
-    // Elements nothing in the tree stores into: external service events, report request items,
+    // Elements nothing in the library stores into: external service events, report request items,
     // two-factor notification methods, archive streams, detected models and devices, the
     // replication server of a channel.
 
@@ -114,7 +114,7 @@ internal partial class Module1
 
     /// <summary>
     /// Node of the pointer map: int key, at 4 an array of plain values (freed as one block by
-    /// DestroyNode), colour at 20, links from 24 (36 bytes). Nothing in the tree adds values to
+    /// DestroyNode), colour at 20, links from 24 (36 bytes). Nothing in the library adds values to
     /// these arrays, so the new node's array starts empty with the source's grow step.
     /// </summary>
     internal static unsafe HashedPointerMap.CNode* NewAvwNode(HashedPointerMap* map, int key, ItemStringHolder* value)
@@ -288,7 +288,7 @@ internal partial class Module1
     }
 
     // The 24-byte list at 24 of a recording group (RecordingEntryList): the group's VARIANT reader
-    // passes over it and nothing else in the tree adds entries, so it holds none; its release frees
+    // passes over it and nothing else in the library adds entries, so it holds none; its release frees
     // its node blocks and an append has no entries to copy.
 
     internal static unsafe void ReleaseRecordingEntryBlock(RecordingEntryBlock* list)

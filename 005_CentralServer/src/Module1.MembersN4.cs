@@ -2,7 +2,7 @@ using NativeLists;
 
 /// <summary>
 /// Member teardown and construction of records the Release*/Set*Count helpers of Module1.20 hand
-/// on to. A record holds what the tree's code stores in it: its texts (ATL strings, one pointer
+/// on to. A record holds what the library's code stores in it: its texts (ATL strings, one pointer
 /// each) and nested arrays (data, count, capacity) at the offsets its readers use. Records the
 /// tree stores nothing into (only copies and frees as blocks) have nothing to release, and are
 /// constructed zeroed.
@@ -140,7 +140,7 @@ internal partial class Module1
 
     /// <summary>
     /// Rehash of the installation package and string maps (CAtlMap, int-sized key and value: next
-    /// link at 8, hash at 12); nothing in the tree adds nodes to them, so with no bins made the
+    /// link at 8, hash at 12); nothing in the library adds nodes to them, so with no bins made the
     /// new bin count is only recorded.
     /// </summary>
     internal static unsafe void qkn(InstallationPackageHashTable* b, uint nBins)

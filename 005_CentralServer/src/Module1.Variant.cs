@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using NativeLists;
 
-// The VARIANT form in which a native record travels from the server (issue 15). A record is a
+// The VARIANT form in which a native record travels from the server. A record is a
 // VARIANT of type VT_ARRAY|VT_VARIANT whose SAFEARRAY holds one element per field that the record's
 // declaration holds, in the order of the fields' offsets (names that share one slot give one element):
 //   int, uint, short, byte, enum -> VT_I4      long, ulong -> VT_I8      double, float -> VT_R8

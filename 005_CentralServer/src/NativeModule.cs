@@ -11,7 +11,7 @@ internal static partial class NativeModule
     }
 
     /// <summary>
-    /// Runs the dispose callbacks a client manager keeps: nothing in the tree creates a manager or
+    /// Runs the dispose callbacks a client manager keeps: nothing creates a manager or
     /// registers a callback with one, so there are none to run.
     /// </summary>
     internal static unsafe void CallOnDisposeList(NativeManager* manager)

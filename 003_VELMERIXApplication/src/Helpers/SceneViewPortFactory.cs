@@ -6,8 +6,8 @@ using ViewPortRendering;
 namespace VELMERIX.Application.Helpers
 {
     /// <summary>
-    /// Creates the render sources of the video wall's view ports. The native scene renderer is
-    /// not rebuilt, so a source holds no picture (as the player's channels, see
+    /// Creates the render sources of the video wall's view ports. There is no native scene
+    /// renderer, so a source holds no picture (as the player's channels, see
     /// PlayerViewModel).
     /// </summary>
     public static class SceneViewPortFactory

@@ -69,8 +69,9 @@ namespace VELMERIX.HttpApi
         webSocket.Abort();
       }
 
-      // Stopped before it is closed: Mono's listener still reports IsListening after Close alone,
-      // which kept ListenAsync retrying the closed listener. A second Stop only closes again.
+      // Stopped before it is closed, so that ListenAsync sees IsListening false and does not wait
+      // on the closed listener again (a listener may still report IsListening after Close alone).
+      // A second Stop only closes again.
       if (_listener.IsListening)
       {
         _listener.Stop();

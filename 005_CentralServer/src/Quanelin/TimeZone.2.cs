@@ -4,7 +4,7 @@ namespace Quanelin
 {
 	/// <summary>
 	/// Conversions through the system time zone (TimeZoneInfo) the object is made for; the
-	/// dynamic time zone record stays unset (the renderer that would take it is not rebuilt).
+	/// dynamic time zone record stays unset (nothing reads it).
 	/// </summary>
 	unsafe partial class TimeZone
 	{

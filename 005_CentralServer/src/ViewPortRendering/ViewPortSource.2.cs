@@ -5,7 +5,7 @@ namespace ViewPortRendering
 	/// <summary>
 	/// What the renderer draws of the view port besides the picture: the date and time, the part of
 	/// the picture shown (digital PTZ), the picture's aspect ratio, the motion grid and the VCA
-	/// drawables. The native renderer is not rebuilt, so the source keeps them where it would read
+	/// drawables. No native renderer draws the source, so it keeps them where a renderer would read
 	/// them; a new source draws the date and time and the default VCA drawables, and shows the whole
 	/// picture, stretched, without the motion grid.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace Garvanex.Maps
 {
 	/// <summary>
 	/// Hosts a map in a view port's scene (Garvanex's map renderer) and reports when the part of
-	/// the map in view changes. The map renderer is not rebuilt: a host draws nothing, so its view
+	/// the map in view changes. A host draws nothing (there is no map renderer), so its view
 	/// never changes and it holds nothing to release.
 	/// </summary>
 	public class MapHost : IDisposable

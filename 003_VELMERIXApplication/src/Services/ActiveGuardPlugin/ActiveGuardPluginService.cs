@@ -5,8 +5,8 @@ namespace VELMERIX.Application.Services.ActiveGuardPlugin
 {
     /// <summary>
     /// The host of the ActiveGuard plug-in (face, people, vehicle and plate watchlists), which
-    /// keeps its own server connections. The plug-in (the maker's ActiveGuard.Plugins libraries)
-    /// is not in this tree: the service stands in for it and has no connections to show.
+    /// keeps its own server connections. No plug-in (the maker's ActiveGuard.Plugins libraries) is
+    /// loaded: the service has no connections to show.
     /// </summary>
     public class ActiveGuardPluginService : PersistentDomainService
     {

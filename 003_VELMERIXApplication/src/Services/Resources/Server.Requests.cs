@@ -6,8 +6,8 @@ namespace VELMERIX.Application.Services.Resources
 	public partial class Server
 	{
 		/// <summary>
-		/// Deletes a layout of this server. The connection layer has no request for it (the
-		/// server's layout deletion is not in the tree), so it is reported as failed.
+		/// Deletes a layout of this server. The connection layer has no layout deletion request,
+		/// so it is reported as failed.
 		/// </summary>
 		public Task DeleteLayoutAsync(Layout layout)
 		{

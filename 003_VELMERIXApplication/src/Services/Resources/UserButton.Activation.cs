@@ -6,8 +6,8 @@ namespace VELMERIX.Application.Services.Resources
 	public partial class UserButton
 	{
 		/// <summary>
-		/// Runs the server's action behind the button. The connection layer has no request for it
-		/// (the server's user-button activation is not in the tree), so it is reported as failed.
+		/// Runs the server's action behind the button. The connection layer has no user-button
+		/// activation request, so it is reported as failed.
 		/// </summary>
 		public Task ActivateAsync()
 		{

@@ -315,8 +315,8 @@ namespace VELMERIX.Application.Services.Windows
 		/// nothing; leaving needs the exclusivity password, when one is set. Minimizing and
 		/// restoring a frame ask with force false: out of exclusivity mode they may always run.
 		/// </summary>
-		/// <param name="permitForAllSessions">Passed by the frame commands; the tree does not show
-		/// what it changes, so the answer is the same either way.</param>
+		/// <param name="permitForAllSessions">Passed by the frame commands; it changes nothing: the
+		/// answer is the same either way.</param>
 		public bool AskToggleExclusivityModePermission(bool force, Window window, bool permitForAllSessions = false)
 		{
 			if (force)

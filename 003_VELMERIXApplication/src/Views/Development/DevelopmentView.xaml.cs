@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace VELMERIX.Application.Views.Development
 {
     /// <summary>
-    /// The development window the file menu opens (non-modal); its tools are not in the tree.
+    /// The development window the file menu opens (non-modal); it holds no tools.
     /// </summary>
     public partial class DevelopmentView : UserControl
     {

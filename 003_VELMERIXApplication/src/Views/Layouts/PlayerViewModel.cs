@@ -48,7 +48,7 @@ namespace VELMERIX.Application.Views.Layouts
 
 			/// <summary>
 			/// The picture of the channel for a view port; the handler takes the view port's
-			/// notifications. The native view port renderer is not rebuilt, so the source holds no
+			/// notifications. No native view port renderer draws it, so the source holds no
 			/// picture (see ExportViewPortSourceSnapshotCommand).
 			/// </summary>
 			public ViewPortSource CreateRenderSource(IManagedViewPortNotificationHandler handler)
@@ -122,7 +122,7 @@ namespace VELMERIX.Application.Views.Layouts
 		}
 
 		/// <summary>
-		/// The renderer's watermark check (not rebuilt) would raise it; nothing does here.
+		/// Raised by a renderer's watermark check; none runs, so nothing raises it.
 		/// </summary>
 		public event EventHandler<WatermarkFailedEventArgs> WatermarkFailed;
 

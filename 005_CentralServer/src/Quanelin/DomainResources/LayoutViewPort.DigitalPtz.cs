@@ -4,7 +4,7 @@ namespace Quanelin.DomainResources
 {
     /// <summary>
     /// The view port's digital PTZ position. The native library encodes it into the record's domain
-    /// parameters; that encoding is not in the tree, so Fill does not send it: the view port keeps it.
+    /// parameters; Fill does not encode it, so it is not sent: the view port keeps it.
     /// </summary>
     public unsafe partial class LayoutViewPort
     {

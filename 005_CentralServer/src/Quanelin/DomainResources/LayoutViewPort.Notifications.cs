@@ -4,7 +4,7 @@ namespace Quanelin.DomainResources
 {
     /// <summary>
     /// The view port's notification settings. The native library encodes them into the record's domain
-    /// parameters; that encoding is not in the tree, so Fill does not send them: the view port keeps them.
+    /// parameters; Fill does not encode them, so they are not sent: the view port keeps them.
     /// </summary>
     public unsafe partial class LayoutViewPort
     {

@@ -23,7 +23,7 @@ namespace Quanelin.DomainResources
         private string _connectionString = null;
 
         /// <summary>
-        /// Reads the shared resource header; where the server fields lie in the record is not in the tree.
+        /// Reads the shared resource header only; the server fields of the record are not read.
         /// </summary>
         internal unsafe void Init(ClientSessions.CServerData* Data)
         {

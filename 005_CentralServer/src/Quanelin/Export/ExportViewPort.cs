@@ -2,7 +2,7 @@ namespace Quanelin.Export
 {
     /// <summary>
     /// One view port of a video export (the native Srv.Export.CViewPort). The application's view
-    /// ports hand it to the export code; nothing in the tree reads or fills its fields yet.
+    /// ports hand it to the export code; nothing reads or fills its fields.
     /// </summary>
     public class ExportViewPort
     {

@@ -15,7 +15,7 @@ namespace Quanelin.ExternalData
 
 		/// <summary>
 		/// Asks the track's domain for the receipt lines of the request. The connection layer has
-		/// no POS request (the server's POS provider is not in the tree), so the request ends at
+		/// no POS request, so the request ends at
 		/// once: the sink hears one completed response with E_NOTIMPL and no lines.
 		/// </summary>
 		public PosProvider(Domain domain, DomainResources.ArchiveTrack track, PosProviderRequest request, IPosProviderSink sink)

@@ -10,7 +10,7 @@ namespace Quanelin.LxdParsing
 	{
 		/// <summary>
 		/// Throws <see cref="NotSupportedException"/>: the docfile is read by the native LXD parser
-		/// (the <c>Srv.LxdParsing.CServerData</c> records), which is not in the tree.
+		/// (the <c>Srv.LxdParsing.CServerData</c> records), which this library does not hold.
 		/// </summary>
 		public static List<ServerData> Import(string path)
 		{
