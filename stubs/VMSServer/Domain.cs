@@ -38,8 +38,14 @@ namespace VMSServer
 
 		Guid GetCentralServerId();
 
+		/// <summary>Its features (the client's ServerFeatures bits); none before the connection is up.</summary>
+		int GetFeatures();
+
 		/// <summary>The list as a VARIANT at reply; E_WAIT_CONNECTION before the connection is up.</summary>
 		int GetResources(ResourceList list, IntPtr reply);
+
+		/// <summary>What the server sends once connected (EventList), as a VARIANT at reply.</summary>
+		int GetEvents(EventList list, IntPtr reply);
 
 		/// <summary>An empty result as a VARIANT at reply.</summary>
 		int Request(RequestKind kind, IntPtr reply);
@@ -115,6 +121,11 @@ namespace VMSServer
 		public Guid GetCentralServerId()
 		{
 			return _connection.Server?.CentralServerId ?? Guid.Empty;
+		}
+
+		public int GetFeatures()
+		{
+			return _connection.Server?.Features ?? 0;
 		}
 
 		public int GetResources(ResourceList list, IntPtr reply)

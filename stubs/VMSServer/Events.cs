@@ -46,14 +46,13 @@ namespace VMSServer
 
 	public sealed partial class Domain : IAlertBookmarks
 	{
-		/// <summary>One list as object[] of records; none before the connection is up.</summary>
-		public object[] GetEvents(EventList list)
+		/// <summary>One list as a VARIANT of records at reply; none before the connection is up.</summary>
+		public int GetEvents(EventList list, IntPtr reply)
 		{
-			if (_connection.Server == null)
-				return new object[0];
 			EventSettings settings = EventSettings.Instance.Value;
-			List<JObject> events = list == EventList.AlertBookmarks ? settings.AlertBookmarks : list == EventList.Messages ? settings.Messages : settings.UpgradeOffers;
-			return events.Select(e => Server.ToRecord(e)).ToArray();
+			List<JObject> events = _connection.Server == null ? new List<JObject>() : list == EventList.AlertBookmarks ? settings.AlertBookmarks : list == EventList.Messages ? settings.Messages : settings.UpgradeOffers;
+			Server.Reply(events.Select(e => Server.ToRecord(e)).ToArray(), reply);
+			return ResultCodes.OK;
 		}
 
 		/// <summary>

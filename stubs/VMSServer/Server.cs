@@ -48,6 +48,8 @@ namespace VMSServer
 
 		public Guid CentralServerId => _settings.CentralServer.Id;
 
+		public int Features => _settings.CentralServer.Features;
+
 		/// <summary>OK for a user and password it holds, else E_INVALID_USERNAME_OR_PASSWORD.</summary>
 		public int Authorize(string user, string password)
 		{

@@ -58,6 +58,9 @@ namespace VMSServer
 		public Guid Id { get; set; }
 
 		public string Title { get; set; }
+
+		/// <summary>What the server offers (the client's ServerFeatures bits).</summary>
+		public int Features { get; set; }
 	}
 
 	/// <summary>

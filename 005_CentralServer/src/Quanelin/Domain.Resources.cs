@@ -10,7 +10,7 @@ namespace Quanelin
 	{
 		/// <summary>
 		/// Reads the server's resource lists into the native change arrays, through Module1's
-		/// readers into one update, and hands that to the status handlers.
+		/// readers into one update with the server's features, and hands that to the status handlers.
 		/// </summary>
 		private unsafe void DispatchResources(VMSServer.IDomain server)
 		{
@@ -45,6 +45,7 @@ namespace Quanelin
 			ReadResources(server, ResourceList.ArchiveTracks, typeof(Srv.CArchiveTrack), 48u, null,
 				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.bjr*)p)),
 				p => ReleaseRecords((byte*)p, 48u, 4, 12, 24));
+			args.Features = (ServerFeatures)server.GetFeatures();
 			NotifyResourcesChanged(args);
 			DispatchVideoWallCommands(server);
 		}

@@ -14,14 +14,14 @@ namespace Quanelin
 		/// their dispatchers: its alert bookmarks, each of its messages and the client upgrade it
 		/// offers (nothing after a refusal).
 		/// </summary>
-		private unsafe void DispatchServerEvents(VMSServer.Domain server)
+		private unsafe void DispatchServerEvents(VMSServer.IDomain server)
 		{
-			List<UserBookmark> bookmarks = server.GetEvents(VMSServer.EventList.AlertBookmarks).Cast<object[]>().Select(ToAlertBookmark).ToList();
+			List<UserBookmark> bookmarks = NativeModule.ReadServerReply(reply => server.GetEvents(VMSServer.EventList.AlertBookmarks, reply)).Cast<object[]>().Select(ToAlertBookmark).ToList();
 			if (bookmarks.Count != 0)
 			{
 				DispatchAlertBookmarks(bookmarks);
 			}
-			foreach (object[] message in server.GetEvents(VMSServer.EventList.Messages))
+			foreach (object[] message in NativeModule.ReadServerReply(reply => server.GetEvents(VMSServer.EventList.Messages, reply)))
 			{
 				ShowMessageCommand command = new ShowMessageCommand
 				{
@@ -35,7 +35,7 @@ namespace Quanelin
 				};
 				DispatchHandle(command, (b, handler) => Module1.DispatchShowMessageCommand((CDomainStatusHandlerWrapper.CShowCommandAction*)b, handler), b => Module1.ReleaseShowCommandAction((CDomainStatusHandlerWrapper.CShowCommandAction*)b));
 			}
-			foreach (object[] offer in server.GetEvents(VMSServer.EventList.UpgradeOffers))
+			foreach (object[] offer in NativeModule.ReadServerReply(reply => server.GetEvents(VMSServer.EventList.UpgradeOffers, reply)))
 			{
 				DispatchUpgradeOffer(offer.Cast<string>().ToArray());
 			}

@@ -67,6 +67,7 @@ namespace VELMERIX.Tests.Application
             Assert.Equal("Motion at the gate", bookmark.Title);
             Assert.Equal(global::CentralServer.Severity.High, bookmark.Severity);
             Assert.Same(server, bookmark.Server);
+            Assert.True(bookmark.CanUpdate);
             service.Deactivate();
             Assert.Empty(subscription.Shown);
         }

@@ -4,16 +4,13 @@ using System.Drawing;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Helpers;
 using VELMERIX.Application.Services.Resources;
-using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using VELMERIX.Common.Extensions;
-using VELMERIX.Shared.Visibility;
 using Quanelin;
 using Quanelin.DomainResources;
 using Quanelin.Serialization;
 using Ralsavel.Diagnostics;
-using Microsoft.TeamFoundation.MVVM;
 using Channel = VELMERIX.Application.Services.Resources.Channel;
 
 namespace VELMERIX.Application.Views.Layouts.VideoWalls
@@ -148,11 +145,7 @@ namespace VELMERIX.Application.Views.Layouts.VideoWalls
 
 			Overlays.Right.Add(new OverlayPresenterViewModel(OverlayVisibilityController, new NotificationsToggleViewModel(_notificationsController)));
 
-			var sendToMotionExplorer = new CommandViewModel(OverlayType.SendToMotionExplorer)
-			{
-				Command = new RelayCommand(p => CurrentDomain.ResolveService<WindowService>().GetPrimaryFrameForegrounds().SendToMotionExplorer(Channel))
-			};
-			Overlays.Right.Add(new OverlayPresenterViewModel(OverlayVisibilityController, sendToMotionExplorer));
+			Overlays.Right.Add(new OverlayPresenterViewModel(OverlayVisibilityController, LiveViewModel.CreateSendToMotionExplorerOverlay(Channel)));
 		}
 		protected override void OnGetViewPortData(LayoutViewPort data)
 		{

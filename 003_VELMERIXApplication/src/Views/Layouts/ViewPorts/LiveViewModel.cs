@@ -6,8 +6,11 @@ using Quanelin.Serialization;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Helpers;
 using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using VELMERIX.Common.Extensions;
+using VELMERIX.Shared.Visibility;
+using Microsoft.TeamFoundation.MVVM;
 using Channel = VELMERIX.Application.Services.Resources.Channel;
 
 namespace VELMERIX.Application.Views.Layouts.ViewPorts
@@ -93,6 +96,18 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 			overlays.Center.Add(new NotificationsViewModel(_notificationsController));
 			overlays.Toolbars.Add(new DigitalPtzToolbarViewModel(_digitalPtzController, digitalPtzOverlay));
 			overlays.Right.Add(new NotificationsToggleViewModel(_notificationsController));
+			overlays.Right.Add(CreateSendToMotionExplorerOverlay(Channel));
+		}
+
+		/// <summary>
+		/// The overlay that shows the channel in the motion explorer tab (the video wall's live tile has it too).
+		/// </summary>
+		internal static CommandViewModel CreateSendToMotionExplorerOverlay(Channel channel)
+		{
+			return new CommandViewModel(OverlayType.SendToMotionExplorer)
+			{
+				Command = new RelayCommand(p => CurrentDomain.ResolveService<WindowService>().GetPrimaryFrameForegrounds().SendToMotionExplorer(channel))
+			};
 		}
 
 		protected override void OnSetPersistentData(DataContractsStorage storage)
