@@ -1,12 +1,15 @@
 using System;
 using System.Linq;
 using Garvanex.Maps;
+using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using PlaybackViewModel = VELMERIX.Application.Views.Foregrounds.PlaybackViewModel;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
+using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
+using VELMERIX.Shared.Visibility;
 using Xunit;
 using Channel = VELMERIX.Application.Services.Resources.Channel;
 
@@ -35,6 +38,7 @@ namespace VELMERIX.Tests.Application
 
             var live = Assert.IsType<LiveViewModel>(layout.CreateViewPortViewModel(null, channel));
             Assert.IsType<ChannelPtzController>(live.ActivePtzController);
+            Assert.Contains(live.GetOverlays(new OverlayVisibilityController(new LayoutAppearanceService())).Right, x => x.OverlayType == OverlayType.SendToMotionExplorer);
             Assert.IsType<MapViewModel>(layout.CreateViewPortViewModel(null, new Map()));
             Assert.IsType<EmptyViewModel>(layout.CreateViewPortViewModel(null, new LayoutSequence(null)));
 
