@@ -21,8 +21,8 @@ using VELMERIX.Shared.Visibility;
 namespace VELMERIX.Application.Views.Foregrounds
 {
 	/// <summary>
-	/// The tabs of a frame: live, playback (layouts in playback mode), events,
-	/// reports, and the plug-in pages that HttpPluginsService adds; the portable player has only
+	/// The tabs of a frame: live, playback (layouts in playback mode), events, reports, library,
+	/// video walls, motion explorer, and the plug-in pages that HttpPluginsService adds; the portable player has only
 	/// its archive player. One tab is active at a time.
 	/// </summary>
 	public class ForegroundsViewModel : ViewModel, IDisposable
