@@ -41,7 +41,8 @@ namespace VMSServer
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IAlertBookmarks
 	{
-		object[] UpdateAlertBookmark(int id, int flags, int severity, int state, string comment);
+		/// <summary>The changed bookmark's record as a VARIANT at reply (none for a bookmark it does not hold).</summary>
+		int UpdateAlertBookmark(int id, int flags, int severity, int state, string comment, IntPtr reply);
 	}
 
 	public sealed partial class Domain : IAlertBookmarks
@@ -57,14 +58,14 @@ namespace VMSServer
 
 		/// <summary>
 		/// Changes the alert bookmark as flags say (1 its severity, 0x10 its state, 8 a comment of
-		/// the connection's user) and gives its record, its comments last; null for a bookmark
+		/// the connection's user) and gives its record, its comments last; none for a bookmark
 		/// the server does not hold or before the connection is up.
 		/// </summary>
-		public object[] UpdateAlertBookmark(int id, int flags, int severity, int state, string comment)
+		public int UpdateAlertBookmark(int id, int flags, int severity, int state, string comment, IntPtr reply)
 		{
 			JObject bookmark = EventSettings.Instance.Value.AlertBookmarks.FirstOrDefault(b => (int)b["Id"] == id);
 			if (_connection.Server == null || bookmark == null)
-				return null;
+				return ResultCodes.OK;
 			lock (bookmark)
 			{
 				if ((flags & 1) != 0)
@@ -75,7 +76,8 @@ namespace VMSServer
 					bookmark["Comments"] = new JArray();
 				if ((flags & 8) != 0)
 					((JArray)bookmark["Comments"]).Add(new JObject { ["Description"] = comment, ["Created"] = DateTime.Now, ["UserName"] = _connection.User });
-				return (object[])Server.ToRecord(bookmark);
+				Server.Reply(Server.ToRecord(bookmark), reply);
+				return ResultCodes.OK;
 			}
 		}
 	}

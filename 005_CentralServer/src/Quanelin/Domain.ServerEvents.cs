@@ -70,8 +70,8 @@ namespace Quanelin
 		public unsafe UserBookmark UpdateUserBookmark(UserBookmark bookmark, UserBookmark.UpdateFlags flags, string comment)
 		{
 			VMSServer.IAlertBookmarks server = NativeModule.FromServerPointer<VMSServer.IAlertBookmarks>(m_pDomain.GetPtr());
-			object[] record = server.UpdateAlertBookmark((int)bookmark.Id, (int)flags, (int)bookmark.Severity, (int)bookmark.State, comment);
-			if (record == null)
+			object[] record = NativeModule.ReadServerReply(reply => server.UpdateAlertBookmark((int)bookmark.Id, (int)flags, (int)bookmark.Severity, (int)bookmark.State, comment, reply));
+			if (record.Length == 0)
 			{
 				return null;
 			}

@@ -22,9 +22,7 @@ namespace VELMERIX.Tests.Application
 
             public void Reset() => Shown.Clear();
 
-            public void UpdateElement(object element, NotificationData data, bool isFiltered)
-            {
-            }
+            public void UpdateElement(object element, NotificationData data, bool isFiltered) => ((UserBookmark)element).Update(((UserBookmarkNotification)data.Notification).Bookmark);
 
             public void AddElement(object element, object anchorElement) => Shown.Add((UserBookmark)element);
 
@@ -70,6 +68,25 @@ namespace VELMERIX.Tests.Application
             Assert.True(bookmark.CanUpdate);
             service.Deactivate();
             Assert.Empty(subscription.Shown);
+        }
+
+        [Fact]
+        public void AStateAndACommentGivenToAnAlertBookmarkAreKeptByTheServerAndReachTheEventsTab()
+        {
+            var service = new ResourcesService();
+            var subscription = new Subscription();
+            service.NotificationDispatcher.Subscribe(subscription, new AnyNotification(), 10);
+            Server server = Connect(service);
+            UserBookmark shown = Assert.Single(subscription.Shown);
+
+            var flags = Quanelin.DomainResources.UserBookmark.UpdateFlags.State | Quanelin.DomainResources.UserBookmark.UpdateFlags.AddComment;
+            var changed = server.Domain.UpdateUserBookmark(new Quanelin.DomainResources.UserBookmark { Id = 500, State = Quanelin.DomainResources.BookmarkState.Closed }, flags, "Gate checked");
+            service.Deactivate();
+
+            Assert.Equal(Quanelin.DomainResources.BookmarkState.Closed, changed.State);
+            Assert.Equal(new[] { "Gate checked", "admin" }, new[] { changed.Comments.Last().Description, changed.Comments.Last().UserName });
+            Assert.Equal(global::CentralServer.BookmarkState.Closed, shown.State);
+            Assert.Equal("Gate checked", shown.Comments.Last().Description);
         }
 
         [Fact]
