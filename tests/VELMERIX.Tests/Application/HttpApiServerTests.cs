@@ -3,22 +3,25 @@ using System.Diagnostics;
 using System.Net;
 using System.Threading;
 using System.Net.Sockets;
+using System.Windows.Threading;
 using Newtonsoft.Json.Linq;
 using VELMERIX.Application.Services.HttpApi;
-using VELMERIX.Application.Services.HttpApi.Actions;
+using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Views.Settings.HttpApi;
 using VELMERIX.HttpApi;
 using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
     /// <summary>
-    /// The local HTTP API on a free loopback port, with the credentials actions registered as
-    /// HttpApiService registers them. (GET /channels reads the servers through Dispatcher.Invoke,
-    /// which Mono's WindowsBase does not implement, so it can't be asked here.)
+    /// The local HTTP API on a free loopback port, turned on by its settings page through
+    /// HttpApiService with the actions the service registers. (The answers that read the servers go
+    /// through Dispatcher.Invoke, which Mono's WindowsBase does not implement: the requests here
+    /// end before it.)
     /// </summary>
     public class HttpApiServerTests : IDisposable
     {
-        private readonly HttpApiServer _server;
+        private readonly HttpApiService _service = new HttpApiService();
         private readonly WebClient _client = new WebClient();
 
         public HttpApiServerTests()
@@ -28,18 +31,22 @@ namespace VELMERIX.Tests.Application
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
-            var serverSecretKeys = new ServerSecretKeys();
-            _server = new HttpApiServer(port, false);
-            _server.AddAction("/credentials", HttpRequestMethod.Post, new ServerCredentialsAction(serverSecretKeys));
-            _server.AddAction("/credentials", HttpRequestMethod.Get, new ServerCredentialsGetAction(serverSecretKeys));
-            _server.Start();
+            TestDomain.Use(_service, new ResourcesService());
+            new HttpApiSettingsViewModel { IsHttpApiEnabled = true, HttpApiPort = port }.AcceptChanges();
+
+            // The service restarts its server through a deferred call on the dispatcher.
+            var frame = new DispatcherFrame();
+            var timer = new DispatcherTimer(TimeSpan.FromSeconds(1), DispatcherPriority.Normal, (sender, e) => frame.Continue = false, Dispatcher.CurrentDispatcher);
+            timer.Start();
+            Dispatcher.PushFrame(frame);
+            timer.Stop();
 
             _client.BaseAddress = $"http://localhost:{port}";
         }
 
         public void Dispose()
         {
-            _server.Stop();
+            _service.Deactivate();
             _client.Dispose();
         }
 
@@ -88,7 +95,7 @@ namespace VELMERIX.Tests.Application
             System.Diagnostics.Trace.Listeners.Add(traces);
             try
             {
-                _server.Stop();
+                _service.Deactivate();
                 Thread.Sleep(200);
             }
             finally
@@ -102,7 +109,7 @@ namespace VELMERIX.Tests.Application
         [Fact]
         public void PathOrMethodWithoutActionIsNotFound()
         {
-            foreach (Action request in new Action[] { () => _client.DownloadString("/channels"), () => _client.UploadString("/credentials", "PUT", "{}") })
+            foreach (Action request in new Action[] { () => _client.DownloadString("/cameras"), () => _client.UploadString("/credentials", "PUT", "{}") })
             {
                 var exception = Assert.Throws<WebException>(request);
                 Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)exception.Response).StatusCode);

@@ -79,6 +79,28 @@ namespace VELMERIX.Tests.Application
         }
 
         [Fact]
+        public void QuickSearchFindsTheStandInsChannelByItsTitleOrItsIdentifier()
+        {
+            var service = new Service();
+            service.Activate();
+            TestDomain.Use(service);
+            try
+            {
+                ConnectToStandIn(service, "admin");
+
+                var byTitle = service.FindResources("CHANNEL 2", ResourceQuickSearchScope.QuickAccess | ResourceQuickSearchScope.Title);
+                var byIdentifier = service.FindResources("101", ResourceQuickSearchScope.Id);
+
+                Assert.Equal("Channel 2", Assert.Single(byTitle).Resource.Title);
+                Assert.Same(Assert.Single(byTitle).Resource, Assert.Single(byIdentifier).Resource);
+            }
+            finally
+            {
+                service.Deactivate();
+            }
+        }
+
+        [Fact]
         public void SavedServersLoadBackAsTheSameConnections()
         {
             var saving = new Service();
