@@ -57,13 +57,15 @@ namespace VELMERIX.Tests.Application
             return Assert.Single(json["errors"]);
         }
 
-        [Fact]
-        public void QueryWithoutRequiredParameterIsAnsweredWithMissingParameterError()
+        [Theory]
+        [InlineData("/credentials?other=1", "secret")]
+        [InlineData("/navigate?id=3", "mode")]
+        public void QueryWithoutRequiredParameterIsAnsweredWithMissingParameterError(string query, string parameter)
         {
-            JToken error = SingleError(_client.DownloadString("/credentials?other=1"));
+            JToken error = SingleError(_client.DownloadString(query));
 
             Assert.Equal((int)HttpApiErrorCode.MissingRequestParameter, error["code"].Value<int>());
-            Assert.Equal("secret", error["data"]["name"].Value<string>());
+            Assert.Equal(parameter, error["data"]["name"].Value<string>());
         }
 
         [Fact]
