@@ -158,6 +158,7 @@ namespace VELMERIX.Tests.Application
                 int ran = 0;
                 service.FindCommand(AcceleratorCommandIdentifier.SelectNextViewport).Executed += (sender, e) => { ran++; frame.Continue = false; };
                 var timeout = new DispatcherTimer(TimeSpan.FromSeconds(10), DispatcherPriority.Normal, (sender, e) => frame.Continue = false, Dispatcher.CurrentDispatcher);
+                timeout.Start();
 
                 using (var keypad = new UdpClient())
                 {
