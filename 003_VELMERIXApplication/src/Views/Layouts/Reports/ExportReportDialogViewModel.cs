@@ -1,5 +1,4 @@
 using System;
-using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using ManagedReports.Charts;
@@ -8,7 +7,6 @@ using VELMERIX.Application.Properties;
 using VELMERIX.Controls;
 using VELMERIX.Controls.Behaviors;
 using VMSManagedReports;
-using VMSManagedReports.DataSources;
 
 namespace VELMERIX.Application.Views.Layouts.Reports
 {
