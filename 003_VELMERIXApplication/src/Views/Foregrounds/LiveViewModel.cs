@@ -1,6 +1,5 @@
 using VELMERIX.Application.Properties;
 using VELMERIX.Application.Services.Resources;
-using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Common.Extensions;
 using VELMERIX.Shared.Visibility;
@@ -8,8 +7,7 @@ using VELMERIX.Shared.Visibility;
 namespace VELMERIX.Application.Views.Foregrounds
 {
 	/// <summary>
-	/// The live tab: the layouts (a LayoutViewModel, the frame's media view model) in live mode,
-	/// or in playback mode when it is activated with MediaPopupFlags.Playback.
+	/// The live tab: the layouts (a LayoutViewModel, the frame's media view model) in live mode.
 	/// </summary>
 	public class LiveViewModel : ForegroundViewModel
 	{
@@ -29,14 +27,6 @@ namespace VELMERIX.Application.Views.Foregrounds
 		}
 
 		public LayoutViewModel Layout { get; }
-
-		protected override void OnActivated(object parameters)
-		{
-			if (parameters is MediaPopupArgs args)
-			{
-				Layout.Mode = (args.Flags & MediaPopupFlags.Playback) != 0 ? LayoutViewModelMode.Playback : LayoutViewModelMode.Live;
-			}
-		}
 
 		protected override void Dispose(bool disposing)
 		{
