@@ -40,6 +40,7 @@ namespace VELMERIX.Application.Views.Layouts.VideoWalls.Panes
 			BindingSource = new MultiSourceBindingSource(config);
 
 			PopupItemCommand = new RelayCommand(OnPopupItem);
+			ActivateLayoutCommand = new RelayCommand(OnPopupItem);
 		}
 
 		public RelayCommand PopupItemCommand { get; set; }
