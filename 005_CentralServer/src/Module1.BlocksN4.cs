@@ -11,7 +11,7 @@ using NativeLists;
 internal partial class Module1
 {
     /// <summary>Releases the given texts of each element of an array, then frees its block.</summary>
-    private static unsafe void ReleaseArrayN4(void* array, uint elementSize, params int[] stringOffsets)
+    internal static unsafe void ReleaseArrayN4(void* array, uint elementSize, params int[] stringOffsets)
     {
         byte* items = ArrayDataN2(array);
         if (items != null)

@@ -29,7 +29,7 @@ namespace Quanelin
 				p => Module1.ReleaseAqqData((NativeLists.DataBlockAqq*)p));
 			ReadResources(server, ResourceList.Relations, typeof(ClientSessions.CRelationData), 12u, null,
 				p => ReadRelations(args.AddedResourceRelations, (byte*)p),
-				p => ReleaseRecords((byte*)p, 12u));
+				p => Module1.ReleaseArrayN4((void*)p, 12u));
 			ReadResources(server, ResourceList.ClientUnits, typeof(ClientSessions.CClientUnitData), 36u, null,
 				p => Module1.ReadClientUnitChanges(args.ClientUnits.Added, args.ClientUnits.Updated, (NativeLists.ClientUnitArray*)p),
 				p => Module1.ReleaseClientUnitArray((NativeLists.ClientUnitArray*)p));
@@ -41,10 +41,10 @@ namespace Quanelin
 				p => Module1.ReleaseControlPanelArray((NativeLists.ControlPanelArray*)p));
 			ReadResources(server, ResourceList.ControlPanelItems, typeof(ClientSessions.CControlPanelItem), 32u, null,
 				p => Module1.ReadControlPanelItemChanges(args.ControlPanelItems.Added, args.ControlPanelItems.Updated, (NativeLists.ControlPanelItemArray*)p),
-				p => ReleaseRecords((byte*)p, 32u, 12, 16, 24));
+				p => Module1.ReleaseControlPanelItemArray((NativeLists.ControlPanelItemArray*)p));
 			ReadResources(server, ResourceList.ArchiveTracks, typeof(Srv.CArchiveTrack), 48u, null,
 				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.bjr*)p)),
-				p => ReleaseRecords((byte*)p, 48u, 4, 12, 24));
+				p => Module1.ReleaseArrayN4((void*)p, 48u, 4, 12, 24));
 			args.Features = (ServerFeatures)server.GetFeatures();
 			NotifyResourcesChanged(args);
 			DispatchVideoWallCommands(server);
@@ -138,20 +138,6 @@ namespace Quanelin
 				CentralServer.CVideoWallScreenData* slot = Module1.GetVideoWallScreenAt((NativeLists.VideoWallItems*)((byte*)videoWall + 36));
 				NativeModule.ReadRecordForm(slot, typeof(CentralServer.CVideoWallScreenData), (object[])screen);
 			}
-		}
-
-		/// <summary>Releases the texts at textOffsets of each record of an array, then its block.</summary>
-		private static unsafe void ReleaseRecords(byte* array, uint recordSize, params int[] textOffsets)
-		{
-			byte* items = *(byte**)array;
-			for (uint i = 0; i < *(uint*)(array + 4); i++)
-			{
-				foreach (int offset in textOffsets)
-				{
-					Module1.ReleaseStringAt(items + i * recordSize, offset);
-				}
-			}
-			Module1.free(items);
 		}
 
 		/// <summary>The relations of an array of 12-byte relation records.</summary>
