@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using Quanelin.DomainResources;
 using VMSServer;
 
@@ -46,7 +45,7 @@ namespace Quanelin
 				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.bjr*)p)),
 				p => Module1.ReleaseArrayN4((void*)p, 48u, 4, 12, 24));
 			args.Features = (ServerFeatures)server.GetFeatures();
-			NotifyResourcesChanged(args);
+			DispatchHandle(args, (b, handler) => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b, handler), b => Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b));
 			DispatchVideoWallCommands(server);
 		}
 
@@ -62,17 +61,7 @@ namespace Quanelin
 				var viewPort = new ViewPortVideoWallCommandData { ViewPortIndex = (int)fields[3] };
 				viewPort.ViewPort.ObjectId = (int)fields[4];
 				var command = new VideoWallCommand((int)fields[0], (int)fields[1], viewPort) { Initiator = (string)fields[2] };
-				int* action = (int*)Module1.calloc(1u, 4u);
-				*action = (int)GCHandle.ToIntPtr(GCHandle.Alloc(command));
-				try
-				{
-					NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)action, handler));
-				}
-				finally
-				{
-					Module1.FreeVideoWallHandle((aag*)action);
-					Module1.free(action);
-				}
+				DispatchHandle(command, (b, handler) => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)b, handler), b => Module1.FreeVideoWallHandle((aag*)b));
 			}
 		}
 
@@ -147,25 +136,6 @@ namespace Quanelin
 			for (uint i = 0; i < *(uint*)(array + 4); i++)
 			{
 				relations.Add(new Relation((ClientSessions.CRelationData*)(items + i * 12u)));
-			}
-		}
-
-		/// <summary>
-		/// Hands args to each status handler through the resources action (a handle of args),
-		/// which is released afterwards.
-		/// </summary>
-		private unsafe void NotifyResourcesChanged(DomainResourceUpdatingEventArgs args)
-		{
-			int* action = (int*)Module1.calloc(1u, 4u);
-			*action = (int)GCHandle.ToIntPtr(GCHandle.Alloc(args));
-			try
-			{
-				NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)action, handler));
-			}
-			finally
-			{
-				Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)action);
-				Module1.free(action);
 			}
 		}
 	}
