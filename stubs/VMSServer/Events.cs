@@ -5,7 +5,6 @@
 // it runs.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json.Linq;
@@ -27,13 +26,6 @@ namespace VMSServer
 		public List<JObject> Messages { get; set; } = new List<JObject>();
 
 		public List<JObject> UpgradeOffers { get; set; } = new List<JObject>();
-
-		internal static readonly Lazy<EventSettings> Instance = new Lazy<EventSettings>(() =>
-		{
-			string assembly = new Uri(typeof(EventSettings).Assembly.CodeBase).LocalPath;
-			JToken events = JObject.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(assembly), "VMSServer.json")))["Events"];
-			return events?.ToObject<EventSettings>() ?? new EventSettings();
-		});
 	}
 
 	[ComVisible(true)]
@@ -50,8 +42,8 @@ namespace VMSServer
 		/// <summary>One list as a VARIANT of records at reply; none before the connection is up.</summary>
 		public int GetEvents(EventList list, IntPtr reply)
 		{
-			EventSettings settings = EventSettings.Instance.Value;
-			List<JObject> events = _connection.Server == null ? new List<JObject>() : list == EventList.AlertBookmarks ? settings.AlertBookmarks : list == EventList.Messages ? settings.Messages : settings.UpgradeOffers;
+			EventSettings settings = _connection.Server?.Events;
+			List<JObject> events = settings == null ? new List<JObject>() : list == EventList.AlertBookmarks ? settings.AlertBookmarks : list == EventList.Messages ? settings.Messages : settings.UpgradeOffers;
 			Server.Reply(events.Select(e => Server.ToRecord(e)).ToArray(), reply);
 			return ResultCodes.OK;
 		}
@@ -63,8 +55,8 @@ namespace VMSServer
 		/// </summary>
 		public int UpdateAlertBookmark(int id, int flags, int severity, int state, string comment, IntPtr reply)
 		{
-			JObject bookmark = EventSettings.Instance.Value.AlertBookmarks.FirstOrDefault(b => (int)b["Id"] == id);
-			if (_connection.Server == null || bookmark == null)
+			JObject bookmark = _connection.Server?.Events.AlertBookmarks.FirstOrDefault(b => (int)b["Id"] == id);
+			if (bookmark == null)
 				return ResultCodes.OK;
 			lock (bookmark)
 			{

@@ -50,6 +50,8 @@ namespace VMSServer
 
 		public int Features => _settings.CentralServer.Features;
 
+		public EventSettings Events => _settings.Events;
+
 		/// <summary>OK for a user and password it holds, else E_INVALID_USERNAME_OR_PASSWORD.</summary>
 		public int Authorize(string user, string password)
 		{

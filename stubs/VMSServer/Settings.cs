@@ -1,6 +1,6 @@
 // Stand-in for the product's server: its settings, read from VMSServer.json beside this assembly
-// (the host name it answers to, its version, its users, the central server and the resources it
-// hands out in lists). Nothing in the file makes anything licensed.
+// (the host name it answers to, its version, its users, the central server, the resources it
+// hands out in lists and what it sends on connection). Nothing in the file makes anything licensed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +20,8 @@ namespace VMSServer
 		public CentralServerSettings CentralServer { get; set; }
 
 		public ResourceSettings Resources { get; set; } = new ResourceSettings();
+
+		public EventSettings Events { get; set; } = new EventSettings();
 
 		/// <summary>
 		/// The settings file that ships beside the stand-in's assembly (where it was loaded from,
