@@ -130,36 +130,31 @@ namespace VMSServer
 
 		public int GetResources(ResourceList list, IntPtr reply)
 		{
-			Server server = _connection.Server;
-			if (server == null)
-				return ResultCodes.WaitConnection;
-			Server.Reply(server.GetResources(list), reply);
-			return ResultCodes.OK;
+			return Answer(server => server.GetResources(list), reply);
 		}
 
 		public int Request(RequestKind kind, IntPtr reply)
 		{
-			if (_connection.Server == null)
-				return ResultCodes.WaitConnection;
-			Server.Reply(new object[0], reply);
-			return ResultCodes.OK;
+			return Answer(server => new object[0], reply);
 		}
 
 		public int GetArchiveStreams(string channelGuid, int streams, IntPtr reply)
 		{
-			Server server = _connection.Server;
-			if (server == null)
-				return ResultCodes.WaitConnection;
-			Server.Reply(server.GetArchiveStreams(channelGuid, streams), reply);
-			return ResultCodes.OK;
+			return Answer(server => server.GetArchiveStreams(channelGuid, streams), reply);
 		}
 
 		internal int GetCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
 		{
+			return Answer(server => server.GetVcaCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek), reply);
+		}
+
+		/// <summary>What answer gives of the server, as a VARIANT at reply; E_WAIT_CONNECTION before the connection is up.</summary>
+		private int Answer(Func<Server, object> answer, IntPtr reply)
+		{
 			Server server = _connection.Server;
 			if (server == null)
 				return ResultCodes.WaitConnection;
-			Server.Reply(server.GetVcaCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek), reply);
+			Server.Reply(answer(server), reply);
 			return ResultCodes.OK;
 		}
 
