@@ -184,17 +184,14 @@ namespace VMSServer
 			_kind = kind;
 		}
 
-		/// <summary>Where the next Send starts; the archive holds no samples after it either.</summary>
-		public double Time { get; private set; }
-
 		public int Send(IntPtr reply)
 		{
 			return _domain.Request(_kind, reply);
 		}
 
+		/// <summary>The archive holds no samples, so a Send after it answers the same.</summary>
 		public void Seek(double time)
 		{
-			Time = time;
 		}
 
 		public int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
