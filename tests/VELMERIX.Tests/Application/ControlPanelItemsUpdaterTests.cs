@@ -14,12 +14,7 @@ namespace VELMERIX.Tests.Application
         {
             var service = new ResourcesService();
             service.Activate();
-            Server server = service.CreateServer();
-            server.Host = "localhost";
-            server.User = "admin";
-            server.Password = "admin";
-            service.AddServer(server, true);
-            server.Connect = true;
+            Server server = TestDomain.ConnectToStandIn(service, "admin");
 
             var panel = Assert.IsType<VELMERIX.Application.Services.Resources.ControlPanel>(server.GetControlPanel(600));
             using (var updater = new ControlPanelItemsUpdater(panel))

@@ -34,18 +34,6 @@ namespace VELMERIX.Tests.Application
             return server;
         }
 
-        /// <summary>The server stand-in (VMSServer.json) answers to localhost with admin/admin.</summary>
-        private static Server ConnectToStandIn(Service service, string password)
-        {
-            Server server = service.CreateServer();
-            server.Host = "localhost";
-            server.User = "admin";
-            server.Password = password;
-            service.AddServer(server, true);
-            server.Connect = true;
-            return server;
-        }
-
         [Fact]
         public void AServerConnectedToTheStandInHoldsItsResourcesAndARefusedOneIsNotified()
         {
@@ -56,8 +44,8 @@ namespace VELMERIX.Tests.Application
             CurrentDomain.Domain.Notified += (sender, e) => notified.Add(e.Text);
             try
             {
-                Server server = ConnectToStandIn(service, "admin");
-                Server refused = ConnectToStandIn(service, "wrong");
+                Server server = TestDomain.ConnectToStandIn(service, "admin");
+                Server refused = TestDomain.ConnectToStandIn(service, "wrong");
 
                 Assert.True(server.IsConnected);
                 Assert.Equal(new Guid("7c1e5a52-0f6b-4c55-9a44-3f0c2d5e8a11"), server.Identifier);
@@ -86,7 +74,7 @@ namespace VELMERIX.Tests.Application
             TestDomain.Use(service);
             try
             {
-                ConnectToStandIn(service, "admin");
+                TestDomain.ConnectToStandIn(service, "admin");
 
                 var byTitle = service.FindResources("CHANNEL 2", ResourceQuickSearchScope.QuickAccess | ResourceQuickSearchScope.Title);
                 var byIdentifier = service.FindResources("101", ResourceQuickSearchScope.Id);

@@ -41,13 +41,7 @@ namespace VELMERIX.Tests.Application
         private static Server Connect(ResourcesService service)
         {
             service.Activate();
-            Server server = service.CreateServer();
-            server.Host = "localhost";
-            server.User = "admin";
-            server.Password = "admin";
-            server.Connect = true;
-            service.AddServer(server, true);
-            return server;
+            return TestDomain.ConnectToStandIn(service, "admin");
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.Services.Libraries;
+using VELMERIX.Application.Services.Resources;
 
 // The program's services run on one thread, and some tests set the running domain: the tests run
 // one after another.
@@ -31,6 +32,21 @@ namespace VELMERIX.Tests.Application
                 typeof(PersistentDomainService).GetProperty("Identifier", Private).SetValue(service, service.GetType().GUID);
             }
             typeof(CurrentDomain).GetProperty(nameof(CurrentDomain.Domain)).SetValue(null, domain);
+        }
+
+        /// <summary>
+        /// Adds a server of the stand-in (VMSServer.json: localhost, user admin) to service and
+        /// connects it with password.
+        /// </summary>
+        public static Server ConnectToStandIn(ResourcesService service, string password)
+        {
+            Server server = service.CreateServer();
+            server.Host = "localhost";
+            server.User = "admin";
+            server.Password = password;
+            service.AddServer(server, true);
+            server.Connect = true;
+            return server;
         }
 
         /// <summary>
