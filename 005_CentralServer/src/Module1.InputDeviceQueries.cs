@@ -1,9 +1,8 @@
 using System.Net;
 using System.Net.Sockets;
 
-// Stands in for the queries of the native input device library (see Module1.InputDevicesN4.cs),
-// which is not in the tree: the devices its setting names, with their names as titles and no
-// buttons to list.
+// Stands in for the queries of the native input device library (see Module1.InputDevicesN4.cs):
+// the devices its setting names, with their names as titles and no buttons to list.
 internal partial class Module1
 {
     internal static unsafe int GetInputDeviceCount(CInputDeviceManager* manager)

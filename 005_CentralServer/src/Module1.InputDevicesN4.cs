@@ -7,7 +7,7 @@ using System.Text;
 using System.Threading;
 
 // Stands in for the native input device library (jog dials and keypads, reached through
-// CInputDeviceManager and CInputDevice), which is not in the tree. A device is a host of its own:
+// CInputDeviceManager and CInputDevice). A device is a host of its own:
 // the manager finds the devices its setting, the environment variable VELMERIX_INPUT_DEVICES,
 // names ("name=port;name=port", each port a UDP port of this machine), and a started, acquired
 // device reports the button a datagram "<button> down" or "<button> up" on its port names to its
