@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using Quanelin.DomainResources;
 using VMSServer;
 
@@ -29,7 +28,7 @@ namespace Quanelin
 				p => Module1.ReleaseAqqData((NativeLists.DataBlockAqq*)p));
 			ReadResources(server, ResourceList.Relations, typeof(ClientSessions.CRelationData), 12u, null,
 				p => ReadRelations(args.AddedResourceRelations, (byte*)p),
-				p => ReleaseRecords((byte*)p, 12u));
+				p => Module1.ReleaseArrayN4((void*)p, 12u));
 			ReadResources(server, ResourceList.ClientUnits, typeof(ClientSessions.CClientUnitData), 36u, null,
 				p => Module1.ReadClientUnitChanges(args.ClientUnits.Added, args.ClientUnits.Updated, (NativeLists.ClientUnitArray*)p),
 				p => Module1.ReleaseClientUnitArray((NativeLists.ClientUnitArray*)p));
@@ -41,12 +40,12 @@ namespace Quanelin
 				p => Module1.ReleaseControlPanelArray((NativeLists.ControlPanelArray*)p));
 			ReadResources(server, ResourceList.ControlPanelItems, typeof(ClientSessions.CControlPanelItem), 32u, null,
 				p => Module1.ReadControlPanelItemChanges(args.ControlPanelItems.Added, args.ControlPanelItems.Updated, (NativeLists.ControlPanelItemArray*)p),
-				p => ReleaseRecords((byte*)p, 32u, 12, 16, 24));
+				p => Module1.ReleaseControlPanelItemArray((NativeLists.ControlPanelItemArray*)p));
 			ReadResources(server, ResourceList.ArchiveTracks, typeof(Srv.CArchiveTrack), 48u, null,
 				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.bjr*)p)),
-				p => ReleaseRecords((byte*)p, 48u, 4, 12, 24));
+				p => Module1.ReleaseArrayN4((void*)p, 48u, 4, 12, 24));
 			args.Features = (ServerFeatures)server.GetFeatures();
-			NotifyResourcesChanged(args);
+			DispatchHandle(args, (b, handler) => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b, handler), b => Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b));
 			DispatchVideoWallCommands(server);
 		}
 
@@ -62,17 +61,7 @@ namespace Quanelin
 				var viewPort = new ViewPortVideoWallCommandData { ViewPortIndex = (int)fields[3] };
 				viewPort.ViewPort.ObjectId = (int)fields[4];
 				var command = new VideoWallCommand((int)fields[0], (int)fields[1], viewPort) { Initiator = (string)fields[2] };
-				int* action = (int*)Module1.calloc(1u, 4u);
-				*action = (int)GCHandle.ToIntPtr(GCHandle.Alloc(command));
-				try
-				{
-					NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)action, handler));
-				}
-				finally
-				{
-					Module1.FreeVideoWallHandle((aag*)action);
-					Module1.free(action);
-				}
+				DispatchHandle(command, (b, handler) => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)b, handler), b => Module1.FreeVideoWallHandle((aag*)b));
 			}
 		}
 
@@ -140,20 +129,6 @@ namespace Quanelin
 			}
 		}
 
-		/// <summary>Releases the texts at textOffsets of each record of an array, then its block.</summary>
-		private static unsafe void ReleaseRecords(byte* array, uint recordSize, params int[] textOffsets)
-		{
-			byte* items = *(byte**)array;
-			for (uint i = 0; i < *(uint*)(array + 4); i++)
-			{
-				foreach (int offset in textOffsets)
-				{
-					Module1.ReleaseStringAt(items + i * recordSize, offset);
-				}
-			}
-			Module1.free(items);
-		}
-
 		/// <summary>The relations of an array of 12-byte relation records.</summary>
 		private static unsafe void ReadRelations(List<Relation> relations, byte* array)
 		{
@@ -161,25 +136,6 @@ namespace Quanelin
 			for (uint i = 0; i < *(uint*)(array + 4); i++)
 			{
 				relations.Add(new Relation((ClientSessions.CRelationData*)(items + i * 12u)));
-			}
-		}
-
-		/// <summary>
-		/// Hands args to each status handler through the resources action (a handle of args),
-		/// which is released afterwards.
-		/// </summary>
-		private unsafe void NotifyResourcesChanged(DomainResourceUpdatingEventArgs args)
-		{
-			int* action = (int*)Module1.calloc(1u, 4u);
-			*action = (int)GCHandle.ToIntPtr(GCHandle.Alloc(args));
-			try
-			{
-				NativeModule.NotifyDomainStatusHandlers(m_pManagedHandlerWrapper.op_MemberSelection(), handler => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)action, handler));
-			}
-			finally
-			{
-				Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)action);
-				Module1.free(action);
 			}
 		}
 	}
