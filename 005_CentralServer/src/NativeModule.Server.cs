@@ -87,12 +87,17 @@ internal static partial class NativeModule
     private const ushort VT_ARRAY_VARIANT = 0x200C;
 
     /// <summary>
-    /// Frees what a VARIANT that Marshal.GetNativeVariantForObject wrote holds (a BSTR, or the
-    /// interface of an object, which is how Mono hands an array) and leaves it empty, as
-    /// VariantClear does, without oleaut32 (which Mono lacks).
+    /// Frees what a VARIANT that Marshal.GetNativeVariantForObject wrote holds and leaves it
+    /// empty: VariantClear on Windows (a list is a SAFEARRAY there); elsewhere, where Mono has no
+    /// oleaut32, a BSTR or the interface of an object, which is how Mono hands an array.
     /// </summary>
     private static unsafe void ClearReplyVariant(byte* variant)
     {
+        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+        {
+            Module1.VariantClear((tagVARIANT*)variant);
+            return;
+        }
         ushort vt = *(ushort*)variant;
         IntPtr value = *(IntPtr*)(variant + 8);
         if (vt == 8)
