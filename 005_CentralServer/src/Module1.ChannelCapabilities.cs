@@ -1,6 +1,6 @@
 // Stands in for the capability queries of the native channel library's capabilities handler
-// (the wrapper a Quanelin.Channel reads them through), which is not in the tree: the server
-// stand-in reports no channel capabilities, presets or tours.
+// (the wrapper a Quanelin.Channel reads them through): the server stand-in reports no channel
+// capabilities, presets or tours.
 internal partial class Module1
 {
     /// <summary>No capability has been reported: None.</summary>
