@@ -44,6 +44,7 @@ namespace VELMERIX.Application.Services.Windows
 		private PrimaryFrameViewModel _primaryFrameViewModel;
 		private NavigationMessageReceiver _navigationMessageReceiver;
 		private NumpadResourceQuickAccess _numpadResourceQuickAccess;
+		private UserIdleWatcher _userIdleWatcher;
 		private bool _alwaysOnTop;
 		private bool _isInExclusivityMode;
 
@@ -248,6 +249,8 @@ namespace VELMERIX.Application.Services.Windows
 
 			SubscribeAccelerators(CurrentDomain.ResolveService<AcceleratorService>());
 
+			_userIdleWatcher = new UserIdleWatcher(() => DisconnectOnUserIdleTimeout, () => UserIdleReactionMode);
+
 			// The first instance's own navigation keys (-channel ...) run once the frame is up.
 			NavigationMessage startupNavigation = CurrentDomain.StartupArgs != null ? NavigationMessage.FromCommandLineArgs(CurrentDomain.StartupArgs) : null;
 			if (startupNavigation != null)
@@ -262,6 +265,8 @@ namespace VELMERIX.Application.Services.Windows
 			_navigationMessageReceiver = null;
 			_numpadResourceQuickAccess.SafeDispose();
 			_numpadResourceQuickAccess = null;
+			_userIdleWatcher.SafeDispose();
+			_userIdleWatcher = null;
 
 			if (MainFrame != null)
 			{
