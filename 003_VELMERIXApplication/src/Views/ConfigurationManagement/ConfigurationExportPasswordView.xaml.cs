@@ -14,8 +14,9 @@ namespace VELMERIX.Application.Views.ConfigurationManagement
         {
             InitializeComponent();
 
-            // Focus goes to the password box, so typing can start as soon as the dialog opens.
-            PasswordBox.Focus();
+            // Focus goes to the password box, so typing can start as soon as the dialog opens
+            // (the box that the bound PasswordBindingBehavior holds).
+            ((System.Windows.UIElement)PasswordBox.Content).Focus();
         }
     }
 }
