@@ -50,7 +50,12 @@ namespace VELMERIX.Application.Services.Windows
 			if (mode == AppStartupType.Lock || mode == AppStartupType.LockAndExclusivity)
 			{
 				// Once the domain is active, so the lock dialog does not hold up the other services.
-				Domain.Dispatcher.BeginInvoke(new Action(() => new Dialog(frame, new ApplicationLockView(), new ApplicationLockViewModel()).ShowDialog()));
+				// Locked as the menu's lock leaves it: the frame full screen, the dialog asking to unlock.
+				Domain.Dispatcher.BeginInvoke(new Action(() =>
+				{
+					frame.FullScreen = true;
+					new Dialog(frame, new ApplicationLockView(), new ApplicationLockViewModel(true)).ShowDialog();
+				}));
 			}
 		}
 	}
