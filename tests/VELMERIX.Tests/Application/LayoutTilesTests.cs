@@ -52,6 +52,7 @@ namespace VELMERIX.Tests.Application
             Assert.IsType<TracklessPlaybackViewModel>(layout.CreateViewPortViewModel(null, new Channel()));
 
             playback.Dispose();
+            ofTrack.Dispose();
             Assert.Empty(layout.Player.Channels);
         }
     

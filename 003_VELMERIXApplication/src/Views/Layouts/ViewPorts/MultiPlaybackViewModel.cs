@@ -7,12 +7,12 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 	/// <summary>
 	/// A playback tile of a layout: a track played as a channel of the layout's player, at the
 	/// player's time. The channel's default track is played unless the creation mode omits that
-	/// choice; a channel the player already plays for the track is shared, not played twice.
+	/// choice; a channel the player already plays for the track is shared, not played twice, and
+	/// goes with the last tile that shares it.
 	/// </summary>
 	public class MultiPlaybackViewModel : ViewPortViewModel, IViewPortResourceAware, IViewPortTrackAware
 	{
 		private readonly PlayerViewModel _player;
-		private readonly bool _ownsPlayerChannel;
 
 		public MultiPlaybackViewModel(ViewPortContainerViewModel container, PlayerViewModel player, Resource resource, ArchiveTrack track, MultiPlaybackViewModelCreationModes modes)
 			: base(container)
@@ -25,12 +25,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 			Track = track;
 			SetTitleSource<Resource, string>(resource, x => x.Title);
 
-			PlayerChannel = player.Channels.FirstOrDefault(x => x.Track == track);
-			if (PlayerChannel == null)
-			{
-				PlayerChannel = player.CreateChannel(track, ExportSnapshotCommand);
-				_ownsPlayerChannel = true;
-			}
+			PlayerChannel = player.Channels.FirstOrDefault(x => x.Track == track)?.AddReference() ?? player.CreateChannel(track, ExportSnapshotCommand);
 			RenderSource = PlayerChannel.CreateRenderSource(null);
 		}
 
@@ -58,7 +53,7 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && _ownsPlayerChannel)
+			if (disposing)
 				PlayerChannel.Dispose();
 
 			base.Dispose(disposing);
