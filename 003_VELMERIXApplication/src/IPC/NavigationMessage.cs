@@ -63,7 +63,7 @@ namespace VELMERIX.Application.IPC
 			message.Mode = string.Equals(args.GetValues("mode").FirstOrDefault(), "playback", StringComparison.OrdinalIgnoreCase)
 				? LayoutViewModelMode.Playback
 				: LayoutViewModelMode.Live;
-			message.Time = ReadTime(args, "time") ?? DateTime.Now;
+			message.Time = ReadTime(args, "time") ?? DateTime.UtcNow;
 			message.SinceTime = ReadTime(args, "since");
 			message.TillTime = ReadTime(args, "till");
 

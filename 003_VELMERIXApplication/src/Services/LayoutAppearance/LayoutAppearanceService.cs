@@ -80,6 +80,11 @@ namespace VELMERIX.Application.Services.LayoutAppearance
 			set { SetData(ref _data.InstantPlaybackDuration, value); }
 		}
 
+		/// <summary>
+		/// In seconds: how long before its time an instant playback starts.
+		/// </summary>
+		public int InstantPlaybackOffset => _data.InstantPlaybackOffset;
+
 		public PlayerTimelinePresentationMode PlayerTimelinePresentationMode
 		{
 			get { return (PlayerTimelinePresentationMode)_data.PlayerTimelinePresentationMode; }

@@ -200,11 +200,11 @@ namespace VELMERIX.Application.Views.Foregrounds
 		}
 
 		/// <summary>
-		/// A playback popup goes to the playback tab while it is active, else to the live tab's layouts.
+		/// A popup goes to the playback tab while it is active, else to the live tab's layouts.
 		/// </summary>
 		public bool PopupResource(IResource resource, MediaPopupArgs args)
 		{
-			if (Playback != null && Active == Playback && (args.Flags & MediaPopupFlags.Playback) != 0)
+			if (Playback != null && Active == Playback)
 				return Playback.Layout.PopupResource(resource, args);
 			return Live.Layout.PopupResource(resource, args);
 		}

@@ -6,6 +6,7 @@ using System.Windows;
 using Quanelin.Serialization;
 using Garvanex.Maps;
 using VELMERIX.Application.Domains;
+using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback;
@@ -272,7 +273,8 @@ namespace VELMERIX.Application.Views.Layouts {
 		/// Shows the resource in a tile: the one that shows it already, else the first empty one,
 		/// else the next tile of the popup index cycle. Locked tiles keep what they show. In
 		/// playback the player goes to the args' time (and interval); a live tile goes to the
-		/// args' preset.
+		/// args' preset, and replaces the tile's instant playback of the channel. An instant clip
+		/// without interval starts the settings' offset before the time and lasts their duration.
 		/// </summary>
 		public bool PopupResource(IResource resource, MediaPopupArgs args)
 		{
@@ -284,7 +286,7 @@ namespace VELMERIX.Application.Views.Layouts {
 				? (resource as Channel)?.ArchiveTracks.GetDefault(ArchiveTrackCollection.GetDefaultOptions.PreferPrimary)
 				: null;
 			var container = FindViewPort(resource);
-			if (container == null || track != null)
+			if (container == null || track != null || container.ViewModel is InstantPlaybackViewModel)
 			{
 				container = (container != null && !container.ViewModel.IsLocked ? container : null)
 					?? ViewPorts.FirstOrDefault(x => x.ViewModel is EmptyViewModel && !x.ViewModel.IsLocked)
@@ -293,7 +295,11 @@ namespace VELMERIX.Application.Views.Layouts {
 					return false;
 
 				if (track != null)
-					container.ViewModel = new InstantPlaybackViewModel(container, (Channel)resource, track, args.SinceTime ?? args.Time, args.TillTime ?? args.Time, args.Time);
+				{
+					var appearance = CurrentDomain.ResolveService<LayoutAppearanceService>();
+					DateTime since = args.SinceTime ?? args.Time.AddSeconds(-appearance.InstantPlaybackOffset);
+					container.ViewModel = new InstantPlaybackViewModel(container, (Channel)resource, track, since, args.TillTime ?? since.AddSeconds(appearance.InstantPlaybackDuration), args.Time);
+				}
 				else
 					container.SetResource(resource, new DataContractsStorage());
 			}

@@ -13,6 +13,11 @@ namespace VELMERIX.Application.Services.HttpApi.Actions
   {
     protected override void InvokeActionData(PopUpData actionData, HttpApiJsonResponse jsonResponse)
     {
+      if (actionData.Mode == ViewMode.Playback)
+      {
+        ActionsHelper.ValidatePlaybackTime(actionData.Time, ref actionData.StartTime, ref actionData.EndTime);
+      }
+
       // The lookup runs on the UI thread and this request waits for it, so an unknown server or
       // channel is in the response.
       CurrentDomain.Dispatcher.Invoke(() =>

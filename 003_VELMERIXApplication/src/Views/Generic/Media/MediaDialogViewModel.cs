@@ -17,6 +17,7 @@ namespace VELMERIX.Application.Views.Generic.Media
 		{
 			Title = Properties.Resources.STR_MediaPlayerForeground_MediaPlayerForeground_Title;
 			IsResizable = true;
+			DialogSize = new Size(800, 600);
 			Layout = new LayoutViewModel();
 			Player = Layout.Player;
 			Layout.ActivateLayout(new Layout(null)
