@@ -16,6 +16,8 @@ using VELMERIX.Application.Views;
 using VELMERIX.Application.Views.Foregrounds;
 using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Layouts.Dialogs;
+using VELMERIX.Application.Views.Layouts.ViewPorts;
+using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
 using VELMERIX.Application.Views.Settings.Enums;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
@@ -371,10 +373,12 @@ namespace VELMERIX.Application.Services.Windows
 		}
 
 		/// <summary>
-		/// The accelerators act on the frame the user worked in last; its tabs are the main frame's.
+		/// The accelerators act on the frame the user worked in last (its selected tile); its tabs
+		/// and the playback tab's player are the main frame's.
 		/// </summary>
 		private void SubscribeAccelerators(AcceleratorService accelerators)
 		{
+			Func<PlayerViewModel> player = () => GetPrimaryFrameForegrounds().Playback.Layout.Player;
 			var targets = new Dictionary<AcceleratorCommandIdentifier, Action<Frame>>
 			{
 				{ AcceleratorCommandIdentifier.FullScreen, frame => FrameCommands.ToggleFullscreenWindowCommand.Execute(frame) },
@@ -383,11 +387,45 @@ namespace VELMERIX.Application.Services.Windows
 				{ AcceleratorCommandIdentifier.ActivatePlaybackForeground, frame => GetPrimaryFrameForegrounds().Active = GetPrimaryFrameForegrounds().Playback },
 				{ AcceleratorCommandIdentifier.SelectPrevViewport, frame => frame.ViewModel.SelectPrevViewport() },
 				{ AcceleratorCommandIdentifier.SelectNextViewport, frame => frame.ViewModel.SelectNextViewport() },
-				{ AcceleratorCommandIdentifier.UnmapAllViewports, frame => frame.ViewModel.UnmapAllViewports() }
+				{ AcceleratorCommandIdentifier.UnmapAllViewports, frame => frame.ViewModel.UnmapAllViewports() },
+				{ AcceleratorCommandIdentifier.SelectPrevFrame, frame => _frames[(_frames.IndexOf(frame) + _frames.Count - 1) % _frames.Count].Activate() },
+				{ AcceleratorCommandIdentifier.SelectNextFrame, frame => _frames[(_frames.IndexOf(frame) + 1) % _frames.Count].Activate() },
+				{ AcceleratorCommandIdentifier.ToggleMaxCurrentViewPort, frame => OnSelectedViewPort(frame, x => x.Layout.ToggleViewPortMaximization(x)) },
+				{ AcceleratorCommandIdentifier.CloseCurrentViewPort, frame => OnSelectedViewPort(frame, x => x.ViewModel.Close()) },
+				{ AcceleratorCommandIdentifier.ToggleLockViewPort, frame => OnSelectedViewPort(frame, x => x.ViewModel.ToggleLockCommand.Execute(null)) },
+				{ AcceleratorCommandIdentifier.TogglePtz, frame => OnSelectedViewPort(frame, x => x.Overlays?.Right.Select(o => o.Overlay).OfType<PtzToggleViewModel>().FirstOrDefault()?.ToggleCommand.Execute(null)) },
+				{ AcceleratorCommandIdentifier.ToggleDigitalPtz, frame => OnSelectedViewPort(frame, x => x.Overlays?.Right.Select(o => o.Overlay).OfType<DigitalPtzToggleViewModel>().FirstOrDefault()?.ToggleCommand.Execute(null)) },
+				{ AcceleratorCommandIdentifier.ToggleInputAudio, frame => OnSelectedViewPort(frame, x => x.Overlays?.Right.Select(o => o.Overlay).OfType<InputAudioToggleViewModel>().FirstOrDefault()?.ToggleCommand.Execute(null)) },
+				{ AcceleratorCommandIdentifier.PlaybackTogglePlay, frame => player().TogglePlay() },
+				{ AcceleratorCommandIdentifier.PlaybackIncrementPlaySpeed, frame => player().ChangeSpeed(true) },
+				{ AcceleratorCommandIdentifier.PlaybackDecrementPlaySpeed, frame => player().ChangeSpeed(false) },
+				{ AcceleratorCommandIdentifier.PlaybackStepBackFrame, frame => player().StepFrame(-1) },
+				{ AcceleratorCommandIdentifier.PlaybackStepForwardFrame, frame => player().StepFrame(1) },
+				{ AcceleratorCommandIdentifier.PlaybackGoToStart, frame => player().GotoTime(player().FirstTime) },
+				{ AcceleratorCommandIdentifier.PlaybackGoToEnd, frame => player().GotoTime(player().LastTime) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime_24H, frame => player().SkipTime(TimeSpan.FromHours(-24)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime_1H, frame => player().SkipTime(TimeSpan.FromHours(-1)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime_10M, frame => player().SkipTime(TimeSpan.FromMinutes(-10)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime_1M, frame => player().SkipTime(TimeSpan.FromMinutes(-1)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime_10S, frame => player().SkipTime(TimeSpan.FromSeconds(-10)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime10S, frame => player().SkipTime(TimeSpan.FromSeconds(10)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime1M, frame => player().SkipTime(TimeSpan.FromMinutes(1)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime10M, frame => player().SkipTime(TimeSpan.FromMinutes(10)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime1H, frame => player().SkipTime(TimeSpan.FromHours(1)) },
+				{ AcceleratorCommandIdentifier.PlaybackSkipTime24H, frame => player().SkipTime(TimeSpan.FromHours(24)) }
 			};
 			foreach (KeyValuePair<AcceleratorCommandIdentifier, Action<Frame>> target in targets)
 			{
 				accelerators.FindCommand(target.Key).Executed += (sender, e) => target.Value(FrameController.ActiveOrDefaultFrame);
+			}
+		}
+
+		private static void OnSelectedViewPort(Frame frame, Action<ViewPortContainerViewModel> action)
+		{
+			ViewPortContainerViewModel container = frame.ViewModel.GetSelectedViewPort();
+			if (container != null)
+			{
+				action(container);
 			}
 		}
 
