@@ -29,5 +29,17 @@ namespace VELMERIX.Application.Services.Resources
 				}
 			}
 		}
+
+		/// <summary>
+		/// Takes also the page's configuration, as the server gives it at first and on each change.
+		/// </summary>
+		public override void Update(object quanelin)
+		{
+			base.Update(quanelin);
+			if (quanelin is Quanelin.DomainResources.ClientUnit unit)
+			{
+				Configuration = ClientWebPageConfiguration.Deserialize(unit.Configuration);
+			}
+		}
 	}
 }

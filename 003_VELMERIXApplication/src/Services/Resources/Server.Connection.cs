@@ -6,7 +6,6 @@ using CentralServer;
 using Quanelin;
 using Quanelin.DomainResources;
 using Quanelin.Helpers;
-using Quanelin.Serialization.ClientWebPages;
 using VELMERIX.Application.Domains;
 using VELMERIX.Common;
 using Action = System.Action;
@@ -178,7 +177,7 @@ namespace VELMERIX.Application.Services.Resources
 			Update(args.ExternalServices, _ => new ExternalService(this), null);
 			Update(args.ControlPanels, _ => new ControlPanel(this), null);
 			Update(args.Resources, x => x.Type == ResourceType.VisualGroup ? new VisualGroup(this, x.Title, VisualGroupType.Default) : new Resource(this), null);
-			Update(args.ClientUnits, x => x.UnitType == ClientUnitType.WebPage ? new ClientWebPage(this) { Configuration = ClientWebPageConfiguration.Deserialize(x.Configuration) } : new Resource(this), null);
+			Update(args.ClientUnits, x => x.UnitType == ClientUnitType.WebPage ? new ClientWebPage(this) : new Resource(this), null);
 			if (args.QuickAccessItems != null)
 			{
 				foreach (var item in args.QuickAccessItems.Changed)

@@ -66,12 +66,17 @@ namespace VELMERIX.Application.Views.Foregrounds
 		}
 
 		/// <summary>
-		/// The resource the tab was made for (a plug-in page or group); null for the built-in tabs.
+		/// The resource the tab was made for (a plug-in page or group), whose title the tab shows;
+		/// null for the built-in tabs.
 		/// </summary>
 		public IResource Resource
 		{
 			get { return _resource; }
-			set { SetProperty(ref _resource, value, nameof(Resource)); }
+			set
+			{
+				if (SetProperty(ref _resource, value, nameof(Resource)))
+					SetTitleSource(value as Resource, x => x.Title);
+			}
 		}
 
 		/// <summary>

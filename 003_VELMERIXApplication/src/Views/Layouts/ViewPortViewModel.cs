@@ -133,7 +133,7 @@ namespace VELMERIX.Application.Views.Layouts
 
 			// A maximized tile that can be restored is restored first. Without force the close
 			// stops there, so the first close only un-maximizes.
-			if (IsMaximized && layout.CanMinimizeViewPort(Container))
+			if (IsMaximized && layout != null && layout.CanMinimizeViewPort(Container))
 			{
 				Container.Layout.ToggleViewPortMaximization(Container);
 
