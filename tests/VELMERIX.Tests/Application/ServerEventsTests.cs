@@ -14,7 +14,7 @@ namespace VELMERIX.Tests.Application
     /// </summary>
     public class ServerEventsTests
     {
-        private class Subscription : INotificationSubscription
+        internal class Subscription : INotificationSubscription
         {
             public List<UserBookmark> Shown { get; } = new List<UserBookmark>();
 
@@ -33,7 +33,7 @@ namespace VELMERIX.Tests.Application
             }
         }
 
-        private class AnyNotification : INotificationFilter
+        internal class AnyNotification : INotificationFilter
         {
             public bool Filter(NotificationFilterContext context, NotificationData data) => true;
         }
