@@ -34,19 +34,21 @@ namespace VELMERIX.Tests.Application
         [Fact]
         public void PlayerPlaysFromATimeAtItsSpeedAndStopsAtItsEnd()
         {
-            var player = new PlayerViewModel();
-            player.Initialize(Time, Time.AddMinutes(1), Time.AddSeconds(10));
+            DateTime time = DateTime.UtcNow.AddMinutes(-1);
+            LayoutViewModel layout = new PlaybackViewModel(null).Layout;
+            layout.GotoTime(new MediaPopupArgs { Time = time });
+            var player = layout.Player;
 
             player.PlayCommand.Execute(null);
             player.Advance(TimeSpan.FromSeconds(5));
-            Assert.Equal(Time.AddSeconds(15), player.CurrentTime);
+            Assert.Equal(time.AddSeconds(5), player.CurrentTime);
             player.ChangeSpeed(true);
             player.Advance(TimeSpan.FromSeconds(5));
-            Assert.Equal(Time.AddSeconds(25), player.CurrentTime);
+            Assert.Equal(time.AddSeconds(15), player.CurrentTime);
             Assert.True(player.IsPlaying);
 
             player.Advance(TimeSpan.FromMinutes(1));
-            Assert.Equal(Time.AddMinutes(1), player.CurrentTime);
+            Assert.Equal(player.LastTime, player.CurrentTime);
             Assert.False(player.IsPlaying);
         }
 

@@ -318,7 +318,8 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		/// <summary>
-		/// Moves the player to the args' time (none leaves it), playing their interval when they give one.
+		/// Moves the player to the args' time (none leaves it), playing their interval when they give one;
+		/// a time outside the played interval plays the archive from that time up to now.
 		/// </summary>
 		public void GotoTime(MediaPopupArgs args)
 		{
@@ -327,8 +328,10 @@ namespace VELMERIX.Application.Views.Layouts {
 
 			if (args.SinceTime != null || args.TillTime != null)
 				Player.Initialize(args.SinceTime ?? args.Time, args.TillTime ?? args.Time, args.Time);
-			else
+			else if (args.Time >= Player.FirstTime && args.Time <= Player.LastTime)
 				Player.GotoTime(args.Time, immediately: true);
+			else
+				Player.Initialize(args.Time, DateTime.UtcNow, args.Time);
 		}
 
 		public bool HasResource(IResource resource)
