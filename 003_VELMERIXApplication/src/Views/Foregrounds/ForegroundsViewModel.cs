@@ -110,7 +110,6 @@ namespace VELMERIX.Application.Views.Foregrounds
 				ViewModel = videoWalls,
 				IsVisible = true
 			};
-			VideoWalls.Panes.Add(videoWalls.VideoWallsPane);
 			AddForeground(VideoWalls);
 
 			MotionExplorer = new ForegroundViewModel(this, OverlayType.SendToMotionExplorer)

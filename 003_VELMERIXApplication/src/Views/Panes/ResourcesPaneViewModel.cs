@@ -1,4 +1,7 @@
 using System;
+using System.Windows.Input;
+using Microsoft.TeamFoundation.MVVM;
+using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Foregrounds;
 using VELMERIX.Shared.Visibility;
 
@@ -14,8 +17,28 @@ namespace VELMERIX.Application.Views.Panes
 			: base(type, purpose)
 		{
 			Foregrounds = foregrounds;
+			PopupItemCommand = new RelayCommand(OnPopupItem, CanPopupItem);
 		}
 
 		public ForegroundsViewModel Foregrounds { get; }
+
+		/// <summary>
+		/// Opens a node's item (a double click): a channel, track or map goes into a tile of the
+		/// layouts of the tab in front (the playback tab's while it is in front, so it plays there).
+		/// </summary>
+		public ICommand PopupItemCommand { get; }
+
+		/// <summary>
+		/// A server or a folder opens nothing (a double click expands it).
+		/// </summary>
+		private static bool CanPopupItem(object item)
+		{
+			return !(item is Server || item is VisualGroup);
+		}
+
+		private void OnPopupItem(object item)
+		{
+			Foregrounds.PopupObject(item);
+		}
 	}
 }
