@@ -9,6 +9,7 @@ using VELMERIX.Application.Domains;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation.Playback;
+using VELMERIX.Application.Views.Layouts.ToolBars;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Common;
 using VELMERIX.Common.Extensions;
@@ -33,6 +34,7 @@ namespace VELMERIX.Application.Views.Layouts {
 	public class LayoutViewModel : ViewModel, IMediaViewModel, ILayoutSource, ILayoutViewModel, IDisposable
 	{
 		private readonly Timer _sequenceTimer = new Timer { AutoReset = false };
+		private readonly LiveSequenceViewToolBar _sequenceToolBar;
 		private Layout _activeLayout;
 		private LayoutViewModelMode _mode;
 		private ViewPortContainerViewModel _selectedViewPort;
@@ -48,6 +50,7 @@ namespace VELMERIX.Application.Views.Layouts {
 			ViewPorts = new BindingCollection<ViewPortContainerViewModel>();
 			Player = new PlayerViewModel(this);
 			_sequenceTimer.Elapsed += OnSequenceTimerElapsed;
+			_sequenceToolBar = new LiveSequenceViewToolBar(this);
 			ViewPortSelectionManager.SelectedViewPortChanged += OnSelectedViewPortChanged;
 		}
 
@@ -98,6 +101,11 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		public LayoutSequence Sequence => _sequence;
+
+		/// <summary>
+		/// The controls (pause, previous, next) of the sequence that runs, or is paused, in live; null otherwise.
+		/// </summary>
+		public LiveSequenceViewToolBar SequenceToolBar => _sequence != null && Mode == LayoutViewModelMode.Live ? _sequenceToolBar : null;
 
 		public bool IsSequenceRunning
 		{
@@ -171,6 +179,7 @@ namespace VELMERIX.Application.Views.Layouts {
 			_sequence = sequence;
 			_sequenceIndex = 0;
 			RaisePropertyChanged(nameof(Sequence));
+			RaisePropertyChanged(nameof(SequenceToolBar));
 			ActivateSequenceItem();
 			return true;
 		}
@@ -598,6 +607,7 @@ namespace VELMERIX.Application.Views.Layouts {
 
 			_sequence = null;
 			RaisePropertyChanged(nameof(Sequence));
+			RaisePropertyChanged(nameof(SequenceToolBar));
 		}
 
 		private void OnSequenceTimerElapsed(object sender, ElapsedEventArgs e)

@@ -13,8 +13,9 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
         }
 
         /// <summary>
-        /// Clicking an unselected tile moves keyboard focus to it, while a selected tile leaves
-        /// focus alone. The event is not marked handled, so the click still goes on.
+        /// Clicking an unselected tile moves keyboard focus to it and makes it its layout's
+        /// selected tile, while a selected tile leaves focus alone. The event is not marked
+        /// handled, so the click still goes on.
         /// </summary>
         protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
         {
@@ -26,6 +27,8 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
                 return;
 
             this.Focus();
+            if (viewModel.Layout != null)
+                viewModel.Layout.SelectedViewPort = viewModel;
         }
     }
 }
