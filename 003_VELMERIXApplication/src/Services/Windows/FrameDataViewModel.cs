@@ -71,8 +71,9 @@ namespace VELMERIX.Application.Services.Windows
 		}
 
 		/// <summary>
-		/// Opens the startup layout or layout sequence in the frame: a local one at once, a
-		/// server's once that server has sent its resources. One that is gone is reported.
+		/// Opens the startup layout or layout sequence in the frame: a local one at once, a server's
+		/// at once when that server holds it already (the servers connect before the frames open),
+		/// else once that server has sent its resources. One that is gone is reported.
 		/// </summary>
 		public void OpenStartupLayout(ResourcesService resourcesService)
 		{
@@ -80,7 +81,8 @@ namespace VELMERIX.Application.Services.Windows
 			{
 				return;
 			}
-			if (_data.StartupLayoutServerIdentifier == Guid.Empty)
+			if (_data.StartupLayoutServerIdentifier == Guid.Empty
+				|| resourcesService.FindServer(_data.StartupLayoutServerIdentifier)?.FindResource(_data.StartupLayoutIdentifier.Value) != null)
 			{
 				ActivateStartupLayout(resourcesService);
 				return;
