@@ -75,9 +75,9 @@ namespace VMSServer
 
 		/// <summary>
 		/// A report of one counter: its readings from from till to grouped by interval, as a
-		/// VARIANT at reply.
+		/// VARIANT at reply; only those on weekDays and within fromTime to toTime (day fractions).
 		/// </summary>
-		int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply);
+		int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, int weekDays, double fromTime, double toTime, IntPtr reply);
 
 		void Cancel();
 	}
@@ -143,9 +143,9 @@ namespace VMSServer
 			return Answer(server => server.GetArchiveStreams(channelGuid, streams), reply);
 		}
 
-		internal int GetCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
+		internal int GetCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, int weekDays, double fromTime, double toTime, IntPtr reply)
 		{
-			return Answer(server => server.GetVcaCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek), reply);
+			return Answer(server => server.GetVcaCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek, weekDays, fromTime, toTime), reply);
 		}
 
 		/// <summary>What answer gives of the server, as a VARIANT at reply; E_WAIT_CONNECTION before the connection is up.</summary>
@@ -194,9 +194,9 @@ namespace VMSServer
 		{
 		}
 
-		public int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
+		public int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, int weekDays, double fromTime, double toTime, IntPtr reply)
 		{
-			return _domain.GetCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek, reply);
+			return _domain.GetCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek, weekDays, fromTime, toTime, reply);
 		}
 
 		public void Cancel()

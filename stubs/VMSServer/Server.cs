@@ -88,11 +88,13 @@ namespace VMSServer
 		}
 
 		/// <summary>
-		/// The readings of a counter from from till to (OLE automation dates), grouped by interval
-		/// (the client's ReportGroupingInterval; weeks start on firstDayOfWeek): per group its time,
-		/// the change over it, its maximum, minimum, first, last and average reading.
+		/// The readings of a counter from from till the end of the day to (OLE automation dates) on
+		/// the days weekDays marks (bit 0 Sunday) and, unless fromTime is -1, at times of day from
+		/// fromTime till toTime (day fractions; over midnight when toTime is not after fromTime),
+		/// grouped by interval (the client's ReportGroupingInterval; weeks start on firstDayOfWeek):
+		/// per group its time, the change over it, its maximum, minimum, first, last and average reading.
 		/// </summary>
-		public object[] GetVcaCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek)
+		public object[] GetVcaCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, int weekDays, double fromTime, double toTime)
 		{
 			JObject counter = _settings.Resources.VcaCounters.FirstOrDefault(c => (int)c["ChannelId"] == channelId && (int)c["DeviceCounterId"] == deviceCounterId);
 			if (counter == null)
@@ -100,7 +102,10 @@ namespace VMSServer
 			DateTime since = DateTime.FromOADate(from), till = DateTime.FromOADate(to);
 			return counter["Values"]
 				.Select(v => new { Time = (DateTime)v["Time"], Value = (int)v["Value"] })
-				.Where(v => v.Time >= since && v.Time < till)
+				.Where(v => v.Time >= since && v.Time.Date <= till && (weekDays & 1 << (int)v.Time.DayOfWeek) != 0)
+				.Where(v => fromTime < 0 || (fromTime < toTime
+					? v.Time.TimeOfDay.TotalDays >= fromTime && v.Time.TimeOfDay.TotalDays < toTime
+					: v.Time.TimeOfDay.TotalDays >= fromTime || v.Time.TimeOfDay.TotalDays < toTime))
 				.OrderBy(v => v.Time)
 				.GroupBy(v => GroupTime(v.Time, interval, (DayOfWeek)firstDayOfWeek, since))
 				.Select(g => (object)new object[]

@@ -36,7 +36,8 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// Sends the report request: each counter's items (its readings from From till To grouped
+		/// Sends the report request: each counter's items (its readings from From till To on the
+		/// WeekDays within FromTime to ToTime, in the form FillTimeGroupingData gives them, grouped
 		/// by Interval, with the counter's cookie) reach the handler, then the completion (with the
 		/// server's code when it failed the request).
 		/// </summary>
@@ -44,12 +45,14 @@ namespace Quanelin
 		{
 			VMSServer.IRequestSession session = NativeModule.FromServerPointer<VMSServer.IRequestSession>(m_pReportSession.GetPtr());
 			int errorCode = 0;
+			double* times = stackalloc double[2];
+			Module1.ConvertTimeSpansToDays(request.FromTime, request.ToTime, times, times + 1);
 			try
 			{
 				VcaReportResult result = new VcaReportResult();
 				foreach (VcaReportRequest.Counter counter in request.Counters)
 				{
-					foreach (object[] item in NativeModule.ReadServerReply(reply => session.SendCounterReport(counter.ChannelId, counter.DeviceCounterId, request.From.ToOADate(), request.To.ToOADate(), (int)request.Interval, (int)request.FirstDayOfWeek, reply)))
+					foreach (object[] item in NativeModule.ReadServerReply(reply => session.SendCounterReport(counter.ChannelId, counter.DeviceCounterId, request.From.ToOADate(), request.To.ToOADate(), (int)request.Interval, (int)request.FirstDayOfWeek, Module1.GetWeekDaysMask(request.WeekDays), times[0], times[1], reply)))
 					{
 						result.Items.Add(new VcaReportResult.Item
 						{

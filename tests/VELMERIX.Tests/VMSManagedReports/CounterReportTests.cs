@@ -88,7 +88,8 @@ namespace VELMERIX.Tests.VMSManagedReports
             var domain = new Domain();
             domain.Connect("localhost", "admin", "admin", false, null, false, Guid.Empty, null, null);
             VcaCounters.Counter counter = Assert.Single(domain.GetVcaCounters());
-            var request = new VcaReportRequest { From = new DateTime(2026, 12, 1), To = new DateTime(2026, 12, 2, 9, 30, 0), Interval = ReportGroupingInterval.Day };
+            var request = new VcaReportRequest { From = new DateTime(2026, 12, 1), To = new DateTime(2026, 12, 2), Interval = ReportGroupingInterval.Day };
+            request.WeekDays.UnionWith((DayOfWeek[])Enum.GetValues(typeof(DayOfWeek)));
             var provider = new CounterSeriesProvider(new[] { counter }.GroupBy(x => domain), request);
             List<VcaCounters.Counter> received = null;
             provider.CounterSeriesReceived += (sender, e) => received = e.Counters;
@@ -99,8 +100,39 @@ namespace VELMERIX.Tests.VMSManagedReports
 
             Assert.Equal("People in", Assert.Single(received).Name);
             Assert.Equal(new[] { new DateTime(2026, 12, 1), new DateTime(2026, 12, 2) }, received[0].Values.Select(value => value.IntervalTime));
-            Assert.Equal(new[] { 20, 16 }, received[0].Values.Select(value => value.Interval));
-            Assert.Equal(new[] { 20, 41 }, received[0].Values.Select(value => value.EndValue));
+            Assert.Equal(new[] { 20, 22 }, received[0].Values.Select(value => value.Interval));
+            Assert.Equal(new[] { 20, 47 }, received[0].Values.Select(value => value.EndValue));
+        }
+
+        /// <summary>
+        /// A one-day report of 2 December (as the reports tab asks it: From and To that date) of the
+        /// stand-in's counter over the given week days from 9 till 11 o'clock, by the hour.
+        /// </summary>
+        private static List<VcaCounters.Value> ReportOfTheSecond(params DayOfWeek[] days)
+        {
+            var domain = new Domain();
+            domain.Connect("localhost", "admin", "admin", false, null, false, Guid.Empty, null, null);
+            var request = new VcaReportRequest { From = new DateTime(2026, 12, 2), To = new DateTime(2026, 12, 2), Interval = ReportGroupingInterval.Hour,
+                WeekDays = new HashSet<DayOfWeek>(days), FromTime = TimeSpan.FromHours(9), ToTime = TimeSpan.FromHours(11) };
+            var provider = new CounterSeriesProvider(domain.GetVcaCounters().GroupBy(x => domain), request);
+            List<VcaCounters.Counter> received = null;
+            provider.CounterSeriesReceived += (sender, e) => received = e.Counters;
+
+            provider.Send();
+            provider.Dispose();
+            domain.Dispose();
+            return Assert.Single(received).Values;
+        }
+
+        [Fact]
+        public void AOneDayReportHoldsTheReadingsOfItsDayOnTheChosenWeekDaysWithinTheChosenHours()
+        {
+            // The stand-in reads at 8, 9 and 10 o'clock on Tuesday 1 and Wednesday 2 December.
+            List<VcaCounters.Value> values = ReportOfTheSecond(DayOfWeek.Monday, DayOfWeek.Wednesday);
+
+            Assert.Equal(new[] { new DateTime(2026, 12, 2, 9, 0, 0), new DateTime(2026, 12, 2, 10, 0, 0) }, values.Select(value => value.IntervalTime));
+            Assert.Equal(new[] { 41, 47 }, values.Select(value => value.EndValue));
+            Assert.Empty(ReportOfTheSecond(DayOfWeek.Tuesday));
         }
 
         [Fact]
