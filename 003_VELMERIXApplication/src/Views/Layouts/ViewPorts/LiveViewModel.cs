@@ -97,6 +97,8 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 			overlays.Toolbars.Add(new DigitalPtzToolbarViewModel(_digitalPtzController, digitalPtzOverlay));
 			overlays.Right.Add(new NotificationsToggleViewModel(_notificationsController));
 			overlays.Right.Add(CreateSendToMotionExplorerOverlay(Channel));
+			// The tile's snapshot, where a control panel tile has its own.
+			overlays.Right.Add(new CommandViewModel(OverlayType.ExportSnapshot) { Command = ExportSnapshotCommand });
 		}
 
 		/// <summary>

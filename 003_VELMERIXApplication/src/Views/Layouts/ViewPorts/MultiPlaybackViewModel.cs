@@ -1,6 +1,7 @@
 using System.Linq;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Layouts.ViewPorts.Overlays;
+using VELMERIX.Shared.Visibility;
 
 namespace VELMERIX.Application.Views.Layouts.ViewPorts
 {
@@ -54,6 +55,8 @@ namespace VELMERIX.Application.Views.Layouts.ViewPorts
 			base.OnGetOverlays(controller, overlays);
 
 			overlays.Right.Add(new InputAudioToggleViewModel(controller, PlayerChannel));
+			// The tile's snapshot, where a control panel tile has its own.
+			overlays.Right.Add(new CommandViewModel(OverlayType.ExportSnapshot) { Command = ExportSnapshotCommand });
 		}
 
 		protected override void Dispose(bool disposing)
