@@ -74,7 +74,7 @@ namespace VMSServer
 		void Seek(double time);
 
 		/// <summary>
-		/// A report of one counter: its readings from from till to grouped by interval, as a
+		/// A report of one counter: its readings from from through the day to grouped by interval, as a
 		/// VARIANT at reply; only those on weekDays and within fromTime to toTime (day fractions).
 		/// </summary>
 		int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, int weekDays, double fromTime, double toTime, IntPtr reply);

@@ -36,7 +36,7 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// Sends the report request: each counter's items (its readings from From till To on the
+		/// Sends the report request: each counter's items (its readings from From through the day To on the
 		/// WeekDays within FromTime to ToTime, in the form FillTimeGroupingData gives them, grouped
 		/// by Interval, with the counter's cookie) reach the handler, then the completion (with the
 		/// server's code when it failed the request).
