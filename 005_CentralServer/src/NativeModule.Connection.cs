@@ -59,6 +59,11 @@ internal static partial class NativeModule
         {
             Events?.OnKeepAlive(_modules);
         }
+
+        /// <summary>The administration connection subscribes to no video wall screen.</summary>
+        public void OnVideoWallCommand(object[] command)
+        {
+        }
     }
 
     /// <summary>A new connection block whose state changes reach events.</summary>

@@ -24,6 +24,9 @@ namespace VMSServer
 		void OnDisconnected(int result);
 
 		void OnKeepAlive();
+
+		/// <summary>A video wall command for a screen the connection subscribed to (a record of its fields).</summary>
+		void OnVideoWallCommand(object[] command);
 	}
 
 	public sealed class Connection
@@ -86,6 +89,13 @@ namespace VMSServer
 		{
 			if (State == ConnectionState.Authorized)
 				_handler?.OnKeepAlive();
+		}
+
+		/// <summary>The client hears a video wall command while the connection is up.</summary>
+		internal void Hear(object[] command)
+		{
+			if (State == ConnectionState.Authorized)
+				_handler?.OnVideoWallCommand(command);
 		}
 
 		private void Stop(int result)

@@ -1,6 +1,6 @@
 // Stand-in for the product's server: the one server of this process, reached by the host name in
 // its settings (no sockets, no address). It holds the users, the central server and the resource
-// lists of VMSServer.json, and no recordings.
+// lists of VMSServer.json, its video wall screens' state (VideoWalls.cs), and no recordings.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,11 +22,10 @@ namespace VMSServer
 		ControlPanels,
 		ControlPanelItems,
 		ArchiveTracks,
-		VcaCounters,
-		VideoWallCommands
+		VcaCounters
 	}
 
-	public sealed class Server
+	public sealed partial class Server
 	{
 		private static readonly Lazy<Server> s_instance = new Lazy<Server>(() => new Server(ServerSettings.Load()));
 
@@ -35,6 +34,7 @@ namespace VMSServer
 		private Server(ServerSettings settings)
 		{
 			_settings = settings;
+			LoadScreens();
 		}
 
 		/// <summary>The server that answers to host, or null when none does.</summary>

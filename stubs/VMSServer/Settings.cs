@@ -105,12 +105,16 @@ namespace VMSServer
 		/// </summary>
 		public List<JObject> VcaCounters { get; set; } = new List<JObject>();
 
-		/// <summary>The items of the control panels: the change type first, then the item's fields.</summary>
+		/// <summary>
+		/// The items of the control panels: the change type first, then the item's fields, and
+		/// last its Value that a control panel's request answers (class, measurement unit, time,
+		/// colour, type, then the value in its type's place: Int64, Double, String).
+		/// </summary>
 		public List<JObject> ControlPanelItems { get; set; } = new List<JObject>();
 
 		/// <summary>
-		/// Sent on connection: a screen's view port shows a resource (VideoWallId, ScreenId,
-		/// Initiator, ViewPortIndex, ObjectId).
+		/// The video wall screens' state at the start, as commands of their initiators
+		/// (VideoWallId, ScreenId, Initiator, Type, Data: see VideoWalls.cs), in their order.
 		/// </summary>
 		public List<JObject> VideoWallCommands { get; set; } = new List<JObject>();
 	}

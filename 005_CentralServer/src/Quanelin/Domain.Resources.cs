@@ -46,23 +46,32 @@ namespace Quanelin
 				p => Module1.ReleaseArrayN4((void*)p, 48u, 4, 12, 24));
 			args.Features = (ServerFeatures)server.GetFeatures();
 			DispatchHandle(args, (b, handler) => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b, handler), b => Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b));
-			DispatchVideoWallCommands(server);
 		}
 
 		/// <summary>
-		/// The server's video wall commands (a screen's view port shows a resource: wall, screen,
-		/// initiator, view port index, resource), each handed to the status handlers through the
-		/// video wall action (a handle of the command).
+		/// A video wall command of the server for a screen this connection subscribed to (wall,
+		/// screen, initiator, flags, type, data: the screen's layout, or one view port's index,
+		/// resource and lock), handed to the status handlers through the video wall action (a
+		/// handle of the command).
 		/// </summary>
-		private unsafe void DispatchVideoWallCommands(VMSServer.IDomain server)
+		private unsafe void DispatchVideoWallCommands(object[] fields)
 		{
-			foreach (object[] fields in NativeModule.ReadServerReply(reply => server.GetResources(ResourceList.VideoWallCommands, reply)))
+			object[] data = (object[])fields[5];
+			VideoWallCommand command;
+			if ((VideoWallCommandTypes)(int)fields[4] == VideoWallCommandTypes.CustomLayout)
 			{
-				var viewPort = new ViewPortVideoWallCommandData { ViewPortIndex = (int)fields[3] };
-				viewPort.ViewPort.ObjectId = (int)fields[4];
-				var command = new VideoWallCommand((int)fields[0], (int)fields[1], viewPort) { Initiator = (string)fields[2] };
-				DispatchHandle(command, (b, handler) => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)b, handler), b => Module1.FreeVideoWallHandle((aag*)b));
+				command = new VideoWallCommand((int)fields[0], (int)fields[1], ToVideoWallLayout(data));
 			}
+			else
+			{
+				var viewPort = new ViewPortVideoWallCommandData { ViewPortIndex = (int)data[0] };
+				viewPort.ViewPort.ObjectId = (int)data[1];
+				viewPort.ViewPort.IsLocked = (int)data[2] != 0;
+				command = new VideoWallCommand((int)fields[0], (int)fields[1], viewPort);
+			}
+			command.Initiator = (string)fields[2];
+			command.Flags = (VideoWallCommandFlags)(int)fields[3];
+			DispatchHandle(command, (b, handler) => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)b, handler), b => Module1.FreeVideoWallHandle((aag*)b));
 		}
 
 		/// <summary>

@@ -84,6 +84,11 @@ namespace Quanelin
 			public void OnKeepAlive()
 			{
 			}
+
+			public void OnVideoWallCommand(object[] command)
+			{
+				_owner.DispatchVideoWallCommands(command);
+			}
 		}
 
 		public unsafe Domain()

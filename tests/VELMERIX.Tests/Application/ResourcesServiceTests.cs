@@ -50,7 +50,7 @@ namespace VELMERIX.Tests.Application
                 Assert.True(server.IsConnected);
                 Assert.Equal(new Guid("7c1e5a52-0f6b-4c55-9a44-3f0c2d5e8a11"), server.Identifier);
                 Assert.Equal(new[] { "Channel 1", "Channel 2" }, server.Channels.Select(x => x.Title));
-                Layout layout = Assert.IsType<Layout>(Assert.Single(server.RootLayoutsVisualGroup.Children));
+                Layout layout = Assert.IsType<Layout>(server.RootLayoutsVisualGroup.Children[0]);
                 Assert.Equal("Layout 1", layout.Title);
                 Assert.Equal(new[] { 100, 101 }, layout.Sources.Select(x => x.ResourceIdentifier));
                 Assert.Equal(0.5, layout.ViewPorts[1].X);

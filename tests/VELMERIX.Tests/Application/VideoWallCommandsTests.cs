@@ -1,47 +1,98 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Threading;
 using VELMERIX.Application.Services.Resources;
 using Xunit;
 
 namespace VELMERIX.Tests.Application
 {
-    public class VideoWallCommandsTests
+    /// <summary>
+    /// A screen's view model (ScreenViewModel, which Mono can't load: it takes WPF drag events)
+    /// subscribes to its screen and sends through it; the screen handler here stands in for it.
+    /// </summary>
+    public class VideoWallCommandsTests : IDisposable
     {
         private class ScreenHandler : IVideoWallCommandHandler
         {
-            public readonly List<string> ViewPorts = new List<string>();
+            public readonly List<string> Heard = new List<string>();
 
             public void OnLayoutUpdated(Layout layout, bool sequenceRunning, string initiator)
             {
+                Heard.Add("layout " + string.Join(",", layout.Sources.Select(x => x.ResourceIdentifier)) + " " + initiator);
             }
 
             public void OnLayoutViewPortUpdated(int index, ViewPortData viewPort, string initiator)
             {
-                ViewPorts.Add(index + " " + viewPort.ResourceIdentifier + " " + initiator);
+                Heard.Add(index + " " + viewPort.ResourceIdentifier + " " + initiator);
             }
         }
 
-        [Fact]
-        public void TheStandInsWallHasItsScreensAndItsCommandReachesTheScreensHandler()
-        {
-            var service = new ResourcesService();
-            service.Activate();
-            Server server = service.CreateServer();
-            server.Host = "localhost";
-            server.User = "admin";
-            server.Password = "admin";
-            var left = new ScreenHandler();
-            var right = new ScreenHandler();
-            server.SubscribeVideoWallCommands(left, 500, 501);
-            server.SubscribeVideoWallCommands(right, 500, 502);
-            service.AddServer(server, true);
-            server.Connect = true;
+        private readonly ResourcesService _service = new ResourcesService();
+        private readonly Server _server;
 
-            VideoWall wall = Assert.Single(server.VideoWalls);
-            Assert.Equal("Control room", wall.Title);
+        public VideoWallCommandsTests()
+        {
+            _service.Activate();
+            TestDomain.Use(_service);
+            _server = TestDomain.ConnectToStandIn(_service, "admin");
+        }
+
+        public void Dispose()
+        {
+            _service.Deactivate();
+        }
+
+        /// <summary>Runs what the dispatcher holds: the commands the server handed back.</summary>
+        private static void Dispatch()
+        {
+            var frame = new DispatcherFrame();
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
+            Dispatcher.PushFrame(frame);
+        }
+
+        private static ScreenHandler Subscribe(Server server, string screen)
+        {
+            var handler = new ScreenHandler();
+            server.VideoWalls.Single().Screens.Single(x => x.Title == screen).SubscribeVideoWallCommands(handler);
+            return handler;
+        }
+
+        [Fact]
+        public void AScreenSubscribedAfterConnectingGetsItsLayoutThenItsViewPorts()
+        {
+            VideoWall wall = Assert.Single(_server.VideoWalls);
             Assert.Equal(new[] { "Left", "Right" }, wall.Screens.Select(x => x.Title));
-            Assert.Equal(new[] { "0 100 admin" }, left.ViewPorts);
-            Assert.Empty(right.ViewPorts);
+
+            ScreenHandler left = Subscribe(_server, "Left");
+            ScreenHandler right = Subscribe(_server, "Right");
+            Dispatch();
+
+            Assert.Equal(new[] { "layout 100,101 admin", "0 100 admin", "1 101 admin" }, left.Heard);
+            Assert.Empty(right.Heard);
+        }
+
+        [Fact]
+        public void ALayoutPutOnTheScreenLeftComesBackToEverySubscriberOfThatScreen()
+        {
+            ScreenHandler left = Subscribe(_server, "Left");
+            ScreenHandler right = Subscribe(_server, "Right");
+            ScreenHandler otherLeft = Subscribe(TestDomain.ConnectToStandIn(_service, "admin"), "Left");
+            Dispatch();
+            left.Heard.Clear();
+            otherLeft.Heard.Clear();
+            VideoWallScreen screen = _server.VideoWalls.Single().Screens.Single(x => x.Title == "Left");
+
+            screen.PopupResourceAsync(_server.Layouts.Single(x => x.Title == "Building"));
+            Assert.Empty(left.Heard);
+            Dispatch();
+
+            Assert.Equal(new[] { "layout 600 admin" }, left.Heard);
+            Assert.Equal(new[] { "layout 600 admin" }, otherLeft.Heard);
+            Assert.Empty(right.Heard);
+
+            // The screen's state as the stand-in's settings give it, for the other tests.
+            screen.PopupResourceAsync(_server.Layouts.Single(x => x.Title == "Layout 1"));
         }
     }
 }

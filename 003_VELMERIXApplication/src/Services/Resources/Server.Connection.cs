@@ -109,9 +109,13 @@ namespace VELMERIX.Application.Services.Resources
 		{
 		}
 
+		/// <summary>
+		/// Taken after the request that caused it returns, as from the server: a screen's view model
+		/// marks what it sent pending once sent.
+		/// </summary>
 		void IManagedDomainStatusHandler.OnVideoWallCommand(VideoWallCommand command)
 		{
-			Invoke(() => OnVideoWallCommand(command));
+			_dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => OnVideoWallCommand(command)));
 		}
 
 		void IManagedDomainStatusHandler.OnExternalServiceEvent(Quanelin.DomainResources.ExternalServiceEvent command)

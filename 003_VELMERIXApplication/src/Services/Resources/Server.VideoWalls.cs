@@ -6,7 +6,9 @@ namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
 	/// The video wall commands the server sends (a screen's layout or one of its viewports
-	/// changed), handed to the handlers subscribed to that wall's screen.
+	/// changed), handed to the handlers subscribed to that wall's screen. The connection
+	/// subscribes to the screens the handlers are subscribed to; a screen new to it sends its
+	/// state.
 	/// </summary>
 	public partial class Server
 	{
@@ -15,11 +17,22 @@ namespace VELMERIX.Application.Services.Resources
 		public void SubscribeVideoWallCommands(IVideoWallCommandHandler handler, int videoWallIdentifier, int screenIdentifier)
 		{
 			_videoWallCommandSubscriptions.Add(new VideoWallCommandSubscription(handler, videoWallIdentifier, screenIdentifier));
+			SubscribeVideoWallScreens();
 		}
 
 		public void UnsubscribeVideoWallCommands(IVideoWallCommandHandler handler)
 		{
 			_videoWallCommandSubscriptions.RemoveAll(x => x.Handler == handler);
+			SubscribeVideoWallScreens();
+		}
+
+		private void SubscribeVideoWallScreens()
+		{
+			var request = new VideoWallSubscriptionRequest();
+			request.Screens.AddRange(_videoWallCommandSubscriptions
+				.Select(x => new { x.VideoWallIdentifier, x.ScreenIdentifier }).Distinct()
+				.Select(x => new VideoWallScreenSubscription(x.VideoWallIdentifier, x.ScreenIdentifier)));
+			Domain?.SubscribeVideoWallScreens(request);
 		}
 
 		/// <summary>
