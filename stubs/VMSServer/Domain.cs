@@ -1,8 +1,8 @@
 // Stand-in for the product's server: the domain object and the request sessions the client holds
 // as native interface pointers (COM-style; the client releases them with Marshal.Release). The
-// configuration lists, archive tracks and counter readings come from the settings file; it holds
-// no recordings, so archive, video, heatmap, audit and search requests get an empty result through
-// the same reply path; and it always answers that nothing is licensed.
+// configuration lists, archive tracks, counter readings and control panel values come from the
+// settings file; it holds no recordings, so archive, video, heatmap, audit and search requests get
+// an empty result through the same reply path; and it always answers that nothing is licensed.
 using System;
 using System.Runtime.InteropServices;
 
@@ -79,6 +79,12 @@ namespace VMSServer
 		/// </summary>
 		int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply);
 
+		/// <summary>
+		/// The values of a control panel's items (item id, then the fields of its value in the
+		/// settings), as a VARIANT at reply.
+		/// </summary>
+		int SendControlPanelValues(int panelId, IntPtr reply);
+
 		void Cancel();
 	}
 
@@ -148,6 +154,11 @@ namespace VMSServer
 			return Answer(server => server.GetVcaCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek), reply);
 		}
 
+		internal int GetControlPanelValues(int panelId, IntPtr reply)
+		{
+			return Answer(server => server.GetControlPanelValues(panelId), reply);
+		}
+
 		/// <summary>What answer gives of the server, as a VARIANT at reply; E_WAIT_CONNECTION before the connection is up.</summary>
 		private int Answer(Func<Server, object> answer, IntPtr reply)
 		{
@@ -197,6 +208,11 @@ namespace VMSServer
 		public int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
 		{
 			return _domain.GetCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek, reply);
+		}
+
+		public int SendControlPanelValues(int panelId, IntPtr reply)
+		{
+			return _domain.GetControlPanelValues(panelId, reply);
 		}
 
 		public void Cancel()

@@ -87,6 +87,15 @@ namespace VMSServer
 			return Enumerable.Range(0, 31).Select(bit => 1 << bit).Where(bit => (held & streams & bit) != 0).Select(bit => (object)bit).ToArray();
 		}
 
+		/// <summary>The values of the panel's items: each its item id, then the fields of its value.</summary>
+		public object[] GetControlPanelValues(int panelId)
+		{
+			return _settings.Resources.ControlPanelItems
+				.Where(i => (int)i["PanelId"] == panelId && i["Value"] != null)
+				.Select(i => (object)new[] { (object)(string)i["ItemId"] }.Concat((object[])ToRecord(i["Value"])).ToArray())
+				.ToArray();
+		}
+
 		/// <summary>
 		/// The readings of a counter from from till to (OLE automation dates), grouped by interval
 		/// (the client's ReportGroupingInterval; weeks start on firstDayOfWeek): per group its time,
