@@ -105,7 +105,10 @@ internal static partial class NativeModule
 
     internal static unsafe void ConnectionImplSetAutoReconnect(ConnectionImpl* impl, bool value) => GetState(impl).Connection.AutoReconnect = value;
 
-    internal static unsafe void ConnectionImplSetAuthToken(ConnectionImpl* impl, string value) => GetState(impl).Connection.AuthToken = value;
+    /// <summary>The server stand-in authorizes by user and password alone, so it keeps no token.</summary>
+    internal static unsafe void ConnectionImplSetAuthToken(ConnectionImpl* impl, string value)
+    {
+    }
 
     /// <summary>The outcome reaches the owner's OnConnected, or OnDisconnected with the refusal's code.</summary>
     internal static unsafe void ConnectionImplConnect(ConnectionImpl* impl) => GetState(impl).Connection.Connect();

@@ -41,8 +41,6 @@ namespace VMSServer
 
 		public string Password { get; set; }
 
-		public string AuthToken { get; set; }
-
 		public bool AutoReconnect { get; set; }
 
 		public ConnectionState State { get; private set; }

@@ -1,7 +1,7 @@
 // Stand-in for the product's server: the domain object and the request sessions the client holds
 // as native interface pointers (COM-style; the client releases them with Marshal.Release). The
 // configuration lists, archive tracks and counter readings come from the settings file; it holds
-// no recordings, so archive, video, heatmap, audit and search requests get an empty result through
+// no recordings, so archive, video, audit and search requests get an empty result through
 // the same reply path; and it always answers that nothing is licensed.
 using System;
 using System.Runtime.InteropServices;
@@ -13,7 +13,6 @@ namespace VMSServer
 	{
 		Archive,
 		Video,
-		Heatmap,
 		Counter,
 		Audit,
 		Search,
@@ -28,7 +27,7 @@ namespace VMSServer
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IDomain
 	{
-		/// <summary>OK, or the refusal's code.</summary>
+		/// <summary>OK, or the refusal's code; the user and password authorize, authToken is not asked for.</summary>
 		int Connect(string host, string user, string password, string authToken);
 
 		void Disconnect();
@@ -104,7 +103,6 @@ namespace VMSServer
 			_connection.Host = host;
 			_connection.User = user;
 			_connection.Password = password;
-			_connection.AuthToken = authToken;
 			return _connection.Connect();
 		}
 

@@ -6,33 +6,23 @@ namespace CentralServer
 	public partial class AdminSession
 	{
 		/// <summary>
-		/// Sends the updates of one database; one result for each the server answers.
+		/// Asks the server for the updates of one database; the server stand-in answers no results.
 		/// </summary>
 		public List<UpdateResult> UpdateObjects(DatabaseType database, List<UpdateRequest> updateRequests)
 		{
 			VMSServer.IDomain session = _adminSession.Session;
-			object[] results = NativeModule.ReadServerReply(reply => session.Request(VMSServer.RequestKind.Configuration, reply));
-			List<UpdateResult> list = new List<UpdateResult>();
-			foreach (object result in results)
-			{
-				list.Add(new UpdateResult());
-			}
-			return list;
+			NativeModule.ReadServerReply(reply => session.Request(VMSServer.RequestKind.Configuration, reply));
+			return new List<UpdateResult>();
 		}
 
 		/// <summary>
-		/// The statuses (the parts flags asks for) of servers; one for each the server answers.
+		/// Asks the server for the statuses of servers; the server stand-in answers none.
 		/// </summary>
 		public List<ServerStatus> GetServerStatuses(List<IResource> servers, ServerStatusRequestFlags flags)
 		{
 			VMSServer.IDomain session = _adminSession.Session;
-			object[] statuses = NativeModule.ReadServerReply(reply => session.Request(VMSServer.RequestKind.Status, reply));
-			List<ServerStatus> list = new List<ServerStatus>();
-			foreach (object status in statuses)
-			{
-				list.Add(new ServerStatus());
-			}
-			return list;
+			NativeModule.ReadServerReply(reply => session.Request(VMSServer.RequestKind.Status, reply));
+			return new List<ServerStatus>();
 		}
 
 		/// <summary>
