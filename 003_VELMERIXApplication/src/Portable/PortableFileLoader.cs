@@ -107,7 +107,7 @@ namespace VELMERIX.Application.Portable
 		public static void LoadArchive(string path)
 		{
 			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
-			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.OpenNativeArchive);
+			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.LocalArchive);
 			// The title is the last segment before the first empty one. For example,
 			// "D:\Rec\Cam1\" splits into D:, Rec, Cam1 and an empty segment, giving "Cam1".
 			server.Title = path.Split('\\').TakeWhile(x => !string.IsNullOrEmpty(x)).Last();
@@ -119,7 +119,7 @@ namespace VELMERIX.Application.Portable
 		public static void LoadFile(string path)
 		{
 			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
-			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.OpenMediaFiles);
+			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.Portable);
 			server.Title = Path.GetFileName(path);
 			server.Host = path;
 			server.Connect = true;
@@ -130,7 +130,7 @@ namespace VELMERIX.Application.Portable
 		public static void LoadFolder(string path)
 		{
 			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
-			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.OpenMediaFiles);
+			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.Portable);
 			server.Title = path.Split('\\').TakeWhile(x => !string.IsNullOrEmpty(x)).Last();
 			server.Host = path;
 			server.Connect = true;

@@ -2,12 +2,12 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using VELMERIX.Application.Domains;
-using VELMERIX.Application.Services.Libraries;
+using VELMERIX.Application.Objects;
 using VELMERIX.Application.Services.Libraries.Commands;
 using VELMERIX.Controls.Behaviors;
 using VELMERIX.Controls.MVVM;
 using Microsoft.TeamFoundation.MVVM;
+using VelmerixTrace = VELMERIX.Shared.Trace;
 
 namespace VELMERIX.Application.Views.Layouts.ArchiveSequence
 {
@@ -29,7 +29,7 @@ namespace VELMERIX.Application.Views.Layouts.ArchiveSequence
             {
                 // Left null when the parent has no track. The time starts at default and then
                 // follows SnapshotTime.
-                ExportSnapshotCommand = new ExportChannelSnapshotCommand(CurrentDomain.ResolveService<LibraryService>()) { ArchiveTrack = parent.Track, Time = default(DateTime) };
+                ExportSnapshotCommand = new ExportArchiveTrackSnapshotCommand(parent.Track, default(DateTime));
             }
             // Shared with the parent, so every tile runs the same command instances.
             ExportArchiveCommand = parent.ExportArchiveCommand;
@@ -45,7 +45,7 @@ namespace VELMERIX.Application.Views.Layouts.ArchiveSequence
 
         public ICommand MakeNewSequenceOnDblClickCommand { get; private set; }
 
-        public ExportChannelSnapshotCommand ExportSnapshotCommand { get; private set; }
+        public ExportArchiveTrackSnapshotCommand ExportSnapshotCommand { get; private set; }
 
         public WindowRelayCommand ExportArchiveCommand { get; private set; }
 

@@ -552,7 +552,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports.Heatmaps
             ToTime = DayTimeTill
          };
 
-         _heatmapProvider = new HeatmapProvider(Track.Domain, Track.DomainTrack);
+         _heatmapProvider = new HeatmapProvider(Track);
          _heatmapProvider.ResponseReceived += OnHeatmapProviderResponseReceived;
          _heatmapProvider.ProgressChanged += OnHeatmapProviderProgressChanged;
 
