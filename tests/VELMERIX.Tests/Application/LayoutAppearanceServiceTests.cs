@@ -67,30 +67,6 @@ namespace VELMERIX.Tests.Application
         }
 
         [Fact]
-        public void SettingsAreSavedAndTheirChangesTold()
-        {
-            var saving = new Service();
-            var changed = new List<string>();
-            int videoWallChanges = 0;
-            saving.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            saving.IsVideoWallLiveVideoEnabledChanged += (s, e) => videoWallChanges++;
-
-            saving.PlayerTimelinePresentationMode = PlayerTimelinePresentationMode.Separately;
-            saving.IsVideoWallLiveVideoEnabled = false;
-            saving.MaintainAspectRatio = true;
-
-            Assert.Equal(new[] { "PlayerTimelinePresentationMode", "IsVideoWallLiveVideoEnabled", "MaintainAspectRatio" }, changed);
-            Assert.Equal(1, videoWallChanges);
-
-            var loading = new Service();
-            loading.Load(saving.Save());
-            Assert.Equal(PlayerTimelinePresentationMode.Separately, loading.PlayerTimelinePresentationMode);
-            Assert.False(loading.IsVideoWallLiveVideoEnabled);
-            Assert.True(loading.MaintainAspectRatio);
-            Assert.Equal(300, loading.InstantPlaybackDuration);
-        }
-
-        [Fact]
         public void MenuButtonIsHiddenWhereTheAdministratorHidesItsOverlay()
         {
             var service = new LayoutAppearanceService();

@@ -83,7 +83,6 @@ namespace VELMERIX.Application.Services.LayoutAppearance
 		public PlayerTimelinePresentationMode PlayerTimelinePresentationMode
 		{
 			get { return (PlayerTimelinePresentationMode)_data.PlayerTimelinePresentationMode; }
-			set { SetData(ref _data.PlayerTimelinePresentationMode, (int)value); }
 		}
 
 		public bool TurnOffDigitalPtzWhenRestored
