@@ -1,18 +1,13 @@
-using System;
 using System.Collections.Generic;
+using Quanelin.DomainResources;
 
 namespace VELMERIX.Application.Services.Resources
 {
 	/// <summary>
-	/// The server's control panels that were added or changed.
+	/// ControlPanels has no initializer and is null until assigned.
 	/// </summary>
-	public class ControlPanelsUpdatedEventArgs : EventArgs
+	public class ControlPanelsUpdatedEventArgs
 	{
-		public ControlPanelsUpdatedEventArgs(List<Quanelin.DomainResources.ControlPanel> controlPanels)
-		{
-			ControlPanels = controlPanels;
-		}
-
-		public List<Quanelin.DomainResources.ControlPanel> ControlPanels { get; }
+		public List<Quanelin.DomainResources.ControlPanel> ControlPanels { get; set; }
 	}
 }

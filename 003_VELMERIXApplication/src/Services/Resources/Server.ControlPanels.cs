@@ -79,7 +79,7 @@ namespace VELMERIX.Application.Services.Resources
 
 			if (args.ControlPanels != null)
 			{
-				ControlPanelsUpdated?.Invoke(this, new ControlPanelsUpdatedEventArgs(args.ControlPanels.Changed.ToList()));
+				ControlPanelsUpdated?.Invoke(this, new ControlPanelsUpdatedEventArgs { ControlPanels = args.ControlPanels.Changed.ToList() });
 			}
 		}
 	}
