@@ -25,7 +25,7 @@ namespace VELMERIX.Tests.Application
         private static Channel ChannelWithTrack(out ArchiveTrack track)
         {
             var channel = new Channel { Identifier = 3, Title = "Gate" };
-            track = new ArchiveTrack { Identifier = 30, Channel = channel };
+            track = new ArchiveTrack { Channel = channel };
             channel.ArchiveTracks.Add(track);
             return channel;
         }
@@ -47,8 +47,6 @@ namespace VELMERIX.Tests.Application
             Assert.Same(track, playback.Track);
             Assert.Same(channel, playback.Resource);
             Assert.Same(playback.PlayerChannel, layout.Player.Channels.Single());
-            var ofTrack = Assert.IsType<MultiPlaybackViewModel>(layout.CreateViewPortViewModel(null, track));
-            Assert.Same(playback.PlayerChannel, ofTrack.PlayerChannel);
             Assert.IsType<TracklessPlaybackViewModel>(layout.CreateViewPortViewModel(null, new Channel()));
 
             playback.Dispose();

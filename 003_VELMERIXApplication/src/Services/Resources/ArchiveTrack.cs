@@ -7,11 +7,16 @@ namespace VELMERIX.Application.Services.Resources
 	/// An archive track of a channel: where and what the server records of it
 	/// (a Quanelin.DomainResources.ArchiveTrack).
 	/// </summary>
-	public class ArchiveTrack : Resource
+	public class ArchiveTrack
 	{
-		public ArchiveTrack(Server server = null) : base(server)
+		public ArchiveTrack(Server server = null)
 		{
+			Server = server;
 		}
+
+		public Server Server { get; }
+
+		public string Title { get; set; } = string.Empty;
 
 		public Channel Channel { get; set; }
 
@@ -37,7 +42,7 @@ namespace VELMERIX.Application.Services.Resources
 		/// </summary>
 		public Quanelin.Domain Domain => Server?.Domain;
 
-		public override void Update(object quanelin)
+		public void Update(object quanelin)
 		{
 			if (quanelin is Quanelin.DomainResources.ArchiveTrack track)
 			{

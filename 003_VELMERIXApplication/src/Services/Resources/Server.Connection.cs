@@ -305,7 +305,6 @@ namespace VELMERIX.Application.Services.Resources
 			if (track != null)
 			{
 				(track.Channel?.ArchiveTracks ?? OrphanArchiveTracks).Remove(track);
-				track.Remove();
 			}
 		}
 

@@ -190,13 +190,13 @@ namespace VELMERIX.Application.Views.Foregrounds
 		}
 
 		/// <summary>
-		/// The playback tab playing the track from since to till, at time.
+		/// The playback tab playing the track's channel from since to till, at time.
 		/// </summary>
 		public void ActivatePlayback(ArchiveTrack track, DateTime time, DateTime since, DateTime till)
 		{
 			var args = new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time, SinceTime = since, TillTime = till };
 			Activate(Playback, args);
-			Playback.Layout.PopupResource(track, args);
+			Playback.Layout.PopupResource(track.Channel, args);
 		}
 
 		/// <summary>

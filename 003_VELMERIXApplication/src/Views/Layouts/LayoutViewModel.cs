@@ -449,8 +449,7 @@ namespace VELMERIX.Application.Views.Layouts {
 		/// <summary>
 		/// The view model of a tile that shows the resource: a web page's, a control panel's and a
 		/// map's own tiles; a channel's live tile, or in playback its track's tile (a tile with no
-		/// track when it has none); a track's playback tile in the player. Other resources get the
-		/// empty tile.
+		/// track when it has none). Other resources get the empty tile.
 		/// </summary>
 		public ViewPortViewModel CreateViewPortViewModel(ViewPortContainerViewModel container, IResource resource)
 		{
@@ -460,8 +459,6 @@ namespace VELMERIX.Application.Views.Layouts {
 				return new ControlPanelViewModel(container, controlPanel);
 			if (resource is Map map)
 				return new MapViewModel(container, map);
-			if (resource is ArchiveTrack track)
-				return new MultiPlaybackViewModel(container, Player, track, track, MultiPlaybackViewModelCreationModes.OmitAutoTrackSelection);
 			if (!(resource is Channel channel))
 				return new EmptyViewModel(container);
 			if (Mode == LayoutViewModelMode.Live)

@@ -359,12 +359,12 @@ namespace VELMERIX.Application.Views.Menu
 			        case Application.Services.Resources.VisualGroup group:
 			            TraceVisualGroup(sb, group, prefix);
 			            break;
-			        case ArchiveTrack track:
-			            sb.AppendFormat("{0}Track: {1}{2}", prefix, track.Title, GetIsNodeVisualFalse(track));
-			            sb.AppendLine();
-			            break;
 			        case IResource resource:
 			            sb.AppendFormat("{0}Res: {1}{2}", prefix, resource.Title, GetIsNodeVisualFalse(resource));
+			            sb.AppendLine();
+			            break;
+			        case ArchiveTrack track:
+			            sb.AppendFormat("{0}Track: {1}{2}", prefix, track.Title, GetIsNodeVisualFalse(track));
 			            sb.AppendLine();
 			            break;
 			        default:
