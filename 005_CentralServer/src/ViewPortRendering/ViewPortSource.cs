@@ -60,8 +60,8 @@ namespace ViewPortRendering
 		}
 
 		/// <summary>
-		/// The watermark drawn over the picture, or null for none. The native renderer is not
-		/// rebuilt, so the settings are only kept.
+		/// The watermark to draw over the picture, or null for none; the source keeps it, and
+		/// nothing here reads it to draw.
 		/// </summary>
 		public ViewPortWatermarkSettings WatermarkSettings { get; set; }
 

@@ -1,7 +1,7 @@
-// Stand-in for the picture: the frame shown in a view port comes from the native view port
-// renderer, which is not rebuilt (005's ViewPortRendering.ViewPortSource holds only its handle and
-// has no call that gives a picture). The command writes the blank no-video image in its place;
-// the file name, the library folder and the library entry are the application's own.
+// Stand-in for the picture: 005's ViewPortRendering.ViewPortSource holds only its native handle
+// and has no call that gives the frame a view port shows, so the command writes the blank no-video
+// image in its place; the file name, the library folder and the library entry are the
+// application's own.
 using System;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
