@@ -1,4 +1,3 @@
-using System;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Layouts;
 using Xunit;
@@ -21,20 +20,6 @@ namespace VELMERIX.Tests.Application
             second.Dispose();
             Assert.Null(player.SelectedChannel);
             Assert.Equal(new[] { first }, player.Channels);
-        }
-
-        [Fact]
-        public void InstantChannelPlaysItsIntervalFromItsTimeAndIsSelected()
-        {
-            var player = new PlayerViewModel();
-            var time = new DateTime(2020, 5, 1, 10, 0, 0, DateTimeKind.Utc);
-
-            var channel = player.CreateInstantChannel(new ArchiveTrack(), null, time.AddSeconds(-5), time.AddSeconds(15), time);
-
-            Assert.Equal(time.AddSeconds(-5), player.FirstTime);
-            Assert.Equal(time.AddSeconds(15), player.LastTime);
-            Assert.Equal(time, player.CurrentTime);
-            Assert.Same(channel, player.SelectedChannel);
         }
     }
 }

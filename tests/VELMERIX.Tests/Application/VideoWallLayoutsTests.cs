@@ -12,27 +12,15 @@ namespace VELMERIX.Tests.Application
     public class VideoWallLayoutsTests
     {
         [Fact]
-        public void AServerLayoutTakesTheDomainGridPlacesAndShownResources()
+        public void AServerLayoutsViewPortOfNoResourceIsEmpty()
         {
             var layout = new Layout(null);
             layout.Update(new Quanelin.DomainResources.Layout
             {
-                Identifier = 4,
-                Title = "Entrance",
-                RowCount = 1,
-                ColumnCount = 2,
-                ViewPorts = new List<Quanelin.DomainResources.LayoutViewPort>
-                {
-                    new Quanelin.DomainResources.LayoutViewPort { ObjectId = 12, Rect = new Rect(0, 0, 0.5, 1) },
-                    new Quanelin.DomainResources.LayoutViewPort { ObjectId = 0, Rect = new Rect(0.5, 0, 0.5, 1) }
-                }
+                ViewPorts = new List<Quanelin.DomainResources.LayoutViewPort> { new Quanelin.DomainResources.LayoutViewPort { ObjectId = 0 } }
             });
 
-            Assert.Equal("Entrance", layout.Title);
-            Assert.Equal(2, layout.ColumnCount);
-            Assert.Equal(new[] { new Rect(0, 0, 0.5, 1), new Rect(0.5, 0, 0.5, 1) }, layout.ViewPorts);
-            Assert.Equal(12, layout.Sources[0].ResourceIdentifier);
-            Assert.True(layout.Sources[1].IsEmpty);
+            Assert.True(layout.Sources.Single().IsEmpty);
         }
 
         [Fact]

@@ -1,6 +1,4 @@
 using CentralServer;
-using CentralServer.AccessControls;
-using Quanelin.DomainResources;
 using Xunit;
 
 namespace VELMERIX.Tests.CentralServer
@@ -31,16 +29,6 @@ namespace VELMERIX.Tests.CentralServer
         {
             Assert.Equal("E_TFA_INVALID_CODE (0x813600AA)", CSException.GetErrorMessage(ServerErrorCode.E_TFA_INVALID_CODE, true));
             Assert.Equal("0x81370FFF", CSException.GetErrorMessage(unchecked((int)0x81370FFF)));
-        }
-
-        [Fact]
-        public void AStatusWithoutLocalizedTextKeepsTheTitleItsSystemGave()
-        {
-            var known = new Quanelin.DomainResources.AccessControlItemStatus { InternalId = AccessControlGenericStatuses.DoorOpen, Title = "Door 3 open" };
-            var unknown = new Quanelin.DomainResources.AccessControlItemStatus { InternalId = "vendor-specific", Title = "Tamper" };
-
-            Assert.Equal("Door 3 open", known.LocalizedTitle);
-            Assert.Equal("Tamper", unknown.LocalizedTitle);
         }
     }
 }

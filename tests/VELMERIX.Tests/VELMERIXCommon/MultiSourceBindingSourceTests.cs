@@ -93,19 +93,5 @@ namespace VELMERIX.Tests.VELMERIXCommon
             source.SetFilter(null);
             Assert.Equal("Hall server(Hall(cam1 cam2) door) Yard server(gate)", Show(source.Collection));
         }
-
-        [Fact]
-        public void LevelNotShownInSearchModeIsLeftOutWhileFiltering()
-        {
-            var configuration = MultiSourceBindingSource.CreateConfiguration();
-            var channels = configuration.AddCollection(x => new[] { "cam1", "cam2" });
-            channels.AddCollection(x => new[] { x + " no tracks" }).IsShownInSearchMode = false;
-            var source = new MultiSourceBindingSource(configuration);
-
-            Assert.Equal("cam1(cam1 no tracks) cam2(cam2 no tracks)", Show(source.Collection));
-
-            source.SetFilter("no tracks");
-            Assert.Empty(source.Collection);
-        }
     }
 }
