@@ -52,5 +52,13 @@ namespace VELMERIX.Application.Services.Resources
 				IsPrimary = track.Primary;
 			}
 		}
+
+		/// <summary>
+		/// The title, as a tree node of the playback channels pane shows it.
+		/// </summary>
+		public override string ToString()
+		{
+			return Title;
+		}
 	}
 }
