@@ -14,13 +14,23 @@ namespace VELMERIX.Tests.Application
         [Fact]
         public void AServerLayoutsViewPortOfNoResourceIsEmpty()
         {
-            var layout = new Layout(null);
-            layout.Update(new Quanelin.DomainResources.Layout
+            var service = new ResourcesService();
+            service.Activate();
+            TestDomain.Use(service);
+            try
             {
-                ViewPorts = new List<Quanelin.DomainResources.LayoutViewPort> { new Quanelin.DomainResources.LayoutViewPort { ObjectId = 0 } }
-            });
+                var layout = new Layout(TestDomain.ConnectToStandIn(service, "admin"));
+                layout.Update(new Quanelin.DomainResources.Layout
+                {
+                    ViewPorts = new List<Quanelin.DomainResources.LayoutViewPort> { new Quanelin.DomainResources.LayoutViewPort { ObjectId = 0 } }
+                });
 
-            Assert.True(layout.Sources.Single().IsEmpty);
+                Assert.True(layout.Sources.Single().IsEmpty);
+            }
+            finally
+            {
+                service.Deactivate();
+            }
         }
 
         [Fact]
