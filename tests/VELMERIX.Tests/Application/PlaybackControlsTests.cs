@@ -27,7 +27,7 @@ namespace VELMERIX.Tests.Application
         private static Channel ChannelWithTrack()
         {
             var channel = new Channel { Identifier = 3, Title = "Gate" };
-            channel.ArchiveTracks.Add(new ArchiveTrack { Identifier = 30, Channel = channel });
+            channel.ArchiveTracks.Add(new ArchiveTrack { Channel = channel });
             return channel;
         }
 

@@ -308,7 +308,6 @@ namespace VELMERIX.Application.Services.Resources
 			if (track != null)
 			{
 				(track.Channel?.ArchiveTracks ?? OrphanArchiveTracks).Remove(track);
-				track.Remove();
 			}
 		}
 
