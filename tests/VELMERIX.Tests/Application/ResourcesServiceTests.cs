@@ -59,6 +59,7 @@ namespace VELMERIX.Tests.Application
                 Assert.Equal(new[] { "Channel 1", "Channel 2" }, group.Children.Cast<Resource>().Select(x => x.Title));
                 Assert.False(refused.IsConnected);
                 Assert.Contains(string.Format(VELMERIX.Application.Properties.Resources.STR_Server_OnDisconnected_Failed_Format, refused, "E_INVALID_USERNAME_OR_PASSWORD"), notified);
+                Assert.Contains(notified, x => x.Contains(refused.ToString()) && x.Contains("E_INVALID_USERNAME_OR_PASSWORD"));
             }
             finally
             {
