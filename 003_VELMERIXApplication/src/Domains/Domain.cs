@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Threading;
 using Quanelin.Serialization;
 using Ralsavel.Diagnostics;
 using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.Services.Resources;
 using VELMERIX.Common;
 using VELMERIX.Shared.Helpers;
 
@@ -48,7 +50,8 @@ namespace VELMERIX.Application.Domains
 		public event EventHandler<DomainNotificationEventArgs> Notified;
 
 		/// <summary>
-		/// Adds the application's services, in the order they are initialized and activated.
+		/// Adds the application's services, in the order they are initialized and activated (the
+		/// resources service is activated last).
 		/// </summary>
 		partial void CreateServices();
 
@@ -80,7 +83,10 @@ namespace VELMERIX.Application.Domains
 				service.OnDomainInitialized();
 			}
 
-			foreach (PersistentDomainService service in this._services)
+			// The resources service last: its saved servers connect as it activates and hand over
+			// their messages, text requests and upgrade offers as they connect, which the other
+			// services hear once active.
+			foreach (PersistentDomainService service in this._services.OrderBy(x => x is ResourcesService))
 			{
 				service.Activate();
 			}
