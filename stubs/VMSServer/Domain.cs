@@ -1,8 +1,9 @@
 // Stand-in for the product's server: the domain object and the request sessions the client holds
 // as native interface pointers (COM-style; the client releases them with Marshal.Release). The
-// configuration lists, archive tracks and counter readings come from the settings file; it holds
-// no recordings, so archive, video, heatmap, audit and search requests get an empty result through
-// the same reply path; and it always answers that nothing is licensed.
+// configuration lists, archive tracks and counter readings come from the settings file, a bookmark
+// search finds its alert bookmarks; it holds no recordings, so archive, video, heatmap, audit and
+// other search requests get an empty result through the same reply path; and it always answers that
+// nothing is licensed.
 using System;
 using System.Runtime.InteropServices;
 
@@ -78,6 +79,12 @@ namespace VMSServer
 		/// VARIANT at reply.
 		/// </summary>
 		int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply);
+
+		/// <summary>
+		/// A bookmark search: the alert bookmarks that match (see Domain.SearchAlertBookmarks), as
+		/// a VARIANT of records at reply.
+		/// </summary>
+		int SearchBookmarks(long bookmarkId, int[] channels, double from, double to, IntPtr reply);
 
 		void Cancel();
 	}
@@ -197,6 +204,11 @@ namespace VMSServer
 		public int SendCounterReport(int channelId, int deviceCounterId, double from, double to, int interval, int firstDayOfWeek, IntPtr reply)
 		{
 			return _domain.GetCounterReport(channelId, deviceCounterId, from, to, interval, firstDayOfWeek, reply);
+		}
+
+		public int SearchBookmarks(long bookmarkId, int[] channels, double from, double to, IntPtr reply)
+		{
+			return _domain.SearchAlertBookmarks(bookmarkId, channels, from, to, reply);
 		}
 
 		public void Cancel()

@@ -2,7 +2,7 @@
 // "Events" section of VMSServer.json: its alert bookmarks, its messages to the operator and the
 // client upgrade it offers. Each travels as a record of its fields in order. A client changes an
 // alert bookmark's severity and state and adds comments to it; the server keeps the changes while
-// it runs.
+// it runs. A bookmark search finds its alert bookmarks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,6 +71,23 @@ namespace VMSServer
 				Server.Reply(Server.ToRecord(bookmark), reply);
 				return ResultCodes.OK;
 			}
+		}
+
+		/// <summary>
+		/// The alert bookmarks that match, as records at reply: the one with bookmarkId (any for
+		/// 0), of one of channels (any for none), over the interval from till to (OLE automation
+		/// dates; an end of 0 leaves that side open). None before the connection is up.
+		/// </summary>
+		internal int SearchAlertBookmarks(long bookmarkId, int[] channels, double from, double to, IntPtr reply)
+		{
+			EventSettings settings = _connection.Server?.Events;
+			Server.Reply((settings?.AlertBookmarks ?? new List<JObject>())
+				.Where(b => bookmarkId == 0 || (int)b["Id"] == bookmarkId)
+				.Where(b => channels == null || channels.Length == 0 || channels.Contains((int)b["ChannelId"]))
+				.Where(b => from == 0 || (DateTime)b["TimeTo"] >= DateTime.FromOADate(from))
+				.Where(b => to == 0 || (DateTime)b["TimeFrom"] <= DateTime.FromOADate(to))
+				.Select(b => Server.ToRecord(b)).ToArray(), reply);
+			return ResultCodes.OK;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using VMS.Shared;
 
 namespace VMS.Shared
@@ -51,27 +52,26 @@ namespace Quanelin
 		}
 
 		/// <summary>
-		/// Sends the search; the handler hears the bookmarks found, as one completed answer (with
-		/// the error when the server failed it). The stand-in's session takes no filter and holds
-		/// no bookmarks.
+		/// Sends the search with its filter (the bookmark, the channels, the interval); the handler
+		/// hears the bookmarks found, as one completed answer (with the error when the server failed
+		/// it).
 		/// </summary>
 		public unsafe void Search(SearchUserBookmarkRequest request)
 		{
 			VMSServer.IRequestSession session = NativeModule.FromServerPointer<VMSServer.IRequestSession>(m_pReader.GetPtr());
 			int cookie = ++m_Cookie;
 			int errorCode = 0;
+			List<DomainResources.UserBookmark> bookmarks = new List<DomainResources.UserBookmark>();
 			try
 			{
-				if (NativeModule.ReadServerReply(session.Send).Length != 0)
-				{
-					throw new NotSupportedException("The server stand-in holds no bookmarks.");
-				}
+				// An unset end of the interval (DateTime.MinValue) goes as 0, which leaves it open.
+				bookmarks = NativeModule.ReadServerReply(reply => session.SearchBookmarks(request.BookmarkId, request.Channels?.ToArray(), request.DateFrom.ToOADate(), request.DateTo.ToOADate(), reply)).Cast<object[]>().Select(Domain.ToAlertBookmark).ToList();
 			}
 			catch (CentralServer.CSException e)
 			{
 				errorCode = e.ErrorCode;
 			}
-			m_Handler.OnSearchCompleted(cookie, DomainResources.UserBookmarkResponseFlags.Completed, new List<DomainResources.UserBookmark>(), errorCode);
+			m_Handler.OnSearchCompleted(cookie, DomainResources.UserBookmarkResponseFlags.Completed, bookmarks, errorCode);
 		}
 	}
 }

@@ -45,7 +45,7 @@ namespace Quanelin
 		/// A bookmark record: id, channel, title, description, start, end, severity, state, and
 		/// the comments (text, time, user) once it has any.
 		/// </summary>
-		private static UserBookmark ToAlertBookmark(object[] record)
+		internal static UserBookmark ToAlertBookmark(object[] record)
 		{
 			return new UserBookmark
 			{

@@ -57,7 +57,7 @@ namespace VELMERIX.Tests.Application
             Assert.Equal(500, bookmark.Identifier);
             Assert.Equal(100, bookmark.ChannelIdentifier);
             Assert.Equal("Motion at the gate", bookmark.Title);
-            Assert.Equal(global::CentralServer.Severity.High, bookmark.Severity);
+            Assert.Equal(global::CentralServer.Severity.Critical, bookmark.Severity);
             Assert.Same(server, bookmark.Server);
             Assert.True(bookmark.CanUpdate);
             service.Deactivate();

@@ -64,7 +64,7 @@ namespace VELMERIX.Application.Services.Resources
 				bookmark.Update(x);
 				return bookmark;
 			}).ToList();
-			_dispatcher.BeginInvoke((Action)(() =>
+			_dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)(() =>
 			{
 				if (_disposed)
 				{

@@ -166,6 +166,7 @@ namespace VELMERIX.Application.Services.Resources
 			{
 				_severityColors = args.SeverityColorDictionary;
 			}
+			var known = new HashSet<int>(_resources.Keys);
 			foreach (var entry in _updateResourceFilters)
 			{
 				entry.Filter.BeginUpdate();
@@ -215,6 +216,8 @@ namespace VELMERIX.Application.Services.Resources
 					ForEachFilter(FindResource(relation.ChildId), filter => filter.AddRelation(relation.ParentId, relation.ChildId));
 				}
 			}
+
+			NotifyRelations(known, args);
 
 			foreach (var track in args.RemovedArchiveTracks ?? new List<Quanelin.DomainResources.ArchiveTrack>())
 			{

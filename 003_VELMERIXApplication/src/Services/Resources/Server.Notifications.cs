@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Quanelin;
 using VELMERIX.Application.Services.Resources.Notifications;
 
 namespace VELMERIX.Application.Services.Resources
@@ -27,6 +28,22 @@ namespace VELMERIX.Application.Services.Resources
 				var notification = new UserBookmarkNotification(bookmark);
 				return new NotificationData(new UserBookmarkNotificationIdentifier(_connectionCookie, notification), notification);
 			}).ToList());
+		}
+
+		/// <summary>
+		/// The resources and relations a change of the domain adds and removes go to the dispatcher
+		/// too, whose tab filters take a channel by the groups it is in.
+		/// </summary>
+		private void NotifyRelations(ICollection<int> known, DomainResourceUpdatingEventArgs args)
+		{
+			_service.NotificationDispatcher.UpdateServerRelations(new ServerRelationsDelta
+			{
+				ServerCookie = _connectionCookie,
+				AddedResources = _resources.Keys.Except(known).ToList(),
+				RemovedResources = known.Except(_resources.Keys).ToList(),
+				AddedRelations = args.AddedResourceRelations ?? new List<Quanelin.DomainResources.Relation>(),
+				RemovedRelations = args.RemovedResourceRelations ?? new List<Quanelin.DomainResources.Relation>()
+			});
 		}
 	}
 }

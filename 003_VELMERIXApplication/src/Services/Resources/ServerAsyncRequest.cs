@@ -31,7 +31,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		internal void Complete(object result)
 		{
-			Domains.CurrentDomain.Dispatcher.BeginInvoke(new Action(() =>
+			Domains.CurrentDomain.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
 				RequestCompleted?.Invoke(this, new ServerAsyncRequestCompletedEventArgs(result))));
 		}
 	}

@@ -8,11 +8,18 @@ namespace VELMERIX.Application.Views.Layouts.Notifications.Filters;
 /// </summary>
 public static class DefaultFilterDataFactory
 {
+    /// <summary>
+    /// The severities and states the filter editor offers (FilterEditViewModel); a bookmark's
+    /// details offer them too.
+    /// </summary>
+    public static Severity[] Severities { get; } = { Severity.Info, Severity.Warning, Severity.Error, Severity.Critical, Severity.Failure };
+    public static BookmarkState[] States { get; } = { BookmarkState.New, BookmarkState.InProgress, BookmarkState.Closed, BookmarkState.Won };
+
     public static FilterData Create()
     {
         var filterData = new FilterData();
-        filterData.Severities.Reset(new[] { Severity.Info, Severity.Warning, Severity.Error, Severity.Critical, Severity.Failure });
-        filterData.States.Reset(new[] { BookmarkState.New, BookmarkState.InProgress, BookmarkState.Closed, BookmarkState.Won });
+        filterData.Severities.Reset(Severities);
+        filterData.States.Reset(States);
         return filterData;
     }
 }
