@@ -7,6 +7,7 @@ using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Connections;
 using VELMERIX.Application.Views.Foregrounds;
+using VELMERIX.Application.Views.Layouts;
 using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Application.Views.Menu;
 using VELMERIX.Application.Views.Panes;
@@ -55,14 +56,19 @@ namespace VELMERIX.Application.Views
 
         private IMediaViewModel Media => Foregrounds.Media;
 
+        /// <summary>
+        /// The panes' data and the events tab's alert bookmark tabs (none in the portable player).
+        /// </summary>
         public void GetPersistentData(DataContractsStorage storage)
         {
             Panes.GetPersistentData(storage);
+            (Foregrounds.Events?.ViewModel as NotificationLayoutViewModel)?.NotificationsTabs.GetPersistentData(storage);
         }
 
         public void SetPersistentData(DataContractsStorage storage)
         {
             Panes.SetPersistentData(storage);
+            (Foregrounds.Events?.ViewModel as NotificationLayoutViewModel)?.NotificationsTabs.SetPersistentData(storage);
         }
 
         public bool ActivateLayout(Layout layout) => Media.ActivateLayout(layout);

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace VELMERIX.Application.Views.Layouts.Notifications
 {
@@ -13,9 +14,17 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
 
         public static readonly DependencyProperty IsSelectionModeActiveProperty = DependencyProperty.Register(nameof(IsSelectionModeActive), typeof(bool), typeof(NotificationsTabView), new FrameworkPropertyMetadata(false, OnIsSelectionModeActiveChanged));
 
+        private readonly NotificationViewModelCollectionViewFilter _searchFilter = new NotificationViewModelCollectionViewFilter();
+
         public NotificationsTabView()
         {
             InitializeComponent();
+
+            // The search box filters the notifications shown; the selection mode is the tab's
+            // multiple edit's, which its cancel ends.
+            _searchFilter.CollectionView = PART_Notifications.Items;
+            PART_SearchTextBox.TextChanged += (sender, e) => _searchFilter.Text = PART_SearchTextBox.Text;
+            SetBinding(IsSelectionModeActiveProperty, new Binding("NotificationsMultipleEditViewModel.IsEnabled") { Mode = BindingMode.TwoWay });
         }
 
         public bool IsFilterOpened
