@@ -1,8 +1,9 @@
 // Stand-in for the product's server: the domain object and the request sessions the client holds
 // as native interface pointers (COM-style; the client releases them with Marshal.Release). The
 // configuration lists, archive tracks, counter readings and control panel values come from the
-// settings file; it holds no recordings, so archive, video, audit and search requests get an empty
-// result through the same reply path; and it always answers that nothing is licensed.
+// settings file, a bookmark search finds its alert bookmarks; it holds no recordings, so archive,
+// video, audit and other search requests get an empty result through the same reply path; and it
+// always answers that nothing is licensed.
 using System;
 using System.Runtime.InteropServices;
 
@@ -83,6 +84,12 @@ namespace VMSServer
 		/// settings), as a VARIANT at reply.
 		/// </summary>
 		int SendControlPanelValues(int panelId, IntPtr reply);
+
+		/// <summary>
+		/// A bookmark search: the alert bookmarks that match (see Domain.SearchAlertBookmarks), as
+		/// a VARIANT of records at reply.
+		/// </summary>
+		int SearchBookmarks(long bookmarkId, int[] channels, double from, double to, IntPtr reply);
 
 		void Cancel();
 	}
@@ -211,6 +218,11 @@ namespace VMSServer
 		public int SendControlPanelValues(int panelId, IntPtr reply)
 		{
 			return _domain.GetControlPanelValues(panelId, reply);
+		}
+
+		public int SearchBookmarks(long bookmarkId, int[] channels, double from, double to, IntPtr reply)
+		{
+			return _domain.SearchAlertBookmarks(bookmarkId, channels, from, to, reply);
 		}
 
 		public void Cancel()
