@@ -76,6 +76,19 @@ namespace VELMERIX.Tests.Application
         }
 
         [Fact]
+        public void TheSearchBoxKeepsTheAlarmsWhoseTextItFinds()
+        {
+            List<NotificationViewModel> shown = Subscribe(DefaultFilterDataFactory.Create());
+            TestDomain.ConnectToStandIn(_service, "admin");
+            var search = new NotificationViewModelCollectionViewFilter();
+
+            search.Text = "gate";
+            Assert.True(search.Accepts(Assert.Single(shown)));
+            search.Text = "door";
+            Assert.False(search.Accepts(shown[0]));
+        }
+
+        [Fact]
         public void AStateAndASeverityPickedInTheDetailsReachTheStandInAndComeBack()
         {
             List<NotificationViewModel> shown = Subscribe(DefaultFilterDataFactory.Create());
