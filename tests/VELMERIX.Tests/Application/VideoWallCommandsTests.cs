@@ -73,6 +73,18 @@ namespace VELMERIX.Tests.Application
         }
 
         [Fact]
+        public void ASecondSubscriberOfAScreenTheConnectionHearsGetsItsStateToo()
+        {
+            Subscribe(_server, "Left");
+            Dispatch();
+
+            ScreenHandler second = Subscribe(_server, "Left");
+            Dispatch();
+
+            Assert.Equal(new[] { "layout 100,101 admin", "0 100 admin", "1 101 admin" }, second.Heard);
+        }
+
+        [Fact]
         public void ALayoutPutOnTheScreenLeftComesBackToEverySubscriberOfThatScreen()
         {
             ScreenHandler left = Subscribe(_server, "Left");

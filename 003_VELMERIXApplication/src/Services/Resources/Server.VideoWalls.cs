@@ -8,7 +8,7 @@ namespace VELMERIX.Application.Services.Resources
 	/// The video wall commands the server sends (a screen's layout or one of its viewports
 	/// changed), handed to the handlers subscribed to that wall's screen. The connection
 	/// subscribes to the screens the handlers are subscribed to; a screen new to it sends its
-	/// state.
+	/// state, to each handler of the screen.
 	/// </summary>
 	public partial class Server
 	{
@@ -16,7 +16,10 @@ namespace VELMERIX.Application.Services.Resources
 
 		public void SubscribeVideoWallCommands(IVideoWallCommandHandler handler, int videoWallIdentifier, int screenIdentifier)
 		{
-			_videoWallCommandSubscriptions.Add(new VideoWallCommandSubscription(handler, videoWallIdentifier, screenIdentifier));
+			var subscription = new VideoWallCommandSubscription(handler, videoWallIdentifier, screenIdentifier);
+			// A screen the connection hears already sends its state again once left out first.
+			SubscribeVideoWallScreens(subscription);
+			_videoWallCommandSubscriptions.Add(subscription);
 			SubscribeVideoWallScreens();
 		}
 
@@ -26,10 +29,11 @@ namespace VELMERIX.Application.Services.Resources
 			SubscribeVideoWallScreens();
 		}
 
-		private void SubscribeVideoWallScreens()
+		private void SubscribeVideoWallScreens(VideoWallCommandSubscription leftOut = null)
 		{
 			var request = new VideoWallSubscriptionRequest();
 			request.Screens.AddRange(_videoWallCommandSubscriptions
+				.Where(x => leftOut == null || x.VideoWallIdentifier != leftOut.VideoWallIdentifier || x.ScreenIdentifier != leftOut.ScreenIdentifier)
 				.Select(x => new { x.VideoWallIdentifier, x.ScreenIdentifier }).Distinct()
 				.Select(x => new VideoWallScreenSubscription(x.VideoWallIdentifier, x.ScreenIdentifier)));
 			Domain?.SubscribeVideoWallScreens(request);
