@@ -81,7 +81,9 @@ namespace VELMERIX.Application.Views.Layouts {
 			get { return _selectedViewPort; }
 			set
 			{
-				if (_selectedViewPort == value)
+				// The same tile is selected again where the process-wide selection lost it, or where it
+				// took a resource since (a popup into the selected empty tile).
+				if (_selectedViewPort == value && (value == null || value.Selected && ViewPortSelectionManager.SelectedViewPort == (value.ViewModel.IsEmpty ? null : value.ViewModel)))
 					return;
 
 				if (_selectedViewPort != null)
