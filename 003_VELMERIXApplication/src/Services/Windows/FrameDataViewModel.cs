@@ -72,7 +72,7 @@ namespace VELMERIX.Application.Services.Windows
 
 		/// <summary>
 		/// Opens the startup layout or layout sequence in the frame: a local one at once, a server's
-		/// at once when that server holds it already (the servers connect before the frames open),
+		/// at once when that server holds it already (a frame opened after the server connected),
 		/// else once that server has sent its resources. One that is gone is reported.
 		/// </summary>
 		public void OpenStartupLayout(ResourcesService resourcesService)
