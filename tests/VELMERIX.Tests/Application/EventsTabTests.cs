@@ -56,7 +56,10 @@ namespace VELMERIX.Tests.Application
         [Fact]
         public void TheStandInsAlarmIsShownInTheAlarmsTabByItsDefaultFilter()
         {
-            List<NotificationViewModel> shown = Subscribe(DefaultFilterDataFactory.Create());
+            // The alarms tab's filter as NotificationsTabsViewModel.SetPersistentData restores it.
+            var filterData = new FilterData();
+            filterData.SetPersistentData(DefaultFilterDataFactory.Create().GetPersistentData());
+            List<NotificationViewModel> shown = Subscribe(filterData);
 
             TestDomain.ConnectToStandIn(_service, "admin");
 
