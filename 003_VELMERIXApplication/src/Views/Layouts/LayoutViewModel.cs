@@ -310,7 +310,7 @@ namespace VELMERIX.Application.Views.Layouts {
 				if (track != null)
 				{
 					var appearance = CurrentDomain.ResolveService<LayoutAppearanceService>();
-					DateTime since = args.SinceTime ?? args.Time.AddSeconds(-appearance.InstantPlaybackOffset);
+					DateTime since = args.SinceTime ?? (args.Time == default(DateTime) ? args.Time : args.Time.AddSeconds(-appearance.InstantPlaybackOffset));
 					container.ViewModel = new InstantPlaybackViewModel(container, (Channel)resource, track, since, args.TillTime ?? since.AddSeconds(appearance.InstantPlaybackDuration), args.Time);
 				}
 				else
