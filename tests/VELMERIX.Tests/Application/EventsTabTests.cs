@@ -40,6 +40,7 @@ namespace VELMERIX.Tests.Application
             var filter = (INotificationFilter)Activator.CreateInstance(filterType, filterData);
             var shown = new List<NotificationViewModel>();
             var subscription = new UserBookmarkNotificationSubscription(_service.NotificationDispatcher, filter, new ArchiveSampleProvider());
+            subscription.ElementsReset += (sender, e) => shown.Clear();
             subscription.ElementAdded += (sender, e) => shown.Add(e.ViewModel);
             subscription.ElementRemoved += (sender, e) => shown.Remove(e);
             return shown;
@@ -61,9 +62,14 @@ namespace VELMERIX.Tests.Application
             filterData.SetPersistentData(DefaultFilterDataFactory.Create().GetPersistentData());
             List<NotificationViewModel> shown = Subscribe(filterData);
 
-            TestDomain.ConnectToStandIn(_service, "admin");
+            Server server = TestDomain.ConnectToStandIn(_service, "admin");
 
-            Assert.Equal("Motion at the gate", Assert.Single(shown).Bookmark.Title);
+            UserBookmark bookmark = Assert.Single(shown).Bookmark;
+            Assert.Equal(new object[] { 500L, 100, "Motion at the gate", Severity.Critical }, new object[] { bookmark.Identifier, bookmark.ChannelIdentifier, bookmark.Title, bookmark.Severity });
+            Assert.Same(server, bookmark.Server);
+            Assert.True(bookmark.CanUpdate);
+            _service.Deactivate();
+            Assert.Empty(shown);
         }
 
         [Fact]

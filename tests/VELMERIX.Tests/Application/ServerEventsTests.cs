@@ -45,26 +45,6 @@ namespace VELMERIX.Tests.Application
         }
 
         [Fact]
-        public void TheServersAlertBookmarksReachTheEventsTab()
-        {
-            var service = new ResourcesService();
-            var subscription = new Subscription();
-            service.NotificationDispatcher.Subscribe(subscription, new AnyNotification(), 10);
-
-            Server server = Connect(service);
-
-            UserBookmark bookmark = Assert.Single(subscription.Shown);
-            Assert.Equal(500, bookmark.Identifier);
-            Assert.Equal(100, bookmark.ChannelIdentifier);
-            Assert.Equal("Motion at the gate", bookmark.Title);
-            Assert.Equal(global::CentralServer.Severity.Critical, bookmark.Severity);
-            Assert.Same(server, bookmark.Server);
-            Assert.True(bookmark.CanUpdate);
-            service.Deactivate();
-            Assert.Empty(subscription.Shown);
-        }
-
-        [Fact]
         public void AStateAndACommentGivenToAnAlertBookmarkAreKeptByTheServerAndReachTheEventsTab()
         {
             var service = new ResourcesService();
