@@ -1,6 +1,7 @@
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts;
+using VELMERIX.Application.Views.Layouts.ViewPorts;
 using Xunit;
 
 namespace VELMERIX.Tests.Application
@@ -29,6 +30,23 @@ namespace VELMERIX.Tests.Application
             Assert.Null(live.SelectedViewPort);
             live.Dispose();
             other.Dispose();
+        }
+
+        [Fact]
+        public void ATrackOpenedInThePlaybackTabPlaysThatTrackOfItsChannel()
+        {
+            TestDomain.Enter();
+            var channel = new Channel { Identifier = 3, Title = "Gate" };
+            var other = new ArchiveTrack { Channel = channel };
+            channel.ArchiveTracks.Add(new ArchiveTrack { Channel = channel, IsPrimary = true });
+            channel.ArchiveTracks.Add(other);
+            LayoutViewModel playback = new VELMERIX.Application.Views.Foregrounds.PlaybackViewModel(null).Layout;
+
+            playback.PopupObject(other, new MediaPopupArgs());
+
+            Assert.Same(other, Assert.IsType<MultiPlaybackViewModel>(playback.SelectedViewPort.ViewModel).Track);
+            Assert.Same(other, Assert.Single(playback.Player.Channels).Track);
+            playback.Dispose();
         }
     }
 }

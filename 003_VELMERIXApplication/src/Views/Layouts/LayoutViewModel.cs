@@ -278,8 +278,9 @@ namespace VELMERIX.Application.Views.Layouts {
 				ActivateLayoutSequence(sequence);
 			else if (item is IResource resource)
 				PopupResource(resource, args ?? MediaPopupArgs.Empty);
-			else if (item is ArchiveTrack track)
-				PopupResource(track.Channel, args ?? MediaPopupArgs.Empty);
+			else if (item is ArchiveTrack track && PopupResource(track.Channel, args ?? MediaPopupArgs.Empty)
+				&& SelectedViewPort.ViewModel is MultiPlaybackViewModel tile && tile.Track != track)
+				SelectedViewPort.ViewModel = new MultiPlaybackViewModel(SelectedViewPort, Player, track.Channel, track, MultiPlaybackViewModelCreationModes.OmitAutoTrackSelection);
 		}
 
 		/// <summary>
