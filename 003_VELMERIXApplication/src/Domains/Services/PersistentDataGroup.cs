@@ -14,12 +14,6 @@ namespace VELMERIX.Application.Domains.Services
 		Connections = 2,
 		ConnectionsWithPasswords = 4,
 		LocalResources = 8,
-		All = Settings | Connections | ConnectionsWithPasswords | LocalResources,
-
-		/// <summary>
-		/// With the others, for an export into a file that a password protects: the passwords
-		/// go in as plain text, so they can be read on another machine.
-		/// </summary>
-		PasswordProtected = 16
+		All = Settings | Connections | ConnectionsWithPasswords | LocalResources
 	}
 }

@@ -132,7 +132,7 @@ namespace VELMERIX.Application.Services.Resources
 
 			if ((groups & (PersistentDataGroup.Connections | PersistentDataGroup.ConnectionsWithPasswords)) != 0)
 			{
-				data.Servers.AddRange(Servers.Select(x => GetServerData(x, groups.HasFlag(PersistentDataGroup.ConnectionsWithPasswords), groups.HasFlag(PersistentDataGroup.PasswordProtected))));
+				data.Servers.AddRange(Servers.Select(x => GetServerData(x, groups.HasFlag(PersistentDataGroup.ConnectionsWithPasswords))));
 			}
 			if (groups.HasFlag(PersistentDataGroup.LocalResources))
 			{
@@ -190,21 +190,15 @@ namespace VELMERIX.Application.Services.Resources
 
 		/// <summary>
 		/// The saved form of the connection: the password only when the user chose to remember
-		/// it and passwords are asked for, and then encrypted for this user and machine, or as
-		/// plain text into a file that a password protects.
+		/// it and passwords are asked for, and then encrypted.
 		/// </summary>
-		private static ResourcesServicePersistentDataContract.ServerDataContract GetServerData(Server server, bool withPassword, bool plainPassword)
+		private static ResourcesServicePersistentDataContract.ServerDataContract GetServerData(Server server, bool withPassword)
 		{
 			var data = Serializer.Deserialize<ResourcesServicePersistentDataContract.ServerDataContract>(Serializer.Serialize(server.Data));
 			data.Password = new ResourcesServicePersistentDataContract.ServerPasswordDataContract();
-			data.IsPasswordEncrypted = !plainPassword;
+			data.IsPasswordEncrypted = true;
 			if (withPassword && server.RememberPassword && server.Password.Length > 0)
 			{
-				if (plainPassword)
-				{
-					data.Password.Password = server.Password;
-					return data;
-				}
 				EncryptedPassword password = PasswordEncryptor.Encrypt(server.Password);
 				data.Password.EncryptionMethod = password.Method;
 				data.Password.Password = password.Password;

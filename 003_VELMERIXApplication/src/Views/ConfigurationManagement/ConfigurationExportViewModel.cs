@@ -85,9 +85,9 @@ namespace VELMERIX.Application.Views.ConfigurationManagement
                     exportPassword = viewModel.Password;
                 }
 
-                // A file that a password protects carries the servers' passwords as plain text,
-                // so they can be read on another machine.
-                string content = Serializer.Serialize(Domains.CurrentDomain.Domain.ExportPersistentData(string.IsNullOrEmpty(exportPassword) ? groups : groups | PersistentDataGroup.PasswordProtected));
+                // Serialized once, before choosing the writer, so the plain and encrypted files
+                // carry the same content.
+                string content = Serializer.Serialize(Domains.CurrentDomain.Domain.ExportPersistentData(groups));
 
                 // If there is a password to protect the file with.
                 if (string.IsNullOrEmpty(exportPassword))
