@@ -40,7 +40,6 @@ namespace VELMERIX.Application.Views.Layouts.VideoWalls.Panes
 			BindingSource = new MultiSourceBindingSource(config);
 
 			PopupItemCommand = new RelayCommand(OnPopupItem);
-			ActivateLayoutCommand = new RelayCommand(OnPopupItem);
 		}
 
 		public RelayCommand PopupItemCommand { get; set; }
