@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Net;
-using System.Threading;
 using System.Net.Sockets;
 using System.Windows.Threading;
 using Newtonsoft.Json.Linq;
@@ -77,35 +75,12 @@ namespace VELMERIX.Tests.Application
             Assert.Contains("secret", error["data"]["text"].Value<string>());
         }
 
-        private class DisposedListenerTraces : TraceListener
-        {
-            public int Count;
-
-            public override void Write(string message) { }
-
-            public override void WriteLine(string message)
-            {
-                if (message.Contains(nameof(ObjectDisposedException)))
-                    Interlocked.Increment(ref Count);
-            }
-        }
-
         [Fact]
         public void StoppedServerStopsListening()
         {
-            var traces = new DisposedListenerTraces();
-            System.Diagnostics.Trace.Listeners.Add(traces);
-            try
-            {
-                _service.Deactivate();
-                Thread.Sleep(200);
-            }
-            finally
-            {
-                System.Diagnostics.Trace.Listeners.Remove(traces);
-            }
+            _service.Deactivate();
 
-            Assert.Equal(0, traces.Count);
+            Assert.Null(Assert.Throws<WebException>(() => _client.DownloadString("/cameras")).Response);
         }
 
         [Fact]

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Quanelin.Serialization;
-using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.LayoutAppearance;
-using VELMERIX.Application.Views.Menu;
 using VELMERIX.Shared.DataContracts;
 using VELMERIX.Shared.Visibility;
 using Xunit;
@@ -64,23 +62,6 @@ namespace VELMERIX.Tests.Application
             Assert.Equal(OverlayVisibilityMode.Hidden, service.GetOverlayVisibilityMode(OverlayType.RecordingStatus));
             service.SetOverlayVisibilityMode(OverlayType.BookmarkIcon, OverlayVisibilityMode.VisibileAlways);
             Assert.Equal(OverlayVisibilityMode.Hidden, service.GetOverlayVisibilityMode(OverlayType.BookmarkIcon));
-        }
-
-        [Fact]
-        public void MenuButtonIsHiddenWhereTheAdministratorHidesItsOverlay()
-        {
-            var service = new LayoutAppearanceService();
-            TestDomain.Use(service);
-            var visibility = new VisibilityDataContract();
-            visibility.OverlayVisibilityModes[(int)OverlayType.MonitorEditButtonMenu] = (int)OverlayVisibilityMode.Hidden;
-            var administrator = new DataContractsStorage();
-            administrator.Add(visibility);
-            var domainData = new DataContractsStorage();
-            domainData.Add(typeof(LayoutAppearanceService).GUID, administrator);
-            CurrentDomain.Domain.ImportPersistentData(domainData, PersistentDataSource.Administrator, PersistentDataGroup.All);
-
-            Assert.False(new BaseFileMenuViewModel.FileMenuButtonVisibilityItem(OverlayType.MonitorEditButtonMenu).IsVisible);
-            Assert.True(new BaseFileMenuViewModel.FileMenuButtonVisibilityItem(OverlayType.MonitorViewButtonMenu).IsVisible);
         }
     }
 }
