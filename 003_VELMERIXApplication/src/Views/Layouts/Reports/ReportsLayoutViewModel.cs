@@ -85,6 +85,39 @@ namespace VELMERIX.Application.Views.Layouts.Reports
 		}
 		#endregion
 
+		#region DayOfWeekItem class
+
+		/// <summary>
+		/// One week day's check box: checking it adds the day to the selected days, unchecking takes
+		/// it from them, and it follows them when they are reset.
+		/// </summary>
+		public class DayOfWeekItem : NotifyPropertyChanged
+		{
+			private readonly BindingCollection<DayOfWeek> _selectedDaysOfWeek;
+
+			public DayOfWeekItem(DayOfWeek dayOfWeek, BindingCollection<DayOfWeek> selectedDaysOfWeek)
+			{
+				DayOfWeek = dayOfWeek;
+				_selectedDaysOfWeek = selectedDaysOfWeek;
+				_selectedDaysOfWeek.CollectionChanged += (sender, e) => RaisePropertyChanged("IsSelected");
+			}
+
+			public DayOfWeek DayOfWeek { get; private set; }
+
+			public bool IsSelected
+			{
+				get { return _selectedDaysOfWeek.Contains(DayOfWeek); }
+				set
+				{
+					if (value)
+						_selectedDaysOfWeek.Add(DayOfWeek);
+					else
+						_selectedDaysOfWeek.Remove(DayOfWeek);
+				}
+			}
+		}
+		#endregion
+
 		#region StatusViewModels
 
 		public class WelcomeViewModel : ViewModel
@@ -185,6 +218,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports
 			// This runs before the section lists exist. The time-of-day fields already hold zero,
 			// so their setters report no change and skip the availability update.
 			ResetFilters();
+			DaysOfWeek = SelectedDaysOfWeek.Select(day => new DayOfWeekItem(day, SelectedDaysOfWeek)).ToList();
 
 			ResetFiltersCommand = new RelayCommand(ResetFilters);
 
@@ -259,6 +293,8 @@ namespace VELMERIX.Application.Views.Layouts.Reports
 		}
 
 		public BindingCollection<DayOfWeek> SelectedDaysOfWeek { get; private set; }
+
+		public List<DayOfWeekItem> DaysOfWeek { get; private set; }
 
 		public TimeSpan DayTimeFrom
 		{
