@@ -56,8 +56,13 @@ namespace VELMERIX.Controls
                 Height = viewModel.DialogSize.Height;
             }
             ResizeMode = viewModel.IsResizable ? ResizeMode.CanResize : ResizeMode.NoResize;
+            // Without a title bar the window can be transparent, so its Opacity takes effect (the
+            // lock dialog fades out through it).
             if (!viewModel.ShowTitleBar)
+            {
                 WindowStyle = WindowStyle.None;
+                AllowsTransparency = true;
+            }
 
             InputBindings.Add(new KeyBinding(viewModel.CancelCommand, Key.Escape, ModifierKeys.None) { CommandParameter = this });
             viewModel.PropertyChanged += OnViewModelPropertyChanged;

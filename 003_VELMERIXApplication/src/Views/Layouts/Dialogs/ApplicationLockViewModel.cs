@@ -57,6 +57,7 @@ namespace VELMERIX.Application.Views.Layouts.Dialogs
 			ButtonLockText = Resources.DIALOG_BUTTON_Lock;
 			ButtonHideText = Resources.DIALOG_BUTTON_Cancel;
 			CanClose = true;
+			ShowTitleBar = false;
 
 			_opacityTimer.Tick += OnOpacityTimerTick;
 			// At 0.05 s per tick, a fade of -0.1 from 1 to 0 takes about 10 ticks (0.5 s), -0.2
