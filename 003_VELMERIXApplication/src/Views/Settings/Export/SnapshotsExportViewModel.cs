@@ -84,9 +84,13 @@ namespace VELMERIX.Application.Views.Settings.Export
             SelectedSnapshotFormat = GetSnapshotFormatEnumItem(_settings.OutputType);
 
             EditSubtitlesPropertiesCommand = new WindowRelayCommand(OnEditSubtitlesProperties, CanEditSubtitlesProperties);
+            // A picked menu item's placeholder goes to the end of the mask.
+            InsertMaskItemCommand = new Microsoft.TeamFoundation.MVVM.RelayCommand(item => SnapshotMask += ((MaskedItemPart)item).Mask);
         }
 
         public List<IMaskedItem> SnapshotMaskMenuItems { get; private set; }
+
+        public System.Windows.Input.ICommand InsertMaskItemCommand { get; private set; }
 
         public string SnapshotMask
         {
