@@ -1,4 +1,7 @@
+using System;
+using VELMERIX.Application.Domains;
 using VELMERIX.Application.Properties;
+using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Views.Layouts;
@@ -10,7 +13,8 @@ namespace VELMERIX.Application.Views.Foregrounds
 	/// <summary>
 	/// The playback tab: layouts in playback mode, their tiles playing in the layout's player.
 	/// The tab shows itself (the layouts over the player); activating it with a time moves the
-	/// player there.
+	/// player there, without one a player of no interval yet goes to the present less the
+	/// instant playback offset.
 	/// </summary>
 	public class PlaybackViewModel : ForegroundViewModel
 	{
@@ -35,6 +39,8 @@ namespace VELMERIX.Application.Views.Foregrounds
 		{
 			if (parameters is MediaPopupArgs args)
 				Layout.GotoTime(args);
+			else if (Layout.Player.FirstTime == default(DateTime))
+				Layout.GotoTime(new MediaPopupArgs { Time = DateTime.UtcNow.AddSeconds(-CurrentDomain.ResolveService<LayoutAppearanceService>().InstantPlaybackOffset) });
 		}
 
 		protected override void Dispose(bool disposing)

@@ -332,8 +332,8 @@ namespace VELMERIX.Application.Views.Layouts {
 		}
 
 		/// <summary>
-		/// Moves the player to the args' time (none leaves it), playing their interval when they give one;
-		/// a time outside the played interval plays the archive from that time up to now.
+		/// Moves the player to the args' time (none leaves it), playing their interval when they give one
+		/// (up to now without an end); a time outside the played interval plays the archive from that time up to now.
 		/// </summary>
 		public void GotoTime(MediaPopupArgs args)
 		{
@@ -341,7 +341,7 @@ namespace VELMERIX.Application.Views.Layouts {
 				return;
 
 			if (args.SinceTime != null || args.TillTime != null)
-				Player.Initialize(args.SinceTime ?? args.Time, args.TillTime ?? args.Time, args.Time);
+				Player.Initialize(args.SinceTime ?? args.Time, args.TillTime ?? DateTime.UtcNow, args.Time);
 			else if (args.Time >= Player.FirstTime && args.Time <= Player.LastTime)
 				Player.GotoTime(args.Time, immediately: true);
 			else

@@ -46,7 +46,7 @@ namespace VELMERIX.Application.Views.Generic.Media
 
 		/// <summary>
 		/// The tile plays the channel's archive from time. The interval (startTime, endTime) is the
-		/// player's range; without one the player starts and ends at time.
+		/// player's range; without a start the player starts at time, without an end it runs to now.
 		/// </summary>
 		public void ActivatePlayback(Channel channel, DateTime time, DateTime? startTime, DateTime? endTime)
 		{
@@ -56,7 +56,7 @@ namespace VELMERIX.Application.Views.Generic.Media
 			Layout.Mode = LayoutViewModelMode.Playback;
 			var track = channel.ArchiveTracks.GetDefault(ArchiveTrackCollection.GetDefaultOptions.PreferPrimary);
 			if (track != null)
-				Player.CreateInstantChannel(track, null, startTime ?? time, endTime ?? time, time);
+				Player.CreateInstantChannel(track, null, startTime ?? time, endTime ?? DateTime.UtcNow, time);
 			Layout.PopupResource(channel, new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time });
 		}
 
