@@ -85,6 +85,11 @@ namespace VELMERIX.Application.Services.LayoutAppearance
 		/// </summary>
 		public int InstantPlaybackOffset => _data.InstantPlaybackOffset;
 
+		/// <summary>
+		/// Whether an instant playback starts paused.
+		/// </summary>
+		public bool IsInstantPlaybackPaused => _data.IsInstantPlaybackPaused;
+
 		public PlayerTimelinePresentationMode PlayerTimelinePresentationMode
 		{
 			get { return (PlayerTimelinePresentationMode)_data.PlayerTimelinePresentationMode; }
