@@ -45,12 +45,14 @@ namespace VELMERIX.Application.Views.Accelerators
 			get { return _selectedDevice; }
 			set
 			{
-				if (!SetProperty(ref _selectedDevice, value))
+				if (value == _selectedDevice)
 				{
 					return;
 				}
 
+				// The key request is cancelled on the device being left.
 				CancelRequestKey();
+				SetProperty(ref _selectedDevice, value);
 				InputKeyBindingCollection bindings = value != null ? _acceleratorService.GetBindings(value) : null;
 				Bindings.Reset(value == null ? new List<KeyBindingViewModel>() : _acceleratorService.Commands
 					.OrderBy(c => c.Group).ThenBy(c => c.Order)
@@ -98,11 +100,17 @@ namespace VELMERIX.Application.Views.Accelerators
 		}
 
 		/// <summary>
-		/// A key bound to another command of the device is taken from it.
+		/// A key bound to another command of the device is taken from it; a key with no binding
+		/// waiting is ignored.
 		/// </summary>
 		private void OnKeyReceived(object sender, InputDeviceKeyEventArgs e)
 		{
 			KeyBindingViewModel binding = _requestingBinding;
+			if (binding == null)
+			{
+				return;
+			}
+
 			CancelRequestKey();
 			foreach (KeyBindingViewModel other in Bindings.Where(b => b != binding && Equals(b.Key, e.Key)))
 			{
