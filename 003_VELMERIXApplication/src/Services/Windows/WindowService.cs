@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Threading;
 using Quanelin.Serialization;
 using VELMERIX.Application.Domains;
@@ -401,6 +402,8 @@ namespace VELMERIX.Application.Services.Windows
 				{ AcceleratorCommandIdentifier.TogglePtz, frame => OnSelectedViewPort(frame, x => x.Overlays?.Right.Select(o => o.Overlay).OfType<PtzToggleViewModel>().FirstOrDefault()?.ToggleCommand.Execute(null)) },
 				{ AcceleratorCommandIdentifier.ToggleDigitalPtz, frame => OnSelectedViewPort(frame, x => x.Overlays?.Right.Select(o => o.Overlay).OfType<DigitalPtzToggleViewModel>().FirstOrDefault()?.ToggleCommand.Execute(null)) },
 				{ AcceleratorCommandIdentifier.ToggleInputAudio, frame => OnSelectedViewPort(frame, x => x.Overlays?.Right.Select(o => o.Overlay).OfType<InputAudioToggleViewModel>().FirstOrDefault()?.ToggleCommand.Execute(null)) },
+				{ AcceleratorCommandIdentifier.ToggleInstantPlayback, frame => OnSelectedViewPort(frame, ToggleInstantPlayback) },
+				{ AcceleratorCommandIdentifier.PlaybackExportSnapshot, frame => OnSelectedViewPort(frame, x => ((ICommand)x.ViewModel.ExportSnapshotCommand).Execute(null)) },
 				{ AcceleratorCommandIdentifier.PlaybackTogglePlay, frame => player().TogglePlay() },
 				{ AcceleratorCommandIdentifier.PlaybackIncrementPlaySpeed, frame => player().ChangeSpeed(true) },
 				{ AcceleratorCommandIdentifier.PlaybackDecrementPlaySpeed, frame => player().ChangeSpeed(false) },
@@ -431,6 +434,18 @@ namespace VELMERIX.Application.Services.Windows
 			if (container != null)
 			{
 				action(container);
+			}
+		}
+
+		/// <summary>
+		/// In a live layout the tile's channel plays its clip of now, and the clip's tile goes live again.
+		/// </summary>
+		private static void ToggleInstantPlayback(ViewPortContainerViewModel container)
+		{
+			if (container.Layout.Mode == LayoutViewModelMode.Live)
+			{
+				container.Layout.PopupResource((container.ViewModel as IViewPortResourceAware)?.Resource, container.ViewModel is InstantPlaybackViewModel
+					? MediaPopupArgs.Empty : new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = DateTime.UtcNow });
 			}
 		}
 
