@@ -1,8 +1,13 @@
 using System;
+using System.Reflection;
 using System.Windows;
+using Quanelin.Serialization;
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.IPC;
 using VELMERIX.Application.Services.HttpPlugins.Views;
 using VELMERIX.Application.Services.LayoutAppearance;
+using VELMERIX.Application.Services.LayoutAppearance.DataContracts;
 using VELMERIX.Application.Services.Libraries;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows;
@@ -11,6 +16,7 @@ using VELMERIX.Application.Views.Layouts.ViewPorts;
 using VELMERIX.Common;
 using Xunit;
 using ClientUnit = Quanelin.DomainResources.ClientUnit;
+using ForegroundViewModel = VELMERIX.Application.Views.Foregrounds.ForegroundViewModel;
 using PlaybackViewModel = VELMERIX.Application.Views.Foregrounds.PlaybackViewModel;
 
 namespace VELMERIX.Tests.Application
@@ -50,6 +56,59 @@ namespace VELMERIX.Tests.Application
             player.Advance(TimeSpan.FromMinutes(1));
             Assert.Equal(player.LastTime, player.CurrentTime);
             Assert.False(player.IsPlaying);
+        }
+
+        /// <summary>
+        /// The tab's button activates it with no arguments; the playback channels pane then pops the channel up without a time.
+        /// </summary>
+        [Fact]
+        public void ChannelPutInThePlaybackTabOpenedWithoutATimePlays()
+        {
+            var playback = new PlaybackViewModel(null);
+            typeof(ForegroundViewModel).GetMethod("Activate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(playback, new object[] { null });
+            playback.Layout.PopupObject(ChannelWithTrack(), new MediaPopupArgs());
+            var player = playback.Layout.Player;
+            DateTime time = player.CurrentTime;
+
+            player.PlayCommand.Execute(null);
+            player.Advance(TimeSpan.FromSeconds(5));
+            Assert.Equal(time.AddSeconds(5), player.CurrentTime);
+        }
+
+        /// <summary>
+        /// The window service (it doesn't load here) pops a /navigate's channel up in the playback tab with the message's times.
+        /// </summary>
+        [Fact]
+        public void NavigationWithAStartTimeAlonePlays()
+        {
+            DateTime time = DateTime.UtcNow.AddMinutes(-1);
+            LayoutViewModel layout = new PlaybackViewModel(null).Layout;
+            layout.PopupResource(ChannelWithTrack(), new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = time, SinceTime = time.AddMinutes(-1) });
+            var player = layout.Player;
+
+            player.PlayCommand.Execute(null);
+            player.Advance(TimeSpan.FromSeconds(5));
+            Assert.Equal(time.AddSeconds(5), player.CurrentTime);
+        }
+
+        [Fact]
+        public void InstantPlaybackPlaysUnlessTheSettingsStartItPaused()
+        {
+            var channel = ChannelWithTrack();
+            var live = new LayoutViewModel();
+            live.ActivateLayout(new Layout(null));
+            var args = new MediaPopupArgs { Flags = MediaPopupFlags.Playback, Time = Time };
+
+            live.PopupResource(channel, args);
+            Assert.True(((InstantPlaybackViewModel)live.SelectedViewPort.ViewModel).Player.IsPlaying);
+
+            var settings = new DataContractsStorage();
+            settings.Add(new LayoutAppearanceServicePersistentDataContract { IsInstantPlaybackPaused = true });
+            var domainData = new DataContractsStorage();
+            domainData.Add(typeof(LayoutAppearanceService).GUID, settings);
+            CurrentDomain.Domain.ImportPersistentData(domainData, PersistentDataSource.User, PersistentDataGroup.All);
+            live.PopupResource(channel, args);
+            Assert.False(((InstantPlaybackViewModel)live.SelectedViewPort.ViewModel).Player.IsPlaying);
         }
 
         [Fact]
