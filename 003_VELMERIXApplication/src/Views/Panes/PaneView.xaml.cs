@@ -1,7 +1,4 @@
-using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
-using VELMERIX.Common;
 
 namespace VELMERIX.Application.Views.Panes
 {
@@ -13,21 +10,6 @@ namespace VELMERIX.Application.Views.Panes
 		public PaneView()
 		{
 			InitializeComponent();
-		}
-
-		/// <summary>
-		/// A double click opens the node's item through the pane's PopupItemCommand; on what that
-		/// does not open (a server, a folder) it expands the node.
-		/// </summary>
-		private void OnNodeMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-		{
-			ICommand command = ((ResourcesPaneViewModel)DataContext).PopupItemCommand;
-			object item = ((DataNode)((FrameworkElement)sender).DataContext).Item;
-			if (e.ClickCount != 2 || !command.CanExecute(item))
-				return;
-
-			command.Execute(item);
-			e.Handled = true;
 		}
 	}
 }

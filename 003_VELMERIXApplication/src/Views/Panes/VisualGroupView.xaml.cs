@@ -58,5 +58,36 @@ namespace VELMERIX.Application.Views.Panes
             get => (IList)GetValue(ContextMenuItemsSourceProperty);
             set => SetValue(ContextMenuItemsSourceProperty, value);
         }
+
+        /// <summary>
+        /// A double click runs Command on the node's item; on an item it does not run for (a
+        /// server, a folder) the node expands.
+        /// </summary>
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonDown(e);
+            object item = ((DataNode)DataContext).Item;
+            if (e.ClickCount != 2 || Command == null || !Command.CanExecute(item))
+                return;
+
+            Command.Execute(item);
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// The menu is generated for the node's item as it opens; a node without
+        /// GenerateContextMenuCommand has none.
+        /// </summary>
+        protected override void OnContextMenuOpening(ContextMenuEventArgs e)
+        {
+            base.OnContextMenuOpening(e);
+            if (GenerateContextMenuCommand == null)
+            {
+                e.Handled = true;
+                return;
+            }
+
+            GenerateContextMenuCommand.Execute(((DataNode)DataContext).Item);
+        }
     }
 }
