@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Threading;
 using BookmarkState = CentralServer.BookmarkState;
 using Severity = CentralServer.Severity;
 using VELMERIX.Application.Services.Resources;
@@ -10,6 +9,7 @@ using VELMERIX.Application.Services.Resources.Notifications;
 using VELMERIX.Application.Views.Generic.Export.EventEntries;
 using VELMERIX.Application.Views.Layouts.Notifications;
 using VELMERIX.Application.Views.Layouts.Notifications.Filters;
+using Quanelin.Localization;
 using Xunit;
 
 namespace VELMERIX.Tests.Application
@@ -46,14 +46,6 @@ namespace VELMERIX.Tests.Application
             return shown;
         }
 
-        // What the server's thread has posted runs.
-        private static void RunPosted()
-        {
-            var frame = new DispatcherFrame();
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
-            Dispatcher.PushFrame(frame);
-        }
-
         [Fact]
         public void TheStandInsAlarmIsShownInTheAlarmsTabByItsDefaultFilter()
         {
@@ -70,6 +62,29 @@ namespace VELMERIX.Tests.Application
             Assert.True(bookmark.CanUpdate);
             _service.Deactivate();
             Assert.Empty(shown);
+        }
+
+        [Fact]
+        public void ATabMadeAfterTheAlarmCameShowsIt()
+        {
+            TestDomain.ConnectToStandIn(_service, "admin");
+            List<NotificationViewModel> shown = Subscribe(DefaultFilterDataFactory.Create());
+
+            TestDomain.RunPosted();
+
+            Assert.Equal(500L, Assert.Single(shown).Bookmark.Identifier);
+        }
+
+        [Fact]
+        public void ATabOfTheAlarmsSeverityHasTheSeverityNameInItsTitle()
+        {
+            List<NotificationViewModel> shown = Subscribe(DefaultFilterDataFactory.Create());
+            TestDomain.ConnectToStandIn(_service, "admin");
+
+            // The title LiveNotificationsTabViewModel's AddTabWithSeverityCommand gives the new tab.
+            string title = string.Format(VELMERIX.Application.Properties.Resources.STR_LiveNotificationsTab_TabWithSeverity, Assert.Single(shown).Bookmark.Severity.GetDisplayName());
+
+            Assert.EndsWith(": Critical", title);
         }
 
         [Fact]
@@ -128,7 +143,7 @@ namespace VELMERIX.Tests.Application
 
             reader.Search(new Quanelin.SearchUserBookmarkRequest { BookmarkId = 500 });
             reader.Search(new Quanelin.SearchUserBookmarkRequest { BookmarkId = 500, Channels = new List<int> { 101 } });
-            RunPosted();
+            TestDomain.RunPosted();
 
             Assert.Equal("Motion at the gate", Assert.Single(found).Title);
         }

@@ -70,6 +70,7 @@ namespace VELMERIX.Tests.Application
         [Fact]
         public void SubscriptionShowsItsLatestFilteredNotificationsInTimeOrder()
         {
+            TestDomain.Use();
             var dispatcher = new ResourcesService().NotificationDispatcher;
             var subscription = new Subscription();
             dispatcher.Subscribe(subscription, new TextFilter(), 2);
@@ -82,11 +83,13 @@ namespace VELMERIX.Tests.Application
         [Fact]
         public void LaterSubscriptionGetsWhatCameBeforeAndAChangeUpdatesTheShownElement()
         {
+            TestDomain.Use();
             var dispatcher = new ResourcesService().NotificationDispatcher;
             dispatcher.Add(new[] { Data("a", "first", 1) });
             var subscription = new Subscription();
 
             dispatcher.Subscribe(subscription, new TextFilter(), 10);
+            TestDomain.RunPosted();
             dispatcher.Add(new[] { Data("a", "first, seen", 1) });
 
             Assert.Equal(new[] { "first" }, subscription.Shown);

@@ -50,6 +50,16 @@ namespace VELMERIX.Tests.Application
         }
 
         /// <summary>
+        /// What the server's thread and the domain's dispatcher have posted runs.
+        /// </summary>
+        public static void RunPosted()
+        {
+            var frame = new DispatcherFrame();
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new System.Action(() => frame.Continue = false));
+            Dispatcher.PushFrame(frame);
+        }
+
+        /// <summary>
         /// The services a layout's tiles resolve.
         /// </summary>
         public static void Enter()

@@ -6,7 +6,8 @@ namespace VELMERIX.Application.Services.Resources.Notifications
 	/// <summary>
 	/// Hands the notifications of the servers to the subscriptions (notification lists), each
 	/// through its filter and up to its number of shown notifications. A new subscription gets
-	/// the notifications received before it.
+	/// the notifications received before it later, on the domain's dispatcher (once its owner
+	/// has attached its handlers).
 	/// </summary>
 	public class NotificationDispatcher
 	{
@@ -24,7 +25,7 @@ namespace VELMERIX.Application.Services.Resources.Notifications
 			var data = new NotificationSubscriptionData(subscription, filter, maxNotifications);
 			data.Reset(_filterContext, _cache);
 			_subscriptions.Add(data);
-			ProcessUpdates();
+			Domains.CurrentDomain.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(ProcessUpdates));
 		}
 
 		public void Unsubscribe(INotificationSubscription subscription)

@@ -25,8 +25,8 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
         {
             _dispatcher = dispatcher;
             _sampleProvider = sampleProvider;
-            // Subscribes during construction; a callback that arrives before handlers are attached
-            // is lost at the null-conditional invoke.
+            // Subscribes during construction; the dispatcher hands over what it holds later, once
+            // the owner has attached its handlers.
             _dispatcher.Subscribe(this, filter, MaxNotifications);
         }
 
