@@ -65,8 +65,8 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
 
         public int ImportantNotificationCount
         {
-            // Summed on each read rather than cached; ImportantNotificationCountChanged tells
-            // listeners when to read it again.
+            // Summed on each read rather than cached; ImportantNotificationCountChanged and
+            // PropertyChanged tell listeners when to read it again.
             get { return Tabs.Sum(x => x.ImportantNotificationCount); }
         }
 
@@ -170,6 +170,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
             tab.AddTabRequested -= OnAddTabRequested;
             tab.ImportantNotificationCountChanged -= OnTabImportantNotificationCountChanged;
             tab.SafeDispose();
+            RaisePropertyChanged(nameof(ImportantNotificationCount));
 
             CommandManager.InvalidateRequerySuggested();
         }
@@ -228,6 +229,7 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
             // Re-raised as this view model's own event so listeners don't have to track individual
             // tabs.
             ImportantNotificationCountChanged?.Invoke(this, EventArgs.Empty);
+            RaisePropertyChanged(nameof(ImportantNotificationCount));
         }
     }
 }

@@ -103,6 +103,7 @@ public class FilterEditViewModel : ViewModel
     private void OnResetRequested(object sender, EventArgs e)
     {
         FilterData = DefaultFilterDataFactory.Create();
+        _acceptChanges.IsDirty = true;
     }
 
     private void OnRefreshRequested(object sender, EventArgs e)
