@@ -3,7 +3,7 @@
 // configuration lists, archive tracks, counter readings and control panel values come from the
 // settings file, a bookmark search finds its alert bookmarks; it holds no recordings, so archive,
 // video, audit and other search requests get an empty result through the same reply path; and it
-// always answers that nothing is licensed.
+// reports no valid licence, only the expired one of its settings.
 using System;
 using System.Runtime.InteropServices;
 
@@ -56,7 +56,10 @@ namespace VMSServer
 		/// </summary>
 		int GetArchiveStreams(string channelGuid, int streams, IntPtr reply);
 
-		/// <summary>No licence (an empty list at reply) and E_INVALID_LICENSE, whatever is asked.</summary>
+		/// <summary>
+		/// Its licence, expired (Server.GetExpiredLicense), as a list of one record at reply; else no
+		/// licence (an empty list) and E_INVALID_LICENSE: it reports no valid licence.
+		/// </summary>
 		int GetLicenses(IntPtr reply);
 
 		IRequestSession CreateRequestSession(RequestKind kind);
@@ -176,8 +179,9 @@ namespace VMSServer
 
 		public int GetLicenses(IntPtr reply)
 		{
-			Server.Reply(new object[0], reply);
-			return ResultCodes.InvalidLicense;
+			object[] license = _connection.Server?.GetExpiredLicense();
+			Server.Reply(license == null ? new object[0] : new object[] { license }, reply);
+			return license == null ? ResultCodes.InvalidLicense : ResultCodes.OK;
 		}
 
 		public IRequestSession CreateRequestSession(RequestKind kind)

@@ -52,6 +52,16 @@ namespace VMSServer
 
 		public EventSettings Events => _settings.Events;
 
+		/// <summary>
+		/// The licence of its settings as a record, when it has expired (before today); else null: a
+		/// licence without an expiry or not yet expired is never reported.
+		/// </summary>
+		public object[] GetExpiredLicense()
+		{
+			int expiration = (int?)_settings.License?["ExpirationDate"] ?? 0;
+			return expiration > 0 && DateTime.FromOADate(expiration) < DateTime.Today ? (object[])ToRecord(_settings.License) : null;
+		}
+
 		/// <summary>OK for a user and password it holds, else E_INVALID_USERNAME_OR_PASSWORD.</summary>
 		public int Authorize(string user, string password)
 		{

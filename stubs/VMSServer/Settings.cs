@@ -1,6 +1,7 @@
 // Stand-in for the product's server: its settings, read from VMSServer.json beside this assembly
 // (the host name it answers to, its version, its users, the central server, the resources it
-// hands out in lists and what it sends on connection). Nothing in the file makes anything licensed.
+// hands out in lists and what it sends on connection, its licence). Nothing in the file makes anything
+// licensed: the server reports its licence only once it has expired.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,13 @@ namespace VMSServer
 		public List<UserSettings> Users { get; set; } = new List<UserSettings>();
 
 		public CentralServerSettings CentralServer { get; set; }
+
+		/// <summary>
+		/// Its licence: the fields of the client's licence record in offset order (ChannelCount,
+		/// VAChannelCount, FeatureFlags2, Type, FeatureFlags (bit 14 subscription), ExpirationDate: an
+		/// OLE automation date in whole days, 46023 is 2026-01-01).
+		/// </summary>
+		public JObject License { get; set; }
 
 		public ResourceSettings Resources { get; set; } = new ResourceSettings();
 

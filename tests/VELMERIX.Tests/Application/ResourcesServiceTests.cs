@@ -68,6 +68,28 @@ namespace VELMERIX.Tests.Application
         }
 
         [Fact]
+        public void TheStandInsExpiredTrialLicenceIsNotifiedNamingTheServer()
+        {
+            var service = new Service();
+            service.Activate();
+            var notified = new List<string>();
+            TestDomain.Use(service);
+            CurrentDomain.Domain.Notified += (sender, e) => notified.Add(e.Text);
+            try
+            {
+                Server server = TestDomain.ConnectToStandIn(service, "admin");
+
+                Assert.True(server.LicenseExpirationDate < DateTime.Now);
+                Assert.Contains(string.Format(VELMERIX.Application.Properties.Resources.STR_Server_LicenseExpired_Trial_Critical, server), notified);
+                Assert.Contains(notified, x => x.Contains(server.ToString()));
+            }
+            finally
+            {
+                service.Deactivate();
+            }
+        }
+
+        [Fact]
         public void QuickSearchFindsTheStandInsChannelByItsTitleOrItsIdentifier()
         {
             var service = new Service();

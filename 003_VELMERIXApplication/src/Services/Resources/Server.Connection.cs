@@ -104,8 +104,20 @@ namespace VELMERIX.Application.Services.Resources
 			Invoke(() => _service.OnUpgradeOffered(args.UpgradeData));
 		}
 
+		/// <summary>
+		/// Keeps the server's licence; an expired one is notified as critical.
+		/// </summary>
 		void IManagedDomainStatusHandler.OnLicenseInfo(LicenseInfoEventArgs args)
 		{
+			Invoke(() =>
+			{
+				LicenseType = args.LicenseInfo.IsSubscriptionEnabled ? ServerLicenseType.Subscription : ServerLicenseType.Trial;
+				LicenseExpirationDate = args.LicenseInfo.ExpirationDate;
+				if (LicenseExpirationDate < DateTime.Now)
+				{
+					CurrentDomain.Domain?.Notify(SeverityLevel.Critical, LicenseType == ServerLicenseType.Trial ? Properties.Resources.STR_Server_LicenseExpired_Trial_Critical : Properties.Resources.STR_Server_LicenseExpired_Subscription_Critical, this);
+				}
+			});
 		}
 
 		/// <summary>

@@ -177,6 +177,14 @@ namespace VELMERIX.Application.Services.Resources
 
 		public ServerOsdWatermark OsdWatermark { get; private set; }
 
+		/// <summary>
+		/// The licence the server sent on connection: trial or subscription, and when it expires
+		/// (null: it sent none that does).
+		/// </summary>
+		public ServerLicenseType LicenseType { get; private set; }
+
+		public DateTime? LicenseExpirationDate { get; private set; }
+
 		internal event EventHandler ConnectChanged;
 
 		/// <summary>
