@@ -64,6 +64,11 @@ internal static partial class NativeModule
         public void OnVideoWallCommand(object[] command)
         {
         }
+
+        /// <summary>The administration connection holds no layouts.</summary>
+        public void OnLayoutRemoved(int layoutId)
+        {
+        }
     }
 
     /// <summary>A new connection block whose state changes reach events.</summary>

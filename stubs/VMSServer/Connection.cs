@@ -27,6 +27,9 @@ namespace VMSServer
 
 		/// <summary>A video wall command for a screen the connection subscribed to (a record of its fields).</summary>
 		void OnVideoWallCommand(object[] command);
+
+		/// <summary>A layout of the server was deleted.</summary>
+		void OnLayoutRemoved(int layoutId);
 	}
 
 	public sealed class Connection
@@ -67,6 +70,8 @@ namespace VMSServer
 				return result;
 			}
 			Server = server;
+			lock (server.Connections)
+				server.Connections.Add(this);
 			State = ConnectionState.Authorized;
 			_handler?.OnConnected();
 			return ResultCodes.OK;
@@ -96,11 +101,20 @@ namespace VMSServer
 				_handler?.OnVideoWallCommand(command);
 		}
 
+		/// <summary>The client hears that a layout was deleted while the connection is up.</summary>
+		internal void HearLayoutRemoved(int layoutId)
+		{
+			if (State == ConnectionState.Authorized)
+				_handler?.OnLayoutRemoved(layoutId);
+		}
+
 		private void Stop(int result)
 		{
 			if (State != ConnectionState.Authorized)
 				return;
 			_handler?.OnDisconnecting(result);
+			lock (Server.Connections)
+				Server.Connections.Remove(this);
 			Server = null;
 			State = ConnectionState.Disconnected;
 			_handler?.OnDisconnected(result);

@@ -1,6 +1,7 @@
 // Stand-in for the product's server: the one server of this process, reached by the host name in
 // its settings (no sockets, no address). It holds the users, the central server and the resource
-// lists of VMSServer.json, its video wall screens' state (VideoWalls.cs), and no recordings.
+// lists of VMSServer.json (less the layouts deleted: Layouts.cs), its video wall screens' state
+// (VideoWalls.cs), and no recordings.
 using System;
 using System.Collections.Generic;
 using System.Linq;

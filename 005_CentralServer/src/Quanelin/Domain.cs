@@ -89,6 +89,11 @@ namespace Quanelin
 			{
 				_owner.DispatchVideoWallCommands(command);
 			}
+
+			public void OnLayoutRemoved(int layoutId)
+			{
+				_owner.DispatchRemovedLayout(layoutId);
+			}
 		}
 
 		public unsafe Domain()

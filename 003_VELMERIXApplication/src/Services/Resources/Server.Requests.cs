@@ -6,12 +6,24 @@ namespace VELMERIX.Application.Services.Resources
 	public partial class Server
 	{
 		/// <summary>
-		/// Deletes a layout of this server. The connection layer has no layout deletion request,
-		/// so it is reported as failed.
+		/// Deletes a layout of this server: the server removes it and tells every connection, whose
+		/// server then drops it from its layouts. A request that fails (or finds no connection) is
+		/// traced.
 		/// </summary>
 		public Task DeleteLayoutAsync(Layout layout)
 		{
-			Trace.Write("{0} ({1}): {2}", Properties.Resources.STR_DeleteLayoutAsyncRequest_Error, layout.Title, "no layout deletion request");
+			try
+			{
+				if (Domain == null)
+				{
+					CentralServer.CSException.Throw((int)CentralServer.ServerErrorCode.E_WAIT_CONNECTION);
+				}
+				Domain.DeleteLayout(layout.Identifier);
+			}
+			catch (CentralServer.CSException e)
+			{
+				Trace.Write("{0} ({1}): {2}", Properties.Resources.STR_DeleteLayoutAsyncRequest_Error, layout.Title, e.Message);
+			}
 			return Task.CompletedTask;
 		}
 
