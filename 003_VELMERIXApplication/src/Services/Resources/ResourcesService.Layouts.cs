@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
+using Quanelin.Serialization.Layouts;
 using VELMERIX.Application.Services.Resources.DataContracts;
 using VELMERIX.Common;
 
@@ -50,6 +52,7 @@ namespace VELMERIX.Application.Services.Resources
 		public void RemoveLayout(int identifier)
 		{
 			Layouts.Remove(Layouts.FirstOrDefault(x => x.Identifier == identifier));
+			_localResources.Layouts.RemoveAll(x => x.Get<LayoutDataContract>()?.Identifier == identifier);
 			OnPersistentDataChanged();
 		}
 
@@ -80,6 +83,27 @@ namespace VELMERIX.Application.Services.Resources
 		{
 			LayoutSequences.Remove(LayoutSequences.Find(x => x.Identifier == identifier));
 			OnPersistentDataChanged();
+		}
+
+		/// <summary>
+		/// The saved local layouts, built as the layout templates are, with what each viewport shows.
+		/// </summary>
+		private void LoadLayouts(ResourcesServicePersistentDataContract data)
+		{
+			Layouts.Reset(data.Layouts.Select(x => x.Get<LayoutDataContract>()).Where(x => x != null).Select(x =>
+			{
+				var layout = new Layout(null)
+				{
+					Identifier = x.Identifier,
+					Title = x.Title,
+					RowCount = x.RowCount,
+					ColumnCount = x.ColumnCount,
+					ViewPorts = x.ViewPorts.Select(v => new Rect(v.X, v.Y, v.Width, v.Height)).ToArray(),
+					Sources = x.ViewPorts.Select(v => new ViewPortData { ServerIdentifier = v.ServerIdentifier, ResourceIdentifier = v.ResourceIdentifier, CustomDataStorage = v.CustomData }).ToArray()
+				};
+				layout.SetLocal(true);
+				return layout;
+			}).ToList());
 		}
 
 		private void LoadLayoutSequences(ResourcesServicePersistentDataContract data)

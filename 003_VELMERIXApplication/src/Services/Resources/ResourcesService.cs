@@ -174,6 +174,7 @@ namespace VELMERIX.Application.Services.Resources
 			if (groups.HasFlag(PersistentDataGroup.LocalResources))
 			{
 				_localResources = data;
+				LoadLayouts(data);
 				LoadLayoutSequences(data);
 				LoadTimeSeriesDatabaseQueries(data);
 			}
