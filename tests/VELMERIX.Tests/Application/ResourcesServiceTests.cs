@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Quanelin.Serialization;
+using Quanelin.Serialization.Layouts;
 using VELMERIX.Application.Domains;
 using VELMERIX.Application.Domains.Services;
 using VELMERIX.Application.Services.Resources;
@@ -60,6 +61,29 @@ namespace VELMERIX.Tests.Application
                 Assert.False(refused.IsConnected);
                 Assert.Contains(string.Format(VELMERIX.Application.Properties.Resources.STR_Server_OnDisconnected_Failed_Format, refused, "E_INVALID_USERNAME_OR_PASSWORD"), notified);
                 Assert.Contains(notified, x => x.Contains(refused.ToString()) && x.Contains("E_INVALID_USERNAME_OR_PASSWORD"));
+            }
+            finally
+            {
+                service.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void AServerLayoutDeletedIsGoneFromTheServersLayoutsOnASecondConnectionToo()
+        {
+            var service = new Service();
+            service.Activate();
+            TestDomain.Use(service);
+            try
+            {
+                Server server = TestDomain.ConnectToStandIn(service, "admin");
+                Server second = TestDomain.ConnectToStandIn(service, "admin");
+
+                server.DeleteLayoutAsync(server.Layouts.Single(x => x.Title == "Lobby"));
+
+                Assert.DoesNotContain(server.RootLayoutsVisualGroup.Children.Cast<Layout>(), x => x.Title == "Lobby");
+                Assert.DoesNotContain(second.Layouts, x => x.Title == "Lobby");
+                Assert.Contains(second.Layouts, x => x.Title == "Building");
             }
             finally
             {
@@ -191,6 +215,25 @@ namespace VELMERIX.Tests.Application
             LayoutSequenceItem step = Assert.Single(loaded.Layouts);
             Assert.Equal(7, step.Identifier);
             Assert.Equal(30, step.Pause);
+        }
+    
+        [Fact]
+        public void ASavedLocalLayoutIsAmongTheLayoutsAfterLoading()
+        {
+            var layout = new DataContractsStorage();
+            layout.Add(new LayoutDataContract { Identifier = 1002, Title = "Desk", ViewPorts = { new LayoutViewPortDataContract { ResourceIdentifier = 100, Width = 1, Height = 1 } } });
+            var data = new ResourcesServicePersistentDataContract();
+            data.Layouts.Add(layout);
+            var storage = new DataContractsStorage();
+            storage.Add(data);
+            var service = new Service();
+
+            service.Load(storage);
+
+            Layout loaded = service.FindLayout(Guid.Empty, 1002);
+            Assert.True(loaded.IsLocal);
+            Assert.Equal("Desk", loaded.Title);
+            Assert.Equal(100, Assert.Single(loaded.Sources).ResourceIdentifier);
         }
     }
 }
