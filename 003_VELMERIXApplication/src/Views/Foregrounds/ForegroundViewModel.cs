@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Input;
 using Microsoft.TeamFoundation.MVVM;
+using VELMERIX.Application.Domains;
+using VELMERIX.Application.Services.LayoutAppearance;
 using VELMERIX.Application.Services.Notifications;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Panes;
@@ -20,6 +22,7 @@ namespace VELMERIX.Application.Views.Foregrounds
 		private object _viewModel;
 		private string _icon;
 		private bool _isVisible;
+		private readonly bool _overlayVisible;
 		private IResource _resource;
 		private NotificationItem _lastCriticalNotification;
 		private bool _disposed;
@@ -28,6 +31,8 @@ namespace VELMERIX.Application.Views.Foregrounds
 		{
 			Owner = owner;
 			OverlayType = overlayType;
+			// Read once, as a pane reads its own; a tab of no overlay type always shows.
+			_overlayVisible = overlayType == OverlayType.Undefined || CurrentDomain.ResolveService<LayoutAppearanceService>().GetAppearanceEnabled(overlayType);
 			Panes = new BindingCollection<PaneViewModel>();
 			ContextMenuItems = new BindingCollection<ContextAction>();
 			ActivateCommand = new RelayCommand(p => Owner.Active = this);
@@ -57,11 +62,12 @@ namespace VELMERIX.Application.Views.Foregrounds
 		}
 
 		/// <summary>
-		/// Whether the tab shows in the foreground menu.
+		/// Whether the tab shows in the foreground menu: its flag, unless the administrator hides
+		/// its overlay type.
 		/// </summary>
 		public bool IsVisible
 		{
-			get { return _isVisible; }
+			get { return _isVisible && _overlayVisible; }
 			set { SetProperty(ref _isVisible, value, nameof(IsVisible)); }
 		}
 
