@@ -286,7 +286,7 @@ namespace VELMERIX.Application.Views.Panes
 		{
 			PanesViewModelDataContract panesViewModelDataContract = new PanesViewModelDataContract
 			{
-				PanesMode = (Collapsed ? PanesViewModelDataContract.Mode.CollapsedPanes : PanesViewModelDataContract.Mode.SinglePane)
+				PanesMode = (Collapsed ? PanesViewModelDataContract.Mode.MultiplePanes : PanesViewModelDataContract.Mode.SinglePane)
 			};
 			// Stores the last chosen purpose even if that pane is currently hidden.
 			panesViewModelDataContract.SinglePaneModeData.SelectedPane = _previousSelectedItemPurpose;
@@ -304,7 +304,7 @@ namespace VELMERIX.Application.Views.Panes
 			}
 			// Storage can only turn Collapsed on. A saved SinglePane mode leaves the current
 			// value.
-			if (panesViewModelDataContract.PanesMode == PanesViewModelDataContract.Mode.CollapsedPanes)
+			if (panesViewModelDataContract.PanesMode == PanesViewModelDataContract.Mode.MultiplePanes)
 			{
 				Collapsed = true;
 			}

@@ -100,7 +100,7 @@ namespace VELMERIX.Application.Views.Panes.DataContracts
         public enum Mode
         {
             SinglePane,
-            CollapsedPanes
+            MultiplePanes
         }
     }
 }
