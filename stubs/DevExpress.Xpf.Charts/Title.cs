@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress WPF chart titles (TitleBase, Title): content controls whose Visible
-// flag shows or hides them.
+// flag shows or hides them, docked at the top of their chart or, with Dock Bottom, at its bottom.
 using System.Windows;
 using System.Windows.Controls;
 
@@ -9,6 +9,8 @@ namespace DevExpress.Xpf.Charts
 	{
 		public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register(
 			"Visible", typeof(bool), typeof(TitleBase), new FrameworkPropertyMetadata(true, OnVisibleChanged));
+
+		public Dock Dock { get; set; } = Dock.Top;
 
 		public bool Visible
 		{
