@@ -3,6 +3,7 @@
 // ConnectionImpl block holds, at 0, the handle of the connection's state; the connection and its
 // refusals are the stand-in's, its state changes reach the Connection's IConnectionImplEvents.
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using CentralServer;
 using CentralServer.ServerConnection;
@@ -124,14 +125,16 @@ internal static partial class NativeModule
 
     internal static unsafe void ConnectionImplForceKeepAlive(ConnectionImpl* impl) => GetState(impl).Connection.ForceKeepAlive();
 
-    /// <summary>The server offers no client upgrade: empty upgrade data.</summary>
+    /// <summary>The client upgrade the server offers (its first offer: host, package address, version); empty upgrade data when it offers none.</summary>
     internal static unsafe ClientUpgradeData ConnectionImplGetClientUpgradeData(ConnectionImpl* impl)
     {
-        if (GetState(impl).Connection.Server == null)
+        VMSServer.Connection connection = GetState(impl).Connection;
+        if (connection.Server == null)
         {
             CSException.Throw((int)ServerErrorCode.E_WAIT_CONNECTION);
         }
-        return new ClientUpgradeData();
+        object[] offer = ReadServerReply(reply => new VMSServer.Domain(connection).GetEvents(VMSServer.EventList.UpgradeOffers, reply)).Cast<object[]>().FirstOrDefault();
+        return offer == null ? new ClientUpgradeData() : new ClientUpgradeData { Host = (string)offer[0], PackageUrl = (string)offer[1], PackageVersion = (string)offer[2] };
     }
 
     /// <summary>The connected server's version (major and minor words as the native record packs them).</summary>

@@ -56,5 +56,16 @@ namespace VELMERIX.Tests.CentralServer
                 Assert.Throws<CSException>(() => connection.GetServerVersionInfo());
             }
         }
+
+        [Fact]
+        public void TheClientUpgradeDataIsTheUpgradeTheServerOffers()
+        {
+            using (var connection = ConnectAs("localhost", "admin", "admin"))
+            {
+                var data = connection.GetClientUpgradeData();
+
+                Assert.Equal(new[] { "localhost", "http://localhost/VMSMonitorSetup.exe", "1.1" }, new[] { data.Host, data.PackageUrl, data.PackageVersion });
+            }
+        }
     }
 }
