@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Threading;
 using VELMERIX.Application.Services.Resources;
+using VELMERIX.Application.Views.Layouts.ViewPorts.DataContracts;
 using Xunit;
 
 namespace VELMERIX.Tests.Application
@@ -19,13 +20,15 @@ namespace VELMERIX.Tests.Application
 
             public void OnLayoutUpdated(Layout layout, bool sequenceRunning, string initiator)
             {
-                Heard.Add("layout " + string.Join(",", layout.Sources.Select(x => x.ResourceIdentifier)) + " " + initiator);
+                Heard.Add("layout " + string.Join(",", layout.Sources.Select(x => x.ResourceIdentifier + Lock(x))) + " " + initiator);
             }
 
             public void OnLayoutViewPortUpdated(int index, ViewPortData viewPort, string initiator)
             {
-                Heard.Add(index + " " + viewPort.ResourceIdentifier + " " + initiator);
+                Heard.Add(index + " " + viewPort.ResourceIdentifier + Lock(viewPort) + " " + initiator);
             }
+
+            private static string Lock(ViewPortData viewPort) => viewPort.CustomDataStorage.Get<ViewPortExtendedDataContract>()?.IsLocked == true ? " locked" : "";
         }
 
         private readonly ResourcesService _service = new ResourcesService();
@@ -105,6 +108,27 @@ namespace VELMERIX.Tests.Application
 
             // The screen's state as the stand-in's settings give it, for the other tests.
             screen.PopupResourceAsync(_server.Layouts.Single(x => x.Title == "Layout 1"));
+        }
+
+        [Fact]
+        public void ATileLockedOnTheScreenLeftReachesItsOtherSubscribersLocked()
+        {
+            Subscribe(_server, "Left");
+            ScreenHandler otherLeft = Subscribe(TestDomain.ConnectToStandIn(_service, "admin"), "Left");
+            Dispatch();
+            otherLeft.Heard.Clear();
+            VideoWallScreen screen = _server.VideoWalls.Single().Screens.Single(x => x.Title == "Left");
+
+            screen.SetViewPortAsync(0, _server.FindResource(100), true);
+            Dispatch();
+            ScreenHandler later = Subscribe(TestDomain.ConnectToStandIn(_service, "admin"), "Left");
+            Dispatch();
+
+            Assert.Equal(new[] { "0 100 locked admin" }, otherLeft.Heard);
+            Assert.Equal("layout 100 locked,101 admin", later.Heard[0]);
+
+            // The screen's state as the stand-in's settings give it, for the other tests.
+            screen.SetViewPortAsync(0, _server.FindResource(100), false);
         }
     }
 }

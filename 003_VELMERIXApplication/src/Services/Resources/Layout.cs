@@ -34,7 +34,7 @@ namespace VELMERIX.Application.Services.Resources
 
 		/// <summary>
 		/// A layout of the server takes the domain layout's grid, the places of its viewports and
-		/// the resource each shows (a viewport of no object shows nothing).
+		/// the resource each shows (a viewport of no object shows nothing) and its lock.
 		/// </summary>
 		public override void Update(object quanelin)
 		{
@@ -45,7 +45,7 @@ namespace VELMERIX.Application.Services.Resources
 				ColumnCount = layout.ColumnCount;
 				var viewPorts = layout.ViewPorts ?? new System.Collections.Generic.List<Quanelin.DomainResources.LayoutViewPort>();
 				ViewPorts = viewPorts.Select(x => x.Rect).ToArray();
-				Sources = viewPorts.Select(x => x.ObjectId == 0 ? new ViewPortData() : new ViewPortData { ServerIdentifier = ServerIdentifier, ResourceIdentifier = x.ObjectId }).ToArray();
+				Sources = viewPorts.Select(x => new ViewPortData(ServerIdentifier, x)).ToArray();
 			}
 		}
 

@@ -62,7 +62,7 @@ namespace VELMERIX.Application.Services.Resources
 					break;
 				case VideoWallCommandTypes.ViewPortUpdate:
 					var data = (ViewPortVideoWallCommandData)command.DataObject;
-					var viewPort = data.ViewPort.ObjectId == 0 ? new ViewPortData() : new ViewPortData { ServerIdentifier = Identifier, ResourceIdentifier = data.ViewPort.ObjectId };
+					var viewPort = new ViewPortData(Identifier, data.ViewPort);
 					handlers.ForEach(x => x.OnLayoutViewPortUpdated(data.ViewPortIndex, viewPort, command.Initiator));
 					break;
 			}

@@ -1,5 +1,6 @@
 using System;
 using Quanelin.Serialization;
+using VELMERIX.Application.Views.Layouts.ViewPorts.DataContracts;
 
 namespace VELMERIX.Application.Services.Resources
 {
@@ -21,6 +22,19 @@ namespace VELMERIX.Application.Services.Resources
 				ServerIdentifier = resource.ServerIdentifier;
 				ResourceIdentifier = resource.Identifier;
 			}
+		}
+
+		/// <summary>
+		/// A viewport of a server's layout: the server's object it shows (none: empty) and its lock.
+		/// </summary>
+		public ViewPortData(Guid serverIdentifier, Quanelin.DomainResources.LayoutViewPort viewPort) : this()
+		{
+			if (viewPort.ObjectId != 0)
+			{
+				ServerIdentifier = serverIdentifier;
+				ResourceIdentifier = viewPort.ObjectId;
+			}
+			CustomDataStorage.Add(new ViewPortExtendedDataContract { IsLocked = viewPort.IsLocked });
 		}
 
 		public Guid ServerIdentifier { get; set; }
