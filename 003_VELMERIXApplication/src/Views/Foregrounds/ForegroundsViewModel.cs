@@ -110,6 +110,7 @@ namespace VELMERIX.Application.Views.Foregrounds
 				ViewModel = videoWalls,
 				IsVisible = true
 			};
+			VideoWalls.Panes.AddRange(new PaneViewModel[] { GenericPanes.ChannelsPane, GenericPanes.LayoutsPane, GenericPanes.MapsPane });
 			AddForeground(VideoWalls);
 
 			MotionExplorer = new ForegroundViewModel(this, OverlayType.SendToMotionExplorer)
@@ -208,9 +209,16 @@ namespace VELMERIX.Application.Views.Foregrounds
 			return Live.Layout.PopupResource(resource, args);
 		}
 
+		/// <summary>
+		/// A pane's item goes to the tab in front when it takes objects (the video walls tab: its
+		/// shown screen), else to the layouts of the live or playback tab.
+		/// </summary>
 		public void PopupObject(object item)
 		{
-			Media.PopupObject(item, new MediaPopupArgs());
+			if (Active?.ViewModel is IPopupSelectedObject target)
+				target.PopupObject(item, new MediaPopupArgs());
+			else
+				Media.PopupObject(item, new MediaPopupArgs());
 		}
 
 		/// <summary>

@@ -24,7 +24,8 @@ namespace VELMERIX.Application.Views.Panes
 
 		/// <summary>
 		/// Opens a node's item (a double click): a channel, track or map goes into a tile of the
-		/// layouts of the tab in front (the playback tab's while it is in front, so it plays there).
+		/// layouts of the tab in front (the playback tab's while it is in front, so it plays there),
+		/// or onto the screen the video walls tab shows.
 		/// </summary>
 		public ICommand PopupItemCommand { get; }
 
