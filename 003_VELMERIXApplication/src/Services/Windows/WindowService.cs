@@ -12,6 +12,7 @@ using VELMERIX.Application.Services.Accelerators.InputDevices;
 using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Services.Windows.DataContracts;
 using VELMERIX.Application.Services.Windows.ResourceQuickAccess;
+using VELMERIX.Application.Services.Windows.VideoWall;
 using VELMERIX.Application.Views;
 using VELMERIX.Application.Views.Foregrounds;
 using VELMERIX.Application.Views.Layouts;
@@ -47,6 +48,7 @@ namespace VELMERIX.Application.Services.Windows
 		private NavigationMessageReceiver _navigationMessageReceiver;
 		private NumpadResourceQuickAccess _numpadResourceQuickAccess;
 		private UserIdleWatcher _userIdleWatcher;
+		private VideoWallComponent _videoWallComponent;
 		private bool _alwaysOnTop;
 		private bool _isInExclusivityMode;
 
@@ -236,6 +238,7 @@ namespace VELMERIX.Application.Services.Windows
 
 			Displays = GetDisplaysInfo().NormalizeDisplaysCoordinates();
 
+			_videoWallComponent = new VideoWallComponent(Domain.ResolveService<ResourcesService>());
 			MainFrame = new Frame(_primaryFrameViewModel, null);
 			MainFrame.Closing += OnMainFrameClosing;
 			AddFrame(MainFrame);
@@ -544,17 +547,33 @@ namespace VELMERIX.Application.Services.Windows
 			}
 			frame.FrameData = new FrameDataViewModel(frame, info);
 			frame.FrameData.OpenStartupLayout(Domain.ResolveService<ResourcesService>());
+			if (frame.FrameData.IsVideoWall)
+			{
+				VideoWallInfo screen = frame.FrameData.VideoWallData;
+				frame.Title = string.Format(Properties.Resources.STR_VideoWallComponent_IsVideoWall_Format, screen.VideoWallServerTitle, screen.VideoWallTitle, screen.ScreenTitle);
+			}
 
 			_frames.Add(frame);
 			FrameController.Register(frame);
 			frame.Closed += OnFrameClosed;
+			frame.IsVisibleChanged += OnFrameIsVisibleChanged;
 		}
 
 		private void OnFrameClosed(object sender, EventArgs e)
 		{
 			var frame = (Frame)sender;
 			frame.Closed -= OnFrameClosed;
+			frame.IsVisibleChanged -= OnFrameIsVisibleChanged;
 			_frames.Remove(frame);
+		}
+
+		/// <summary>
+		/// A frame shown or hidden (closed too) registers the frames again: the shown video wall
+		/// frames hear their screens' commands.
+		/// </summary>
+		private void OnFrameIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+		{
+			_videoWallComponent.RegisterFrames(_frames.Select(x => x.FrameData));
 		}
 
 		/// <summary>
