@@ -17,21 +17,12 @@ namespace VELMERIX.Application.Views.Menu
         /// </summary>
         public class FileMenuButtonVisibilityItem : ViewModel
         {
-            private bool _isVisible;
-
             public FileMenuButtonVisibilityItem(OverlayType overlayType)
             {
-                OverlayType = overlayType;
-                _isVisible = CurrentDomain.ResolveService<LayoutAppearanceService>().GetAppearanceEnabled(overlayType);
+                IsVisible = CurrentDomain.ResolveService<LayoutAppearanceService>().GetAppearanceEnabled(overlayType);
             }
 
-            public OverlayType OverlayType { get; }
-
-            public bool IsVisible
-            {
-                get { return _isVisible; }
-                set { SetProperty(ref _isVisible, value, nameof(IsVisible)); }
-            }
+            public bool IsVisible { get; }
         }
 
         protected BaseFileMenuViewModel(PrimaryFrameViewModel frame)
