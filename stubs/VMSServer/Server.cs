@@ -1,7 +1,7 @@
 // Stand-in for the product's server: the one server of this process, reached by the host name in
 // its settings (no sockets, no address). It holds the users, the central server and the resource
 // lists of VMSServer.json (less the layouts deleted: Layouts.cs), its video wall screens' state
-// (VideoWalls.cs), and no recordings.
+// (VideoWalls.cs), and no recordings. A path is a local archive's host (LocalArchives.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,11 +38,11 @@ namespace VMSServer
 			LoadScreens();
 		}
 
-		/// <summary>The server that answers to host, or null when none does.</summary>
+		/// <summary>The server that answers to host (or the local archive at that path), or null when none does.</summary>
 		public static Server Find(string host)
 		{
 			Server server = s_instance.Value;
-			return !string.IsNullOrEmpty(host) && string.Equals(host, server._settings.Host, StringComparison.OrdinalIgnoreCase) ? server : null;
+			return !string.IsNullOrEmpty(host) && string.Equals(host, server._settings.Host, StringComparison.OrdinalIgnoreCase) ? server : FindArchive(host);
 		}
 
 		public VersionSettings Version => _settings.Version;
@@ -63,10 +63,10 @@ namespace VMSServer
 			return expiration > 0 && DateTime.FromOADate(expiration) < DateTime.Today ? (object[])ToRecord(_settings.License) : null;
 		}
 
-		/// <summary>OK for a user and password it holds, else E_INVALID_USERNAME_OR_PASSWORD.</summary>
+		/// <summary>OK for a user and password it holds (any for a local archive), else E_INVALID_USERNAME_OR_PASSWORD.</summary>
 		public int Authorize(string user, string password)
 		{
-			bool known = _settings.Users.Any(u => string.Equals(u.Name, user, StringComparison.OrdinalIgnoreCase) && u.Password == (password ?? string.Empty));
+			bool known = IsArchive || _settings.Users.Any(u => string.Equals(u.Name, user, StringComparison.OrdinalIgnoreCase) && u.Password == (password ?? string.Empty));
 			return known ? ResultCodes.OK : ResultCodes.InvalidUserNameOrPassword;
 		}
 

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Threading;
 using VELMERIX.Application.Domains.Services;
+using VELMERIX.Application.Portable;
 using VELMERIX.Application.Services.Windows;
 using VELMERIX.Application.Properties;
 using VELMERIX.Common;
@@ -53,11 +55,18 @@ namespace VELMERIX.Application.Domains
 			return Domain.ResolveService<T>();
 		}
 
+		/// <summary>
+		/// Paths before the first key (exported files, archive folders) start the portable player,
+		/// which loads them once the resources service is active.
+		/// </summary>
 		public static void ActivateDomain(IApplication application, CommandLineArguments startupArgs)
 		{
 			StartupArgs = startupArgs;
+			string[] paths = startupArgs.GetValues(string.Empty).ToArray();
+			ApplicationMode = paths.Length > 0 ? ApplicationMode.PortablePlayer : ApplicationMode.Monitor;
 			Domain = new Domain(application, PersistentDataPath);
 			Domain.Activate();
+			PortableFileLoader.Load(paths);
 		}
 
 		public static void DeactivateDomain()

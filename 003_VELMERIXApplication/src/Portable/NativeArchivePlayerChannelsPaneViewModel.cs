@@ -101,9 +101,12 @@ namespace VELMERIX.Application.Portable
 
         public BindingCollection<ContextAction> ChannelContextMenuItems { get; private set; }
 
+        /// <summary>
+        /// The node's item (a track plays in the player) goes to the active tab.
+        /// </summary>
         private void OnPopupChannel(object channel)
         {
-            PopupChannel(_foregrounds, (Channel)channel);
+            _foregrounds.Active?.OnProcessItem(channel);
         }
 
         private void OnPopupVisualGroup(object group)
@@ -148,7 +151,7 @@ namespace VELMERIX.Application.Portable
         private void PopupChannel(IMediaViewModel model, Channel channel)
         {
             if (model != null && channel != null)
-                model.PopupResource(channel);
+                model.PopupResource(channel, new MediaPopupArgs());
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using Quanelin.Serialization;
 using VELMERIX.Application.Properties;
 using VELMERIX.Application.Services.Resources;
@@ -29,10 +30,7 @@ namespace VELMERIX.Application.Views
 
             Foregrounds = new ForegroundsViewModel();
             Panes = new PanesViewModel();
-            if (Foregrounds.GenericPanes != null)
-            {
-                Panes.AddPanes(Foregrounds.GenericPanes.All);
-            }
+            Panes.AddPanes(Foregrounds.Items.SelectMany(x => x.Panes));
 
             Menu = new FileMenuViewModel(this);
             Connections = new ToggleConnectionsViewModel();

@@ -70,6 +70,17 @@ namespace VELMERIX.Application.Services.Resources
 		}
 
 		/// <summary>
+		/// A new connection to local files or an archive (the portable player's), not yet among the
+		/// user's servers; the extension that opens them is the connection's, the client keeps none.
+		/// </summary>
+		public Server CreateServer(Guid extension, Quanelin.DomainConnectionFlags flags)
+		{
+			Server server = CreateServer();
+			server.ConnectionFlags = flags;
+			return server;
+		}
+
+		/// <summary>
 		/// Adds the connection to the user's servers; with <paramref name="connect"/> it connects
 		/// whenever its Connect is set (now or later).
 		/// </summary>
@@ -132,7 +143,8 @@ namespace VELMERIX.Application.Services.Resources
 
 			if ((groups & (PersistentDataGroup.Connections | PersistentDataGroup.ConnectionsWithPasswords)) != 0)
 			{
-				data.Servers.AddRange(Servers.Select(x => GetServerData(x, groups.HasFlag(PersistentDataGroup.ConnectionsWithPasswords))));
+				// Files and archives the portable player loaded are not the user's servers.
+				data.Servers.AddRange(Servers.Where(x => x.ConnectionFlags == Quanelin.DomainConnectionFlags.None).Select(x => GetServerData(x, groups.HasFlag(PersistentDataGroup.ConnectionsWithPasswords))));
 			}
 			if (groups.HasFlag(PersistentDataGroup.LocalResources))
 			{

@@ -134,6 +134,11 @@ namespace VELMERIX.Application.Services.Resources
 			}
 		}
 
+		/// <summary>
+		/// How the connection opens its host: None for a server, else local files or an archive.
+		/// </summary>
+		public Quanelin.DomainConnectionFlags ConnectionFlags { get; internal set; }
+
 		public bool IsConnected
 		{
 			get => _isConnected;

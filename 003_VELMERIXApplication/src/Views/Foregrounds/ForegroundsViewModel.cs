@@ -50,8 +50,6 @@ namespace VELMERIX.Application.Views.Foregrounds
 			public MapsPaneViewModel MapsPane { get; }
 
 			public UserButtonPaneViewModel UserButtonPane { get; }
-
-			public IEnumerable<PaneViewModel> All => new PaneViewModel[] { ChannelsPane, PlaybackChannelsPane, LayoutsPane, MapsPane, UserButtonPane };
 		}
 
 		private ForegroundViewModel _active;
@@ -62,7 +60,9 @@ namespace VELMERIX.Application.Views.Foregrounds
 
 			if (CurrentDomain.IsPortablePlayer)
 			{
-				AddForeground(new NativeArchivePlayerForeground(this));
+				var archivePlayer = new NativeArchivePlayerForeground(this);
+				archivePlayer.Panes.Add(new NativeArchivePlayerChannelsPaneViewModel(this));
+				AddForeground(archivePlayer);
 				Active = Items[0];
 				return;
 			}
