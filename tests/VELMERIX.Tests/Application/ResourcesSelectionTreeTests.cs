@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using VELMERIX.Application.Services.Resources;
 using VELMERIX.Application.Views.Generic.Resources;
+using VELMERIX.Application.Views.Generic.SelectableDataNodes;
 using Xunit;
 
 namespace VELMERIX.Tests.Application
@@ -50,6 +52,49 @@ namespace VELMERIX.Tests.Application
 
             Assert.Empty(Tree(new object[] { provider }, true, provider).GetSelection());
             Assert.Equal(new object[] { "a", "b" }, Tree(new object[] { "a", "b" }, true, provider).GetSelection().OrderBy(x => x).ToArray());
+        }
+
+        /// <summary>
+        /// The events filter's channels dialog over the stand-in's server, with the scheme of ChannelsSelectionViewModel
+        /// (it doesn't load here), as the user checks its nodes.
+        /// </summary>
+        [Fact]
+        public void CheckingAChannelOrTheServerSelectsAndUncheckingAChannelLeavesTheOthersButNotTheServer()
+        {
+            var service = new ResourcesService();
+            service.Activate();
+            TestDomain.Use(service);
+            try
+            {
+                Server server = TestDomain.ConnectToStandIn(service, "admin");
+                var tree = new ResourcesSelectionTreeViewModel();
+                tree.Scheme.Titles.Add<IResource>(x => x.Title);
+                tree.Scheme.Children.Add<Server>(x => x.RootChannelsVisualGroup.Children);
+                tree.Scheme.Children.Add<VisualGroup>(x => x.Children);
+                tree.SetSelection(new object[0]);
+                tree.SetRoots(service.ConnectedServers);
+                ISelectableDataNode serverNode = Assert.Single(tree.Children);
+                ISelectableDataNode channel1 = serverNode.Children.First(x => x.Content == server.Channels[0]);
+                ISelectableDataNode channel2 = serverNode.Children.First(x => x.Content == server.Channels[1]);
+
+                tree.ApplyCheckBoxState(channel1, true);
+                Assert.Equal(new object[] { server.Channels[0] }, tree.GetSelection());
+                Assert.Null(tree.DetermineCheckBoxState(serverNode, out _));
+
+                tree.ApplyCheckBoxState(serverNode, true);
+                Assert.Equal(new object[] { server }, tree.GetSelection());
+                Assert.True(channel2.IsSelected);
+
+                tree.ApplyCheckBoxState(channel1, false);
+                HashSet<object> selection = tree.GetSelection();
+                Assert.DoesNotContain(server, selection);
+                Assert.DoesNotContain(server.Channels[0], selection);
+                Assert.Contains(server.Channels[1], selection);
+            }
+            finally
+            {
+                service.Deactivate();
+            }
         }
 
         [Fact]

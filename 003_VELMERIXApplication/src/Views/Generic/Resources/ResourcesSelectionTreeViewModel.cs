@@ -10,7 +10,7 @@ using VELMERIX.Theme;
 
 namespace VELMERIX.Application.Views.Generic.Resources
 {
-	public class ResourcesSelectionTreeViewModel : SelectableDataNodesViewModel
+	public class ResourcesSelectionTreeViewModel : SelectableDataNodesViewModel, ISelectableDataNodeSelectionHelper
 	{
 
 		private HashSet<object> _preSelectedObjects = new HashSet<object>();
@@ -64,6 +64,44 @@ namespace VELMERIX.Application.Views.Generic.Resources
 		public void ResetSelection()
 		{
 			ResetChildrenSelectionRecursive(this);
+		}
+
+		/// <summary>
+		/// Checked while the node is selected, indeterminate while only some below it are; the user
+		/// may change every node.
+		/// </summary>
+		public bool? DetermineCheckBoxState(object instance, out bool locked)
+		{
+			var node = (ISelectableDataNode)instance;
+			locked = false;
+			if (node.IsSelected)
+			{
+				return true;
+			}
+			return HasSelectedChildren(node) ? (bool?)null : false;
+		}
+
+		/// <summary>
+		/// Checking selects the node, what is below it and each parent whose children are then all
+		/// selected (not a top node); unchecking clears the node, what is below it and its selected
+		/// parents.
+		/// </summary>
+		public void ApplyCheckBoxState(object instance, bool? isChecked)
+		{
+			var node = (ISelectableDataNode)instance;
+			if (isChecked == true)
+			{
+				SelectItem(node);
+			}
+			else
+			{
+				SelectionHelper.Deselect(node);
+			}
+		}
+
+		private static bool HasSelectedChildren(ISelectableDataNode node)
+		{
+			return node.Children.Any(x => x.IsSelected || HasSelectedChildren(x));
 		}
 
 		public void SetRoots(IEnumerable roots)

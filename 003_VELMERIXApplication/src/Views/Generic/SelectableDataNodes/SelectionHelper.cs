@@ -40,6 +40,17 @@ namespace VELMERIX.Application.Views.Generic.SelectableDataNodes
         }
 
         /// <summary>
+        /// Deselects the node and the nodes below it, and each selected parent, which no longer
+        /// stands for all its children.
+        /// </summary>
+        public static void Deselect(ISelectableDataNode node)
+        {
+            SetSelected(node, false);
+            for (var parent = node.Parent; parent != null && parent.IsSelected; parent = parent.Parent)
+                parent.IsSelected = false;
+        }
+
+        /// <summary>
         /// A child that joins unselected leaves its parent, and the parent's parents, no longer all
         /// selected.
         /// </summary>
