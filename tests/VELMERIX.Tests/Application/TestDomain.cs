@@ -35,12 +35,13 @@ namespace VELMERIX.Tests.Application
         }
 
         /// <summary>
-        /// Adds a server of the stand-in (VMSServer.json: localhost, user admin) to service and
-        /// connects it with password.
+        /// Adds a server of the stand-in (VMSServer.json: localhost, user admin) to service, titled
+        /// as the connections dialog titles each, and connects it with password.
         /// </summary>
         public static Server ConnectToStandIn(ResourcesService service, string password)
         {
             Server server = service.CreateServer();
+            server.Title = "Stand-in";
             server.Host = "localhost";
             server.User = "admin";
             server.Password = password;

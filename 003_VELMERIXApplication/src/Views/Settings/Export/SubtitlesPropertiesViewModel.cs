@@ -51,6 +51,7 @@ namespace VELMERIX.Application.Views.Settings.Export
                 new MaskedItemPart(VELMERIXResources.STR_ClientDateTime,       "$(ClientDateTime)",    ""),
             };
 
+            InsertMaskItemCommand = new Microsoft.TeamFoundation.MVVM.RelayCommand(item => TextMask += ((MaskedItemPart)item).Mask);
             GetFontCommand = new Microsoft.TeamFoundation.MVVM.RelayCommand(OnGetFontCommand);
             ApplyCommand = new Microsoft.TeamFoundation.MVVM.RelayCommand(OnApplyCommand);
 
@@ -65,6 +66,8 @@ namespace VELMERIX.Application.Views.Settings.Export
         }
 
         #region Commands
+
+        public System.Windows.Input.ICommand InsertMaskItemCommand { get; private set; }
 
         public System.Windows.Input.ICommand GetFontCommand { get; private set; }
 
