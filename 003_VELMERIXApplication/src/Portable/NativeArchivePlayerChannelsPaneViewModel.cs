@@ -106,7 +106,7 @@ namespace VELMERIX.Application.Portable
         /// </summary>
         private void OnPopupChannel(object channel)
         {
-            _foregrounds.Active?.OnProcessItem(channel);
+            _foregrounds.Active.OnProcessItem(channel);
         }
 
         private void OnPopupVisualGroup(object group)
