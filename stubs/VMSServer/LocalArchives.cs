@@ -30,13 +30,15 @@ namespace VMSServer
 
 		private static ServerSettings ArchiveSettings(string path)
 		{
-			string id = new Guid(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(path.ToUpperInvariant()))).ToString();
+			Guid id;
+			using (MD5 md5 = MD5.Create())
+				id = new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(path.ToUpperInvariant())));
 			string title = Path.GetFileName(path.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
 			var settings = new ServerSettings
 			{
 				Host = path,
 				Version = s_instance.Value.Version,
-				CentralServer = new CentralServerSettings { Id = new Guid(id), Title = title }
+				CentralServer = new CentralServerSettings { Id = id, Title = title }
 			};
 			settings.Resources.Servers.Add(JObject.FromObject(new { Id = 1, ResourceVersion = 1, FolderId = 0, Title = title, ResourceType = 1, ChangeType = 0 }));
 			string[] files = File.Exists(path) ? new[] { path } : Directory.GetFiles(path).OrderBy(x => x, StringComparer.OrdinalIgnoreCase).ToArray();
@@ -52,7 +54,7 @@ namespace VMSServer
 				}));
 				settings.Resources.ArchiveTracks.Add(JObject.FromObject(new
 				{
-					Channel = new { ServerId = 1, DomainId = id, ChannelGuid = channelGuid }, ChannelId = channelId,
+					Channel = new { ServerId = 1, DomainId = id.ToString(), ChannelGuid = channelGuid }, ChannelId = channelId,
 					Type = 0, Title = name, Streams = 1, Operational = 1, Duration = 0.0
 				}));
 			}

@@ -46,8 +46,7 @@ namespace VELMERIX.Application.Views.Generic.SelectableDataNodes
         public static void Deselect(ISelectableDataNode node)
         {
             SetSelected(node, false);
-            for (var parent = node.Parent; parent != null && parent.IsSelected; parent = parent.Parent)
-                parent.IsSelected = false;
+            DeselectParents(node.Parent);
         }
 
         /// <summary>
@@ -56,9 +55,15 @@ namespace VELMERIX.Application.Views.Generic.SelectableDataNodes
         /// </summary>
         internal static void OnChildAdded(ISelectableDataNode parent, ISelectableDataNode child)
         {
-            if (child.IsSelected)
-                return;
+            if (!child.IsSelected)
+                DeselectParents(parent);
+        }
 
+        /// <summary>
+        /// Deselects parent and each selected node above it, up to the first one not selected.
+        /// </summary>
+        private static void DeselectParents(ISelectableDataNode parent)
+        {
             for (; parent != null && parent.IsSelected; parent = parent.Parent)
                 parent.IsSelected = false;
         }
