@@ -37,6 +37,7 @@ namespace VELMERIX.Tests.Application
         {
             var filterType = typeof(FilterData).Assembly.GetType("VELMERIX.Application.Views.Layouts.Notifications.Filters.NotificationFilter");
             var filter = (INotificationFilter)Activator.CreateInstance(filterType, filterData);
+            TestDomain.Use();
             var dispatcher = new ResourcesService().NotificationDispatcher;
             var subscription = new Subscription();
             dispatcher.Subscribe(subscription, filter, 100);

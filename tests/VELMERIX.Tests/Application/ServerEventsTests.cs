@@ -40,6 +40,7 @@ namespace VELMERIX.Tests.Application
 
         private static Server Connect(ResourcesService service)
         {
+            TestDomain.Use(service);
             service.Activate();
             return TestDomain.ConnectToStandIn(service, "admin");
         }
@@ -48,6 +49,7 @@ namespace VELMERIX.Tests.Application
         public void AStateAndACommentGivenToAnAlertBookmarkAreKeptByTheServerAndReachTheEventsTab()
         {
             var service = new ResourcesService();
+            TestDomain.Use(service);
             var subscription = new Subscription();
             service.NotificationDispatcher.Subscribe(subscription, new AnyNotification(), 10);
             Server server = Connect(service);
