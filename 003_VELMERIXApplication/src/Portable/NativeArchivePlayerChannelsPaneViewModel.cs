@@ -239,6 +239,8 @@ namespace VELMERIX.Application.Portable
                 // Starts hidden; UpdateNodeVisual shows the group only when the server has at
                 // least one orphan track.
                 IsNodeVisual = false;
+                WeakEventManager<INotifyCollectionChanged, NotifyCollectionChangedEventArgs>.AddHandler(Server.OrphanArchiveTracks, "CollectionChanged", OnServerOrphanArchiveTracksChanged);
+                UpdateNodeVisual();
             }
 
             private void UpdateNodeVisual()
