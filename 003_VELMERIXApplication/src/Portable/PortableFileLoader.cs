@@ -108,9 +108,9 @@ namespace VELMERIX.Application.Portable
 		{
 			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
 			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.LocalArchive);
-			// The title is the last segment before the first empty one. For example,
+			// The title is the last segment before the first empty one that follows a non-empty segment. For example,
 			// "D:\Rec\Cam1\" splits into D:, Rec, Cam1 and an empty segment, giving "Cam1".
-			server.Title = path.Split('\\').TakeWhile(x => !string.IsNullOrEmpty(x)).Last();
+			server.Title = path.Split('\\').SkipWhile(string.IsNullOrEmpty).TakeWhile(x => !string.IsNullOrEmpty(x)).Last();
 			server.Host = path;
 			server.Connect = true;
 			resourcesService.AddServer(server, true);
@@ -131,7 +131,7 @@ namespace VELMERIX.Application.Portable
 		{
 			var resourcesService = CurrentDomain.ResolveService<ResourcesService>();
 			var server = resourcesService.CreateServer(LocalArchiveServerExtension, DomainConnectionFlags.Portable);
-			server.Title = path.Split('\\').TakeWhile(x => !string.IsNullOrEmpty(x)).Last();
+			server.Title = path.Split('\\').SkipWhile(string.IsNullOrEmpty).TakeWhile(x => !string.IsNullOrEmpty(x)).Last();
 			server.Host = path;
 			server.Connect = true;
 			resourcesService.AddServer(server, true);

@@ -58,5 +58,23 @@ namespace VELMERIX.Tests.Application
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void AFolderOnANetworkShareIsTitledByItsLastSegment()
+        {
+            var service = new ResourcesService();
+            service.Activate();
+            TestDomain.Use(service);
+            try
+            {
+                PortableFileLoader.LoadFolder(@"\\nas\records\Cam1");
+
+                Assert.Equal("Cam1", Assert.Single(service.Servers).Title);
+            }
+            finally
+            {
+                service.Deactivate();
+            }
+        }
     }
 }
