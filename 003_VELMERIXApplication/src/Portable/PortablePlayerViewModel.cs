@@ -80,8 +80,10 @@ namespace VELMERIX.Application.Portable
 			if (layout == null)
 				throw new ArgumentNullException();
 
-			// A new layout discards any saved maximize state, because the saved viewports are
-			// released below.
+			// A new layout discards any saved maximize state: the saved viewports that are not
+			// shown are released here, the shown ones below.
+			if (_premaximiedViewPorts != null)
+				ReleaseViewPorts(_premaximiedViewPorts.Where(vp => vp != _premaximizedViewPort));
 			_premaximizedViewPort = null;
 			_premaximizedLayout = null;
 			_premaximiedViewPorts = null;
@@ -307,6 +309,8 @@ namespace VELMERIX.Application.Portable
 
 			_isDisposed = true;
 
+			if (_premaximiedViewPorts != null)
+				ReleaseViewPorts(_premaximiedViewPorts.Where(vp => vp != _premaximizedViewPort));
 			ReleaseViewPorts(ViewPorts);
 			_playerViewModel.Dispose();
 		}
