@@ -132,7 +132,7 @@ namespace VELMERIX.Application.Services.Resources
         /// <param name="status"></param>
         public void UpdateStatus(DoorStatus status)
         {
-            IsOnline = OpenState == DoorOpenStates.Online || OpenState == DoorOpenStates.Offline;
+            IsOnline = status.OpenState != DoorOpenStates.Offline;
 
             UpdateTime = status.Time;
             OpenState = status.OpenState;
