@@ -342,20 +342,23 @@ namespace VELMERIX.Application.Services.Resources
                     continue;
                 }
 
-                var viewItemsToRemove = new List<ViewItemBase>();
-                foreach (var viewItem in ControlPanelViewItems)
+                lock (ControlPanelViewItems)
                 {
-                    foreach (var item in viewItem.Items)
+                    var viewItemsToRemove = new List<ViewItemBase>();
+                    foreach (var viewItem in ControlPanelViewItems)
                     {
-                        if (ReferenceEquals(item, removedItem))
+                        foreach (var item in viewItem.Items)
                         {
-                            viewItemsToRemove.Add(viewItem);
-                            break;
+                            if (ReferenceEquals(item, removedItem))
+                            {
+                                viewItemsToRemove.Add(viewItem);
+                                break;
+                            }
                         }
                     }
-                }
 
-                ControlPanelViewItems.RemoveRange(viewItemsToRemove);
+                    ControlPanelViewItems.RemoveRange(viewItemsToRemove);
+                }
             }
         }
 
