@@ -120,7 +120,18 @@ namespace VELMERIX.Application.Services.Resources.Notifications
 					continue;
 
 				if (EnableAutoRemoveMode)
+				{
+					var bucket = GetOrCreateUiElementBucket(element.UpdateTime);
+
+					bucket.Elements.Remove(element.Node);
+
+					if (bucket.Elements.Count == 0)
+						_uiElementBuckets.Remove(bucket);
+
+					_uiElements.Remove(element.Identifier);
+
 					context.RemoveElement(Subscription, element.Element);
+				}
 				else
 					context.UpdateElement(Subscription, element.Element, extraNotification.Notification, extraNotification.IsFiltered);
 			}
