@@ -108,8 +108,8 @@ namespace VELMERIX.Application.Services.LayoutAppearance
 		}
 
 		/// <summary>
-		/// Whether a configuration export may hold the servers' passwords; the export then asks
-		/// for a password to protect the file with.
+		/// Whether a configuration export may be written unprotected without asking; while it is
+		/// not, the export asks for a password to protect the file with.
 		/// </summary>
 		public bool IsUnencryptedPasswordsExportAllowed
 		{

@@ -67,9 +67,9 @@ namespace VELMERIX.Application.Views.ConfigurationManagement
             {
                 string exportPassword = string.Empty;
 
-                // The password dialog appears only when IsUnencryptedPasswordsExportAllowed is
+                // The password dialog appears only when IsUnencryptedPasswordsExportAllowed is not
                 // set. Otherwise exportPassword stays empty and the file is written as plain text.
-                if (Domains.CurrentDomain.ResolveService<LayoutAppearanceService>()
+                if (!Domains.CurrentDomain.ResolveService<LayoutAppearanceService>()
                     .IsUnencryptedPasswordsExportAllowed)
                 {
                     // Asking for a password.
