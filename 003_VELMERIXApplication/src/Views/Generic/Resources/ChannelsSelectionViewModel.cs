@@ -92,6 +92,7 @@ namespace VELMERIX.Application.Views.Generic.Resources
 					if (resource.Type != CentralServer.ResourceType.None)
 					{
 						WeakEventManager<IResource, EventArgs>.AddHandler(resource, nameof(IResource.Removed), OnResourceRemoved);
+						_resources.Add(resource);
 					}
 					else
 					{
@@ -107,6 +108,7 @@ namespace VELMERIX.Application.Views.Generic.Resources
 					if (resource.Type != CentralServer.ResourceType.None)
 					{
 						WeakEventManager<IResource, EventArgs>.RemoveHandler(resource, nameof(IResource.Removed), OnResourceRemoved);
+						_resources.Remove(resource);
 					}
 					else
 					{

@@ -72,7 +72,10 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 				foreach (var resource in added)
 				{
 					if (resource.Type != ResourceType.None)
+					{
 						WeakEventManager<IResource, EventArgs>.AddHandler(resource, "Removed", OnResourceRemoved);
+						_resources.Add(resource);
+					}
 				}
 			}
 
@@ -81,7 +84,10 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 				foreach (var resource in removed)
 				{
 					if (resource.Type != ResourceType.None)
+					{
 						WeakEventManager<IResource, EventArgs>.RemoveHandler(resource, "Removed", OnResourceRemoved);
+						_resources.Remove(resource);
+					}
 				}
 			}
 
