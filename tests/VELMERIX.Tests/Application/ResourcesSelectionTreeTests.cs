@@ -108,5 +108,17 @@ namespace VELMERIX.Tests.Application
             Assert.Empty(tree.GetSelection());
             Assert.Throws<System.InvalidOperationException>(() => tree.SetSelection(new object[0]));
         }
+
+        [Fact]
+        public void AKeptResourceThatNoRootReachesStaysSelectedUntilReset()
+        {
+            var tree = Tree(new object[] { "c1", "gone" }, false, new Folder("server", "c1", "c2"));
+
+            Assert.True(tree.GetSelection().SetEquals(new object[] { "c1", "gone" }));
+
+            tree.ResetSelection();
+
+            Assert.Empty(tree.GetSelection());
+        }
     }
 }

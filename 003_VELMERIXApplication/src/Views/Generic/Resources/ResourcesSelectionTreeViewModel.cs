@@ -58,11 +58,13 @@ namespace VELMERIX.Application.Views.Generic.Resources
 		{
 			var selection = new HashSet<object>();
 			GetSelectedChildrenRecursive(this, selection);
+			selection.UnionWith(_unknownObjects);
 			return selection;
 		}
 
 		public void ResetSelection()
 		{
+			_unknownObjects.Clear();
 			ResetChildrenSelectionRecursive(this);
 		}
 
