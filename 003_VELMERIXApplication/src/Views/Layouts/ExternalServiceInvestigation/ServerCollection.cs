@@ -303,7 +303,10 @@ namespace VELMERIX.Application.Views.Layouts.ExternalServiceInvestigation
 			if (IsSingleSelection)
 			{
 				if (_lastSelection != null && _lastSelection != channel.Selection)
+				{
 					_lastSelection.IsSelected = false;
+					_selectedChannels.RemoveWhere(c => c.Selection == _lastSelection);
+				}
 				_lastSelection = channel.Selection;
 				return;
 			}
