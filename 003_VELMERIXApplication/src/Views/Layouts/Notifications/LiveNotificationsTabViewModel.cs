@@ -324,6 +324,11 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
                 return false;
             }
 
+            if (!(obj is NotificationViewModel) && !(obj is NotificationEditViewModel))
+            {
+                return false;
+            }
+
             return GetBookmark(obj).Channel != null;
         }
 
