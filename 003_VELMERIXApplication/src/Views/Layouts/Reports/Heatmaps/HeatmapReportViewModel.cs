@@ -383,6 +383,11 @@ namespace VELMERIX.Application.Views.Layouts.Reports.Heatmaps
 
       private void OnSetImageTime(object sender, object parameter)
       {
+         if (CurrentState == State.GeneratingHeatmap)
+         {
+            return;
+         }
+
          // MinValue means no image is loaded, so the dialog opens at the current time.
          var goToTimeViewModel = new GoToTimeViewModel(ImageTime != DateTime.MinValue ? ImageTime : DateTime.UtcNow);
          var dialog = new Dialog(sender, new GoToTimeView(), goToTimeViewModel);
@@ -398,7 +403,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports.Heatmaps
       {
          // ImageTime is MinValue while loading and after an error, so stepping by an hour needs a
          // loaded sample.
-         return ImageTime != DateTime.MinValue;
+         return ImageTime != DateTime.MinValue && CurrentState != State.GeneratingHeatmap;
       }
 
       private void OnIncreaseImageTime(object parameter)
