@@ -178,9 +178,8 @@ namespace VELMERIX.Application.Views.Layouts.Reports
         }
 
         /// <summary>
-        /// An empty weekday selection excludes everything. The weekday is taken from the time as
-        /// stored, while the window is compared in local time, so the two can disagree near
-        /// midnight.
+        /// An empty weekday selection excludes everything. The weekday and the window are both
+        /// judged in local time.
         /// </summary>
         private bool IsDateTimeInRange(DateTime dt)
         {
@@ -188,7 +187,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports
             {
                 return false;
             }
-            if (!_selectedDaysOfWeek.HasFlag(ConvertToDaysOfWeek(dt.DayOfWeek)))
+            if (!_selectedDaysOfWeek.HasFlag(ConvertToDaysOfWeek(dt.ToLocalTime().DayOfWeek)))
             {
                 return false;
             }
