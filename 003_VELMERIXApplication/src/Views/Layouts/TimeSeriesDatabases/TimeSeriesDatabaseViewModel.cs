@@ -40,8 +40,7 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 
         /// <summary>
         /// Only data providers of this type are listed. The same value filters both the initial
-        /// load and nothing else, so providers added later through DataProvidersChanged are taken
-        /// as they come.
+        /// load and providers added later through DataProvidersChanged.
         /// </summary>
         private static readonly Guid TimeSeriesDatabaseDataProviderType = new Guid("00951cdb-368b-470b-b2c8-420ab9979199");
 
@@ -250,7 +249,7 @@ namespace VELMERIX.Application.Views.Layouts.TimeSeriesDatabases
 
         private void OnDataProvidersChanged(object sender, DataProvidersChangedEventArgs e)
         {
-            DataProviders.AddRange(e.Added);
+            DataProviders.AddRange(e.Added.Where(x => x.Type == TimeSeriesDatabaseDataProviderType));
             DataProviders.RemoveRange(e.Removed);
             UpdateSelectedDataProvider();
             UpdateAvailability();
