@@ -647,7 +647,14 @@ public class ClientWebPageBrowser : ChromiumWebBrowser
                 {
                     RoutedEventHandler loadedHandler = (sender, e) =>
                     {
-                        waitHandle.Set();
+                        try
+                        {
+                            waitHandle.Set();
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                            // The CEF thread has already stopped waiting after its timeout.
+                        }
                     };
                     // Throws when the popup browser is not hosted in a window, which CreateDialog
                     // is expected to have done.
