@@ -12,7 +12,7 @@ namespace VELMERIX.Application.Views.Menu
     public partial class NotificationPopup : Popup
     {
         public static readonly DependencyProperty ClosingDelayProperty = DependencyProperty.Register(nameof(ClosingDelay),
-            typeof(int), typeof(NotificationPopup), new FrameworkPropertyMetadata(null));
+            typeof(int), typeof(NotificationPopup), new FrameworkPropertyMetadata(default(int)));
 
         public static readonly DependencyProperty ClosePopupCommandProperty = DependencyProperty.Register(nameof(ClosePopupCommand),
             typeof(RelayCommand), typeof(NotificationPopup), new FrameworkPropertyMetadata(null));
