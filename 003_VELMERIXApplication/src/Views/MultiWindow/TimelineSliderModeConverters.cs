@@ -115,10 +115,10 @@ namespace VELMERIX.Application.Views.MultiWindow
             if (monitorsMinHeight != null && monitorsMaxHeight != null)
             {
                 // Be weary of the scalingfactor used here
-                return (decimal)(monitorsMaxHeight.Value - monitorsMinHeight.Value) / 15m;
+                return (double)(monitorsMaxHeight.Value - monitorsMinHeight.Value) / 15d;
             }
 
-            return 0;
+            return 0d;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -165,10 +165,10 @@ namespace VELMERIX.Application.Views.MultiWindow
             if (monitorsMinWidth != null && monitorsMaxWidth != null)
             {
                 // Be weary of the scalingfactor used here
-                return (decimal)(monitorsMaxWidth.Value - monitorsMinWidth.Value) / 15m;
+                return (double)(monitorsMaxWidth.Value - monitorsMinWidth.Value) / 15d;
             }
 
-            return 0;
+            return 0d;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
