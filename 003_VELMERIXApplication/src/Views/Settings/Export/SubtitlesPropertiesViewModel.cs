@@ -149,8 +149,8 @@ namespace VELMERIX.Application.Views.Settings.Export
 
         private void OnGetFontCommand(object obj)
         {
-            // FontFamily throws ArgumentException when FontName is not an installed family.
-            using (var fontFamily = new FontFamily(_settings.FontName))
+            // A FontName that is not an installed family opens the dialog on the sans-serif family.
+            using (var fontFamily = CreateFontFamily(_settings.FontName))
             using (var font = new Font(fontFamily, _settings.FontSize, _settings.FontStyle))
             using (var fontDialog = new System.Windows.Forms.FontDialog())
             {
@@ -166,6 +166,18 @@ namespace VELMERIX.Application.Views.Settings.Export
                 _settings.FontSize = (int)Math.Floor(resultFont.Size);
                 _settings.FontStyle = resultFont.Style;
                 UpdateFormattedFontName();
+            }
+        }
+
+        private static FontFamily CreateFontFamily(string name)
+        {
+            try
+            {
+                return new FontFamily(name);
+            }
+            catch (ArgumentException)
+            {
+                return new FontFamily(System.Drawing.Text.GenericFontFamilies.SansSerif);
             }
         }
 
