@@ -1448,11 +1448,11 @@ namespace CentralServer
                 }
             }
         }
-        private List<RemovedObject> m_RemovedObjects;
+        private List<RemovedObject> m_RemovedObjects = new List<RemovedObject>();
 
-        private Dictionary<CSObjectTypes, object> m_Dictionary;
+        private Dictionary<CSObjectTypes, object> m_Dictionary = new Dictionary<CSObjectTypes, object>();
 
-        private List<ObjectResult.Dependency> m_Dependencies;
+        private List<ObjectResult.Dependency> m_Dependencies = new List<ObjectResult.Dependency>();
         public List<RemovedObject> RemovedObjects
         {
             get
