@@ -98,7 +98,7 @@ namespace CentralServer
 
         /// <summary>
         /// The list is copied, so editing the clone's PulseTimeList leaves the original untouched.
-        /// PulseTimeList must not be null, because the List constructor throws on null.
+        /// A null PulseTimeList stays null in the clone.
         /// </summary>
         public DeviceDigitalOutput Clone()
         {
@@ -113,7 +113,7 @@ namespace CentralServer
                 m_PulseTimeMsec = this.m_PulseTimeMsec,
                 m_idleState = this.m_idleState,
                 PulseTimeFloat = this.PulseTimeFloat,
-                PulseTimeList = new List<float>(this.PulseTimeList)
+                PulseTimeList = this.PulseTimeList == null ? null : new List<float>(this.PulseTimeList)
             };
 
             return newDO;
