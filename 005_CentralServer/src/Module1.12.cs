@@ -278,13 +278,13 @@ internal partial class Module1
     {
         uint count = (uint)(*(int*)((byte*)self + 4));
         uint result = count;
+        uint sourceCount = (uint)(*(int*)((byte*)aSrc + 4));
         // Grows first and reads the source afterwards. Appending an array to itself still copies
         // the original count, because the count was taken before the resize.
-        if (!ResizeArchiveLayouts(self, lna(count, (uint)(*(int*)((byte*)aSrc + 4))), -1))
+        if (!ResizeArchiveLayouts(self, lna(count, sourceCount), -1))
         {
             iht(-2147024882);
         }
-        uint sourceCount = (uint)(*(int*)((byte*)aSrc + 4));
         CArchiveExportLayout* sourceData = (CArchiveExportLayout*)(*(int*)aSrc);
         CArchiveExportLayout* target = (CArchiveExportLayout*)((int)(result * 88u) + *(int*)self);
         if (sourceCount > 0)
