@@ -25,7 +25,8 @@ internal partial class Module1
 		sbyte* result = null;
 		if (pszValue != null)
 		{
-			result = pszValue + lstrlenA(pszValue) - 1;
+			int length = lstrlenA(pszValue);
+			result = (length > 0) ? pszValue + length - 1 : pszValue;
 			if (result > pszValue)
 			{
 				do
