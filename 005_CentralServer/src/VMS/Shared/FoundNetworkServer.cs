@@ -42,6 +42,11 @@ public class FoundServerDataHandle : IDisposable
         }
     }
 
+    ~FoundServerDataHandle()
+    {
+        this.Dispose(false);
+    }
+
     public void Dispose()
     {
         this.Dispose(true);
