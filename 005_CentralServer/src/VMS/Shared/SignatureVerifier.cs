@@ -51,7 +51,7 @@ namespace Quanelin.Signature
 	/// </summary>
 	public class SignatureVerifier: IDisposable
 	{
-		readonly NativeSignatureVerifier _internalVerifier;
+		readonly NativeSignatureVerifier _internalVerifier = new NativeSignatureVerifier();
 
 		public void Initialize()
 		{
