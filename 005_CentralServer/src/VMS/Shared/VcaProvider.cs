@@ -94,8 +94,8 @@ namespace Quanelin.Vca
 	/// </summary>
 	public class VcaProvider : IDisposable
 	{
-		readonly NativeVcaProviderSink _sink;
-		readonly NativeVcaProvider _provider;
+		readonly NativeVcaProviderSink _sink = new NativeVcaProviderSink();
+		readonly NativeVcaProvider _provider = new NativeVcaProvider();
 
 		public void Initialize()
 		{
