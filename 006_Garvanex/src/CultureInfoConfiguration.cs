@@ -141,11 +141,19 @@ namespace Garvanex
                 foreach (var item in lcids.Split(new[] { ',' }))
                 {
                     int lcid;
-                    // Entries that do not parse as integers are skipped; surrounding spaces are
-                    // allowed by int.TryParse, and duplicates are kept.
+                    // Entries that do not parse as integers or name no culture are skipped;
+                    // surrounding spaces are allowed by int.TryParse, and duplicates are kept.
                     if (int.TryParse(item, out lcid))
                     {
-                        var culture = new CultureInfo(lcid, true);
+                        CultureInfo culture;
+                        try
+                        {
+                            culture = new CultureInfo(lcid, true);
+                        }
+                        catch (ArgumentException)
+                        {
+                            continue;
+                        }
                         // Same parent walk as in GetPreferredCultureInfo, so both methods return
                         // matching culture objects for one LCID.
                         while (!Equals(culture.Parent, CultureInfo.InvariantCulture) && culture.Parent.LCID == lcid)
