@@ -47,7 +47,7 @@ namespace Garvanex.Infrastructure.Bindings
 
         public virtual void Execute(object parameter)
         {
-            _command.Execute(parameter);
+            _command?.Execute(parameter);
         }
 
         public void RaiseCanExecuteChanged()
