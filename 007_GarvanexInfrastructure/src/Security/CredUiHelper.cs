@@ -278,10 +278,21 @@ namespace Garvanex.Infrastructure.Security
                 }
                 else
                 {
-                    // The password is decrypted into unmanaged memory only here, and this block is
-                    // zeroed when freed in finally.
-                    pszPassword = Marshal.SecureStringToCoTaskMemUnicode(password);
-                    pszPassword = Marshal.ReAllocCoTaskMem(pszPassword, (CREDUI_MAX_PASSWORD_LENGTH + 1) * 2);
+                    // The password is decrypted into unmanaged memory only here, copied into the
+                    // full-size block, and both blocks are zeroed when freed.
+                    var pszPlain = Marshal.SecureStringToCoTaskMemUnicode(password);
+                    try
+                    {
+                        pszPassword = Marshal.AllocCoTaskMem((CREDUI_MAX_PASSWORD_LENGTH + 1) * 2);
+                        for (var i = 0; i <= Math.Min(password.Length, CREDUI_MAX_PASSWORD_LENGTH); i++)
+                        {
+                            Marshal.WriteInt16(pszPassword, i * 2, Marshal.ReadInt16(pszPlain, i * 2));
+                        }
+                    }
+                    finally
+                    {
+                        Marshal.ZeroFreeCoTaskMemUnicode(pszPlain);
+                    }
                 }
 
 
