@@ -31,8 +31,8 @@ namespace Garvanex.Infrastructure.Utililities
                 image.PixelFormat);
 
             // Rounds bits up to whole bytes: 32 bits gives 4 bytes and 24 bits gives 3. The loop
-            // reads and writes four bytes per pixel, so only 32-bit BGRA formats are handled
-            // correctly.
+            // reads and writes alpha only when there are four bytes per pixel, so 32-bit BGRA and
+            // 24-bit BGR formats are handled correctly.
             var bytesPerPixel = (Image.GetPixelFormatSize(image.PixelFormat) + 7)/8;
 
             // work out the width in bytes
@@ -54,7 +54,7 @@ namespace Garvanex.Infrastructure.Utililities
                     // reversed from the ARGB order.
                     var green = Marshal.ReadByte(data.Scan0, yOffset + x + 1);
                     var red = Marshal.ReadByte(data.Scan0, yOffset + x + 2);
-                    var alpha = Marshal.ReadByte(data.Scan0, yOffset + x + 3);
+                    var alpha = bytesPerPixel > 3 ? Marshal.ReadByte(data.Scan0, yOffset + x + 3) : (byte)255;
 
                     // get the new colour
                     var newColour = updateDelegate(Color.FromArgb(alpha, red, green, blue));
@@ -65,7 +65,7 @@ namespace Garvanex.Infrastructure.Utililities
                     // UnlockBits below is never reached and the image stays locked.
                     Marshal.WriteByte(data.Scan0, yOffset + x + 1, newColour.G);
                     Marshal.WriteByte(data.Scan0, yOffset + x + 2, newColour.R);
-                    Marshal.WriteByte(data.Scan0, yOffset + x + 3, newColour.A);
+                    if (bytesPerPixel > 3) Marshal.WriteByte(data.Scan0, yOffset + x + 3, newColour.A);
                 }
             }
 
