@@ -202,9 +202,11 @@ namespace Garvanex.Infrastructure.Validation
             foreach (var errorBySource in errorsBySource)
             {
                 var severity = errorBySource.OrderBy(x => GetSeverityPriority(x.Severity)).First().Severity;
-                // A group whose best severity is None has no preset key, so the indexer throws
-                // KeyNotFoundException here.
-                errorCounts[severity]++;
+                // A group whose best severity is None has no preset key, so it is not counted.
+                if (errorCounts.ContainsKey(severity))
+                {
+                    errorCounts[severity]++;
+                }
             }
 
             return errorCounts;

@@ -58,6 +58,17 @@ namespace VELMERIX.Tests.Garvanex
         }
 
         [Fact]
+        public void ErrorsOfSeverityNoneAreNotCounted()
+        {
+            var validator = new Validator<Camera>();
+            validator.AddRule(x => x.Port, x => x.Port > 0, x => "Port is not set", ValidationSeverity.None);
+
+            var counts = validator.Validate(new Camera()).GetErrorCounts();
+
+            Assert.Equal(0, counts[ValidationSeverity.Critical] + counts[ValidationSeverity.Warning] + counts[ValidationSeverity.SecurityWarning]);
+        }
+
+        [Fact]
         public void CombinedResultIsValidWithWarningsOnlyAndEqualOnlyInTheSameOrder()
         {
             var warnings = CreateValidator().Validate(new Camera { Name = "Gate" });
