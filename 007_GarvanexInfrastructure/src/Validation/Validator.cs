@@ -46,7 +46,7 @@ namespace Garvanex.Infrastructure.Validation
         {
             // Property names are matched exactly with ==; a null name selects only rules whose
             // PropertyName is null.
-            return Validate(@object, Rules.Where( x => x.PropertyName == propertyName ));
+            return Validate(@object, Rules.Where( x => x != null && x.PropertyName == propertyName ));
         }
 
         /// <summary>
