@@ -20,6 +20,7 @@ namespace VMSManagedReports
     {
         public CountersReportTemplate()
         {
+            SetCurrentValue(GridDataSourceProperty, new ObservableCollection<GridDataItem>());
             InitializeComponent();
             PieChartDataSource = new PieChartDataSource();
             ChartDataSource = new ChartsDataSource();
@@ -83,8 +84,8 @@ namespace VMSManagedReports
 			new FrameworkPropertyMetadata(CountersAggregateFunction.Count));
 
 		/// <summary>
-		/// This default collection is created once and shared by every instance that never sets its
-		/// own.
+		/// This default collection is created once; each instance sets its own in its constructor,
+		/// so none shares it.
 		/// </summary>
 		public static readonly DependencyProperty GridDataSourceProperty = DependencyProperty.Register
 			("GridDataSource", typeof(ObservableCollection<GridDataItem>), typeof(CountersReportTemplate),
@@ -314,6 +315,10 @@ namespace VMSManagedReports
 				template.SetCurrentValue(ChartForegroundProperty, chartForeground);
 				template.DevGrid.SetCurrentValue(VisibilityProperty, Visibility.Collapsed);
 				template.SetCurrentValue(OverlayGridVisibilityProperty, Visibility.Hidden);
+				if (ChartType == ChartType.Pie)
+				{
+					template.DevGrid.Columns["Group"].Visible = true;
+				}
 			}
 
 		}
