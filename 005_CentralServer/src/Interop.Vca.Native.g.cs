@@ -16,12 +16,12 @@ internal partial class Module1
     uint nSize = nElements * 24U;
     switch (SecureMemoryCopy(pDest, nSize, pSrc, nSize))
     {
-    default: iht(-2147467259); break; // E_FAIL
+    default: iht(E_FAIL); break;
     case 0:
     case 80: return;
-    case 12: iht(-2147024882); break; // E_OUTOFMEMORY
+    case 12: iht(E_OUTOFMEMORY); break;
     case 22:
-    case 34: iht(-2147024809); break; // E_INVALIDARG
+    case 34: iht(E_INVALIDARG); break;
     }
   }
 
@@ -164,7 +164,7 @@ internal partial class Module1
   internal static unsafe void ReturnNodeToFreeList(ArrayHeader2* tree, ArrayHeader2.CNode* pNode)
   {
     if (pNode == null)
-      iht(-2147467259); // E_FAIL
+      iht(E_FAIL);
 
     nvg((ArrayHeader2.CPair*)pNode);
     var ppNodeFree = (ArrayHeader2.CNode**)((byte*)tree + 8);
@@ -271,12 +271,12 @@ internal partial class Module1
     uint nSize = nElements * 8U;
     switch (SecureMemoryCopy(pDest, nSize, pSrc, nSize))
     {
-    default: iht(-2147467259); break; // E_FAIL
+    default: iht(E_FAIL); break;
     case 0:
     case 80: return;
-    case 12: iht(-2147024882); break; // E_OUTOFMEMORY
+    case 12: iht(E_OUTOFMEMORY); break;
     case 22:
-    case 34: iht(-2147024809); break; // E_INVALIDARG
+    case 34: iht(E_INVALIDARG); break;
     }
   }
 
@@ -290,12 +290,12 @@ internal partial class Module1
     uint nSize = nElements * 56U;
     switch (SecureMemoryCopy(pDest, nSize, pSrc, nSize))
     {
-    default: iht(-2147467259); break; // E_FAIL
+    default: iht(E_FAIL); break;
     case 0:
     case 80: return;
-    case 12: iht(-2147024882); break; // E_OUTOFMEMORY
+    case 12: iht(E_OUTOFMEMORY); break;
     case 22:
-    case 34: iht(-2147024809); break; // E_INVALIDARG
+    case 34: iht(E_INVALIDARG); break;
     }
   }
 
@@ -310,7 +310,7 @@ internal partial class Module1
       var pwsz = SysAllocString(pSrc);
       *(char**)bstr = pwsz;
       if (pwsz == null)
-        iht(-2147024882); // E_OUTOFMEMORY
+        iht(E_OUTOFMEMORY);
     }
 
     return bstr;
@@ -413,8 +413,8 @@ internal partial class Module1
       return variant;
 
     *(ushort*)variant = (ushort)VarEnum.VT_ERROR;
-    *(int*)((byte*)variant + 8) = -2147024882; // E_OUTOFMEMORY
-    iht(-2147024882);
+    *(int*)((byte*)variant + 8) = E_OUTOFMEMORY;
+    iht(E_OUTOFMEMORY);
     return variant;
   }
 

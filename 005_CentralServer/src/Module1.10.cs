@@ -519,7 +519,7 @@ internal partial class Module1 {
             uint blockSize;
             NativeLists.CAtlPlex* plex = AllocPlex((NativeLists.CAtlPlex**)((nint)pool + 12), (uint)(*(int*)((nint)pool + 20)), 32u);
             if (plex == null) {
-                ThrowHResult(-2147024882);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             blockSize = (uint)(*(int*)((nint)pool + 20));
             // Starts at the last node of the new block. Node i sits at plex + 8 + i * 32, so the

@@ -251,7 +251,7 @@ internal partial class Module1
 				// reached when the throw happens.
 				if ((uint)index >= (uint)(*(int*)itemCount))
 				{
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return true;
 				}
 				if (MatchesStringFilter((CStringFilter*)(offset + *(int*)items), (ElementHandle*)((IntPtr)Counter + 12)))
@@ -385,7 +385,7 @@ internal partial class Module1
 		// A null source raises E_FAIL.
 		if (plNew == null)
 		{
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 		// The first word of the list is its head node; each node's first word is the next node,
 		// and its value starts at +8.
@@ -463,7 +463,7 @@ internal partial class Module1
 	{
 		if (plNew == null)
 		{
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 		__POSITION* position = (__POSITION*)(*(int*)plNew);
 		if (position != null)
@@ -680,14 +680,14 @@ internal partial class Module1
 		case 80:
 			break;
 		case 12:
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 			break;
 		case 22:
 		case 34:
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 			break;
 		default:
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -760,7 +760,7 @@ internal partial class Module1
 		// index is the old size, the new slot.
 		if (!ResizeMonitorInfoArray(array, CheckedAdd(size, 1u), -1))
 		{
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		return index;
 	}

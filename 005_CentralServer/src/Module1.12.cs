@@ -179,7 +179,7 @@ internal partial class Module1
         // Guards against an index past the count, raising E_INVALIDARG.
         if (index >= (uint)(*(int*)((byte*)entries + 4)))
         {
-            iht(-2147024809);
+            iht(E_INVALIDARG);
         }
         return (CEventEntryExportData*)((int)(index * 40u) + *(int*)entries);
     }
@@ -243,7 +243,7 @@ internal partial class Module1
         // E_OUTOFMEMORY.
         if (count >= (uint)(*(int*)((byte*)self + 8)) && !EnsureAdditionalFieldCapacity(self, count + 1))
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         // Constructs the new field in its slot before the count is raised, so the count never
         // covers an unbuilt element.
@@ -258,7 +258,7 @@ internal partial class Module1
         uint result = count;
         if (!ResizeEventEntries(self, lna(count, 1u), -1))
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         return result;
     }
@@ -269,7 +269,7 @@ internal partial class Module1
         uint result = count;
         if (!ResizeArchiveLayouts(self, lna(count, 1u), -1))
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         return result;
     }
@@ -283,7 +283,7 @@ internal partial class Module1
         // the original count, because the count was taken before the resize.
         if (!ResizeArchiveLayouts(self, lna(count, sourceCount), -1))
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         CArchiveExportLayout* sourceData = (CArchiveExportLayout*)(*(int*)aSrc);
         CArchiveExportLayout* target = (CArchiveExportLayout*)((int)(result * 88u) + *(int*)self);
@@ -376,14 +376,14 @@ internal partial class Module1
             case 80:
                 break;
             case 12:
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
                 break;
             case 22:
             case 34:
-                iht(-2147024809);
+                iht(E_INVALIDARG);
                 break;
             default:
-                iht(-2147467259);
+                iht(E_FAIL);
                 break;
         }
     }
@@ -578,7 +578,7 @@ internal partial class Module1
                 return;
             }
         }
-        iht(-2147024809);
+        iht(E_INVALIDARG);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -743,14 +743,14 @@ internal partial class Module1
             case 80:
                 break;
             case 12:
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
                 break;
             case 22:
             case 34:
-                iht(-2147024809);
+                iht(E_INVALIDARG);
                 break;
             default:
-                iht(-2147467259);
+                iht(E_FAIL);
                 break;
         }
     }
@@ -836,7 +836,7 @@ internal partial class Module1
             CAtlPlex* block = lms((CAtlPlex**)((byte*)self + 12), (uint)(*(int*)((byte*)self + 20)), 216u);
             if (block == null)
             {
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
             }
             uint blockSize = (uint)(*(int*)((byte*)self + 20));
             // Addresses the last node of the new block. Each node is 216 bytes, and the block

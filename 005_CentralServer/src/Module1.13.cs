@@ -14,7 +14,7 @@ internal partial class Module1{
 	internal static unsafe void FreeNodeList(NativeLists.NodeHandleList* list, NativeLists.NodeHandleList* plNew){
 		__POSITION* c;
 		if (plNew == null) {
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 
 		c = (__POSITION*)(*(int*)plNew);
@@ -52,7 +52,7 @@ internal partial class Module1{
 				// Bounds check on the native array; with the loop condition it can only trip if
 				// the count shrank during Init, and then it throws E_INVALIDARG.
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -94,7 +94,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -131,7 +131,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -169,7 +169,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -205,7 +205,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -243,7 +243,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -279,7 +279,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -316,7 +316,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -352,7 +352,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -389,7 +389,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -428,7 +428,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -464,7 +464,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -500,7 +500,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -536,7 +536,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -572,7 +572,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -608,7 +608,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -644,7 +644,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -680,7 +680,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -716,7 +716,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -752,7 +752,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -788,7 +788,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -824,7 +824,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -860,7 +860,7 @@ internal partial class Module1{
 			offset = 0;
 			do {
 				if (i >= count) {
-					ThrowHResult(-2147024809);
+					ThrowHResult(E_INVALIDARG);
 					return;
 				}
 
@@ -1085,14 +1085,14 @@ internal partial class Module1{
 		// Code 12 maps to E_OUTOFMEMORY; codes 22 and 34 map to E_INVALIDARG; anything else maps
 		// to E_FAIL.
 		if (result == 12) {
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 
 		if (result == 12 || result == 22 || result == 34) {
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
 
-		ThrowHResult(-2147467259);
+		ThrowHResult(E_FAIL);
 	}
 
 	[SecurityCritical]

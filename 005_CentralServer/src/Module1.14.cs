@@ -64,7 +64,7 @@ internal partial class Module1
 			if (num == null)
 			{
 				// E_OUTOFMEMORY (0x8007000E) is raised if the block cannot be created.
-				AtlThrow(-2147024882);
+				AtlThrow(E_OUTOFMEMORY);
 			}
 			uint num2 = (uint)(*(int*)((int)b + 20));
 			// This points at the last node of the new block, which sits after the block header.
@@ -87,7 +87,7 @@ internal partial class Module1
 			CAtlPlex* num = AllocPlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
 			if (num == null)
 			{
-				AtlThrow(-2147024882);
+				AtlThrow(E_OUTOFMEMORY);
 			}
 			uint num2 = (uint)(*(int*)((int)b + 20));
 			NodeHandleList.CNode* ptr = (NodeHandleList.CNode*)((int)num + (int)(num2 * 12 - 4));
@@ -212,7 +212,7 @@ internal partial class Module1
 	{
 		if (plNew == null)
 		{
-			AtlThrow(-2147467259);
+			AtlThrow(E_FAIL);
 		}
 		__POSITION* value = (__POSITION*)(*(int*)plNew);
 		if (value != null)
@@ -251,7 +251,7 @@ internal partial class Module1
 			CAtlPlex* num = AllocPlex((CAtlPlex**)((int)b + 12), (uint)(*(int*)((int)b + 20)), 12u);
 			if (num == null)
 			{
-				AtlThrow(-2147024882);
+				AtlThrow(E_OUTOFMEMORY);
 			}
 			uint num2 = (uint)(*(int*)((int)b + 20));
 			ConnectionStatusNodeList.CNode* ptr = (ConnectionStatusNodeList.CNode*)((int)num + (int)(num2 * 12 - 4));
@@ -838,7 +838,7 @@ internal partial class Module1
 		uint num = AddReportRequestSlot((ReportRequestArray*)b);
 		if (num >= (uint)(*((int*)b + 1)))
 		{
-			AtlThrow(-2147024809);
+			AtlThrow(E_INVALIDARG);
 		}
 		return (ExternalServiceData.CReportRequest.CItem*)((int)(num * 24u) + *(int*)b);
 	}
@@ -934,7 +934,7 @@ internal partial class Module1
 				return;
 			}
 		}
-		AtlThrow(-2147024809);
+		AtlThrow(E_INVALIDARG);
 	}
 
 	/// <summary>
@@ -968,7 +968,7 @@ internal partial class Module1
 		uint result = num;
 		if (!SetArraySize(b, CheckedAdd(num, 1u), -1))
 		{
-			AtlThrow(-2147024882);
+			AtlThrow(E_OUTOFMEMORY);
 		}
 		return result;
 	}

@@ -397,7 +397,7 @@ internal partial class Module1
 		if (plNew == null)
 		{
 			// A null source list throws E_FAIL.
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 		__POSITION* position = *(__POSITION**)plNew;
 		while (position != null)
@@ -428,7 +428,7 @@ internal partial class Module1
 		if (plNew == null)
 		{
 			// A null source list throws E_FAIL.
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 		__POSITION* position = *(__POSITION**)plNew;
 		while (position != null)
@@ -520,14 +520,14 @@ internal partial class Module1
 		case 80:
 			break;
 		case 12:
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 			break;
 		case 22:
 		case 34:
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 			break;
 		default:
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -541,14 +541,14 @@ internal partial class Module1
 		case 80:
 			break;
 		case 12:
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 			break;
 		case 22:
 		case 34:
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 			break;
 		default:
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -562,14 +562,14 @@ internal partial class Module1
 		case 80:
 			break;
 		case 12:
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 			break;
 		case 22:
 		case 34:
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 			break;
 		default:
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -670,7 +670,7 @@ internal partial class Module1
 			if (block == null)
 			{
 				// A failed allocation throws E_OUTOFMEMORY.
-				ThrowHResult(-2147024882);
+				ThrowHResult(E_OUTOFMEMORY);
 			}
 			uint blockSize = *(uint*)((nint)list + 20);
 			NativeLists.NodeListD.CNode* node = (NativeLists.NodeListD.CNode*)((nint)block + (int)(blockSize * 12u) - 4);
@@ -693,7 +693,7 @@ internal partial class Module1
 			if (block == null)
 			{
 				// A failed allocation throws E_OUTOFMEMORY.
-				ThrowHResult(-2147024882);
+				ThrowHResult(E_OUTOFMEMORY);
 			}
 			uint blockSize = *(uint*)((nint)list + 20);
 			NativeLists.NodeListA.CNode* node = (NativeLists.NodeListA.CNode*)((nint)block + (int)(blockSize * 12u) - 4);

@@ -666,7 +666,7 @@ internal partial class Module1
 		// The request is searched as a resource array, so it is assumed to start with one.
 		if (FindResourceData((CentralServer.CResourceDatas*)request, *(int*)((nint)ResourceData + 8)) != null)
 		{
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
 		AddResourceData((GrowableResourceDataArray*)request, ResourceData);
 	}
@@ -874,7 +874,7 @@ internal partial class Module1
 		{
 			if (index >= *(uint*)((nint)UpdateResultData2 + 4))
 			{
-				ThrowHResult(-2147024809);
+				ThrowHResult(E_INVALIDARG);
 				break;
 			}
 			// The elements are 56 bytes apart, which matches the offset step at the end of the

@@ -25,19 +25,19 @@ internal partial class Module1
                 return;
             // 12 is reported first as E_OUTOFMEMORY.
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             // 22 and 34 are reported first as E_INVALIDARG.
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
         // Any other nonzero result becomes the general failure E_FAIL.
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -53,17 +53,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -78,17 +78,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -103,17 +103,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -128,17 +128,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -153,17 +153,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -179,17 +179,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -204,17 +204,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -229,17 +229,17 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -255,16 +255,16 @@ internal partial class Module1
             case 80:
                 return;
             case 12:
-                Module1.ThrowHResult(-2147024882);
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_OUTOFMEMORY);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
             case 22:
             case 34:
-                Module1.ThrowHResult(-2147024809);
-                Module1.ThrowHResult(-2147467259);
+                Module1.ThrowHResult(E_INVALIDARG);
+                Module1.ThrowHResult(E_FAIL);
                 return;
         }
-        Module1.ThrowHResult(-2147467259);
+        Module1.ThrowHResult(E_FAIL);
     }
 }

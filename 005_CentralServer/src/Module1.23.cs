@@ -18,14 +18,14 @@ internal unsafe partial class Module1
 		{
 			// Error 12 becomes E_OUTOFMEMORY. Since ThrowHResult is expected to throw, the 12 in
 			// the next test is never reached.
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		if (error == 12 || error == 22 || error == 34)
 		{
 			// 22 and 34 become E_INVALIDARG; every other code becomes E_FAIL.
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
-		ThrowHResult(-2147467259);
+		ThrowHResult(E_FAIL);
 	}
 
 	internal unsafe static void CopyResourcesPermissions(CentralServer.CResourcesPermissionData* pDest, CentralServer.CResourcesPermissionData* pSrc, uint nElements)
@@ -39,13 +39,13 @@ internal unsafe partial class Module1
 		}
 		if (error == 12)
 		{
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		if (error == 12 || error == 22 || error == 34)
 		{
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
-		ThrowHResult(-2147467259);
+		ThrowHResult(E_FAIL);
 	}
 
 	internal unsafe static void CopyResourcesItems(CentralServer.CResourcesPermissionData.CItem* pDest, CentralServer.CResourcesPermissionData.CItem* pSrc, uint nElements)
@@ -59,13 +59,13 @@ internal unsafe partial class Module1
 		}
 		if (error == 12)
 		{
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		if (error == 12 || error == 22 || error == 34)
 		{
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
-		ThrowHResult(-2147467259);
+		ThrowHResult(E_FAIL);
 	}
 
 	internal unsafe static void CopyDeviceDigitalStates(CentralServer.CDeviceDigitalStateData* pDest, CentralServer.CDeviceDigitalStateData* pSrc, uint nElements)
@@ -78,13 +78,13 @@ internal unsafe partial class Module1
 		}
 		if (error == 12)
 		{
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		if (error == 12 || error == 22 || error == 34)
 		{
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
-		ThrowHResult(-2147467259);
+		ThrowHResult(E_FAIL);
 	}
 
 	internal unsafe static void CopyDeviceModels(CentralServer.CDeviceModelData* pDest, CentralServer.CDeviceModelData* pSrc, uint nElements)
@@ -98,13 +98,13 @@ internal unsafe partial class Module1
 		}
 		if (error == 12)
 		{
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		if (error == 12 || error == 22 || error == 34)
 		{
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
-		ThrowHResult(-2147467259);
+		ThrowHResult(E_FAIL);
 	}
 
 	internal unsafe static void CopyServerDirectoryKeys(CentralServer.CServerDirectoryKeyData* pDest, CentralServer.CServerDirectoryKeyData* pSrc, uint nElements)
@@ -117,13 +117,13 @@ internal unsafe partial class Module1
 		}
 		if (error == 12)
 		{
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		if (error == 12 || error == 22 || error == 34)
 		{
-			ThrowHResult(-2147024809);
+			ThrowHResult(E_INVALIDARG);
 		}
-		ThrowHResult(-2147467259);
+		ThrowHResult(E_FAIL);
 	}
 
 	internal unsafe static void ReleaseCakPair(GuidKeyMap.CPair* pair)
@@ -153,7 +153,7 @@ internal unsafe partial class Module1
 	{
 		if (pNode == null)
 		{
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 		DestroyNode(pNode, 0u);
 		*(int*)((byte*)pNode + 24) = *(int*)((byte*)map + 8);

@@ -20,19 +20,19 @@ internal partial class Module1
                 return;
             case 12:
                 {
-                    iht(-2147024882);
-                    iht(-2147024809);
+                    iht(E_OUTOFMEMORY);
+                    iht(E_INVALIDARG);
                     break;
                 }
             case 22:
             case 34:
                 {
-                    iht(-2147024809);
+                    iht(E_INVALIDARG);
                     break;
                 }
         }
 
-        iht(-2147467259);
+        iht(E_FAIL);
     }
 
     /// <summary>
@@ -111,19 +111,19 @@ internal partial class Module1
                 }
             case 12:
                 {
-                    iht(-2147024882);
-                    iht(-2147024809);
+                    iht(E_OUTOFMEMORY);
+                    iht(E_INVALIDARG);
                     break;
                 }
             case 22:
             case 34:
                 {
-                    iht(-2147024809);
+                    iht(E_INVALIDARG);
                     break;
                 }
         }
 
-        iht(-2147467259);
+        iht(E_FAIL);
     }
 
     /// <summary>
@@ -224,7 +224,7 @@ internal partial class Module1
             var grown = EnsureVariantCapacity(self, index + 1);
             if (!grown)
             {
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
             }
         }
 
@@ -1101,7 +1101,7 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
 
         *(int*)((nint)pNode + 28) = *(int*)((nint)self + 8);
@@ -1123,7 +1123,7 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
 
         *(int*)((nint)pNode + 12) = *(int*)((nint)self + 44);

@@ -65,7 +65,7 @@ internal partial class Module1
         uint index = GetPresetIndex((PresetList*)self);
         if (index >= (uint)(*((int*)((long)self + 4L))))
         {
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         }
         // Elements are 40 bytes apart from the base pointer at offset 0. For example, index 3 maps
         // to base + 120.
@@ -335,7 +335,7 @@ internal partial class Module1
         uint index = GetDigitalOutputIndex((DigitalOutputItems*)self);
         if (index >= (uint)(*((int*)((long)self + 4L))))
         {
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         }
         // Elements here are 52 bytes each, so index 2 maps to base + 104.
         return (CDeviceDigitalOutputData*)((int)(index * 52u) + *((int*)self));
@@ -375,7 +375,7 @@ internal partial class Module1
         uint index = GetDigitalInputIndex((DigitalInputItems*)self);
         if (index >= (uint)(*((int*)((long)self + 4L))))
         {
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         }
         // Elements here are 16 bytes each, so index 5 maps to base + 80.
         return (CChannelDigitalInputData*)((int)(index * 16u) + *((int*)self));

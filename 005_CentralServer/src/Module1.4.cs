@@ -48,7 +48,7 @@ internal partial class Module1
         }
         // This is reached both for a wrapped range and for a range past the current count. The
         // list is left unchanged in either case.
-        ThrowHResult(-2147024809);
+        ThrowHResult(E_INVALIDARG);
     }
     /// <summary>
     /// Grows the list by one slot and returns the index of the new slot, which equals the count
@@ -63,7 +63,7 @@ internal partial class Module1
         // The count is read before resizing because the index returned is the old count.
         // CheckedAdd stops a count at uint.MaxValue from wrapping to 0.
         if (!ResizeEventList(array, CheckedAdd(count, 1u), -1))
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
         return index;
     }
     internal static unsafe uint AppendAddressSlot(AddressArray* array)
@@ -73,7 +73,7 @@ internal partial class Module1
         count = (uint)*(int*)((int)array + 4);
         index = count;
         if (!ResizeRuleList(array, CheckedAdd(count, 1u), -1))
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
         return index;
     }
     internal static unsafe uint AppendBufferSlot(BufferArray* array)
@@ -83,7 +83,7 @@ internal partial class Module1
         count = (uint)*(int*)((int)array + 4);
         index = count;
         if (!ResizeCommandList(array, CheckedAdd(count, 1u), -1))
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
         return index;
     }
     /// <summary>
@@ -99,7 +99,7 @@ internal partial class Module1
         index = count;
         // CheckedAdd guards the new count against overflow before any memory is touched.
         if (!ResizeCommandList(array, CheckedAdd(count, (uint)*(int*)((int)aSrc + 4)), -1))
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
         // The destination starts at index * 16, the byte offset of the first new slot.
         CopyCustomCommandElements((CGsmModemData.CCustomCommand*)((int)(index * 16u) + *(int*)array), (CGsmModemData.CCustomCommand*)*(int*)aSrc, (uint)*(int*)((int)aSrc + 4));
         return index;
@@ -134,7 +134,7 @@ internal partial class Module1
             }
         }
         // Thrown for a wrapped or out-of-range request. The list is left unchanged.
-        ThrowHResult(-2147024809);
+        ThrowHResult(E_INVALIDARG);
     }
     /// <summary>
     /// Destroys every command and then frees the block. A null data pointer means nothing was
@@ -158,7 +158,7 @@ internal partial class Module1
         count = (uint)*(int*)((int)array + 4);
         index = count;
         if (!ResizeNamePairList(array, CheckedAdd(count, 1u), -1))
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
         return index;
     }
     /// <summary>
@@ -238,28 +238,28 @@ internal partial class Module1
         uint index;
         index = (uint)AppendLayoutViewPort(Array);
         if (index >= (uint)*(int*)((int)Array + 4))
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         return (CLayoutViewPortData*)((int)(index * 72u) + *(int*)Array);
     }
     internal static unsafe CSequenceLayoutData* GetSequenceLayoutAt(LayoutList* Array)
     {
         uint index = (uint)AppendSequenceLayout(Array);
         if (index >= (uint)*(int*)((int)Array + 4))
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         return (CSequenceLayoutData*)((int)(index * 28u) + *(int*)Array);
     }
     internal static unsafe CVideoWallScreenData* GetVideoWallScreenAt(VideoWallItems* Array)
     {
         uint index = (uint)AppendVideoWallScreen(Array);
         if (index >= (uint)*(int*)((int)Array + 4))
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         return (CVideoWallScreenData*)((int)(index * 56u) + *(int*)Array);
     }
     internal static unsafe CIntegerValue* GetIntegerValueAt(IndexedList* Array)
     {
         uint index = (uint)AppendIndex(Array);
         if (index >= (uint)*(int*)((int)Array + 4))
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         return (CIntegerValue*)((int)(index * 4u) + *(int*)Array);
     }
     /// <summary>
@@ -526,14 +526,14 @@ internal partial class Module1
         case 80:
             return;
         case 12:
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
             break;
         case 22:
         case 34:
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
             break;
         default:
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
             break;
         }
     }
@@ -581,14 +581,14 @@ internal partial class Module1
         case 80:
             return;
         case 12:
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
             break;
         case 22:
         case 34:
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
             break;
         default:
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
             break;
         }
     }
@@ -602,14 +602,14 @@ internal partial class Module1
         case 80:
             return;
         case 12:
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
             break;
         case 22:
         case 34:
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
             break;
         default:
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
             break;
         }
     }
@@ -623,14 +623,14 @@ internal partial class Module1
         case 80:
             return;
         case 12:
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
             break;
         case 22:
         case 34:
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
             break;
         default:
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
             break;
         }
     }
@@ -644,14 +644,14 @@ internal partial class Module1
         case 80:
             return;
         case 12:
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
             break;
         case 22:
         case 34:
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
             break;
         default:
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
             break;
         }
     }

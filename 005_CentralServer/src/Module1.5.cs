@@ -19,18 +19,18 @@ internal partial class Module1 {
 			}
 			case 12:
 			{
-				ThrowHResult(-2147024882);
+				ThrowHResult(E_OUTOFMEMORY);
 				break;
 			}
 			case 22:
 			case 34:
 			{
-				ThrowHResult(-2147024809);
+				ThrowHResult(E_INVALIDARG);
 				break;
 			}
 			default:
 			{
-				ThrowHResult(-2147467259);
+				ThrowHResult(E_FAIL);
 				break;
 			}
 		}
@@ -48,18 +48,18 @@ internal partial class Module1 {
 			}
 			case 12:
 			{
-				ThrowHResult(-2147024882);
+				ThrowHResult(E_OUTOFMEMORY);
 				break;
 			}
 			case 22:
 			case 34:
 			{
-				ThrowHResult(-2147024809);
+				ThrowHResult(E_INVALIDARG);
 				break;
 			}
 			default:
 			{
-				ThrowHResult(-2147467259);
+				ThrowHResult(E_FAIL);
 				break;
 			}
 		}
@@ -77,18 +77,18 @@ internal partial class Module1 {
 			}
 			case 12:
 			{
-				ThrowHResult(-2147024882);
+				ThrowHResult(E_OUTOFMEMORY);
 				break;
 			}
 			case 22:
 			case 34:
 			{
-				ThrowHResult(-2147024809);
+				ThrowHResult(E_INVALIDARG);
 				break;
 			}
 			default:
 			{
-				ThrowHResult(-2147467259);
+				ThrowHResult(E_FAIL);
 				break;
 			}
 		}
@@ -106,18 +106,18 @@ internal partial class Module1 {
 			}
 			case 12:
 			{
-				ThrowHResult(-2147024882);
+				ThrowHResult(E_OUTOFMEMORY);
 				break;
 			}
 			case 22:
 			case 34:
 			{
-				ThrowHResult(-2147024809);
+				ThrowHResult(E_INVALIDARG);
 				break;
 			}
 			default:
 			{
-				ThrowHResult(-2147467259);
+				ThrowHResult(E_FAIL);
 				break;
 			}
 		}
@@ -221,7 +221,7 @@ internal partial class Module1 {
 	{
 		if (pNode == null)
 		{
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 		// After destruction the node's offset-8 slot takes the old free-list head at offset 44,
 		// and the node becomes the new head. Only after that does the count at offset 4 drop by
@@ -413,7 +413,7 @@ internal partial class Module1 {
 	{
 		if (pNode == null)
 		{
-			ThrowHResult(-2147467259);
+			ThrowHResult(E_FAIL);
 		}
 		*(int*)checked(unchecked((long)pNode) + 8L) = *(int*)checked(unchecked((long)pThis) + 44L);
 		*(int*)checked(unchecked((long)pThis) + 44L) = (int)pNode;
@@ -635,18 +635,18 @@ internal partial class Module1 {
 					}
 					case 12:
 					{
-						ThrowHResult(-2147024882);
+						ThrowHResult(E_OUTOFMEMORY);
 						break;
 					}
 					case 22:
 					case 34:
 					{
-						ThrowHResult(-2147024809);
+						ThrowHResult(E_INVALIDARG);
 						break;
 					}
 					default:
 					{
-						ThrowHResult(-2147467259);
+						ThrowHResult(E_FAIL);
 						return true;
 					}
 				}
@@ -740,7 +740,7 @@ internal partial class Module1 {
 		// is raised as an HRESULT.
 		if (!ReserveInts(pThis, AddUIntChecked(nOldSize, (uint)(*(int*)checked(unchecked((long)aSrc) + 4L))), -1))
 		{
-			ThrowHResult(-2147024882);
+			ThrowHResult(E_OUTOFMEMORY);
 		}
 		uint nCopy = (uint)(*(int*)checked(unchecked((long)aSrc) + 4L));
 		float* pData = (float*)(*(int*)aSrc);

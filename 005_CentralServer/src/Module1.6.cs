@@ -9,6 +9,7 @@ internal partial class Module1
     /// </summary>
     private const int E_INVALIDARG = unchecked((int)0x80070057);
     private const int E_OUTOFMEMORY = unchecked((int)0x8007000E);
+    private const int E_FAIL = unchecked((int)0x80004005);
 
     /// <summary>
     /// These byte sizes are the strides for stepping through native elements and must equal the

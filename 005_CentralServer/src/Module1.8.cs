@@ -104,7 +104,7 @@ internal static unsafe void PushFreeNode(NativeLists.SeverityMap* b, NativeLists
 {
     if (pNode == null)
     {
-        ThrowHResult(-2147467259);
+        ThrowHResult(E_FAIL);
     }
     *(void**)((nint)pNode + 12) = *(void**)((nint)b + 8);
     *(void**)((nint)b + 8) = pNode;
@@ -743,14 +743,14 @@ internal static unsafe void CopyNameIdentifierPairs(CentralServer.CNameIdentifie
     case 80:
         break;
     case 12:
-        ThrowHResult(-2147024882);
+        ThrowHResult(E_OUTOFMEMORY);
         break;
     case 22:
     case 34:
-        ThrowHResult(-2147024809);
+        ThrowHResult(E_INVALIDARG);
         break;
     default:
-        ThrowHResult(-2147467259);
+        ThrowHResult(E_FAIL);
         break;
     }
 }
@@ -767,14 +767,14 @@ internal static unsafe void CopyRules(CentralServer.CDataSourceProfilePosConfigD
     case 80:
         break;
     case 12:
-        ThrowHResult(-2147024882);
+        ThrowHResult(E_OUTOFMEMORY);
         break;
     case 22:
     case 34:
-        ThrowHResult(-2147024809);
+        ThrowHResult(E_INVALIDARG);
         break;
     default:
-        ThrowHResult(-2147467259);
+        ThrowHResult(E_FAIL);
         break;
     }
 }
@@ -791,14 +791,14 @@ internal static unsafe void CopyEvents(CentralServer.CCamioEvent* pDest, Central
     case 80:
         break;
     case 12:
-        ThrowHResult(-2147024882);
+        ThrowHResult(E_OUTOFMEMORY);
         break;
     case 22:
     case 34:
-        ThrowHResult(-2147024809);
+        ThrowHResult(E_INVALIDARG);
         break;
     default:
-        ThrowHResult(-2147467259);
+        ThrowHResult(E_FAIL);
         break;
     }
 }
@@ -816,14 +816,14 @@ internal static unsafe void CopyRectangles(CentralServer.CRectangle* pDest, Cent
     case 80:
         break;
     case 12:
-        ThrowHResult(-2147024882);
+        ThrowHResult(E_OUTOFMEMORY);
         break;
     case 22:
     case 34:
-        ThrowHResult(-2147024809);
+        ThrowHResult(E_INVALIDARG);
         break;
     default:
-        ThrowHResult(-2147467259);
+        ThrowHResult(E_FAIL);
         break;
     }
 }
@@ -841,14 +841,14 @@ internal static unsafe void CopyDigitalPtzPresets(ViewPortParameters.CDigitalPtz
     case 80:
         break;
     case 12:
-        ThrowHResult(-2147024882);
+        ThrowHResult(E_OUTOFMEMORY);
         break;
     case 22:
     case 34:
-        ThrowHResult(-2147024809);
+        ThrowHResult(E_INVALIDARG);
         break;
     default:
-        ThrowHResult(-2147467259);
+        ThrowHResult(E_FAIL);
         break;
     }
 }

@@ -64,7 +64,7 @@ internal partial class Module1
         // Negative lengths are rejected before the header is touched.
         if (nLength < 0)
         {
-            iht(-2147024809);
+            iht(E_INVALIDARG);
         }
         NativeLists.CStringData* data = (NativeLists.CStringData*)(*(int*)str - 16);
         // This ORs two differences and tests the sign bit. It is negative when the buffer is
@@ -100,8 +100,8 @@ internal partial class Module1
             if (allocated == null && lpszSrc != null)
             {
                 *(short*)variant = 10;
-                *(int*)((nint)variant + 8) = -2147024882;
-                iht(-2147024882);
+                *(int*)((nint)variant + 8) = E_OUTOFMEMORY;
+                iht(E_OUTOFMEMORY);
             }
         }
         return variant;
@@ -141,11 +141,11 @@ internal partial class Module1
             int copyResult = lqp((void*)pDest, 16u, (void*)variant, 16u);
             if (copyResult == 12)
             {
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
             }
             if (copyResult == 12 || copyResult == 22 || copyResult == 34)
             {
-                iht(-2147024809);
+                iht(E_INVALIDARG);
             }
             // Result 80 is treated as success, like 0.
             if (copyResult == 0 || copyResult == 12 || copyResult == 22 || copyResult == 34 || copyResult == 80)
@@ -155,7 +155,7 @@ internal partial class Module1
             }
             else
             {
-                iht(-2147467259);
+                iht(E_FAIL);
             }
         }
         return hr;
@@ -210,7 +210,7 @@ internal partial class Module1
             // loop, iteration stops here.
             if (index >= (uint)(*(int*)((nint)Values + 4)))
             {
-                iht(-2147024809);
+                iht(E_INVALIDARG);
                 break;
             }
             itemValue = (ClientSessions.CControlPanelItemValue*)(offset + *(int*)Values);
@@ -297,7 +297,7 @@ internal partial class Module1
         __POSITION* ptr = (__POSITION*)(*(int*)((nint)position + 4));
         if (ptr == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
         // In a list node the payload starts 8 bytes in, after the next and previous links.
         return (NativeLists.ListPayload*)((nint)ptr + 8);
@@ -308,7 +308,7 @@ internal partial class Module1
         __POSITION* ptr = (__POSITION*)(*(int*)((nint)position + 4));
         if (ptr == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
         return (NativeLists.ElementHandle*)((nint)ptr + 8);
     }
@@ -335,7 +335,7 @@ internal partial class Module1
         NativeLists.ComPortBlockAmh.CNode* ptr = (NativeLists.ComPortBlockAmh.CNode*)(*(int*)pos);
         if (ptr == (NativeLists.ComPortBlockAmh.CNode*)0)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
         ptr = (NativeLists.ComPortBlockAmh.CNode*)(*(int*)pos);
         *(int*)pos = *(int*)ptr;
@@ -346,7 +346,7 @@ internal partial class Module1
     {
         if (pos == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
         return (NativeLists.ElementHandle*)((nint)pos + 8);
     }
@@ -372,7 +372,7 @@ internal partial class Module1
         NativeLists.BatNodeList.CNode* ptr = (NativeLists.BatNodeList.CNode*)(*(int*)pos);
         if (ptr == (NativeLists.BatNodeList.CNode*)0)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
         ptr = (NativeLists.BatNodeList.CNode*)(*(int*)pos);
         *(int*)pos = *(int*)ptr;
@@ -383,7 +383,7 @@ internal partial class Module1
     {
         if (pos == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
         return (NativeLists.ListPayload*)((nint)pos + 8);
     }
@@ -581,13 +581,13 @@ internal partial class Module1
         {
             if (copyResult == 12)
             {
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
             }
             if (copyResult == 12 || copyResult == 22 || copyResult == 34)
             {
-                iht(-2147024809);
+                iht(E_INVALIDARG);
             }
-            iht(-2147467259);
+            iht(E_FAIL);
         }
     }
 
@@ -611,13 +611,13 @@ internal partial class Module1
         {
             if (copyResult == 12)
             {
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
             }
             if (copyResult == 12 || copyResult == 22 || copyResult == 34)
             {
-                iht(-2147024809);
+                iht(E_INVALIDARG);
             }
-            iht(-2147467259);
+            iht(E_FAIL);
         }
     }
 
@@ -630,7 +630,7 @@ internal partial class Module1
             NativeLists.CAtlPlex* ptr = lms((NativeLists.CAtlPlex**)((nint)list + 12), (uint)(*(int*)((nint)list + 20)), 12u);
             if (ptr == null)
             {
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
             }
             uint blockSize = (uint)(*(int*)((nint)list + 20));
             // The first node starts 8 bytes into the block, so the last one is at block + n*12 - 4
@@ -659,7 +659,7 @@ internal partial class Module1
             NativeLists.CAtlPlex* ptr = lms((NativeLists.CAtlPlex**)((nint)list + 12), (uint)(*(int*)((nint)list + 20)), 32u);
             if (ptr == null)
             {
-                iht(-2147024882);
+                iht(E_OUTOFMEMORY);
             }
             uint blockSize = (uint)(*(int*)((nint)list + 20));
             // The same layout with 32-byte nodes: the last node is at block + n*32 - 24, that is
@@ -862,7 +862,7 @@ internal partial class Module1
         // before anything is copied.
         if (!TrySetArraySize(array, lna(size, (uint)(*(int*)((nint)aSrc + 4))), -1))
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         uint count = (uint)(*(int*)((nint)aSrc + 4));
         // The distance between the source start and the append point stays the same for every

@@ -21,13 +21,13 @@ internal partial class Module1
         }
         if (result == 12)
         {
-            ThrowHResult(-2147024882);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         if (result == 12 || result == 22 || result == 34)
         {
-            ThrowHResult(-2147024809);
+            ThrowHResult(E_INVALIDARG);
         }
-        ThrowHResult(-2147467259);
+        ThrowHResult(E_FAIL);
     }
 
     /// <summary>

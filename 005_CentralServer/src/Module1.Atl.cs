@@ -11,8 +11,6 @@ using NativeLists;
 internal partial class Module1
 {
     private const int StringHeaderBytes = 16;
-    private const int E_OUTOFMEMORY_HR = -2147024882;
-    private const int E_INVALIDARG_HR = -2147024809;
 
     private static unsafe IAtlStringMgr* s_defaultStringManager;
     private static unsafe CNilStringData* s_nilString;
@@ -69,7 +67,7 @@ internal partial class Module1
         uint sum = left + right;
         if (sum < left)
         {
-            ThrowHResult(E_INVALIDARG_HR);
+            ThrowHResult(E_INVALIDARG);
         }
         return sum;
     }
@@ -128,7 +126,7 @@ internal partial class Module1
         CStringData* data = (CStringData*)malloc((uint)(StringHeaderBytes + (nChars + 1) * 2));
         if (data == null)
         {
-            ThrowHResult(E_OUTOFMEMORY_HR);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         *(int*)data = (int)GetDefaultStringManager();
         *(int*)((byte*)data + 4) = 0;
@@ -237,7 +235,7 @@ internal partial class Module1
         CStringData* data = HeaderOf(self);
         if (nLength < 0 || nLength > *(int*)((byte*)data + 8))
         {
-            ThrowAtlException(E_INVALIDARG_HR);
+            ThrowAtlException(E_INVALIDARG);
         }
         *(int*)((byte*)data + 4) = nLength;
         *(short*)(*(int*)self + nLength * 2) = 0;

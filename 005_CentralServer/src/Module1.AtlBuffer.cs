@@ -59,7 +59,7 @@ internal partial class Module1
         }
         if (pszSrc == null)
         {
-            ThrowAtlException(E_INVALIDARG_HR);
+            ThrowAtlException(E_INVALIDARG);
         }
         int oldLength = *(int*)((byte*)HeaderOf(self) + 4);
         uint offset = (uint)((int)pszSrc - *(int*)self) / 2u;

@@ -96,7 +96,7 @@ internal partial class Module1
         uint count = ArrayCountN2(array);
         if (!GrowArrayBufferN2(array, CheckedAdd(count, 1u), 24u))
         {
-            ThrowHResult(E_OUTOFMEMORY_HR);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         byte* item = ArrayDataN2(array) + count * 24u;
         ConstructRecordRange(item, 1u, 24u, ResourceTitleOffset);
@@ -266,7 +266,7 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
         }
         NativeTreeLayout* tree = (NativeTreeLayout*)b;
         *(void**)((byte*)pNode + 92) = tree->freeList;

@@ -254,7 +254,7 @@ internal partial class Module1
         uint count = *(uint*)((byte*)source + 4);
         if (!ResizeStringArray(array, count, -1))
         {
-            iht(E_OUTOFMEMORY_HR);
+            iht(E_OUTOFMEMORY);
         }
         for (uint i = 0u; i < count; i++)
         {
@@ -276,14 +276,12 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            iht(E_FAIL_HR);
+            iht(E_FAIL);
         }
         *(int*)((byte*)pNode + leftOffset) = *(int*)((byte*)tree + 8);
         *(int*)((byte*)tree + 8) = (int)pNode;
         *(int*)((byte*)tree + 4) -= 1;
     }
-
-    private const int E_FAIL_HR = -2147467259;
 
     internal static unsafe IntKeyMap.CNode* lgx(IntKeyMap* map, IntKeyMap.CNode* pNode)
     {
@@ -512,7 +510,7 @@ internal partial class Module1
         int* bins = (int*)calloc(nBins, 4u);
         if (bins == null)
         {
-            iht(E_OUTOFMEMORY_HR);
+            iht(E_OUTOFMEMORY);
         }
         uint oldCount = *(uint*)(map + 8);
         for (uint i = 0u; i < oldCount; i++)

@@ -219,7 +219,7 @@ internal partial class Module1
         uint count = (uint)source->DigitalInputs.Count;
         if (!ResizeDigitalInputItems(list, count, -1))
         {
-            ThrowHResult(E_OUTOFMEMORY_HR);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         for (uint i = 0u; i < count; i++)
         {

@@ -161,7 +161,7 @@ internal partial class Module1
             BatNodeList.CNode* kill = *(BatNodeList.CNode**)list;
             if (kill == null)
             {
-                ThrowHResult(-2147467259);
+                ThrowHResult(E_FAIL);
             }
             *(void**)list = *(void**)kill;
             ReturnBatNodeToList(list, kill);

@@ -149,7 +149,7 @@ internal partial class Module1
             uint index = ArrayCountN2(header);
             if (!SetBackupFileCount(header, CheckedAdd(index, 1u), -1))
             {
-                ThrowHResult(E_OUTOFMEMORY_HR);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             byte* target = ArrayDataN2(header) + index * BackupFileSize;
             byte* file = ArrayDataN2(source) + i * BackupFileSize;

@@ -17,16 +17,16 @@ internal static partial class Module1
         // into the E_INVALIDARG branch below and then to E_FAIL.
         if (n1 == 12)
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         // 22 and 34 are the errno values SafeMemoryCopy3 sets for a null pointer and for a
         // destination that is too small; both map to E_INVALIDARG (0x80070057).
         if (n1 == 12 || n1 == 22 || n1 == 34)
         {
-            iht(-2147024809);
+            iht(E_INVALIDARG);
         }
         // Any other nonzero code maps to E_FAIL (0x80004005).
-        iht(-2147467259);
+        iht(E_FAIL);
     }
 
     /// <summary>
@@ -55,13 +55,13 @@ internal static partial class Module1
         }
         if (n1 == 12)
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         if (n1 == 12 || n1 == 22 || n1 == 34)
         {
-            iht(-2147024809);
+            iht(E_INVALIDARG);
         }
-        iht(-2147467259);
+        iht(E_FAIL);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -709,7 +709,7 @@ internal static partial class Module1
         uint num3 = ResizeBookmarkCommentList(b, num2, -1) ? 1u : 0u;
         if (num3 == 0u)
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
 
         uint count = *((uint*)aSrc + 1);
@@ -779,7 +779,7 @@ internal static partial class Module1
                 continue;
             }
 
-            iht(-2147024809);
+            iht(E_INVALIDARG);
             break;
         }
 
@@ -875,7 +875,7 @@ internal static partial class Module1
         // A null source list raises E_FAIL.
         if (plNew == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
 
         NativeLists.DomainHandleList.CNode* listNode = (NativeLists.DomainHandleList.CNode*)(*(int*)plNew);

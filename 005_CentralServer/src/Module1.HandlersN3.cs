@@ -19,7 +19,7 @@ internal partial class Module1
             CAtlPlex* block = AllocPlex((CAtlPlex**)(header + 12), blockSize, 12u);
             if (block == null)
             {
-                AtlThrow(E_OUTOFMEMORY_HR);
+                AtlThrow(E_OUTOFMEMORY);
             }
             byte* slot = (byte*)block + 8 + (blockSize - 1u) * 12u;
             for (int i = (int)blockSize - 1; i >= 0; i--)

@@ -18,7 +18,7 @@ internal partial class Module1
     {
         if (node == null)
         {
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
         }
         byte* header = (byte*)list;
         *(void**)(header + 16) = *(void**)node;
@@ -153,7 +153,7 @@ internal partial class Module1
             DomainHandleList.CNode* kill = *(DomainHandleList.CNode**)list;
             if (kill == null)
             {
-                ThrowHResult(-2147467259);
+                ThrowHResult(E_FAIL);
             }
             *(void**)list = *(void**)kill;
             ReleaseDomainHandleNode(list, kill);
@@ -168,7 +168,7 @@ internal partial class Module1
             NodeHandleList.CNode* kill = *(NodeHandleList.CNode**)list;
             if (kill == null)
             {
-                ThrowHResult(-2147467259);
+                ThrowHResult(E_FAIL);
             }
             *(void**)list = *(void**)kill;
             ReleaseMapHandleNode(list, kill);
@@ -183,7 +183,7 @@ internal partial class Module1
             AdapterListBlockBzd.CNode* kill = *(AdapterListBlockBzd.CNode**)list;
             if (kill == null)
             {
-                ThrowHResult(-2147467259);
+                ThrowHResult(E_FAIL);
             }
             *(void**)list = *(void**)kill;
             ReturnNodeToPool(list, kill);
@@ -198,7 +198,7 @@ internal partial class Module1
             ProviderDataPool.CNode* kill = *(ProviderDataPool.CNode**)pool;
             if (kill == null)
             {
-                ThrowHResult(-2147467259);
+                ThrowHResult(E_FAIL);
             }
             *(void**)pool = *(void**)kill;
             ReturnPoolNode(pool, kill);
@@ -213,7 +213,7 @@ internal partial class Module1
             ServerDataPool.CNode* kill = *(ServerDataPool.CNode**)pool;
             if (kill == null)
             {
-                ThrowHResult(-2147467259);
+                ThrowHResult(E_FAIL);
             }
             *(void**)pool = *(void**)kill;
             ReturnServerDataNode(pool, kill);
@@ -237,7 +237,7 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            ThrowHResult(-2147467259);
+            ThrowHResult(E_FAIL);
         }
         *(void**)((byte*)pNode + 12) = *(void**)((byte*)b + 8);
         *(void**)((byte*)b + 8) = pNode;

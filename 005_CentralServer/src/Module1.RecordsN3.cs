@@ -311,7 +311,7 @@ internal partial class Module1
         uint count = *(uint*)(sourceList + 4);
         if (!ResizeRecordArray(list, count, -1, 24u, null, &DestroyStorageDirectory))
         {
-            iht(E_OUTOFMEMORY_HR);
+            iht(E_OUTOFMEMORY);
         }
         for (uint i = 0u; i < count; i++)
         {
@@ -385,7 +385,7 @@ internal partial class Module1
         uint index = *(uint*)((byte*)list + 4);
         if (!SetIntArraySize(list, CheckedAdd(index, 1u), -1))
         {
-            iht(E_OUTOFMEMORY_HR);
+            iht(E_OUTOFMEMORY);
         }
         *(int*)(*(int*)list + (int)(index * 4u)) = value;
         return index;

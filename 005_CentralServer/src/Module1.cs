@@ -233,15 +233,15 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			ThrowAtlException(-2147024882);
-			ThrowAtlException(-2147024809);
+			ThrowAtlException(E_OUTOFMEMORY);
+			ThrowAtlException(E_INVALIDARG);
 			break;
 		case 22:
 		case 34:
-			ThrowAtlException(-2147024809);
+			ThrowAtlException(E_INVALIDARG);
 			break;
 		}
-		ThrowAtlException(-2147467259);
+		ThrowAtlException(E_FAIL);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -266,7 +266,7 @@ internal partial class Module1
 
 	internal static void ThrowOutOfMemory()
 	{
-		ThrowAtlException(-2147024882);
+		ThrowAtlException(E_OUTOFMEMORY);
 	}
 
 	/// <summary>
@@ -331,7 +331,7 @@ internal partial class Module1
 		// A negative length is rejected before any header field is read.
 		if (nLength < 0)
 		{
-			ThrowAtlException(-2147024809);
+			ThrowAtlException(E_INVALIDARG);
 		}
 		CStringData* ptr = (CStringData*)(*(int*)self - 16);
 		// The OR is negative when either part is: a reference count above 1 (1 - 2 = -1) or a

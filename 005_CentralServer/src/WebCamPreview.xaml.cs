@@ -151,13 +151,13 @@ internal partial class Module1
         }
         if (error == 12)
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         if (error == 12 || error == 22 || error == 34)
         {
-            iht(-2147024809);
+            iht(E_INVALIDARG);
         }
-        iht(-2147467259);
+        iht(E_FAIL);
     }
 
     [SpecialName]
@@ -276,13 +276,13 @@ internal partial class Module1
         }
         if (error == 12)
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         if (error == 12 || error == 22 || error == 34)
         {
-            iht(-2147024809);
+            iht(E_INVALIDARG);
         }
-        iht(-2147467259);
+        iht(E_FAIL);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -438,7 +438,7 @@ internal partial class Module1
         // A null string is passed to iht instead of being read.
         if (str == null)
         {
-            iht(-2147467259);
+            iht(E_FAIL);
         }
         uint hash = 0u;
         ushort* current = (ushort*)str;
@@ -732,13 +732,13 @@ internal partial class Module1
         }
         if (error == 12)
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         if (error == 12 || error == 22 || error == 34)
         {
-            iht(-2147024809);
+            iht(E_INVALIDARG);
         }
-        iht(-2147467259);
+        iht(E_FAIL);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -787,7 +787,7 @@ internal partial class Module1
         uint index = (uint)*(int*)((byte*)array + 4);
         if (index >= (uint)*(int*)((byte*)array + 8) && !EnsureStringCapacity(array, index + 1u))
         {
-            iht(-2147024882);
+            iht(E_OUTOFMEMORY);
         }
         // The count is raised only after the element is stored in its slot.
         AttachStringData((NativeLists.ElementHandle*)(*(int*)array + (int)(index * 4u)), (NativeLists.ElementHandle*)element);
@@ -865,6 +865,6 @@ internal partial class Module1
 
     internal static void ThrowNotImplemented()
     {
-        iht(-2147024882);
+        iht(E_OUTOFMEMORY);
     }
 }
