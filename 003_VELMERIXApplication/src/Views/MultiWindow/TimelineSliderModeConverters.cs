@@ -115,7 +115,7 @@ namespace VELMERIX.Application.Views.MultiWindow
             if (monitorsMinHeight != null && monitorsMaxHeight != null)
             {
                 // Be weary of the scalingfactor used here
-                return (double)(monitorsMaxHeight.Value - monitorsMinHeight.Value) / 15d;
+                return (monitorsMaxHeight.Value - monitorsMinHeight.Value) / 15d;
             }
 
             return 0d;
@@ -165,7 +165,7 @@ namespace VELMERIX.Application.Views.MultiWindow
             if (monitorsMinWidth != null && monitorsMaxWidth != null)
             {
                 // Be weary of the scalingfactor used here
-                return (double)(monitorsMaxWidth.Value - monitorsMinWidth.Value) / 15d;
+                return (monitorsMaxWidth.Value - monitorsMinWidth.Value) / 15d;
             }
 
             return 0d;
