@@ -83,7 +83,7 @@ internal partial class Module1
     {
       nOldSize = *pnCount;
       if (nNewSize > nOldSize)
-        nvk((VcaData.CReportItem*)(*ppvData + nOldSize * 56U), nNewSize - nOldSize);
+        ConstructVcaReportItems((VcaData.CReportItem*)(*ppvData + nOldSize * 56U), nNewSize - nOldSize);
       *pnCount = nNewSize;
     }
     else
@@ -92,7 +92,7 @@ internal partial class Module1
         return false;
 
       nOldSize = *pnCount;
-      nvk((VcaData.CReportItem*)(*ppvData + nOldSize * 56U), nNewSize - nOldSize);
+      ConstructVcaReportItems((VcaData.CReportItem*)(*ppvData + nOldSize * 56U), nNewSize - nOldSize);
       *pnCount = nNewSize;
     }
 
@@ -120,7 +120,7 @@ internal partial class Module1
 
         for (uint v4 = n; v4 > 0U; --v4)
         {
-          nts((CentralServer.TwoFactorAuth.CNotificationMethod*)p, 0U);
+          DestroyNotificationMethod((CentralServer.TwoFactorAuth.CNotificationMethod*)p, 0U);
           p = p + 8U;
         }
         free(*ppvData);
@@ -135,14 +135,14 @@ internal partial class Module1
       nOldSize = *pnCount;
       if (nNewSize > nOldSize)
       {
-        nvm((CentralServer.TwoFactorAuth.CNotificationMethod*)(*ppvData + nOldSize * 8U), nNewSize - nOldSize);
+        ConstructNotificationMethods((CentralServer.TwoFactorAuth.CNotificationMethod*)(*ppvData + nOldSize * 8U), nNewSize - nOldSize);
       }
       else if (nOldSize > nNewSize)
       {
         var pItem = *ppvData + nNewSize * 8U;
         for (uint v8 = nOldSize - nNewSize; v8 > 0U; --v8)
         {
-          nts((CentralServer.TwoFactorAuth.CNotificationMethod*)pItem, 0U);
+          DestroyNotificationMethod((CentralServer.TwoFactorAuth.CNotificationMethod*)pItem, 0U);
           pItem = pItem + 8U;
         }
       }
@@ -154,7 +154,7 @@ internal partial class Module1
         return false;
 
       nOldSize = *pnCount;
-      nvm((CentralServer.TwoFactorAuth.CNotificationMethod*)(*ppvData + nOldSize * 8U), nNewSize - nOldSize);
+      ConstructNotificationMethods((CentralServer.TwoFactorAuth.CNotificationMethod*)(*ppvData + nOldSize * 8U), nNewSize - nOldSize);
       *pnCount = nNewSize;
     }
 
@@ -166,7 +166,7 @@ internal partial class Module1
     if (pNode == null)
       iht(E_FAIL);
 
-    nvg((ArrayHeader2.CPair*)pNode);
+    DestructStringArrayMapPair((ArrayHeader2.CPair*)pNode);
     var ppNodeFree = (ArrayHeader2.CNode**)((byte*)tree + 8);
     *(ArrayHeader2.CNode**)((byte*)pNode + 24) = *ppNodeFree;
     *ppNodeFree = pNode;

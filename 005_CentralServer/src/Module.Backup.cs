@@ -19,7 +19,7 @@ internal static partial class Module
 
     internal static unsafe void DestroyBackupResultData(CBackupResultData* result)
     {
-        Module1.pal(result);
+        Module1.DestructBackupResult(result);
     }
 
     /// <summary>Assigns one backup file record to another: texts shared, values copied.</summary>

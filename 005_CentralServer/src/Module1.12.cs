@@ -46,8 +46,8 @@ internal partial class Module1
 
     internal static unsafe void FillEventEntry(CEventEntryExportData* self, IEventEntryImagesProvider* pImagesProvider, IEventEntryImagesData* pImagesData, double fTime, char* pszTitle, char* pszSource)
     {
-        mcc((EventEntryHeader*)self, pImagesProvider);
-        mqy((ImagesProviderSlot*)((byte*)self + 4), pImagesData);
+        SetEventEntryImagesProvider((EventEntryHeader*)self, pImagesProvider);
+        SetEventEntryImagesData((ImagesProviderSlot*)((byte*)self + 4), pImagesData);
         *(double*)((byte*)self + 8) = fTime;
         ElementHandle* title = (ElementHandle*)((byte*)self + 16);
         char* titleEnd;
@@ -317,7 +317,7 @@ internal partial class Module1
 
     internal static unsafe void ClearNodeList(NodeList2* self)
     {
-        msz(self);
+        RemoveAllSampleViewPorts(self);
     }
 
     internal static unsafe Quanelin.Export.ExportManagerItem[] ToExportManagerItems(ExportItemArray* Values)
@@ -515,7 +515,7 @@ internal partial class Module1
             uint count = (uint)(*(int*)((byte*)self + 4));
             if (nNewSize > count)
             {
-                mtp((CEventEntryExportData*)((int)(count * 40u) + *(int*)self), nNewSize - count);
+                ConstructEventEntries((CEventEntryExportData*)((int)(count * 40u) + *(int*)self), nNewSize - count);
             }
             else if (count > nNewSize)
             {
@@ -532,7 +532,7 @@ internal partial class Module1
                 return false;
             }
             uint count = (uint)(*(int*)((byte*)self + 4));
-            mtp((CEventEntryExportData*)((int)(count * 40u) + *(int*)self), nNewSize - count);
+            ConstructEventEntries((CEventEntryExportData*)((int)(count * 40u) + *(int*)self), nNewSize - count);
             *(int*)((byte*)self + 4) = (int)nNewSize;
         }
         return true;
@@ -546,7 +546,7 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                mti(current);
+                DestructEventEntry(current);
                 current = (CEventEntryExportData*)((byte*)current + 40);
                 remaining--;
             }
@@ -606,7 +606,7 @@ internal partial class Module1
             uint count = (uint)(*(int*)((byte*)self + 4));
             if (nNewSize > count)
             {
-                mtq((CArchiveExportLayout*)((int)(count * 88u) + *(int*)self), nNewSize - count);
+                ConstructArchiveLayouts((CArchiveExportLayout*)((int)(count * 88u) + *(int*)self), nNewSize - count);
             }
             else if (count > nNewSize)
             {
@@ -621,7 +621,7 @@ internal partial class Module1
                 return false;
             }
             uint count = (uint)(*(int*)((byte*)self + 4));
-            mtq((CArchiveExportLayout*)((int)(count * 88u) + *(int*)self), nNewSize - count);
+            ConstructArchiveLayouts((CArchiveExportLayout*)((int)(count * 88u) + *(int*)self), nNewSize - count);
             *(int*)((byte*)self + 4) = (int)nNewSize;
         }
         return true;
@@ -685,7 +685,7 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                mtj(current);
+                DestructArchiveLayout(current);
                 current = (CArchiveExportLayout*)((byte*)current + 88);
                 remaining--;
             }
@@ -707,14 +707,14 @@ internal partial class Module1
             // under the low mark.
             if (count > (uint)(*(int*)((byte*)self + 24)) || count < (uint)(*(int*)((byte*)self + 28)))
             {
-                mtu(self, mtv(self, count));
+                SetHashTableSizeN2(self, PickBinCount(self, count));
             }
         }
     }
 
     internal static unsafe void* DestroyEventEntry(CEventEntryExportData* self, uint flags)
     {
-        mti(self);
+        DestructEventEntry(self);
         // Bit 0 of flags asks for the memory to be freed as well as destroyed, as with a scalar
         // deleting destructor.
         if ((flags & 1) != 0)
@@ -726,7 +726,7 @@ internal partial class Module1
 
     internal static unsafe void* DestroyArchiveLayout(CArchiveExportLayout* self, uint flags)
     {
-        mtj(self);
+        DestructArchiveLayout(self);
         if ((flags & 1) != 0)
         {
             delete(self, 88u);
@@ -770,7 +770,7 @@ internal partial class Module1
                 {
                     // Each field is destroyed with flags 0, so only its contents are released. The
                     // buffer is freed once afterwards.
-                    mtf(current, 0u);
+                    DestroyAdditionalField(current, 0u);
                     current = (CEventEntryExportData.CAdditionalField*)((byte*)current + 8);
                     remaining--;
                 }
@@ -864,7 +864,7 @@ internal partial class Module1
     {
         // Destroys the node payload before the node is pushed back on the free list. Once pushed,
         // its first word is overwritten as the link.
-        mqo((CSampleViewPort*)((byte*)pNode + 8));
+        DestructSampleViewPort((CSampleViewPort*)((byte*)pNode + 8));
         *(int*)pNode = *(int*)((byte*)self + 16);
         *(int*)((byte*)self + 16) = (int)pNode;
         *(int*)((byte*)self + 8) += -1;
@@ -872,7 +872,7 @@ internal partial class Module1
         // chain.
         if (*(int*)((byte*)self + 8) == 0)
         {
-            msz(self);
+            RemoveAllSampleViewPorts(self);
         }
     }
 

@@ -182,7 +182,7 @@ internal partial class Module1
     /// <summary>
     /// Resizes the array header at b to nNewSize elements of 44 bytes each. The header holds the
     /// element pointer at offset 0, the count at +4, the capacity at +8 and the grow step at +12.
-    /// It returns false only when reallocation through qjq fails, and in that case the count is
+    /// It returns false only when reallocation through EnsureSecurityActionCapacity fails, and in that case the count is
     /// left unchanged.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -217,9 +217,9 @@ internal partial class Module1
             c = (uint)*(int*)((nint)(void*)b + 4);
             if (nNewSize > c)
             {
-                // When growing in place, only the new tail is passed to qjr. For example, going
+                // When growing in place, only the new tail is passed to ConstructSecurityActions. For example, going
                 // from 2 to 5 elements starts at base + 2*44 = base + 88 and covers 3 elements.
-                qjr((int)(c * 44u) + *(int*)b, nNewSize - c);
+                ConstructSecurityActions((int)(c * 44u) + *(int*)b, nNewSize - c);
             }
             else if (c > nNewSize)
             {
@@ -232,14 +232,14 @@ internal partial class Module1
         }
         else
         {
-            // qjq is called when the new size exceeds the capacity. The count is re-read after it,
-            // because only elements from the count onward still need to be passed to qjr.
-            if (!qjq(b, nNewSize))
+            // EnsureSecurityActionCapacity is called when the new size exceeds the capacity. The count is re-read after it,
+            // because only elements from the count onward still need to be passed to ConstructSecurityActions.
+            if (!EnsureSecurityActionCapacity(b, nNewSize))
             {
                 return false;
             }
             c = (uint)*(int*)((nint)(void*)b + 4);
-            qjr((int)(c * 44u) + *(int*)b, nNewSize - c);
+            ConstructSecurityActions((int)(c * 44u) + *(int*)b, nNewSize - c);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
@@ -262,7 +262,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qdr(value);
+                DestructSecurityAction(value);
                 value = (ClientSessions.CSecurityAction*)((nint)(void*)value + 44);
                 b = b - 1u;
             }
@@ -285,7 +285,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qds(value);
+                DestructSecurityStatus(value);
                 value = (ClientSessions.CSecurityStatus*)((nint)(void*)value + 36);
                 b = b - 1u;
             }
@@ -322,7 +322,7 @@ internal partial class Module1
             c = (uint)*(int*)((nint)(void*)b + 4);
             if (nNewSize > c)
             {
-                qjv((int)(c * 96u) + *(int*)b, nNewSize - c);
+                ConstructChannelItemData((int)(c * 96u) + *(int*)b, nNewSize - c);
             }
             else if (c > nNewSize)
             {
@@ -332,12 +332,12 @@ internal partial class Module1
         }
         else
         {
-            if (!qju(b, nNewSize))
+            if (!EnsureChannelItemDataCapacity(b, nNewSize))
             {
                 return false;
             }
             c = (uint)*(int*)((nint)(void*)b + 4);
-            qjv((int)(c * 96u) + *(int*)b, nNewSize - c);
+            ConstructChannelItemData((int)(c * 96u) + *(int*)b, nNewSize - c);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
@@ -357,7 +357,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qdt(value);
+                DestructChannelItem(value);
                 value = (ClientSessions.CChannelItemData*)((nint)(void*)value + 96);
                 b = b - 1u;
             }
@@ -367,7 +367,7 @@ internal partial class Module1
 
     /// <summary>
     /// This follows the same resize rules as SetSecurityActionCount but with a 32-byte stride. For
-    /// example, growing in place from 3 to 6 passes base + 96 and 3 elements to qkb.
+    /// example, growing in place from 3 to 6 passes base + 96 and 3 elements to ConstructDataProviders.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool SetDataProviderCount(NativeLists.DataProviderArray* b, uint nNewSize, int nGrowBy)
@@ -394,7 +394,7 @@ internal partial class Module1
             c = (uint)*(int*)((nint)(void*)b + 4);
             if (nNewSize > c)
             {
-                qkb((int)(c * 32u) + *(int*)b, nNewSize - c);
+                ConstructDataProviders((int)(c * 32u) + *(int*)b, nNewSize - c);
             }
             else if (c > nNewSize)
             {
@@ -404,12 +404,12 @@ internal partial class Module1
         }
         else
         {
-            if (!qka(b, nNewSize))
+            if (!EnsureDataProviderCapacity(b, nNewSize))
             {
                 return false;
             }
             c = (uint)*(int*)((nint)(void*)b + 4);
-            qkb((int)(c * 32u) + *(int*)b, nNewSize - c);
+            ConstructDataProviders((int)(c * 32u) + *(int*)b, nNewSize - c);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
@@ -429,7 +429,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qdu(value);
+                DestructDataProvider(value);
                 value = (ClientSessions.CDataProviderData*)((nint)(void*)value + 32);
                 b = b - 1u;
             }
@@ -466,7 +466,7 @@ internal partial class Module1
             c = (uint)*(int*)((nint)(void*)b + 4);
             if (nNewSize > c)
             {
-                qkd((int)(c * 20u) + *(int*)b, nNewSize - c);
+                ConstructServerResourceData((int)(c * 20u) + *(int*)b, nNewSize - c);
             }
             else if (c > nNewSize)
             {
@@ -476,19 +476,19 @@ internal partial class Module1
         }
         else
         {
-            if (!qkc(b, nNewSize))
+            if (!EnsureServerResourceDataCapacity(b, nNewSize))
             {
                 return false;
             }
             c = (uint)*(int*)((nint)(void*)b + 4);
-            qkd((int)(c * 20u) + *(int*)b, nNewSize - c);
+            ConstructServerResourceData((int)(c * 20u) + *(int*)b, nNewSize - c);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
     }
 
     /// <summary>
-    /// Each 20-byte entry is passed to qec viewed as a CDataProviderResourceData pointer. The
+    /// Each 20-byte entry is passed to DestructDataProviderResource viewed as a CDataProviderResourceData pointer. The
     /// stride is still that of the server-resource entry.
     /// </summary>
     internal static unsafe void DestructServerResourceData(
@@ -501,7 +501,7 @@ internal partial class Module1
             uint i = nElements;
             do
             {
-                qec((ClientSessions.CDataProviderResourceData*) value);
+                DestructDataProviderResource((ClientSessions.CDataProviderResourceData*) value);
                 value = (ClientSessions.CDataProviderServerResourceData*)((nint)(void*)value + 20);
                 i = i - 1u;
             }
@@ -511,7 +511,7 @@ internal partial class Module1
 
     /// <summary>
     /// This follows the same resize rules as SetSecurityActionCount but with a 16-byte stride. For
-    /// example, growing in place from 1 to 3 passes base + 16 and 2 elements to qkf.
+    /// example, growing in place from 1 to 3 passes base + 16 and 2 elements to ConstructQuickAccessItems.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool SetQuickAccessItemCount(NativeLists.QuickAccessItemArray* b, uint nNewSize, int nGrowBy)
@@ -538,7 +538,7 @@ internal partial class Module1
             c = (uint)*(int*)((nint)(void*)b + 4);
             if (nNewSize > c)
             {
-                qkf((int)(c * 16u) + *(int*)b, nNewSize - c);
+                ConstructQuickAccessItems((int)(c * 16u) + *(int*)b, nNewSize - c);
             }
             else if (c > nNewSize)
             {
@@ -548,12 +548,12 @@ internal partial class Module1
         }
         else
         {
-            if (!qke(b, nNewSize))
+            if (!EnsureQuickAccessItemCapacity(b, nNewSize))
             {
                 return false;
             }
             c = (uint)*(int*)((nint)(void*)b + 4);
-            qkf((int)(c * 16u) + *(int*)b, nNewSize - c);
+            ConstructQuickAccessItems((int)(c * 16u) + *(int*)b, nNewSize - c);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
@@ -634,7 +634,7 @@ internal partial class Module1
             c = (uint)*(int*)((nint)(void*)b + 4);
             if (nNewSize > c)
             {
-                qkh((int)(c * 12u) + *(int*)b, nNewSize - c);
+                ConstructOsdWatermarks((int)(c * 12u) + *(int*)b, nNewSize - c);
             }
             else if (c > nNewSize)
             {
@@ -644,12 +644,12 @@ internal partial class Module1
         }
         else
         {
-            if (!qkg(b, nNewSize))
+            if (!EnsureOsdWatermarkCapacity(b, nNewSize))
             {
                 return false;
             }
             c = (uint)*(int*)((nint)(void*)b + 4);
-            qkh((int)(c * 12u) + *(int*)b, nNewSize - c);
+            ConstructOsdWatermarks((int)(c * 12u) + *(int*)b, nNewSize - c);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
@@ -679,7 +679,7 @@ internal partial class Module1
 
     /// <summary>
     /// This follows the same resize rules as SetSecurityActionCount but with a 32-byte stride. For
-    /// example, growing in place from 0 to 2 passes the base address and 2 elements to qkl.
+    /// example, growing in place from 0 to 2 passes the base address and 2 elements to ConstructControlPanelItems.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool SetControlPanelItemCount(NativeLists.ControlPanelItemArray* b, uint nNewSize, int nGrowBy)
@@ -706,7 +706,7 @@ internal partial class Module1
             c = (uint)*(int*)((nint)(void*)b + 4);
             if (nNewSize > c)
             {
-                qkl((int)(c * 32u) + *(int*)b, nNewSize - c);
+                ConstructControlPanelItems((int)(c * 32u) + *(int*)b, nNewSize - c);
             }
             else if (c > nNewSize)
             {
@@ -716,12 +716,12 @@ internal partial class Module1
         }
         else
         {
-            if (!qkk(b, nNewSize))
+            if (!EnsureControlPanelItemCapacity(b, nNewSize))
             {
                 return false;
             }
             c = (uint)*(int*)((nint)(void*)b + 4);
-            qkl((int)(c * 32u) + *(int*)b, nNewSize - c);
+            ConstructControlPanelItems((int)(c * 32u) + *(int*)b, nNewSize - c);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
@@ -741,7 +741,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qdv(value);
+                DestructControlPanelItem(value);
                 value = (ClientSessions.CControlPanelItem*)((nint)(void*)value + 32);
                 b = b - 1u;
             }
@@ -750,9 +750,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Stores the three load factors at +12, +16 and +20, then calls qkr. If bRehashNow is set and
+    /// Stores the three load factors at +12, +16 and +20, then calls UpdateInstallationPackageHashSizes. If bRehashNow is set and
     /// the count at +4 lies outside the limits at +24 and +28, the table is rehashed immediately
-    /// using the bin count from qko.
+    /// using the bin count from PickBinCount.
     /// </summary>
     internal static unsafe void InitInstallationPackageMap(NativeLists.InstallationPackageHashTable* b,
                               float fOptimalLoad,
@@ -763,8 +763,8 @@ internal partial class Module1
         *(float*)((nint)(void*)b + 12) = fOptimalLoad;
         *(float*)((nint)(void*)b + 16) = fLoThreshold;
         *(float*)((nint)(void*)b + 20) = fHiThreshold;
-        // qkr runs after the three factors are written, so it sees the new values.
-        qkr(b);
+        // UpdateInstallationPackageHashSizes runs after the three factors are written, so it sees the new values.
+        UpdateInstallationPackageHashSizes(b);
         if (bRehashNow)
         {
             uint c = (uint)*(int*)((nint)(void*)b + 4);
@@ -772,7 +772,7 @@ internal partial class Module1
             // +28. A count exactly on either limit leaves the table as it is.
             if (c > (uint)*(int*)((nint)(void*)b + 24) || c < (uint)*(int*)((nint)(void*)b + 28))
             {
-                qkn(b, qko(b, c));
+                SetHashTableSizeN2(b, PickBinCount(b, c));
             }
         }
     }
@@ -850,14 +850,14 @@ internal partial class Module1
         {
             return (NativeLists.InstallationBlockBzo.CNode*) 0;
         }
-        // The search continues through qkw successors while the key still matches, so equal keys
+        // The search continues through NextInstallationPackageNode successors while the key still matches, so equal keys
         // resolve to the last of the run. For example, with keys 3, 5, 5, 5, 7 the third 5 is
         // returned.
-        pNode3 = qkw(b, pNode2);
+        pNode3 = NextInstallationPackageNode(b, pNode2);
         while (pNode3 != (NativeLists.InstallationBlockBzo.CNode*) 0 && *(int*)key == *((int*) pNode3))
         {
             pNode2 = pNode3;
-            pNode3 = qkw(b, pNode3);
+            pNode3 = NextInstallationPackageNode(b, pNode3);
         }
         return pNode2;
     }
@@ -897,20 +897,20 @@ internal partial class Module1
         {
             return (NativeLists.GuidKeyMap.CNode*) 0;
         }
-        pNode3 = qky(b, pNode2);
+        pNode3 = NextGuidMapNode(b, pNode2);
         // Equality for the duplicate run uses IsEqualGUID, not CompareGuids. Both must agree on
         // what counts as equal for the run to end where the ordering expects.
         while (pNode3 != (NativeLists.GuidKeyMap.CNode*) 0 && IsEqualGUID(key, (_GUID*)pNode3) != 0)
         {
             pNode2 = pNode3;
-            pNode3 = qky(b, pNode3);
+            pNode3 = NextGuidMapNode(b, pNode3);
         }
         return pNode2;
     }
 
     /// <summary>
     /// This follows the same resize rules as SetSecurityActionCount but with an 8-byte stride. The
-    /// element teardown is written inline, calling qcx(element, 0) for each element.
+    /// element teardown is written inline, calling DestroyVcaClassInfo(element, 0) for each element.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool SetVcaClassInfoCount(NativeLists.DataBlockBzv* b, uint nNewSize, int nGrowBy)
@@ -939,15 +939,15 @@ internal partial class Module1
                     num3 = num4;
                     do
                     {
-                        // The second argument 0 is passed to every qcx call in both teardown
+                        // The second argument 0 is passed to every DestroyVcaClassInfo call in both teardown
                         // loops.
-                        qcx(value3, 0u);
+                        DestroyVcaClassInfo(value3, 0u);
                         value3 = (OpenVcaEngineDetector.CVcaClassInfo*)((nint)(void*)value3 + 8);
                         num3 = num3 - 1u;
                     }
                     while (num3 > 0u);
                 }
-                // The block is freed only after every counted element has gone through qcx.
+                // The block is freed only after every counted element has gone through DestroyVcaClassInfo.
                 free((void*)*(int*)b);
                 *(int*)b = 0;
             }
@@ -959,7 +959,7 @@ internal partial class Module1
             num = (uint)(*(int*)((nint)(void*)b + 4));
             if (nNewSize > num)
             {
-                qlb((int)(num * 8u) + *(int*)b, nNewSize - num);
+                ConstructVcaClassInfos((int)(num * 8u) + *(int*)b, nNewSize - num);
             }
             else if (num > nNewSize)
             {
@@ -973,7 +973,7 @@ internal partial class Module1
                     num3 = num2;
                     do
                     {
-                        qcx(value2, 0u);
+                        DestroyVcaClassInfo(value2, 0u);
                         value2 = (OpenVcaEngineDetector.CVcaClassInfo*)((nint)(void*)value2 + 8);
                         num3 = num3 - 1u;
                     }
@@ -984,12 +984,12 @@ internal partial class Module1
         }
         else
         {
-            if (!qla(b, nNewSize))
+            if (!EnsureVcaClassInfoCapacity(b, nNewSize))
             {
                 return false;
             }
             num = (uint)(*(int*)((nint)(void*)b + 4));
-            qlb((int)(num * 8u) + *(int*)b, nNewSize - num);
+            ConstructVcaClassInfos((int)(num * 8u) + *(int*)b, nNewSize - num);
             *(int*)((nint)(void*)b + 4) = (int)nNewSize;
         }
         return true;
@@ -1007,7 +1007,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qdw(value);
+                DestructCloudAnalyticsBox(value);
                 value = (CentralServer.CCamioBox*)((nint)(void*)value + 12);
                 b = b - 1u;
             }
@@ -1017,7 +1017,7 @@ internal partial class Module1
 
     /// <summary>
     /// Binary search keyed on the string pointer at offset 0 of each node, compared with _mbscmp.
-    /// The left child is at +12 and the right child at +16. Among equal keys, the last one in qlg
+    /// The left child is at +12 and the right child at +16. Among equal keys, the last one in NextStringTreeNode
     /// successor order is returned, and null is returned if there is no match.
     /// </summary>
     internal static unsafe NativeLists.DataBlockCal.CNode* FindStringNode(NativeLists.DataBlockCal* b, sbyte* key)
@@ -1052,7 +1052,7 @@ internal partial class Module1
         {
             return (NativeLists.DataBlockCal.CNode*) 0;
         }
-        pNode3 = qlg(b, pNode2);
+        pNode3 = NextStringTreeNode(b, pNode2);
         while (pNode3 != (NativeLists.DataBlockCal.CNode*) 0)
         {
             sbyte* num2 = (sbyte*) (*(int*) pNode3);
@@ -1063,7 +1063,7 @@ internal partial class Module1
                 return pNode2;
             }
             pNode2 = pNode3;
-            pNode3 = qlg(b, pNode3);
+            pNode3 = NextStringTreeNode(b, pNode3);
         }
         return pNode2;
     }
@@ -1085,7 +1085,7 @@ internal partial class Module1
 
     /// <summary>
     /// Same steps as InitInstallationPackageMap for this table type. The factors are written first,
-    /// then qln is called, then the table is rehashed through qlj and qlk only if bRehashNow is set
+    /// then UpdateStringMapHashSizes is called, then the table is rehashed through SetHashTableSizeN2 and PickBinCount only if bRehashNow is set
     /// and the count at +4 is above +24 or below +28.
     /// </summary>
     internal static unsafe void InitHashTable(NativeLists.HashTable2* b,
@@ -1097,13 +1097,13 @@ internal partial class Module1
         *(float*)((nint)(void*)b + 12) = fOptimalLoad;
         *(float*)((nint)(void*)b + 16) = fLoThreshold;
         *(float*)((nint)(void*)b + 20) = fHiThreshold;
-        qln(b);
+        UpdateStringMapHashSizes(b);
         if (bRehashNow)
         {
             uint c = (uint)*(int*)((nint)(void*)b + 4);
             if (c > (uint)*(int*)((nint)(void*)b + 24) || c < (uint)*(int*)((nint)(void*)b + 28))
             {
-                qlj(b, qlk(b, c));
+                SetHashTableSizeN2(b, PickBinCount(b, c));
             }
         }
     }
@@ -1122,7 +1122,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qdx(value);
+                DestructAccessControlEventDescription(value);
                 value = (CentralServer.CAccessControlEventDescription*)((nint)(void*)value + 16);
                 b = b - 1u;
             }
@@ -1144,7 +1144,7 @@ internal partial class Module1
             b = nElements;
             do
             {
-                qdy(value);
+                DestructOpcServerClass(value);
                 value = (CentralServer.COpcServerClassData*)((nint)(void*)value + 28);
                 b = b - 1u;
             }
@@ -1183,7 +1183,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseStorageDiskData(CentralServer.CStorageDiskData* b, uint A_0)
     {
-        qdc(b);
+        DestructStorageDiskData(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 32u);
@@ -1193,7 +1193,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseDeviceModelData(CentralServer.CDeviceModelData* b, uint A_0)
     {
-        nym(b);
+        DestructDeviceModelData(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 64u);
@@ -1213,7 +1213,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseResourcesPermission(CentralServer.CResourcesPermissionData* b, uint A_0)
     {
-        qdd(b);
+        DestructResourcesPermission(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 32u);
@@ -1260,7 +1260,7 @@ internal partial class Module1
                            CentralServer.AccessControls.CAccessControlStatusData.CDescription* b,
                            uint A_0)
     {
-        qde(b);
+        DestructAccessControlStatusDescription(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 16u);
@@ -1272,7 +1272,7 @@ internal partial class Module1
                            CentralServer.AccessControls.CAccessControlAction* b,
                            uint A_0)
     {
-        qdf(b);
+        DestructAccessControlAction(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 40u);
@@ -1284,7 +1284,7 @@ internal partial class Module1
                            CentralServer.AccessControls.CAccessControlParameter* b,
                            uint A_0)
     {
-        qdg(b);
+        DestructAccessControlParameter(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 24u);
@@ -1296,7 +1296,7 @@ internal partial class Module1
                            CentralServer.AccessControls.CAccessControlStatus* b,
                            uint A_0)
     {
-        qdh(b);
+        DestructAccessControlStatus(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 32u);
@@ -1306,7 +1306,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseArchiveChannelStatistic(CentralServer.CArchiveStatisticData.CChannel* b, uint A_0)
     {
-        qdi(b);
+        DestructArchiveChannelStatistic(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 28u);
@@ -1316,7 +1316,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseArchiveStorageStatistic(CentralServer.CArchiveStatisticData.CStorage* b, uint A_0)
     {
-        qdj(b);
+        DestructArchiveStorageStatistic(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 40u);
@@ -1337,7 +1337,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseObjectList(CentralServer.CObjectListData* b, uint A_0)
     {
-        qdk(b);
+        DestructObjectListData(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 36u);
@@ -1358,7 +1358,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseArchiveStream(ClientSessions.CArchiveStreamData* b, uint A_0)
     {
-        qdl(b);
+        DestructArchiveStream(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 16u);
@@ -1368,7 +1368,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseUserSessionStatus(ClientSessions.CUserSessionStatusData* b, uint A_0)
     {
-        qdm(b);
+        DestructUserSessionStatus(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 104u);
@@ -1378,7 +1378,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseServerStatus(Installation.CServerStatusData* b, uint A_0)
     {
-        qdn(b);
+        DestructInstallServerStatus(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 60u);
@@ -1487,10 +1487,10 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseCentralServerStatus(CentralServer.CServerStatusData* b, uint A_0)
     {
-        qdo(b);
+        DestructCentralServerStatus(b);
         if ((A_0 & 1u) != 0u)
         {
-            // This is the largest record handled here, and all of its members are released by qdo
+            // This is the largest record handled here, and all of its members are released by DestructCentralServerStatus
             // before the 520-byte block is deleted.
             delete((void*)b, 520u);
         }
@@ -1511,7 +1511,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseDetectedModel(AutoDiscovery.CDetectedModel* b, uint A_0)
     {
-        qdp(b);
+        DestructDetectedModel(b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 72u);

@@ -282,7 +282,7 @@ internal partial class Module1
             instance = ihe(id, 0);
             if (instance != null)
             {
-                rrk(self, instance, id);
+                LoadStringFromModule(self, instance, id);
             }
 
             loaded = true;
@@ -543,7 +543,7 @@ internal partial class Module1
             var remaining = nElements;
             do
             {
-                pal(current);
+                DestructBackupResult(current);
                 current = (CentralServer.CBackupResultData*)((nint)current + 64);
                 remaining--;
             } while (remaining > 0);
@@ -692,7 +692,7 @@ internal partial class Module1
         var data = (uint)(*(int*)self);
         if (data != 0)
         {
-            rvr((QuanelinInput.CInputDeviceButton*)data, (uint)(*(int*)((nint)self + 4)));
+            DestructInputDeviceButtons((QuanelinInput.CInputDeviceButton*)data, (uint)(*(int*)((nint)self + 4)));
             free((void*)(*(int*)self));
         }
     }
@@ -708,7 +708,7 @@ internal partial class Module1
             var remaining = nElements;
             do
             {
-                rul(current);
+                DestructInputDeviceButton(current);
                 current = (QuanelinInput.CInputDeviceButton*)((nint)current + 28);
                 remaining--;
             } while (remaining > 0);
@@ -780,15 +780,15 @@ internal partial class Module1
             return null;
         }
 
-        // rwe is treated as returning the preceding node, or null at the first node. The loop
+        // PreviousViewPortMapNode is treated as returning the preceding node, or null at the first node. The loop
         // stops at the first key that differs.
-        var previous = rwe(self, found);
+        var previous = PreviousViewPortMapNode(self, found);
         if (previous != null)
         {
             while (key == *(uint*)previous)
             {
                 found = previous;
-                previous = rwe(self, previous);
+                previous = PreviousViewPortMapNode(self, previous);
                 if (previous == null)
                 {
                     break;
@@ -838,13 +838,13 @@ internal partial class Module1
             return null;
         }
 
-        var previous = rwj(self, found);
+        var previous = PreviousEntryMapNode(self, found);
         if (previous != null)
         {
             while (key == *(uint*)previous)
             {
                 found = previous;
-                previous = rwj(self, previous);
+                previous = PreviousEntryMapNode(self, previous);
                 if (previous == null)
                 {
                     break;
@@ -861,7 +861,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ViewPortMap.CNode* InsertNode(ViewPortMap* self, uint key, VideoClient.CViewPort* value)
     {
-        var node = rwl(self, key, value);
+        var node = NewViewPortMapNode(self, key, value);
         ViewPortMap.CNode* parent = null;
         var current = (ViewPortMap.CNode*)(*(int*)self);
         var nil = (uint)(*(int*)((nint)self + 20));
@@ -940,7 +940,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe EntryMap.CNode* InsertEntry(EntryMap* self, uint key, EntryValue* value)
     {
-        var node = rwo(self, key, value);
+        var node = NewEntryMapNode(self, key, value);
         EntryMap.CNode* parent = null;
         var current = (EntryMap.CNode*)(*(int*)self);
         var nil = (uint)(*(int*)((nint)self + 20));
@@ -1055,7 +1055,7 @@ internal partial class Module1
         {
             DestroyEntryTree(self, (EntryMap.CNode*)(*(int*)((nint)pNode + 12)));
             DestroyEntryTree(self, (EntryMap.CNode*)(*(int*)((nint)pNode + 16)));
-            rwu(self, pNode);
+            RecycleEntryMapNode(self, pNode);
         }
     }
 
@@ -1111,7 +1111,7 @@ internal partial class Module1
 
     internal static unsafe void RegisterExitHandler()
     {
-        _atexit_m(&ryc);
+        _atexit_m(&AtExitCleanup);
     }
 
     /// <summary>
@@ -1136,7 +1136,7 @@ internal partial class Module1
             // count fixed, for example during an enumeration.
             if (*(int*)((nint)self + 32) == 0)
             {
-                ryp(self, rym(self, count));
+                SetHashTable3Size(self, PickBinCount(self, count));
             }
         }
 

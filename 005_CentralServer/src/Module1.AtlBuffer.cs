@@ -92,7 +92,7 @@ internal partial class Module1
     }
 
     /// <summary>ReleaseBuffer: -1 takes the length up to the terminating zero.</summary>
-    internal static unsafe void mur(StringRef* self, int nNewLength)
+    internal static unsafe void ReleaseWritableStringBuffer(StringRef* self, int nNewLength)
     {
         if (nNewLength == -1)
         {

@@ -244,7 +244,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void mqo(CSampleViewPort* viewPort)
+    internal static unsafe void DestructSampleViewPort(CSampleViewPort* viewPort)
     {
     }
 
@@ -275,14 +275,14 @@ internal partial class Module1
     }
 
     /// <summary>RemoveAll of the sample view port list (216-byte nodes, payload at 8).</summary>
-    internal static unsafe void msz(NodeList2* self)
+    internal static unsafe void RemoveAllSampleViewPorts(NodeList2* self)
     {
         RemoveAllListNodes(self, &DestroySampleViewPortN4);
     }
 
     private static unsafe void DestroySampleViewPortN4(byte* element)
     {
-        mqo((CSampleViewPort*)element);
+        DestructSampleViewPort((CSampleViewPort*)element);
     }
 
     /// <summary>RemoveAll of an int-to-text tree (a view port's domain parameters).</summary>

@@ -4,19 +4,19 @@
 internal partial class Module1
 {
     /// <summary>No capability has been reported: None.</summary>
-    internal static unsafe Quanelin.ChannelCapabilities nic(Srv.CChannelCapabilitiesChangedHandlerWrapper* wrapper)
+    internal static unsafe Quanelin.ChannelCapabilities GetReportedCapabilities(Srv.CChannelCapabilitiesChangedHandlerWrapper* wrapper)
     {
         return Quanelin.ChannelCapabilities.None;
     }
 
     /// <summary>No preset has been reported: an empty list.</summary>
-    internal static unsafe Quanelin.Preset[] nid(Srv.CChannelCapabilitiesChangedHandlerWrapper* wrapper)
+    internal static unsafe Quanelin.Preset[] GetReportedPresets(Srv.CChannelCapabilitiesChangedHandlerWrapper* wrapper)
     {
         return new Quanelin.Preset[0];
     }
 
     /// <summary>No tour has been reported: an empty list.</summary>
-    internal static unsafe Quanelin.Tour[] nie(Srv.CChannelCapabilitiesChangedHandlerWrapper* wrapper)
+    internal static unsafe Quanelin.Tour[] GetReportedTours(Srv.CChannelCapabilitiesChangedHandlerWrapper* wrapper)
     {
         return new Quanelin.Tour[0];
     }

@@ -154,42 +154,42 @@ internal partial class Module1
         return ResizePlainRecords(list, nNewSize, nGrowBy, 4u);
     }
 
-    internal static unsafe bool qjq(AccessControlItemActionArray* b, uint nNewSize)
+    internal static unsafe bool EnsureSecurityActionCapacity(AccessControlItemActionArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 44u);
     }
 
-    internal static unsafe bool qju(ChannelItemDataArray* b, uint nNewSize)
+    internal static unsafe bool EnsureChannelItemDataCapacity(ChannelItemDataArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 96u);
     }
 
-    internal static unsafe bool qka(DataProviderArray* b, uint nNewSize)
+    internal static unsafe bool EnsureDataProviderCapacity(DataProviderArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 32u);
     }
 
-    internal static unsafe bool qkc(ServerResourceDataArray* b, uint nNewSize)
+    internal static unsafe bool EnsureServerResourceDataCapacity(ServerResourceDataArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 20u);
     }
 
-    internal static unsafe bool qke(QuickAccessItemArray* b, uint nNewSize)
+    internal static unsafe bool EnsureQuickAccessItemCapacity(QuickAccessItemArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 16u);
     }
 
-    internal static unsafe bool qkg(OsdWatermarkArray* b, uint nNewSize)
+    internal static unsafe bool EnsureOsdWatermarkCapacity(OsdWatermarkArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 12u);
     }
 
-    internal static unsafe bool qkk(ControlPanelItemArray* b, uint nNewSize)
+    internal static unsafe bool EnsureControlPanelItemCapacity(ControlPanelItemArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 32u);
     }
 
-    internal static unsafe bool qla(DataBlockBzv* b, uint nNewSize)
+    internal static unsafe bool EnsureVcaClassInfoCapacity(DataBlockBzv* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 8u);
     }
@@ -219,7 +219,7 @@ internal partial class Module1
     }
 
     /// <summary>New 4-byte buffer slots start at zero.</summary>
-    internal static unsafe void muy(int pElements, uint nElements)
+    internal static unsafe void ConstructBufferSlots(int pElements, uint nElements)
     {
         ConstructRecordRange((void*)pElements, nElements, 4u);
     }
@@ -231,7 +231,7 @@ internal partial class Module1
     }
 
     /// <summary>Report items (56 bytes) are built by InitializeVcaReportItem.</summary>
-    internal static unsafe void nvk(VcaData.CReportItem* pElements, uint nElements)
+    internal static unsafe void ConstructVcaReportItems(VcaData.CReportItem* pElements, uint nElements)
     {
         for (uint i = 0u; i < nElements; i++)
         {
@@ -303,34 +303,34 @@ internal partial class Module1
         RecycleTreeNode(map, pNode, 12);
     }
 
-    internal static unsafe InstallationBlockBzo.CNode* qkw(InstallationBlockBzo* b, InstallationBlockBzo.CNode* pNode)
+    internal static unsafe InstallationBlockBzo.CNode* NextInstallationPackageNode(InstallationBlockBzo* b, InstallationBlockBzo.CNode* pNode)
     {
         return (InstallationBlockBzo.CNode*)StepTreeNode(b, pNode, 28, true);
     }
 
-    internal static unsafe GuidKeyMap.CNode* qky(GuidKeyMap* b, GuidKeyMap.CNode* pNode)
+    internal static unsafe GuidKeyMap.CNode* NextGuidMapNode(GuidKeyMap* b, GuidKeyMap.CNode* pNode)
     {
         return (GuidKeyMap.CNode*)StepTreeNode(b, pNode, 24, true);
     }
 
-    internal static unsafe DataBlockCal.CNode* qlg(DataBlockCal* b, DataBlockCal.CNode* pNode)
+    internal static unsafe DataBlockCal.CNode* NextStringTreeNode(DataBlockCal* b, DataBlockCal.CNode* pNode)
     {
         return (DataBlockCal.CNode*)StepTreeNode(b, pNode, 12, true);
     }
 
     /// <summary>The node before pNode in key order, or null at the first one.</summary>
-    internal static unsafe ViewPortMap.CNode* rwe(ViewPortMap* self, ViewPortMap.CNode* pNode)
+    internal static unsafe ViewPortMap.CNode* PreviousViewPortMapNode(ViewPortMap* self, ViewPortMap.CNode* pNode)
     {
         return (ViewPortMap.CNode*)StepTreeNode(self, pNode, 28, false);
     }
 
-    internal static unsafe EntryMap.CNode* rwj(EntryMap* self, EntryMap.CNode* pNode)
+    internal static unsafe EntryMap.CNode* PreviousEntryMapNode(EntryMap* self, EntryMap.CNode* pNode)
     {
         return (EntryMap.CNode*)StepTreeNode(self, pNode, 12, false);
     }
 
     /// <summary>Entry nodes hold a 4-byte key and a 4-byte value; neither owns anything.</summary>
-    internal static unsafe void rwu(EntryMap* self, EntryMap.CNode* pNode)
+    internal static unsafe void RecycleEntryMapNode(EntryMap* self, EntryMap.CNode* pNode)
     {
         RecycleTreeNode(self, pNode, 12);
     }
@@ -340,7 +340,7 @@ internal partial class Module1
     /// which is refilled with a block of the map's block size when empty. The node starts red with
     /// all links at the sentinel, which is made on first use; the count grows by one.
     /// </summary>
-    internal static unsafe EntryMap.CNode* rwo(EntryMap* self, uint key, EntryValue* value)
+    internal static unsafe EntryMap.CNode* NewEntryMapNode(EntryMap* self, uint key, EntryValue* value)
     {
         byte* fresh = NewTreeNodeN2(self, 24u, 12);
         *(uint*)fresh = key;
@@ -405,12 +405,12 @@ internal partial class Module1
     }
 
     /// <summary>Empties a list of handler handles, freeing each handle.</summary>
-    internal static unsafe void ner(DomainHandleList* b)
+    internal static unsafe void RemoveAllDomainHandles(DomainHandleList* b)
     {
         RemoveAllListNodes(b, &FreeHandleElement);
     }
 
-    internal static unsafe void net(NodeHandleList* b)
+    internal static unsafe void RemoveAllNodeHandles(NodeHandleList* b)
     {
         RemoveAllListNodes(b, &FreeHandleElement);
     }
@@ -419,7 +419,7 @@ internal partial class Module1
     /// Appends a copy of the handle (a new handle to the same handler) at the tail of the list;
     /// an empty free list is refilled with a new block of nodes first.
     /// </summary>
-    internal static unsafe __POSITION* neq(DomainHandleList* b, DomainStatusHandle* element)
+    internal static unsafe __POSITION* AddTailDomainHandle(DomainHandleList* b, DomainStatusHandle* element)
     {
         byte* list = (byte*)b;
         if (*(int*)(list + 16) == 0)
@@ -453,33 +453,13 @@ internal partial class Module1
         return PickHashSizeN2(table, nElements);
     }
 
-    internal static unsafe uint mtv(HashTable* self, uint nElements)
-    {
-        return PickBinCount(self, nElements);
-    }
-
-    internal static unsafe uint qko(InstallationPackageHashTable* b, uint nElements)
-    {
-        return PickBinCount(b, nElements);
-    }
-
-    internal static unsafe uint qlk(HashTable2* b, uint nElements)
-    {
-        return PickBinCount(b, nElements);
-    }
-
-    internal static unsafe uint rym(HashTable3* self, uint nElements)
-    {
-        return PickBinCount(self, nElements);
-    }
-
     /// <summary>The rehash thresholds of the installation package map, as UpdateHashSizes sets them.</summary>
-    internal static unsafe void qkr(InstallationPackageHashTable* b)
+    internal static unsafe void UpdateInstallationPackageHashSizes(InstallationPackageHashTable* b)
     {
         UpdateHashSizes((HashTable*)b);
     }
 
-    internal static unsafe void qln(HashTable2* b)
+    internal static unsafe void UpdateStringMapHashSizes(HashTable2* b)
     {
         UpdateHashSizes((HashTable*)b);
     }
@@ -489,12 +469,12 @@ internal partial class Module1
     /// made yet only takes the new bin count. Each node's next link is at 12 and its hash at 16,
     /// and it moves to the bin hash % nBins.
     /// </summary>
-    internal static unsafe void ryp(HashTable3* self, uint nBins)
+    internal static unsafe void SetHashTable3Size(HashTable3* self, uint nBins)
     {
         byte* map = (byte*)self;
         if (nBins == 0u)
         {
-            nBins = rym(self, *(uint*)(map + 4));
+            nBins = PickBinCount(self, *(uint*)(map + 4));
         }
         if (nBins == *(uint*)(map + 8))
         {

@@ -195,7 +195,7 @@ internal partial class Module1
     }
 
     /// <summary>A POS data parser: nothing in the library stores into it.</summary>
-    internal static unsafe void sgx(CPosDataParser* parser)
+    internal static unsafe void DestructPosDataParser(CPosDataParser* parser)
     {
     }
 

@@ -23,11 +23,6 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void nem(CentralServer.CExternalServiceEventData* eventData)
-    {
-        DestructExternalServiceEvent(eventData);
-    }
-
     internal static unsafe void ConstructReportRequestItems(ExternalServiceData.CReportRequest.CItem* pElements, uint nElements)
     {
         ZeroElementsN2(pElements, nElements, 24u);
@@ -46,12 +41,7 @@ internal partial class Module1
         return method;
     }
 
-    internal static unsafe void* nts(CentralServer.TwoFactorAuth.CNotificationMethod* method, uint flags)
-    {
-        return DestroyNotificationMethod(method, flags);
-    }
-
-    internal static unsafe void nvm(CentralServer.TwoFactorAuth.CNotificationMethod* pElements, uint nElements)
+    internal static unsafe void ConstructNotificationMethods(CentralServer.TwoFactorAuth.CNotificationMethod* pElements, uint nElements)
     {
         ZeroElementsN2(pElements, nElements, 8u);
     }
@@ -129,7 +119,7 @@ internal partial class Module1
     /// Node of the view port map: uint key, the 20-byte view port at 4 (values only, as ReleasePair
     /// shows), colour at 24, links from 28 (40 bytes).
     /// </summary>
-    internal static unsafe ViewPortMap.CNode* rwl(ViewPortMap* self, uint key, VideoClient.CViewPort* value)
+    internal static unsafe ViewPortMap.CNode* NewViewPortMapNode(ViewPortMap* self, uint key, VideoClient.CViewPort* value)
     {
         byte* node = NewTreeNodeN2(self, 40u, 28);
         *(uint*)node = key;
@@ -181,7 +171,7 @@ internal partial class Module1
     }
 
     /// <summary>The exit handler RegisterExitHandler adds: nothing the tree keeps needs native teardown at exit.</summary>
-    internal static void ryc()
+    internal static void AtExitCleanup()
     {
     }
 
@@ -263,7 +253,7 @@ internal partial class Module1
     /// other handler wrappers, in the GC handle at 12 (none attached drops it). The last argument is
     /// the position record of the notification, which these notifications do not carry.
     /// </summary>
-    internal static unsafe void mvz(Srv.CInvestigationPlayerHandlerWrapper* b, uint cookie, int error, uint flags, int position)
+    internal static unsafe void NotifyInvestigationPlayerHandler(Srv.CInvestigationPlayerHandlerWrapper* b, uint cookie, int error, uint flags, int position)
     {
         Quanelin.IManagedInvestigationPlayerHandler handler = GetInvestigationHandler((biz*)((byte*)b + 12));
         if (handler != null)
@@ -273,7 +263,7 @@ internal partial class Module1
     }
 
     /// <summary>The int at offset bytes into the block at address.</summary>
-    internal static unsafe int shk(int address, int offset)
+    internal static unsafe int ReadIntAtOffset(int address, int offset)
     {
         return *(int*)(address + offset);
     }

@@ -31,13 +31,13 @@ internal static partial class Module1
 
     /// <summary>
     /// Appends pszMore to the string in b through a buffer of at least 260 characters (MAX_PATH)
-    /// from ihp. mur with -1 then sets the string length from the terminator, so it must run after
+    /// from ihp. ReleaseWritableStringBuffer with -1 then sets the string length from the terminator, so it must run after
     /// PathAppendW even when the append fails. Returns the PathAppendW result unchanged.
     /// </summary>
     internal static unsafe int AppendPathToBuffer(NativeLists.ai* b, char* pszMore)
     {
         int n = PathAppendW(ihp((NativeLists.StringRef*)b, 260), pszMore);
-        mur((NativeLists.StringRef*)b, -1);
+        ReleaseWritableStringBuffer((NativeLists.StringRef*)b, -1);
         return n;
     }
 
@@ -172,7 +172,7 @@ internal static partial class Module1
             // Shrinking skips the clear.
             if (nNewSize > num)
             {
-                muy((int)(num * 4u) + *(int*)b, nNewSize - num);
+                ConstructBufferSlots((int)(num * 4u) + *(int*)b, nNewSize - num);
             }
 
             *((uint*)b + 1) = nNewSize;
@@ -187,7 +187,7 @@ internal static partial class Module1
 
             num = *((uint*)b + 1);
             // Count is reread after growth, and only the added range [count, nNewSize) is cleared.
-            muy((int)(num * 4u) + *(int*)b, nNewSize - num);
+            ConstructBufferSlots((int)(num * 4u) + *(int*)b, nNewSize - num);
             *((uint*)b + 1) = nNewSize;
         }
 
@@ -272,7 +272,7 @@ internal static partial class Module1
 
     internal static unsafe void CompleteInvestigation(Srv.CInvestigationPlayerHandlerWrapper* b, int nResult)
     {
-        mvz(b, 0u, nResult, 0u, 0);
+        NotifyInvestigationPlayerHandler(b, 0u, nResult, 0u, 0);
     }
 
     [System.Security.SecuritySafeCritical]
@@ -799,7 +799,7 @@ internal static partial class Module1
 
     internal static unsafe void ReleaseNotificationHandlerList(Srv.bjo.CManagedNotificationHandlerList* b)
     {
-        ner((NativeLists.DomainHandleList*)b);
+        RemoveAllDomainHandles((NativeLists.DomainHandleList*)b);
     }
 
     internal static unsafe Srv.MapStatusHandlerList.CManagedNotificationHandlerList* InitOtherNotificationHandlerList(Srv.MapStatusHandlerList.CManagedNotificationHandlerList* b)
@@ -815,7 +815,7 @@ internal static partial class Module1
 
     internal static unsafe void ReleaseOtherNotificationHandlerList(Srv.MapStatusHandlerList.CManagedNotificationHandlerList* b)
     {
-        net((NativeLists.NodeHandleList*)b);
+        RemoveAllNodeHandles((NativeLists.NodeHandleList*)b);
     }
 
     internal static unsafe ClientSessions.CBookmarkCommentData* CopyBookmarkComment(ClientSessions.CBookmarkCommentData* b, ClientSessions.CBookmarkCommentData* A_0)
@@ -834,7 +834,7 @@ internal static partial class Module1
         {
             do
             {
-                nem(pElements);
+                DestructExternalServiceEvent(pElements);
                 pElements = (CentralServer.CExternalServiceEventData*)((byte*)pElements + 56);
                 nElements--;
             }
@@ -882,10 +882,10 @@ internal static partial class Module1
         while (listNode != null)
         {
             NativeLists.DomainHandleList.CNode* prev = listNode;
-            // The next node is read before neq adds the handle payload (offset 8) of the current
+            // The next node is read before AddTailDomainHandle adds the handle payload (offset 8) of the current
             // node to b, so adding never disturbs the walk of plNew.
             listNode = (NativeLists.DomainHandleList.CNode*)(*(int*)listNode);
-            neq(b, (DomainStatusHandle*)((byte*)prev + 8));
+            AddTailDomainHandle(b, (DomainStatusHandle*)((byte*)prev + 8));
         }
     }
 }

@@ -101,48 +101,48 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void nfx(Srv.ConnectionStatusHandlerList* list, Quanelin.IManagedConnectionStatusHandler p)
+    internal static unsafe void AddConnectionStatusHandler(Srv.ConnectionStatusHandlerList* list, Quanelin.IManagedConnectionStatusHandler p)
     {
         AddHandlerNode(list, p);
     }
 
-    internal static unsafe void nfw(Srv.ConnectionStatusHandlerList* list, Quanelin.IManagedConnectionStatusHandler p)
+    internal static unsafe void RemoveConnectionStatusHandler(Srv.ConnectionStatusHandlerList* list, Quanelin.IManagedConnectionStatusHandler p)
     {
         RemoveHandlerNode(list, p);
     }
 
-    internal static unsafe void nnm(Srv.ChannelCapabilitiesHandlerList* list, Quanelin.IChannelCapabilitiesChangedHandler p)
+    internal static unsafe void AddChannelCapabilitiesHandler(Srv.ChannelCapabilitiesHandlerList* list, Quanelin.IChannelCapabilitiesChangedHandler p)
     {
         AddHandlerNode(list, p);
     }
 
-    internal static unsafe void nnl(Srv.ChannelCapabilitiesHandlerList* list, Quanelin.IChannelCapabilitiesChangedHandler p)
+    internal static unsafe void RemoveChannelCapabilitiesHandler(Srv.ChannelCapabilitiesHandlerList* list, Quanelin.IChannelCapabilitiesChangedHandler p)
     {
         RemoveHandlerNode(list, p);
     }
 
-    internal static unsafe void nne(Srv.ChannelNotificationsHandlerList* list, Quanelin.IChannelNotificationsHandler p)
+    internal static unsafe void AddChannelNotificationsHandler(Srv.ChannelNotificationsHandlerList* list, Quanelin.IChannelNotificationsHandler p)
     {
         AddHandlerNode(list, p);
     }
 
-    internal static unsafe void nnd(Srv.ChannelNotificationsHandlerList* list, Quanelin.IChannelNotificationsHandler p)
+    internal static unsafe void RemoveChannelNotificationsHandler(Srv.ChannelNotificationsHandlerList* list, Quanelin.IChannelNotificationsHandler p)
     {
         RemoveHandlerNode(list, p);
     }
 
-    internal static unsafe void nmw(Srv.MapStatusHandlerList* list, Quanelin.IManagedMapStatusHandler p)
+    internal static unsafe void AddMapStatusHandler(Srv.MapStatusHandlerList* list, Quanelin.IManagedMapStatusHandler p)
     {
         AddHandlerNode(list, p);
     }
 
-    internal static unsafe void nmv(Srv.MapStatusHandlerList* list, Quanelin.IManagedMapStatusHandler p)
+    internal static unsafe void RemoveMapStatusHandler(Srv.MapStatusHandlerList* list, Quanelin.IManagedMapStatusHandler p)
     {
         RemoveHandlerNode(list, p);
     }
 
     /// <summary>The geo position reaches each handler of the map wrapper's list (at 12).</summary>
-    internal static unsafe void nad(Srv.CMapStatusHandlerWrapper* wrapper, Quanelin.GeoPositionUpdatingEventArgs args)
+    internal static unsafe void DispatchGeoPositionUpdated(Srv.CMapStatusHandlerWrapper* wrapper, Quanelin.GeoPositionUpdatingEventArgs args)
     {
         if (wrapper == null)
         {

@@ -14,72 +14,72 @@ internal partial class Module1
     // list, archive stream, user session status and detected model records, the channel item,
     // access control event description and OPC server class records.
 
-    internal static unsafe void qdc(CentralServer.CStorageDiskData* b)
+    internal static unsafe void DestructStorageDiskData(CentralServer.CStorageDiskData* b)
     {
     }
 
-    internal static unsafe void nym(CentralServer.CDeviceModelData* b)
+    internal static unsafe void DestructDeviceModelData(CentralServer.CDeviceModelData* b)
     {
     }
 
-    internal static unsafe void qdd(CentralServer.CResourcesPermissionData* b)
+    internal static unsafe void DestructResourcesPermission(CentralServer.CResourcesPermissionData* b)
     {
     }
 
-    internal static unsafe void qdf(CentralServer.AccessControls.CAccessControlAction* b)
+    internal static unsafe void DestructAccessControlAction(CentralServer.AccessControls.CAccessControlAction* b)
     {
     }
 
-    internal static unsafe void qdg(CentralServer.AccessControls.CAccessControlParameter* b)
+    internal static unsafe void DestructAccessControlParameter(CentralServer.AccessControls.CAccessControlParameter* b)
     {
     }
 
-    internal static unsafe void qdh(CentralServer.AccessControls.CAccessControlStatus* b)
+    internal static unsafe void DestructAccessControlStatus(CentralServer.AccessControls.CAccessControlStatus* b)
     {
     }
 
-    internal static unsafe void qdk(CentralServer.CObjectListData* b)
+    internal static unsafe void DestructObjectListData(CentralServer.CObjectListData* b)
     {
     }
 
-    internal static unsafe void qdl(ClientSessions.CArchiveStreamData* b)
+    internal static unsafe void DestructArchiveStream(ClientSessions.CArchiveStreamData* b)
     {
     }
 
-    internal static unsafe void qdm(ClientSessions.CUserSessionStatusData* b)
+    internal static unsafe void DestructUserSessionStatus(ClientSessions.CUserSessionStatusData* b)
     {
     }
 
-    internal static unsafe void qdp(AutoDiscovery.CDetectedModel* b)
+    internal static unsafe void DestructDetectedModel(AutoDiscovery.CDetectedModel* b)
     {
     }
 
-    internal static unsafe void qdt(ClientSessions.CChannelItemData* b)
+    internal static unsafe void DestructChannelItem(ClientSessions.CChannelItemData* b)
     {
     }
 
-    internal static unsafe void qdx(CentralServer.CAccessControlEventDescription* b)
+    internal static unsafe void DestructAccessControlEventDescription(CentralServer.CAccessControlEventDescription* b)
     {
     }
 
-    internal static unsafe void qdy(CentralServer.COpcServerClassData* b)
+    internal static unsafe void DestructOpcServerClass(CentralServer.COpcServerClassData* b)
     {
     }
 
     /// <summary>Channel items (96 bytes each) start zeroed.</summary>
-    internal static unsafe void qjv(int pElements, uint nElements)
+    internal static unsafe void ConstructChannelItemData(int pElements, uint nElements)
     {
         ZeroElementsN2((void*)pElements, nElements, 96u);
     }
 
     /// <summary>VCA class infos (8 bytes each) start zeroed.</summary>
-    internal static unsafe void qlb(int pElements, uint nElements)
+    internal static unsafe void ConstructVcaClassInfos(int pElements, uint nElements)
     {
         ZeroElementsN2((void*)pElements, nElements, 8u);
     }
 
     /// <summary>A VCA class info holds nothing to release; bit 0 of flags frees its 8 bytes.</summary>
-    internal static unsafe void* qcx(OpenVcaEngineDetector.CVcaClassInfo* info, uint flags)
+    internal static unsafe void* DestroyVcaClassInfo(OpenVcaEngineDetector.CVcaClassInfo* info, uint flags)
     {
         if ((flags & 1u) != 0u)
         {
@@ -89,18 +89,18 @@ internal partial class Module1
     }
 
     /// <summary>Control panel item (32 bytes): item id at 12, title at 16, icon data at 24.</summary>
-    internal static unsafe void qkl(int pElements, uint nElements)
+    internal static unsafe void ConstructControlPanelItems(int pElements, uint nElements)
     {
         ConstructRecordRange((void*)pElements, nElements, 32u, 12, 16, 24);
     }
 
-    internal static unsafe void qdv(ClientSessions.CControlPanelItem* item)
+    internal static unsafe void DestructControlPanelItem(ClientSessions.CControlPanelItem* item)
     {
         ReleaseStringsAt(item, 24, 16, 12);
     }
 
     /// <summary>Access control status description (16 bytes): title at 4, internal id at 8.</summary>
-    internal static unsafe void qde(CentralServer.AccessControls.CAccessControlStatusData.CDescription* description)
+    internal static unsafe void DestructAccessControlStatusDescription(CentralServer.AccessControls.CAccessControlStatusData.CDescription* description)
     {
         ReleaseStringsAt(description, 8, 4);
     }
@@ -109,14 +109,14 @@ internal partial class Module1
     /// Archive statistic channel (28 bytes): id, title and parent id texts at 0, 4 and 8, and at 12
     /// its 64-byte stream records, which hold only values.
     /// </summary>
-    internal static unsafe void qdi(CentralServer.CArchiveStatisticData.CChannel* channel)
+    internal static unsafe void DestructArchiveChannelStatistic(CentralServer.CArchiveStatisticData.CChannel* channel)
     {
         FreeRecordArray((byte*)channel + 12, 64u);
         ReleaseStringsAt(channel, 8, 4, 0);
     }
 
     /// <summary>Archive statistic storage: path text at 4, and at 8 its 28-byte channel records.</summary>
-    internal static unsafe void qdj(CentralServer.CArchiveStatisticData.CStorage* storage)
+    internal static unsafe void DestructArchiveStorageStatistic(CentralServer.CArchiveStatisticData.CStorage* storage)
     {
         byte* children = (byte*)storage + 8;
         if (*(int*)children != 0)
@@ -128,33 +128,14 @@ internal partial class Module1
     }
 
     /// <summary>Server status (installation and central): the remote message text at 44.</summary>
-    internal static unsafe void qdn(Installation.CServerStatusData* status)
+    internal static unsafe void DestructInstallServerStatus(Installation.CServerStatusData* status)
     {
         ReleaseStringAt(status, 44);
     }
 
-    internal static unsafe void qdo(CentralServer.CServerStatusData* status)
+    internal static unsafe void DestructCentralServerStatus(CentralServer.CServerStatusData* status)
     {
         ReleaseStringAt(status, 44);
     }
 
-    /// <summary>
-    /// Rehash of the installation package and string maps (CAtlMap, int-sized key and value: next
-    /// link at 8, hash at 12); nothing in the library adds nodes to them, so with no bins made the
-    /// new bin count is only recorded.
-    /// </summary>
-    internal static unsafe void qkn(InstallationPackageHashTable* b, uint nBins)
-    {
-        SetHashTableSizeN2(b, nBins);
-    }
-
-    internal static unsafe void qlj(HashTable2* b, uint nBins)
-    {
-        SetHashTableSizeN2(b, nBins);
-    }
-
-    internal static unsafe void mtu(HashTable* self, uint nBins)
-    {
-        SetHashTableSizeN2(self, nBins);
-    }
 }

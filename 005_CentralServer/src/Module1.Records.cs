@@ -38,14 +38,14 @@ internal partial class Module1
     }
 
     /// <summary>Input device button (28 bytes): texts at 16 and 24, values elsewhere.</summary>
-    internal static unsafe void rul(QuanelinInput.CInputDeviceButton* button)
+    internal static unsafe void DestructInputDeviceButton(QuanelinInput.CInputDeviceButton* button)
     {
         ReleaseStringAt(button, 24);
         ReleaseStringAt(button, 16);
     }
 
     /// <summary>Local server configuration (12 bytes): name and host texts, then the port.</summary>
-    internal static unsafe void* rtd(CLocalServerConfigData* self, uint flags)
+    internal static unsafe void* DestroyLocalServerConfig(CLocalServerConfigData* self, uint flags)
     {
         ReleaseStringAt(self, 4);
         ReleaseStringAt(self, 0);

@@ -115,7 +115,7 @@ internal partial class Module1
     }
 
     /// <summary>Box of the cloud analytics service (12 bytes): identifier, name and MAC address texts.</summary>
-    internal static unsafe void qdw(CentralServer.CCamioBox* box)
+    internal static unsafe void DestructCloudAnalyticsBox(CentralServer.CCamioBox* box)
     {
         ReleaseStringsAt(box, 8, 4, 0);
     }
@@ -167,7 +167,7 @@ internal partial class Module1
     /// Access control item status (36 bytes): token, title and internal id texts at 12, 16 and 24;
     /// the other members are values.
     /// </summary>
-    internal static unsafe void qds(ClientSessions.CSecurityStatus* status)
+    internal static unsafe void DestructSecurityStatus(ClientSessions.CSecurityStatus* status)
     {
         ReleaseStringsAt(status, 24, 16, 12);
     }
@@ -177,25 +177,25 @@ internal partial class Module1
     /// then at 24 the array of its parameters (20 bytes each: token, title and description texts
     /// at 8, 12 and 16), and the flags at 40.
     /// </summary>
-    internal static unsafe void qjr(int pElements, uint nElements)
+    internal static unsafe void ConstructSecurityActions(int pElements, uint nElements)
     {
         ConstructRecordRange((void*)pElements, nElements, 44u, 12, 16, 20);
     }
 
-    internal static unsafe void qdr(ClientSessions.CSecurityAction* action)
+    internal static unsafe void DestructSecurityAction(ClientSessions.CSecurityAction* action)
     {
         FreeRecordArray((byte*)action + 24, 20u, 16, 12, 8);
         ReleaseStringsAt(action, 20, 16, 12);
     }
 
     /// <summary>Quick access item (16 bytes): its text at 12.</summary>
-    internal static unsafe void qkf(int pElements, uint nElements)
+    internal static unsafe void ConstructQuickAccessItems(int pElements, uint nElements)
     {
         ConstructRecordRange((void*)pElements, nElements, 16u, 12);
     }
 
     /// <summary>OSD watermark (12 bytes): its text at 8.</summary>
-    internal static unsafe void qkh(int pElements, uint nElements)
+    internal static unsafe void ConstructOsdWatermarks(int pElements, uint nElements)
     {
         ConstructRecordRange((void*)pElements, nElements, 12u, 8);
     }
@@ -204,33 +204,33 @@ internal partial class Module1
     /// Data provider (32 bytes): the 8-bit item id text at 4, resource id, provider type GUID at 12
     /// and the configuration text at 28.
     /// </summary>
-    internal static unsafe void qkb(int pElements, uint nElements)
+    internal static unsafe void ConstructDataProviders(int pElements, uint nElements)
     {
         ConstructRecordRange((void*)pElements, nElements, 32u, 4, 28);
     }
 
-    internal static unsafe void qdu(ClientSessions.CDataProviderData* provider)
+    internal static unsafe void DestructDataProvider(ClientSessions.CDataProviderData* provider)
     {
         ReleaseStringsAt(provider, 28, 4);
     }
 
     /// <summary>Data provider resource (20 bytes): 8-bit item and provider id texts at 4 and 12, resource id at 8.</summary>
-    internal static unsafe void qkd(int pElements, uint nElements)
+    internal static unsafe void ConstructServerResourceData(int pElements, uint nElements)
     {
         ConstructRecordRange((void*)pElements, nElements, 20u, 4, 12);
     }
 
-    internal static unsafe void qec(ClientSessions.CDataProviderResourceData* resource)
+    internal static unsafe void DestructDataProviderResource(ClientSessions.CDataProviderResourceData* resource)
     {
         ReleaseStringsAt(resource, 12, 4);
     }
 
-    /// <summary>Input device buttons (28 bytes each) are destroyed by rul.</summary>
-    internal static unsafe void rvr(QuanelinInput.CInputDeviceButton* pElements, uint nElements)
+    /// <summary>Input device buttons (28 bytes each) are destroyed by DestructInputDeviceButton.</summary>
+    internal static unsafe void DestructInputDeviceButtons(QuanelinInput.CInputDeviceButton* pElements, uint nElements)
     {
         for (uint i = 0u; i < nElements; i++)
         {
-            rul((QuanelinInput.CInputDeviceButton*)((byte*)pElements + i * 28u));
+            DestructInputDeviceButton((QuanelinInput.CInputDeviceButton*)((byte*)pElements + i * 28u));
         }
     }
 
@@ -244,7 +244,7 @@ internal partial class Module1
     /// Backup result (64 bytes): error, path texts at 4 and 8, time, the file list at 24, and texts
     /// at 40, 44 and 56.
     /// </summary>
-    internal static unsafe void pal(CentralServer.CBackupResultData* result)
+    internal static unsafe void DestructBackupResult(CentralServer.CBackupResultData* result)
     {
         ReleaseStringsAt(result, 56, 44, 40);
         SetBackupFileCount((ArrayHeader*)((byte*)result + 24), 0u, -1);
@@ -408,7 +408,7 @@ internal partial class Module1
     }
 
     /// <summary>Additional field of an exported event (8 bytes): title and value texts.</summary>
-    internal static unsafe void* mtf(Srv.Export.CEventEntryExportData.CAdditionalField* field, uint flags)
+    internal static unsafe void* DestroyAdditionalField(Srv.Export.CEventEntryExportData.CAdditionalField* field, uint flags)
     {
         ReleaseStringsAt(field, 4, 0);
         if ((flags & 1u) != 0)
@@ -456,13 +456,13 @@ internal partial class Module1
     }
 
     /// <summary>The exported event's images provider (the COM pointer at 0).</summary>
-    internal static unsafe void mcc(EventEntryHeader* self, IEventEntryImagesProvider* pImagesProvider)
+    internal static unsafe void SetEventEntryImagesProvider(EventEntryHeader* self, IEventEntryImagesProvider* pImagesProvider)
     {
         AssignComPointer((void**)self, pImagesProvider);
     }
 
     /// <summary>The exported event's images data (the COM pointer at 4).</summary>
-    internal static unsafe void mqy(ImagesProviderSlot* self, IEventEntryImagesData* pImagesData)
+    internal static unsafe void SetEventEntryImagesData(ImagesProviderSlot* self, IEventEntryImagesData* pImagesData)
     {
         AssignComPointer((void**)self, pImagesData);
     }
@@ -471,12 +471,12 @@ internal partial class Module1
     /// Exported event (40 bytes): images provider and images data COM pointers, time at 8, title
     /// and source texts at 16 and 20, and the additional fields at 24.
     /// </summary>
-    internal static unsafe void mtp(Srv.Export.CEventEntryExportData* pElements, uint nElements)
+    internal static unsafe void ConstructEventEntries(Srv.Export.CEventEntryExportData* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 40u, 16, 20);
     }
 
-    internal static unsafe void mti(Srv.Export.CEventEntryExportData* entry)
+    internal static unsafe void DestructEventEntry(Srv.Export.CEventEntryExportData* entry)
     {
         FreeAdditionalFields((AdditionalFieldArray*)((byte*)entry + 24));
         ReleaseStringsAt(entry, 20, 16);
@@ -488,12 +488,12 @@ internal partial class Module1
     /// Exported archive layout (88 bytes): two coordinates, the view port list at 16, and the
     /// track source at 32 whose track (texts at 4, 12 and 24 of it) starts at 40.
     /// </summary>
-    internal static unsafe void mtq(CArchiveExportLayout* pElements, uint nElements)
+    internal static unsafe void ConstructArchiveLayouts(CArchiveExportLayout* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 88u, 44, 52, 64);
     }
 
-    internal static unsafe void mtj(CArchiveExportLayout* layout)
+    internal static unsafe void DestructArchiveLayout(CArchiveExportLayout* layout)
     {
         ReleaseStringsAt(layout, 64, 52, 44);
         ReleaseTrackBuffer((ArrayBlock3*)((byte*)layout + 16), false);
@@ -503,7 +503,7 @@ internal partial class Module1
     /// Destroys the key and value of a string-keyed map node: the key text at 0 and the value, an
     /// array of texts at 4 (as SetMapEntry fills it).
     /// </summary>
-    internal static unsafe void nvg(ArrayHeader2.CPair* pair)
+    internal static unsafe void DestructStringArrayMapPair(ArrayHeader2.CPair* pair)
     {
         ResizeStringArray((ObjectArrayHolder*)((byte*)pair + 4), 0u, -1);
         ReleaseStringAt(pair, 0);

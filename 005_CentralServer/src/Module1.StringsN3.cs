@@ -53,7 +53,7 @@ internal partial class Module1
     }
 
     /// <summary>Sets the string to the text of string id in instance; false when there is none.</summary>
-    internal static unsafe bool rrk(BufferStorage* self, HINSTANCE__* instance, uint id)
+    internal static unsafe bool LoadStringFromModule(BufferStorage* self, HINSTANCE__* instance, uint id)
     {
         ATLSTRINGRESOURCEIMAGE* image = LoadStringResource(instance, id);
         if (image == null)

@@ -80,19 +80,19 @@ internal partial class Module1
         => ReadRecordVariant(block, typeof(ClientSessions.CSecurityItem), 24, variant);
 
     // CDoorConfigData from offset 24.
-    internal static unsafe void ppo(NativeSecurityVariantArrayDoor* block, CComVariantArray* variant)
+    internal static unsafe void SetDoorConfigAsVariant(NativeSecurityVariantArrayDoor* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(global::CDoorConfigData), 24, variant);
 
     // CAccessControlData from offset 24.
     internal static unsafe void FillSecurityVariantArray(NativeSecurityVariantArray* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CAccessControlData), 24, variant);
-    internal static unsafe void pdv(NativeSecurityVariantArray* block, CComVariantArray* variant)
+    internal static unsafe void SetAccessControlAsVariant(NativeSecurityVariantArray* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CAccessControlData), 24, variant);
 
     // CServerData from offset 24.
     internal static unsafe void AssignServerVariant(ServerVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CServerData), 24, variant);
-    internal static unsafe void pmj(ServerVariantData* block, CComVariantArray* variant)
+    internal static unsafe void SetServerAsVariant(ServerVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CServerData), 24, variant);
 
     // CTimeSeriesDatabaseData from offset 24.
@@ -102,7 +102,7 @@ internal partial class Module1
     // CUserData from offset 24.
     internal static unsafe void AssignUserVariant(UserVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CUserData), 24, variant);
-    internal static unsafe void pgd(UserVariantData* block, CComVariantArray* variant)
+    internal static unsafe void SetUserAsVariant(UserVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CUserData), 24, variant);
 
     // CVariableData from offset 24.
@@ -136,7 +136,7 @@ internal partial class Module1
     // CConnectionData from offset 4.
     internal static unsafe void FillConnectionVariantData(ConnectionVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CConnectionData), 4, variant);
-    internal static unsafe void ppn(ConnectionVariantData* block, CComVariantArray* variant)
+    internal static unsafe void SetConnectionAsVariant(ConnectionVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CConnectionData), 4, variant);
 
     // CControlPanelItemData from offset 4.
@@ -178,13 +178,13 @@ internal partial class Module1
     // COnvifServerChannelData from offset 4.
     internal static unsafe void FillOnvifChannelData(OnvifChannelNativeData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.COnvifServerChannelData), 4, variant);
-    internal static unsafe void pnr(OnvifChannelValues* block, CComVariantArray* variant)
+    internal static unsafe void SetOnvifChannelAsVariant(OnvifChannelValues* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.COnvifServerChannelData), 4, variant);
 
     // COnvifServerData from offset 24.
     internal static unsafe void FillOnvifData(OnvifNativeData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.COnvifServerData), 24, variant);
-    internal static unsafe void pnq(OnvifServerValues* block, CComVariantArray* variant)
+    internal static unsafe void SetOnvifServerAsVariant(OnvifServerValues* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.COnvifServerData), 24, variant);
 
     // CPermissionData from offset 4.
@@ -290,31 +290,31 @@ internal partial class Module1
         => ReadRecordVariant(block, typeof(CentralServer.CTagData), 24, variant);
 
     // CModbusClientData from offset 24.
-    internal static unsafe void poc(ModbusNativeData* block, CComVariantArray* variant)
+    internal static unsafe void SetModbusClientAsVariant(ModbusNativeData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(global::CModbusClientData), 24, variant);
 
     // CGsmModemData from offset 24.
-    internal static unsafe void pof(GsmModemVariants* block, CComVariantArray* variant)
+    internal static unsafe void SetGsmModemAsVariant(GsmModemVariants* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CGsmModemData), 24, variant);
 
     // CDataSourceProfileData from offset 24.
-    internal static unsafe void pog(DataSourceProfileVariants* block, CComVariantArray* variant)
+    internal static unsafe void SetDataSourceProfileAsVariant(DataSourceProfileVariants* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CDataSourceProfileData), 24, variant);
 
     // CMqttClientData from offset 24.
-    internal static unsafe void poi(MqttClientVariants* block, CComVariantArray* variant)
+    internal static unsafe void SetMqttClientAsVariant(MqttClientVariants* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CMqttClientData), 24, variant);
 
     // CReportConfigData from offset 24.
-    internal static unsafe void pou(ReportVariantData* block, CComVariantArray* variant)
+    internal static unsafe void SetReportConfigAsVariant(ReportVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CReportConfigData), 24, variant);
 
     // CSharedChannelData from offset 4.
-    internal static unsafe void pov(ChannelVariantData2* block, CComVariantArray* variant)
+    internal static unsafe void SetSharedChannelAsVariant(ChannelVariantData2* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CSharedChannelData), 4, variant);
 
     // CDataSourceData from offset 24.
-    internal static unsafe void pow(DataSourceVariantData* block, CComVariantArray* variant)
+    internal static unsafe void SetDataSourceAsVariant(DataSourceVariantData* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CDataSourceData), 24, variant);
 
     // COpcClientConfigData from its Values (offset 24).

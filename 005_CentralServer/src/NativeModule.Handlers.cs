@@ -6,12 +6,12 @@ internal static partial class NativeModule
 {
     internal static unsafe void AddConnectionHandler(Srv.ConnectionStatusHandlerList* list, IManagedConnectionStatusHandler handler)
     {
-        Module1.nfx(list, handler);
+        Module1.AddConnectionStatusHandler(list, handler);
     }
 
     internal static unsafe void RemoveConnectionHandler(Srv.ConnectionStatusHandlerList* list, IManagedConnectionStatusHandler handler)
     {
-        Module1.nfw(list, handler);
+        Module1.RemoveConnectionStatusHandler(list, handler);
     }
 
     internal static unsafe void ClearConnectionHandlers(Srv.ConnectionStatusHandlerList* list)

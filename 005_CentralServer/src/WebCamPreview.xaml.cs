@@ -495,7 +495,7 @@ internal partial class Module1
     internal unsafe static int GetSlotIndex(NativeLists.AlignedBuffer* buffer)
     {
         int offset = PassThroughCopy(PassThroughValue(0));
-        return PassThroughValue(shk(*(int*)buffer, offset));
+        return PassThroughValue(ReadIntAtOffset(*(int*)buffer, offset));
     }
 
     internal static int PassThroughValue(int nValue)

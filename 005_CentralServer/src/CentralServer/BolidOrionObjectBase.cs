@@ -80,6 +80,6 @@ namespace CentralServer
         /// <summary>
         /// The variant array lives at offset 24 inside the native block.
         /// </summary>
-        internal unsafe void SetAsVariant(tagVARIANT* vData) => Module1.pdv((NativeSecurityVariantArray*)((nint)m_pData + 24), (NativeLists.CComVariantArray*)vData);
+        internal unsafe void SetAsVariant(tagVARIANT* vData) => Module1.SetAccessControlAsVariant((NativeSecurityVariantArray*)((nint)m_pData + 24), (NativeLists.CComVariantArray*)vData);
     }
 }

@@ -323,7 +323,7 @@ namespace CentralServer
         {
             // The variant data starts 24 bytes into the native profile record, so it depends on
             // that layout.
-            Module1.pog((DataSourceProfileVariants*)((byte*)this.m_pData + 24), (NativeLists.CComVariantArray*)vData);
+            Module1.SetDataSourceProfileAsVariant((DataSourceProfileVariants*)((byte*)this.m_pData + 24), (NativeLists.CComVariantArray*)vData);
         }
     }
 

@@ -80,6 +80,6 @@ namespace CentralServer
         /// <summary>
         /// The door-style variant array lives at offset 24.
         /// </summary>
-        internal unsafe void SetAsVariant(tagVARIANT* vData) => Module1.ppo((NativeSecurityVariantArrayDoor*)((nint)m_pData + 24), (NativeLists.CComVariantArray*)vData);
+        internal unsafe void SetAsVariant(tagVARIANT* vData) => Module1.SetDoorConfigAsVariant((NativeSecurityVariantArrayDoor*)((nint)m_pData + 24), (NativeLists.CComVariantArray*)vData);
     }
 }

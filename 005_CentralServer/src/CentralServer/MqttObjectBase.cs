@@ -112,7 +112,7 @@ namespace CentralServer
         internal unsafe void SetAsVariant(tagVARIANT* vData)
         {
             // The variant values start at offset 24 of the block.
-            Module1.poi((MqttClientVariants*)((long)this.m_pData + 24L), (NativeLists.CComVariantArray*)vData);
+            Module1.SetMqttClientAsVariant((MqttClientVariants*)((long)this.m_pData + 24L), (NativeLists.CComVariantArray*)vData);
         }
     }
 }

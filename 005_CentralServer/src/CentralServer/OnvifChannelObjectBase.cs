@@ -116,7 +116,7 @@ namespace CentralServer
         internal unsafe void SetAsVariant(tagVARIANT* vData)
         {
             // For channels the values start at offset 4, not 24 as in the other object kinds.
-            Module1.pnr((OnvifChannelValues*)((long)this.m_pData + 4L), (NativeLists.CComVariantArray*)vData);
+            Module1.SetOnvifChannelAsVariant((OnvifChannelValues*)((long)this.m_pData + 4L), (NativeLists.CComVariantArray*)vData);
         }
     }
 }

@@ -109,7 +109,7 @@ namespace CentralServer
         internal unsafe void SetAsVariant(tagVARIANT* vData)
         {
             // The variant values start at offset 24 of the block.
-            Module1.pnq((OnvifServerValues*)((long)this.m_pData + 24L), (NativeLists.CComVariantArray*)vData);
+            Module1.SetOnvifServerAsVariant((OnvifServerValues*)((long)this.m_pData + 24L), (NativeLists.CComVariantArray*)vData);
         }
     }
 }

@@ -80,6 +80,6 @@ namespace CentralServer
         /// <summary>
         /// Uses the same door-style variant array at offset 24 as doors do.
         /// </summary>
-        internal unsafe void SetAsVariant(tagVARIANT* vData) => Module1.ppo((NativeSecurityVariantArrayDoor*)((nint)m_pData + 24), (NativeLists.CComVariantArray*)vData);
+        internal unsafe void SetAsVariant(tagVARIANT* vData) => Module1.SetDoorConfigAsVariant((NativeSecurityVariantArrayDoor*)((nint)m_pData + 24), (NativeLists.CComVariantArray*)vData);
     }
 }

@@ -113,7 +113,7 @@ namespace CentralServer
         internal unsafe void SetAsVariant(tagVARIANT* vData)
         {
             // The variant values start at offset 24 of the block.
-            Module1.pof((GsmModemVariants*)((long)m_pData + 24L), (NativeLists.CComVariantArray*)vData);
+            Module1.SetGsmModemAsVariant((GsmModemVariants*)((long)m_pData + 24L), (NativeLists.CComVariantArray*)vData);
         }
     }
 }

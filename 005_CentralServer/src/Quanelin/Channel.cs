@@ -24,7 +24,7 @@ namespace Quanelin
 		/// Handler lists sit 12 bytes into each wrapper's native object, and this offset must match
 		/// the native layout. Adding does not check the wrapper.
 		/// </summary>
-		public unsafe void AddConnectionHandler(IManagedConnectionStatusHandler p) => Module1.nfx((Srv.ConnectionStatusHandlerList*)((byte*)this.m_pConnectionStatusHandlerWrapper.op_MemberSelection() + 12), p);
+		public unsafe void AddConnectionHandler(IManagedConnectionStatusHandler p) => Module1.AddConnectionStatusHandler((Srv.ConnectionStatusHandlerList*)((byte*)this.m_pConnectionStatusHandlerWrapper.op_MemberSelection() + 12), p);
 
 		public unsafe void RemoveConnectionHandler(IManagedConnectionStatusHandler p)
 		{
@@ -32,27 +32,27 @@ namespace Quanelin
 			// release does nothing.
 			if (this.m_pConnectionStatusHandlerWrapper.op_Explicit())
 			{
-				Module1.nfw((Srv.ConnectionStatusHandlerList*)((byte*)this.m_pConnectionStatusHandlerWrapper.op_MemberSelection() + 12), p);
+				Module1.RemoveConnectionStatusHandler((Srv.ConnectionStatusHandlerList*)((byte*)this.m_pConnectionStatusHandlerWrapper.op_MemberSelection() + 12), p);
 			}
 		}
 
-		public unsafe void AddCapabilitiesChangedHandler(IChannelCapabilitiesChangedHandler p) => Module1.nnm((Srv.ChannelCapabilitiesHandlerList*)((byte*)this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection() + 12), p);
+		public unsafe void AddCapabilitiesChangedHandler(IChannelCapabilitiesChangedHandler p) => Module1.AddChannelCapabilitiesHandler((Srv.ChannelCapabilitiesHandlerList*)((byte*)this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection() + 12), p);
 
 		public unsafe void RemoveCapabilitiesChangedHandler(IChannelCapabilitiesChangedHandler p)
 		{
 			if (this.m_pCapabilitiesChangedHandlerWrapper.op_Explicit())
 			{
-				Module1.nnl((Srv.ChannelCapabilitiesHandlerList*)((byte*)this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection() + 12), p);
+				Module1.RemoveChannelCapabilitiesHandler((Srv.ChannelCapabilitiesHandlerList*)((byte*)this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection() + 12), p);
 			}
 		}
 
-		public unsafe void AddNotificationsHandler(IChannelNotificationsHandler p) => Module1.nne((Srv.ChannelNotificationsHandlerList*)((byte*)this.m_pChannelNotificationsHandlerWrapper.op_MemberSelection() + 12), p);
+		public unsafe void AddNotificationsHandler(IChannelNotificationsHandler p) => Module1.AddChannelNotificationsHandler((Srv.ChannelNotificationsHandlerList*)((byte*)this.m_pChannelNotificationsHandlerWrapper.op_MemberSelection() + 12), p);
 
 		public unsafe void RemoveNotificationsHandler(IChannelNotificationsHandler p)
 		{
 			if (this.m_pChannelNotificationsHandlerWrapper.op_Explicit())
 			{
-				Module1.nnd((Srv.ChannelNotificationsHandlerList*)((byte*)this.m_pChannelNotificationsHandlerWrapper.op_MemberSelection() + 12), p);
+				Module1.RemoveChannelNotificationsHandler((Srv.ChannelNotificationsHandlerList*)((byte*)this.m_pChannelNotificationsHandlerWrapper.op_MemberSelection() + 12), p);
 			}
 		}
 
@@ -60,11 +60,11 @@ namespace Quanelin
 		/// Capabilities, presets and tours are read through the capabilities wrapper, not the
 		/// channel handle.
 		/// </summary>
-		public unsafe ChannelCapabilities GetCapabilities() => Module1.nic(this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection());
+		public unsafe ChannelCapabilities GetCapabilities() => Module1.GetReportedCapabilities(this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection());
 
-		public unsafe Preset[] GetPresets() => Module1.nid(this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection());
+		public unsafe Preset[] GetPresets() => Module1.GetReportedPresets(this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection());
 
-		public unsafe Tour[] GetTours() => Module1.nie(this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection());
+		public unsafe Tour[] GetTours() => Module1.GetReportedTours(this.m_pCapabilitiesChangedHandlerWrapper.op_MemberSelection());
 
 		/// <summary>
 		/// Destroy runs first, then notifications, capabilities and connection wrappers, and the

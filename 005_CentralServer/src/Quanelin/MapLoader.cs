@@ -19,11 +19,11 @@ namespace Quanelin
 		/// Adds 12 bytes to the wrapper's native object to reach its status handler list; this
 		/// offset has to match the native layout.
 		/// </summary>
-		public unsafe void AddStatusHandler(IManagedMapStatusHandler p) => Module1.nmw((Srv.MapStatusHandlerList*)((byte*)this.m_pManagedHandlerWrapper.op_MemberSelection() + 12), p);
+		public unsafe void AddStatusHandler(IManagedMapStatusHandler p) => Module1.AddMapStatusHandler((Srv.MapStatusHandlerList*)((byte*)this.m_pManagedHandlerWrapper.op_MemberSelection() + 12), p);
 
-		public unsafe void RemoveStatusHandler(IManagedMapStatusHandler p) => Module1.nmv((Srv.MapStatusHandlerList*)((byte*)this.m_pManagedHandlerWrapper.op_MemberSelection() + 12), p);
+		public unsafe void RemoveStatusHandler(IManagedMapStatusHandler p) => Module1.RemoveMapStatusHandler((Srv.MapStatusHandlerList*)((byte*)this.m_pManagedHandlerWrapper.op_MemberSelection() + 12), p);
 
-		public unsafe void UpdateGeoPosition(GeoPositionUpdatingEventArgs args) => Module1.nad(this.m_pManagedHandlerWrapper.op_MemberSelection(), args);
+		public unsafe void UpdateGeoPosition(GeoPositionUpdatingEventArgs args) => Module1.DispatchGeoPositionUpdated(this.m_pManagedHandlerWrapper.op_MemberSelection(), args);
 
 		/// <summary>
 		/// Disposal order is Destroy, then the handler wrapper, then the map; nested finally blocks

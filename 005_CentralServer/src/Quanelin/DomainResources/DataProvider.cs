@@ -28,7 +28,7 @@ namespace Quanelin.DomainResources
             _resourceId = *(int*)((long)Data + 8);
             // The 16-byte GUID at offsets 12 to 27 is converted here; the config pointer follows
             // it at 28.
-            var type = VMS.Shared.Conversion.vgm((_GUID*)((long)Data + 12));
+            var type = VMS.Shared.Conversion.FromGUID((_GUID*)((long)Data + 12));
             _providerType = type;
             char* config = (char*)*(int*)((long)Data + 28);
             _configJson = new string(config);

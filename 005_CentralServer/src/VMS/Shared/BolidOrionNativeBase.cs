@@ -17,11 +17,11 @@ namespace VMS.Shared
         {
             if (disposing)
             {
-                tgl();
+                FreeAccessControlConfigData();
             }
             else
             {
-                tgl();
+                FreeAccessControlConfigData();
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace VMS.Shared
             m_pData = (CBolidOrionConfigData*)NativeRecord.Allocate(sizeof(CBolidOrionConfigData), 64, 16, 40, 48, 52);
         }
 
-        private unsafe void tgl()
+        private unsafe void FreeAccessControlConfigData()
         {
             CBolidOrionConfigData* p = m_pData;
             if (p != null)

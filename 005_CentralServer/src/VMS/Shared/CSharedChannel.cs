@@ -200,7 +200,7 @@ namespace CentralServer
         {
             // Passes the address of the id field as the start of the variant data, so the native
             // layout must begin there.
-            Module1.pov((ChannelVariantData2*)&(this.m_pData->m_nId), (NativeLists.CComVariantArray*)vData);
+            Module1.SetSharedChannelAsVariant((ChannelVariantData2*)&(this.m_pData->m_nId), (NativeLists.CComVariantArray*)vData);
         }
     }
 
@@ -375,7 +375,7 @@ namespace CentralServer
         {
             // The variant data starts 24 bytes into the native record, so it depends on the native
             // structure layout.
-            Module1.pow((DataSourceVariantData*)((byte*)this.m_pData + 24), (NativeLists.CComVariantArray*)vData);
+            Module1.SetDataSourceAsVariant((DataSourceVariantData*)((byte*)this.m_pData + 24), (NativeLists.CComVariantArray*)vData);
         }
     }
 

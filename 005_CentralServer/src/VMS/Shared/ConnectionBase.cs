@@ -12,7 +12,7 @@ namespace VMS.Shared
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            smp();
+            FreeConnectionData();
         }
 
         public void Dispose()
@@ -26,7 +26,7 @@ namespace VMS.Shared
             m_pData = (CentralServer.CConnectionData*)NativeRecord.Allocate(sizeof(CentralServer.CConnectionData), 12);
         }
 
-        private unsafe void smp()
+        private unsafe void FreeConnectionData()
         {
             CentralServer.CConnectionData* p = m_pData;
             if (p != null)
@@ -182,7 +182,7 @@ namespace CentralServer
         internal unsafe void SetAsVariant(tagVARIANT* vData)
         {
             // The connection variant payload starts 4 bytes into the record.
-            Module1.ppn((ConnectionVariantData*)((byte*)m_pData + 4), (NativeLists.CComVariantArray*)vData);
+            Module1.SetConnectionAsVariant((ConnectionVariantData*)((byte*)m_pData + 4), (NativeLists.CComVariantArray*)vData);
         }
     }
 }

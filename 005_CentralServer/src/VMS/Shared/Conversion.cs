@@ -25,12 +25,5 @@ namespace VMS.Shared
             return new Guid(*(int*)p, *(short*)(p + 4), *(short*)(p + 6), p[8], p[9], p[10], p[11], p[12], p[13], p[14], p[15]);
         }
 
-        /// <summary>
-        /// The same conversion as FromGUID, under the name the data provider record uses.
-        /// </summary>
-        public static unsafe Guid vgm(_GUID* guid)
-        {
-            return FromGUID(guid);
-        }
     }
 }

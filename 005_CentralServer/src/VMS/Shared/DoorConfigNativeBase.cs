@@ -17,11 +17,11 @@ namespace VMS.Shared
         {
             if (disposing)
             {
-                tgn();
+                FreeDoorConfigData();
             }
             else
             {
-                tgn();
+                FreeDoorConfigData();
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace VMS.Shared
             m_pData = (CDoorConfigData*)NativeRecord.Allocate(sizeof(CDoorConfigData), 44, 16, 36);
         }
 
-        private unsafe void tgn()
+        private unsafe void FreeDoorConfigData()
         {
             CDoorConfigData* p = m_pData;
             if (p != null)

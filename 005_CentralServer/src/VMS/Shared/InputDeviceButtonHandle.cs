@@ -30,7 +30,7 @@ public class InputDeviceButtonHandle : IDisposable
 		{
 			QuanelinInput.CInputDeviceButton* ptr2 = ptr;
 			// Runs before delete so the button object is torn down while its memory still exists.
-			Module1.rul(ptr2);
+			Module1.DestructInputDeviceButton(ptr2);
 			Module1.delete(ptr2, 28u);
 			m_pData = null;
 		}

@@ -30,7 +30,7 @@ public class LocalServerConfigDataHandle : IDisposable
 		{
 			// This must run only while the pointer is still set, because it is cleared right
 			// after.
-			Module1.rtd(ptr, 1u);
+			Module1.DestroyLocalServerConfig(ptr, 1u);
 			m_pData = null;
 		}
 	}

@@ -19,7 +19,7 @@ namespace VMS.Shared
         private void Destroy()
         {
             // The finalizer and Dispose both reach the same native call.
-            tay();
+            FreeModbusClientData();
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
@@ -29,11 +29,11 @@ namespace VMS.Shared
             // was reached.
             if (disposing)
             {
-                tay();
+                FreeModbusClientData();
             }
             else
             {
-                tay();
+                FreeModbusClientData();
             }
         }
 
@@ -50,7 +50,7 @@ namespace VMS.Shared
             m_pData = (CModbusClientData*)NativeRecord.Allocate(sizeof(CModbusClientData), 52, 16, 36);
         }
 
-        private unsafe void tay()
+        private unsafe void FreeModbusClientData()
         {
             CModbusClientData* p = m_pData;
             if (p != null)

@@ -20,7 +20,7 @@ namespace VMS.Shared
         private void Destroy()
         {
             // The finalizer and Dispose both reach the same native call.
-            taw();
+            FreeMqttClientData();
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -30,11 +30,11 @@ namespace VMS.Shared
             // was reached.
             if (disposing)
             {
-                taw();
+                FreeMqttClientData();
             }
             else
             {
-                taw();
+                FreeMqttClientData();
             }
         }
 
@@ -51,7 +51,7 @@ namespace VMS.Shared
             m_pData = (CMqttClientData*)NativeRecord.Allocate(sizeof(CMqttClientData), 100, 16, 36, 44, 48, 52, 60);
         }
 
-        private unsafe void taw()
+        private unsafe void FreeMqttClientData()
         {
             CMqttClientData* p = m_pData;
             if (p != null)

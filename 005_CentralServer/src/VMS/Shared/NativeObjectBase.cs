@@ -20,7 +20,7 @@ namespace VMS.Shared
         private void Destroy()
         {
             // The finalizer and Dispose both reach the same native call.
-            tam();
+            FreeGsmModemData();
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -30,11 +30,11 @@ namespace VMS.Shared
             // was reached.
             if (disposing)
             {
-                tam();
+                FreeGsmModemData();
             }
             else
             {
-                tam();
+                FreeGsmModemData();
             }
         }
 
@@ -51,7 +51,7 @@ namespace VMS.Shared
             m_pData = (CGsmModemData*)NativeRecord.Allocate(sizeof(CGsmModemData), 72, 16, 36);
         }
 
-        private unsafe void tam()
+        private unsafe void FreeGsmModemData()
         {
             CGsmModemData* p = m_pData;
             if (p != null)

@@ -20,7 +20,7 @@ namespace VMS.Shared
         private void Destroy()
         {
             // The finalizer and Dispose both reach the same native call.
-            tbc();
+            FreeOnvifServerData();
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -30,11 +30,11 @@ namespace VMS.Shared
             // was reached.
             if (disposing)
             {
-                tbc();
+                FreeOnvifServerData();
             }
             else
             {
-                tbc();
+                FreeOnvifServerData();
             }
         }
 
@@ -51,7 +51,7 @@ namespace VMS.Shared
             m_pData = (COnvifServerData*)NativeRecord.Allocate(sizeof(COnvifServerData), 56, 16, 40, 44);
         }
 
-        private unsafe void tbc()
+        private unsafe void FreeOnvifServerData()
         {
             COnvifServerData* p = m_pData;
             if (p != null)

@@ -20,7 +20,7 @@ namespace VMS.Shared
         private void Destroy()
         {
             // The finalizer and Dispose both reach the same native call.
-            tba();
+            FreeOnvifChannelData();
         }
 
         [HandleProcessCorruptedStateExceptions]
@@ -30,11 +30,11 @@ namespace VMS.Shared
             // was reached.
             if (disposing)
             {
-                tba();
+                FreeOnvifChannelData();
             }
             else
             {
-                tba();
+                FreeOnvifChannelData();
             }
         }
 
@@ -51,7 +51,7 @@ namespace VMS.Shared
             m_pData = (COnvifServerChannelData*)NativeRecord.Allocate(sizeof(COnvifServerChannelData), 24);
         }
 
-        private unsafe void tba()
+        private unsafe void FreeOnvifChannelData()
         {
             COnvifServerChannelData* p = m_pData;
             if (p != null)

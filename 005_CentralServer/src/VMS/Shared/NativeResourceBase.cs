@@ -17,11 +17,11 @@ namespace VMS.Shared
         {
             if (disposing)
             {
-                tgj();
+                FreeAccessControlData();
             }
             else
             {
-                tgj();
+                FreeAccessControlData();
             }
         }
         /// <summary>
@@ -40,7 +40,7 @@ namespace VMS.Shared
             m_pData = (CAccessControlData*)NativeRecord.Allocate(sizeof(CAccessControlData), 76, 16, 40, 48, 52, 60, 68);
         }
 
-        private unsafe void tgj()
+        private unsafe void FreeAccessControlData()
         {
             CAccessControlData* p = m_pData;
             if (p != null)

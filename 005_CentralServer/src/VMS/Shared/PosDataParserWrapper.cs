@@ -29,7 +29,7 @@ namespace VMS.Shared
             CPosDataParser* pValue = m_pValue;
             if (pValue != null)
             {
-                Module1.sgx(pValue);
+                Module1.DestructPosDataParser(pValue);
                 Module1.delete((void*)pValue, 32u);
                 m_pValue = null;
             }

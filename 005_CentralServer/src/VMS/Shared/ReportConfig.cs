@@ -148,7 +148,7 @@ namespace CentralServer
         {
             // The variant data starts 24 bytes into the native report record, so it depends on
             // that layout.
-            Module1.pou((ReportVariantData*)((byte*)this.m_pData + 24), (NativeLists.CComVariantArray*)vData);
+            Module1.SetReportConfigAsVariant((ReportVariantData*)((byte*)this.m_pData + 24), (NativeLists.CComVariantArray*)vData);
         }
     }
 

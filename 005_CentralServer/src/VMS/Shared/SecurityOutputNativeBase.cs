@@ -17,11 +17,11 @@ namespace VMS.Shared
         {
             if (disposing)
             {
-                tgt();
+                FreeSecurityOutputData();
             }
             else
             {
-                tgt();
+                FreeSecurityOutputData();
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace VMS.Shared
             m_pData = (CSecurityOutput*)NativeRecord.Allocate(sizeof(CSecurityOutput), 44, 16, 36);
         }
 
-        private unsafe void tgt()
+        private unsafe void FreeSecurityOutputData()
         {
             CSecurityOutput* p = m_pData;
             if (p != null)

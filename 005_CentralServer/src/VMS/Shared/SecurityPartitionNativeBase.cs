@@ -17,11 +17,11 @@ namespace VMS.Shared
         {
             if (disposing)
             {
-                tgr();
+                FreeSecurityPartitionData();
             }
             else
             {
-                tgr();
+                FreeSecurityPartitionData();
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace VMS.Shared
             m_pData = (CSecurityPartition*)NativeRecord.Allocate(sizeof(CSecurityPartition), 44, 16, 36);
         }
 
-        private unsafe void tgr()
+        private unsafe void FreeSecurityPartitionData()
         {
             CSecurityPartition* p = m_pData;
             if (p != null)

@@ -17,11 +17,11 @@ namespace VMS.Shared
         {
             if (disposing)
             {
-                tgp();
+                FreeSecurityZoneData();
             }
             else
             {
-                tgp();
+                FreeSecurityZoneData();
             }
         }
         /// <summary>
@@ -39,7 +39,7 @@ namespace VMS.Shared
             m_pData = (CSecurityZone*)NativeRecord.Allocate(sizeof(CSecurityZone), 44, 16, 36);
         }
 
-        private unsafe void tgp()
+        private unsafe void FreeSecurityZoneData()
         {
             CSecurityZone* p = m_pData;
             if (p != null)

@@ -12,7 +12,7 @@ namespace VMS.Shared
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            smr();
+            FreeServerData();
         }
 
         public void Dispose()
@@ -26,7 +26,7 @@ namespace VMS.Shared
             m_pData = (CentralServer.CServerData*)NativeRecord.Allocate(sizeof(CentralServer.CServerData), 32, 16);
         }
 
-        private unsafe void smr()
+        private unsafe void FreeServerData()
         {
             CentralServer.CServerData* p = m_pData;
             if (p != null)
@@ -180,7 +180,7 @@ namespace CentralServer
         internal unsafe void SetAsVariant(tagVARIANT* vData)
         {
             // Server variant data starts 24 bytes into the record, the same offset used for users.
-            Module1.pmj((ServerVariantData*)((byte*)m_pData + 24), (NativeLists.CComVariantArray*)vData);
+            Module1.SetServerAsVariant((ServerVariantData*)((byte*)m_pData + 24), (NativeLists.CComVariantArray*)vData);
         }
 
         internal unsafe CServerData* GetNativeData()

@@ -12,7 +12,7 @@ namespace VMS.Shared
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            smn();
+            FreeUserData();
         }
 
         public void Dispose()
@@ -26,7 +26,7 @@ namespace VMS.Shared
             m_pData = (CentralServer.CUserData*)NativeRecord.Allocate(sizeof(CentralServer.CUserData), 32, 16);
         }
 
-        private unsafe void smn()
+        private unsafe void FreeUserData()
         {
             CentralServer.CUserData* p = m_pData;
             if (p != null)
@@ -179,7 +179,7 @@ namespace CentralServer
         {
             // User variant data starts 24 bytes into the record. This offset differs from the 4
             // used for groups and connections.
-            Module1.pgd((UserVariantData*)((byte*)m_pData + 24), (NativeLists.CComVariantArray*)vData);
+            Module1.SetUserAsVariant((UserVariantData*)((byte*)m_pData + 24), (NativeLists.CComVariantArray*)vData);
         }
     }
 
