@@ -228,8 +228,8 @@ internal partial class Module1
 		// Guards against self-assignment, which would clear the source before it is copied.
 		if (targetQuery != sourceQuery)
 		{
-			RemoveAllNodes((BatNodeList*)targetQuery);
-			CopyListNodes((BatNodeList*)targetQuery, (BatNodeList*)sourceQuery);
+			RemoveAllNodes((StringQueryNodeList*)targetQuery);
+			CopyListNodes((StringQueryNodeList*)targetQuery, (StringQueryNodeList*)sourceQuery);
 		}
 		return filter;
 	}
@@ -298,8 +298,8 @@ internal partial class Module1
 		// Self-assignment is skipped so the list is not emptied before copying.
 		if (target != List)
 		{
-			RemoveAllNodes((BatNodeList*)target);
-			CopyListNodes((BatNodeList*)target, (BatNodeList*)List);
+			RemoveAllNodes((StringQueryNodeList*)target);
+			CopyListNodes((StringQueryNodeList*)target, (StringQueryNodeList*)List);
 		}
 		return target;
 	}
@@ -380,7 +380,7 @@ internal partial class Module1
 		*(int*)slot = 0;
 	}
 
-	internal static unsafe void AppendListNodes(ComPortBlockAmh* list, ComPortBlockAmh* plNew)
+	internal static unsafe void AppendListNodes(StringNodeList* list, StringNodeList* plNew)
 	{
 		// A null source raises E_FAIL.
 		if (plNew == null)
@@ -394,7 +394,7 @@ internal partial class Module1
 		{
 			do
 			{
-				ComPortBlockAmh.CNode* node = (ComPortBlockAmh.CNode*)position;
+				StringNodeList.CNode* node = (StringNodeList.CNode*)position;
 				position = (__POSITION*)(*(int*)position);
 				AddTailValue(list, *(int*)((IntPtr)node + 8));
 			}
@@ -459,7 +459,7 @@ internal partial class Module1
 		return list;
 	}
 
-	internal static unsafe void CopyListNodes(BatNodeList* list, BatNodeList* plNew)
+	internal static unsafe void CopyListNodes(StringQueryNodeList* list, StringQueryNodeList* plNew)
 	{
 		if (plNew == null)
 		{
@@ -470,7 +470,7 @@ internal partial class Module1
 		{
 			do
 			{
-				BatNodeList.CNode* node = (BatNodeList.CNode*)position;
+				StringQueryNodeList.CNode* node = (StringQueryNodeList.CNode*)position;
 				position = (__POSITION*)(*(int*)position);
 				AddTailPayload(list, (ListPayload*)((IntPtr)node + 8));
 			}

@@ -80,7 +80,7 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadServerChanges(List<Server> added, List<Server> updated, NativeLists.DataBlockAqs* Items){
+	internal static unsafe void ReadServerChanges(List<Server> added, List<Server> updated, NativeLists.ServerArray* Items){
 		uint changeType;
 		Server item;
 		uint count;
@@ -155,7 +155,7 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadResourceChanges(List<Resource> added, List<Resource> updated, NativeLists.DataBlockAqq* Items){
+	internal static unsafe void ReadResourceChanges(List<Resource> added, List<Resource> updated, NativeLists.ResourceArray* Items){
 		uint changeType;
 		Resource item;
 		uint count;
@@ -191,7 +191,7 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadLayoutTemplateChanges(List<Layout> added, List<Layout> updated, NativeLists.DataBlockAqu* Items){
+	internal static unsafe void ReadLayoutTemplateChanges(List<Layout> added, List<Layout> updated, NativeLists.LayoutTemplateArray* Items){
 		uint changeType;
 		Layout item;
 		uint count;
@@ -229,7 +229,7 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadLayoutChanges(List<Layout> added, List<Layout> updated, NativeLists.DataBlockAqv* Items){
+	internal static unsafe void ReadLayoutChanges(List<Layout> added, List<Layout> updated, NativeLists.LayoutArray* Items){
 		uint changeType;
 		Layout item;
 		uint count;
@@ -265,7 +265,7 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadVideoWallChanges(List<VideoWall> added, List<VideoWall> updated, NativeLists.DataBlockAqw* Items){
+	internal static unsafe void ReadVideoWallChanges(List<VideoWall> added, List<VideoWall> updated, NativeLists.VideoWallArray* Items){
 		uint changeType;
 		VideoWall item;
 		uint count;
@@ -302,7 +302,7 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadExternalServiceChanges(List<ExternalService> added, List<ExternalService> updated, NativeLists.DataBlockAqx* Items){
+	internal static unsafe void ReadExternalServiceChanges(List<ExternalService> added, List<ExternalService> updated, NativeLists.ExternalServiceArray* Items){
 		uint changeType;
 		ExternalService item;
 		uint count;
@@ -338,7 +338,7 @@ internal partial class Module1{
 		}
 	}
 
-	internal static unsafe void ReadExternalServiceGroupChanges(List<ExternalServiceGroup> added, List<ExternalServiceGroup> updated, NativeLists.DataBlockAqy* Items){
+	internal static unsafe void ReadExternalServiceGroupChanges(List<ExternalServiceGroup> added, List<ExternalServiceGroup> updated, NativeLists.ExternalServiceGroupArray* Items){
 		uint changeType;
 		ExternalServiceGroup item;
 		uint count;

@@ -344,7 +344,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyChannelCapabilitiesHandlerList(ChannelCapabilitiesHandlerList.CManagedNotificationHandlerList* b)
 	{
-		RemoveAllChannelCapabilitiesHandlers((NodeListD*)b);
+		RemoveAllChannelCapabilitiesHandlers((ChannelCapabilitiesRootList*)b);
 	}
 
 	internal unsafe static void NotifyChannelNotification(CChannelNotificationsHandlerWrapper.CNotificationNotifyAction* b, IChannelNotificationsHandler handler)
@@ -370,7 +370,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyChannelNotificationsHandlerList(ChannelNotificationsHandlerList.CManagedNotificationHandlerList* b)
 	{
-		RemoveAllChannelNotificationsHandlers((NodeListA*)b);
+		RemoveAllChannelNotificationsHandlers((ChannelNotificationsRootList*)b);
 	}
 
 	/// <summary>
@@ -1004,16 +1004,16 @@ internal partial class Module1
 	/// Matches on the handler object, the same way FindConnectionStatusHandler does. A null
 	/// position starts from the list head.
 	/// </summary>
-	internal unsafe static __POSITION* FindChannelCapabilitiesHandler(NodeListD* b, ChannelCapabilitiesRoot* element, __POSITION* posStartAfter)
+	internal unsafe static __POSITION* FindChannelCapabilitiesHandler(ChannelCapabilitiesRootList* b, ChannelCapabilitiesRoot* element, __POSITION* posStartAfter)
 	{
-		NodeListD.CNode* ptr;
+		ChannelCapabilitiesRootList.CNode* ptr;
 		if (posStartAfter == null)
 		{
-			ptr = (NodeListD.CNode*)(*(int*)b);
+			ptr = (ChannelCapabilitiesRootList.CNode*)(*(int*)b);
 		}
 		else
 		{
-			ptr = (NodeListD.CNode*)(*(int*)posStartAfter);
+			ptr = (ChannelCapabilitiesRootList.CNode*)(*(int*)posStartAfter);
 		}
 		while (ptr != null)
 		{
@@ -1021,7 +1021,7 @@ internal partial class Module1
 			{
 				return (__POSITION*)ptr;
 			}
-			ptr = (NodeListD.CNode*)(*(int*)ptr);
+			ptr = (ChannelCapabilitiesRootList.CNode*)(*(int*)ptr);
 		}
 		return null;
 	}

@@ -1,18 +1,18 @@
 internal partial class Module1
 {
-	internal static unsafe __POSITION* FindNodeByElement(NativeLists.NodeListA* list, ChannelNotificationsRoot* element, __POSITION* posStartAfter)
+	internal static unsafe __POSITION* FindNodeByElement(NativeLists.ChannelNotificationsRootList* list, ChannelNotificationsRoot* element, __POSITION* posStartAfter)
 	{
-		NativeLists.NodeListA.CNode* node;
+		NativeLists.ChannelNotificationsRootList.CNode* node;
 		if (posStartAfter == null)
 		{
 			// With no start position the search begins at the list head, stored at offset 0.
-			node = *(NativeLists.NodeListA.CNode**)list;
+			node = *(NativeLists.ChannelNotificationsRootList.CNode**)list;
 		}
 		else
 		{
 			// The search starts at posStartAfter itself, not at the node after it, so a match on
 			// that node is returned again.
-			node = *(NativeLists.NodeListA.CNode**)posStartAfter;
+			node = *(NativeLists.ChannelNotificationsRootList.CNode**)posStartAfter;
 		}
 		while (node != null)
 		{
@@ -23,7 +23,7 @@ internal partial class Module1
 			{
 				return (__POSITION*)node;
 			}
-			node = *(NativeLists.NodeListA.CNode**)node;
+			node = *(NativeLists.ChannelNotificationsRootList.CNode**)node;
 		}
 		return null;
 	}
@@ -392,7 +392,7 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static unsafe void AppendNodeList(NativeLists.NodeListD* list, NativeLists.NodeListD* plNew)
+	internal static unsafe void AppendNodeList(NativeLists.ChannelCapabilitiesRootList* list, NativeLists.ChannelCapabilitiesRootList* plNew)
 	{
 		if (plNew == null)
 		{
@@ -402,14 +402,14 @@ internal partial class Module1
 		__POSITION* position = *(__POSITION**)plNew;
 		while (position != null)
 		{
-			NativeLists.NodeListD.CNode* node = (NativeLists.NodeListD.CNode*)position;
+			NativeLists.ChannelCapabilitiesRootList.CNode* node = (NativeLists.ChannelCapabilitiesRootList.CNode*)position;
 			// The next link is read before the append, because AddNodeTail may change the list.
 			position = *(__POSITION**)position;
 			AddNodeTail(list, (ChannelCapabilitiesRoot*)((nint)node + 8));
 		}
 	}
 
-	internal static unsafe void RemoveNode(NativeLists.NodeListD* list, NativeLists.NodeListD.CNode* pNode)
+	internal static unsafe void RemoveNode(NativeLists.ChannelCapabilitiesRootList* list, NativeLists.ChannelCapabilitiesRootList.CNode* pNode)
 	{
 		// The GC handle is freed before the node is recycled. Afterwards the element must not be
 		// read.
@@ -423,7 +423,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void AppendPositionList(NativeLists.NodeListA* list, NativeLists.NodeListA* plNew)
+	internal static unsafe void AppendPositionList(NativeLists.ChannelNotificationsRootList* list, NativeLists.ChannelNotificationsRootList* plNew)
 	{
 		if (plNew == null)
 		{
@@ -433,13 +433,13 @@ internal partial class Module1
 		__POSITION* position = *(__POSITION**)plNew;
 		while (position != null)
 		{
-			NativeLists.NodeListA.CNode* node = (NativeLists.NodeListA.CNode*)position;
+			NativeLists.ChannelNotificationsRootList.CNode* node = (NativeLists.ChannelNotificationsRootList.CNode*)position;
 			position = *(__POSITION**)position;
 			AddNodeTail(list, (ChannelNotificationsRoot*)((nint)node + 8));
 		}
 	}
 
-	internal static unsafe void RemoveCNode(NativeLists.NodeListA* list, NativeLists.NodeListA.CNode* pNode)
+	internal static unsafe void RemoveCNode(NativeLists.ChannelNotificationsRootList* list, NativeLists.ChannelNotificationsRootList.CNode* pNode)
 	{
 		// The GC handle is freed before the node is recycled. Afterwards the element must not be
 		// read.
@@ -576,7 +576,7 @@ internal partial class Module1
 
 	[System.Security.SecuritySafeCritical]
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static unsafe GcRootHandleB* AllocGCHandleBll(GcRootHandleB* root)
+	internal static unsafe GcRootHandleB* AllocGcRootHandleB(GcRootHandleB* root)
 	{
 		System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
 		*(System.IntPtr*)root = handle;
@@ -585,7 +585,7 @@ internal partial class Module1
 
 	[System.Diagnostics.DebuggerStepThrough]
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe GcRootHandleC* AllocGCHandleBlm(GcRootHandleC* root)
+	internal static unsafe GcRootHandleC* AllocGcRootHandleC(GcRootHandleC* root)
 	{
 		System.IntPtr handle = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
 		*(System.IntPtr*)root = handle;
@@ -660,7 +660,7 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static unsafe void ExtendFreeNodes(NativeLists.NodeListD* list)
+	internal static unsafe void ExtendFreeNodes(NativeLists.ChannelCapabilitiesRootList* list)
 	{
 		// Nodes are carved only when the free list is empty. A block holds as many 12-byte nodes
 		// as the block size at offset 20.
@@ -673,19 +673,19 @@ internal partial class Module1
 				ThrowHResult(E_OUTOFMEMORY);
 			}
 			uint blockSize = *(uint*)((nint)list + 20);
-			NativeLists.NodeListD.CNode* node = (NativeLists.NodeListD.CNode*)((nint)block + (int)(blockSize * 12u) - 4);
+			NativeLists.ChannelCapabilitiesRootList.CNode* node = (NativeLists.ChannelCapabilitiesRootList.CNode*)((nint)block + (int)(blockSize * 12u) - 4);
 			// Nodes are pushed from the last one down, so the free list hands them out in
 			// ascending address order.
 			for (int index = (int)blockSize - 1; index >= 0; index--)
 			{
 				*(void**)node = *(void**)((nint)list + 16);
 				*(void**)((nint)list + 16) = node;
-				node = (NativeLists.NodeListD.CNode*)((nint)node - 12);
+				node = (NativeLists.ChannelCapabilitiesRootList.CNode*)((nint)node - 12);
 			}
 		}
 	}
 
-	internal static unsafe void ExtendFreeNodesList(NativeLists.NodeListA* list)
+	internal static unsafe void ExtendFreeNodesList(NativeLists.ChannelNotificationsRootList* list)
 	{
 		if (*(void**)((nint)list + 16) == null)
 		{
@@ -696,12 +696,12 @@ internal partial class Module1
 				ThrowHResult(E_OUTOFMEMORY);
 			}
 			uint blockSize = *(uint*)((nint)list + 20);
-			NativeLists.NodeListA.CNode* node = (NativeLists.NodeListA.CNode*)((nint)block + (int)(blockSize * 12u) - 4);
+			NativeLists.ChannelNotificationsRootList.CNode* node = (NativeLists.ChannelNotificationsRootList.CNode*)((nint)block + (int)(blockSize * 12u) - 4);
 			for (int index = (int)blockSize - 1; index >= 0; index--)
 			{
 				*(void**)node = *(void**)((nint)list + 16);
 				*(void**)((nint)list + 16) = node;
-				node = (NativeLists.NodeListA.CNode*)((nint)node - 12);
+				node = (NativeLists.ChannelNotificationsRootList.CNode*)((nint)node - 12);
 			}
 		}
 	}

@@ -56,7 +56,7 @@ internal partial class Module1
 	/// Each element is destroyed before the array is freed, so strings and arrays owned by the
 	/// elements are released too.
 	/// </summary>
-	internal static unsafe void ReleaseVuBuffer(PooledBlockVu* buffer)
+	internal static unsafe void ReleaseExternalServiceReportItemBlock(ExternalServiceReportItemBlock* buffer)
 	{
 		// A null pointer means nothing was ever allocated. The count is then not read, and the
 		// release does nothing.
@@ -70,7 +70,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseBrhBuffer(PooledBlockBrh* buffer)
+	internal static unsafe void ReleaseAccessControlActionBlock(AccessControlActionBlock* buffer)
 	{
 		CAccessControlAction* items = *(CAccessControlAction**)buffer;
 		if (items != null)
@@ -80,7 +80,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseBriBuffer(PooledBlockBri* buffer)
+	internal static unsafe void ReleaseAccessControlParameterBlock(AccessControlParameterBlock* buffer)
 	{
 		CAccessControlParameter* items = *(CAccessControlParameter**)buffer;
 		if (items != null)
@@ -93,7 +93,7 @@ internal partial class Module1
 	internal static unsafe void ReleaseBrjBuffer(PooledBlockBrj* buffer)
 	{
 		// This block has the same layout as a byte span and is released through that routine.
-		ReleaseByteSpan((ByteSpanBys*)buffer);
+		ReleaseByteSpan((ByteSpan*)buffer);
 	}
 
 	/// <summary>
@@ -114,7 +114,7 @@ internal partial class Module1
 		return stream;
 	}
 
-	internal static unsafe void ReleaseBrlBuffer(PooledBlockBrl* buffer)
+	internal static unsafe void ReleaseArchiveStatisticChannelBlock(ArchiveStatisticChannelBlock* buffer)
 	{
 		CentralServer.CArchiveStatisticData.CChannel* items = *(CentralServer.CArchiveStatisticData.CChannel**)buffer;
 		if (items != null)
@@ -174,12 +174,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseWhData(ResourceDataBlockWh* buffer)
+	internal static unsafe void ReleaseResourceDataList(ResourceDataList* buffer)
 	{
 		ReleaseResourceDataArray((GrowableResourceDataArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseXnBuffer(PooledBlockXn* buffer)
+	internal static unsafe void ReleaseCamioCameraBlock(CamioCameraBlock* buffer)
 	{
 		CCamioCamera* items = *(CCamioCamera**)buffer;
 		if (items != null)
@@ -189,9 +189,9 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseXoData(DataBlockXo* buffer)
+	internal static unsafe void ReleaseCamioEvents(CamioEvents* buffer)
 	{
-		ReleaseArsData((DataBlockArs*)buffer);
+		ReleaseArsData((CamioEventArray*)buffer);
 	}
 
 	/// <summary>
@@ -219,10 +219,10 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseCreatedIdentifierMap(CentralServer.CCreatedIdentifierMapData* map)
 	{
-		ReleaseIdentifierMap((IdentifierMapAiq*)map);
+		ReleaseIdentifierMap((IdentifierHashMap*)map);
 	}
 
-	internal static unsafe void ReleaseYmBuffer(PooledBlockYm* buffer)
+	internal static unsafe void ReleaseReportStatusBlock(ReportStatusBlock* buffer)
 	{
 		CentralServer.CReportStatusData* items = *(CentralServer.CReportStatusData**)buffer;
 		if (items != null)
@@ -232,7 +232,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseYnBuffer(PooledBlockYn* buffer)
+	internal static unsafe void ReleaseOpcClientStatusBlock(OpcClientStatusBlock* buffer)
 	{
 		CentralServer.COpcClientStatusData* items = *(CentralServer.COpcClientStatusData**)buffer;
 		if (items != null)
@@ -251,7 +251,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseYpBuffer(PooledBlockYp* buffer)
+	internal static unsafe void ReleaseIndicatorStatusBlock(IndicatorStatusBlock* buffer)
 	{
 		CentralServer.CIndicatorStatusData* items = *(CentralServer.CIndicatorStatusData**)buffer;
 		if (items != null)
@@ -318,7 +318,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseYwBuffer(PooledBlockYw* buffer)
+	internal static unsafe void ReleaseAccessControlDescriptionBlock(AccessControlDescriptionBlock* buffer)
 	{
 		CDescription* items = *(CDescription**)buffer;
 		if (items != null)
@@ -358,9 +358,9 @@ internal partial class Module1
 		*(void**)macAddress = null;
 	}
 
-	internal static unsafe void ReleaseBroData(DataBlockBro* buffer)
+	internal static unsafe void ReleaseNetworkAdapterInfoList(NetworkAdapterInfoList* buffer)
 	{
-		ReleaseAdapterList((AdapterListBlockBzd*)buffer);
+		ReleaseAdapterList((NetworkAdapterNodeList*)buffer);
 	}
 
 	internal static unsafe void ReleaseCredentialsArray(AutoDiscovery.CCredentialsArray* credentials)
@@ -386,7 +386,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseBrsBuffer(PooledBlockBrs* buffer)
+	internal static unsafe void ReleaseDetectedModelBlock(DetectedModelBlock* buffer)
 	{
 		AutoDiscovery.CDetectedModel* items = *(AutoDiscovery.CDetectedModel**)buffer;
 		if (items != null)
@@ -413,7 +413,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void ReleaseArchiveStorages(CentralServer.CArchiveStatisticData.CStorages* storages)
 	{
-		StorageBlockBrm* block = (StorageBlockBrm*)((nint)storages + 8);
+		ArchiveStorageArray* block = (ArchiveStorageArray*)((nint)storages + 8);
 		CentralServer.CArchiveStatisticData.CStorage* items = *(CentralServer.CArchiveStatisticData.CStorage**)block;
 		if (items != null)
 		{
@@ -422,22 +422,22 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseWlData(DataBlockWl* buffer)
+	internal static unsafe void ReleaseResourceDatasBlock(ResourceDatas* buffer)
 	{
-		ReleaseAqqData((DataBlockAqq*)buffer);
+		ReleaseAqqData((ResourceArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseWmData(DataBlockWm* buffer)
+	internal static unsafe void ReleaseChannelDatas(ChannelDatas* buffer)
 	{
 		ReleaseChannelArray((ChannelArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseWnData(DataBlockWn* buffer)
+	internal static unsafe void ReleaseServerDatas(ServerDatas* buffer)
 	{
-		ReleaseAqsData((DataBlockAqs*)buffer);
+		ReleaseAqsData((ServerArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseWoBuffer(PooledBlockWo* buffer)
+	internal static unsafe void ReleaseRelationBlock(RelationBlock* buffer)
 	{
 		void* data = *(void**)buffer;
 		if (data != null)
@@ -446,14 +446,14 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseWpData(DataBlockWp* buffer)
+	internal static unsafe void ReleaseLayoutTemplateDatas(LayoutTemplateDatas* buffer)
 	{
-		ReleaseAquData((DataBlockAqu*)buffer);
+		ReleaseAquData((LayoutTemplateArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseWqData(DataBlockWq* buffer)
+	internal static unsafe void ReleaseLayoutDatas(LayoutDatas* buffer)
 	{
-		ReleaseAqvData((DataBlockAqv*)buffer);
+		ReleaseAqvData((LayoutArray*)buffer);
 	}
 
 	internal static unsafe void ReleaseArchiveStreamArray(ClientSessions.CArchiveStreamData.CArray* streams)
@@ -476,19 +476,19 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseWrData(DataBlockWr* buffer)
+	internal static unsafe void ReleaseVideoWallDatas(VideoWallDatas* buffer)
 	{
-		ReleaseAqwData((DataBlockAqw*)buffer);
+		ReleaseAqwData((VideoWallArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseWsData(DataBlockWs* buffer)
+	internal static unsafe void ReleaseExternalServiceDatas(ExternalServiceDatas* buffer)
 	{
-		ReleaseAqxData((DataBlockAqx*)buffer);
+		ReleaseAqxData((ExternalServiceArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseWtData(DataBlockWt* buffer)
+	internal static unsafe void ReleaseExternalServiceGroupDatas(ExternalServiceGroupDatas* buffer)
 	{
-		ReleaseAqyData((DataBlockAqy*)buffer);
+		ReleaseAqyData((ExternalServiceGroupArray*)buffer);
 	}
 
 	internal static unsafe void ReleaseWuData(DataBlockWu* buffer)
@@ -496,12 +496,12 @@ internal partial class Module1
 		ReleaseAqzData((DataBlockAqz*)buffer);
 	}
 
-	internal static unsafe void ReleaseWvData(DataBlockWv* buffer)
+	internal static unsafe void ReleaseAccessControlItemDatas(AccessControlItemDatas* buffer)
 	{
 		ReleaseAccessControlItemArray((AccessControlItemArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseWwBuffer(PooledBlockWw* buffer)
+	internal static unsafe void ReleaseSecurityActionBlock(SecurityActionBlock* buffer)
 	{
 		CSecurityAction* items = *(CSecurityAction**)buffer;
 		if (items != null)
@@ -511,7 +511,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseWxBuffer(PooledBlockWx* buffer)
+	internal static unsafe void ReleaseObjectSlotBlock(ObjectSlotBlock* buffer)
 	{
 		ObjectSlot* items = *(ObjectSlot**)buffer;
 		if (items != null)
@@ -521,7 +521,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseWyBuffer(PooledBlockWy* buffer)
+	internal static unsafe void ReleaseSecurityStatusBlock(SecurityStatusBlock* buffer)
 	{
 		CSecurityStatus* items = *(CSecurityStatus**)buffer;
 		if (items != null)
@@ -531,12 +531,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseWzData(DataBlockWz* buffer)
+	internal static unsafe void ReleaseAccessControlDatas(AccessControlDatas* buffer)
 	{
 		ReleaseAccessControlArray((AccessControlArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseXaBuffer(PooledBlockXa* buffer)
+	internal static unsafe void ReleaseChannelItemDataBlock(ChannelItemDataBlock* buffer)
 	{
 		CChannelItemData* items = *(CChannelItemData**)buffer;
 		if (items != null)
@@ -551,12 +551,12 @@ internal partial class Module1
 		ReleaseArfData((DataBlockArf*)buffer);
 	}
 
-	internal static unsafe void ReleaseXcData(DataBlockXc* buffer)
+	internal static unsafe void ReleaseClientUnitDatas(ClientUnitDatas* buffer)
 	{
 		ReleaseClientUnitArray((ClientUnitArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseXdBuffer(PooledBlockXd* buffer)
+	internal static unsafe void ReleaseDataProviderBlock(DataProviderBlock* buffer)
 	{
 		CDataProviderData* items = *(CDataProviderData**)buffer;
 		if (items != null)
@@ -566,7 +566,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseXeBuffer(PooledBlockXe* buffer)
+	internal static unsafe void ReleaseDataProviderServerResourceBlock(DataProviderServerResourceBlock* buffer)
 	{
 		CDataProviderServerResourceData* items = *(CDataProviderServerResourceData**)buffer;
 		if (items != null)
@@ -576,7 +576,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseXfBuffer(PooledBlockXf* buffer)
+	internal static unsafe void ReleaseQuickAccessItemBlock(QuickAccessItemBlock* buffer)
 	{
 		CQuickAccessItem* items = *(CQuickAccessItem**)buffer;
 		if (items != null)
@@ -586,7 +586,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseXgBuffer(PooledBlockXg* buffer)
+	internal static unsafe void ReleaseResourceIconBlock(ResourceIconBlock* buffer)
 	{
 		CResourceIcon* items = *(CResourceIcon**)buffer;
 		if (items != null)
@@ -596,7 +596,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseXhBuffer(PooledBlockXh* buffer)
+	internal static unsafe void ReleaseOsdWatermarkBlock(OsdWatermarkBlock* buffer)
 	{
 		COsdWatermark* items = *(COsdWatermark**)buffer;
 		if (items != null)
@@ -606,12 +606,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseXiData(DataBlockXi* buffer)
+	internal static unsafe void ReleaseControlPanelDatas(ControlPanelDatas* buffer)
 	{
 		ReleaseControlPanelArray((ControlPanelArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseXjBuffer(PooledBlockXj* buffer)
+	internal static unsafe void ReleaseControlPanelItemBlock(ControlPanelItemBlock* buffer)
 	{
 		CControlPanelItem* items = *(CControlPanelItem**)buffer;
 		if (items != null)
@@ -712,7 +712,7 @@ internal partial class Module1
 		ReleaseStringData(*(int*)text - 16);
 	}
 
-	internal static unsafe void ReleaseBsfBuffer(PooledBlockBsf* buffer)
+	internal static unsafe void ReleaseComVariantArrayBlock(ComVariantArrayBlock* buffer)
 	{
 		CComVariantArray* items = *(CComVariantArray**)buffer;
 		if (items != null)
@@ -790,7 +790,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseNetworkAdapterList(CNetworkAdapterInformationList* list)
 	{
-		ReleaseAdapterList((AdapterListBlockBzd*)list);
+		ReleaseAdapterList((NetworkAdapterNodeList*)list);
 	}
 
 	internal static unsafe void ReleaseHostPingRequest(CentralServer.CHostPingRequest* request)
@@ -806,7 +806,7 @@ internal partial class Module1
 		*(void**)buffer = null;
 	}
 
-	internal static unsafe void ReleaseBslData(DataBlockBsl* buffer)
+	internal static unsafe void ReleaseIntPairTreeMap(IntPairTreeMap* buffer)
 	{
 		ReleaseAuditPolicyBlock((AuditPolicyBlock*)buffer);
 		void* data = *(void**)((nint)buffer + 20);
@@ -818,7 +818,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseInstallationPackage(CentralServer.CInstallationPackageData* package)
 	{
-		ReleaseInstallationBlock((InstallationBlockBzo*)package);
+		ReleaseInstallationBlock((InstallationPackageTree*)package);
 		void* data = *(void**)((nint)package + 20);
 		if (data != null)
 		{
@@ -831,7 +831,7 @@ internal partial class Module1
 		ReleaseObjectRequestResultBase((CentralServer.CObjectRequestResult*)result);
 	}
 
-	internal static unsafe void ReleaseAcoBuffer(PooledBlockAco* buffer)
+	internal static unsafe void ReleaseObjectListBlock(ObjectListBlock* buffer)
 	{
 		CentralServer.CObjectListData* items = *(CentralServer.CObjectListData**)buffer;
 		if (items != null)
@@ -850,7 +850,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseAbgBuffer(DataBlockAbg* buffer)
+	internal static unsafe void ReleaseObjectRequestBlock(ObjectRequestBlock* buffer)
 	{
 		void* data = *(void**)buffer;
 		if (data != null)
@@ -893,15 +893,15 @@ internal partial class Module1
 				// The element starts with an identifier map. Every key and value pair is copied
 				// into the result map. If the map is empty, the first position is null and nothing
 				// is added.
-				__POSITION* position = GetFirstIdentifierPosition((IdentifierMapAiq*)resultData);
+				__POSITION* position = GetFirstIdentifierPosition((IdentifierHashMap*)resultData);
 				if (position != null)
 				{
 					do
 					{
-						IdentifierMapAiq.CNode* node = (IdentifierMapAiq.CNode*)position;
+						IdentifierHashMap.CNode* node = (IdentifierHashMap.CNode*)position;
 						// The next position is taken before the node is used. Later entries are
 						// still reached if adding this one throws on a duplicate key.
-						position = (__POSITION*)GetNextIdentifierPosition((IdentifierMapAiq*)resultData, node);
+						position = (__POSITION*)GetNextIdentifierPosition((IdentifierHashMap*)resultData, node);
 						updateResult.Map.Add(*(int*)node, *(int*)((nint)node + 4));
 					}
 					while (position != null);
@@ -938,7 +938,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseAtcBuffer(PooledBlockAtc* buffer)
+	internal static unsafe void ReleaseUpdateRequestBlock(UpdateRequestBlock* buffer)
 	{
 		CentralServer.CUpdateRequestData* items = *(CentralServer.CUpdateRequestData**)buffer;
 		if (items != null)
@@ -1012,14 +1012,14 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseAsiData(DataBlockBra* buffer)
+	internal static unsafe void ReleaseNameIdentifierPairs(NameIdentifierPairs* buffer)
 	{
-		FreeNameIdentifierPairs((DataBlockAsi*)buffer);
+		FreeNameIdentifierPairs((NameIdentifierPairArray*)buffer);
 	}
 
 	internal static unsafe void ReleasePtzTours(CentralServer.CPtzToursData* tours)
 	{
-		ReleasePtzToursBlock((PtzToursBlockAvf*)tours);
+		ReleasePtzToursBlock((PtzTourArray*)tours);
 	}
 
 	internal static unsafe void ReleaseAvhBrbData(AvhBlockBrb* buffer)
@@ -1032,7 +1032,7 @@ internal partial class Module1
 		ReleasePlayerBlock((PlayerBlockAvh*)buffer);
 	}
 
-	internal static unsafe void ReleaseBsrBuffer(PooledBlockBsr* buffer)
+	internal static unsafe void ReleaseCamioBoxBlock(CamioBoxBlock* buffer)
 	{
 		CCamioBox* items = *(CCamioBox**)buffer;
 		if (items != null)
@@ -1083,14 +1083,14 @@ internal partial class Module1
 		ReleaseStringData(*(int*)text - 16);
 	}
 
-	internal static unsafe void ReleaseBsgData(OpenVcaEngineDetector.DataBlockBsg* buffer)
+	internal static unsafe void ReleaseVcaClassInfos(OpenVcaEngineDetector.VcaClassInfos* buffer)
 	{
-		ReleaseBzvData((DataBlockBzv*)buffer);
+		ReleaseBzvData((VcaClassInfoArray*)buffer);
 	}
 
-	internal static unsafe void ReleaseBssData(DataBlockBss* buffer)
+	internal static unsafe void ReleaseVcaClassInfoList(VcaClassInfoList* buffer)
 	{
-		ReleaseBzvData((DataBlockBzv*)buffer);
+		ReleaseBzvData((VcaClassInfoArray*)buffer);
 	}
 
 	internal static unsafe void ReleaseAvailableEncryptionResponse(CentralServer.CAvailableEncryptionResponse* response)
@@ -1168,7 +1168,7 @@ internal partial class Module1
 		ReleaseStringData(*(int*)text - 16);
 	}
 
-	internal static unsafe void ReleaseBsyBuffer(PooledBlockBsy* buffer)
+	internal static unsafe void ReleaseStorageDiskBlock(StorageDiskBlock* buffer)
 	{
 		CStorageDiskData* items = *(CStorageDiskData**)buffer;
 		if (items != null)
@@ -1178,7 +1178,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseBtcBuffer(PooledBlockBtc* buffer)
+	internal static unsafe void ReleaseExternalUserGroupBlock(ExternalUserGroupBlock* buffer)
 	{
 		CentralServer.CExternalUserGroup* items = *(CentralServer.CExternalUserGroup**)buffer;
 		if (items != null)
@@ -1188,7 +1188,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseBtdBuffer(PooledBlockBtd* buffer)
+	internal static unsafe void ReleaseExternalUserBlock(ExternalUserBlock* buffer)
 	{
 		CentralServer.CExternalUser* items = *(CentralServer.CExternalUser**)buffer;
 		if (items != null)
@@ -1210,7 +1210,7 @@ internal partial class Module1
 
 	internal static unsafe void ReleaseComPortList(CentralServer.CComPortListData* ports)
 	{
-		ReleaseComPortBlock((ComPortBlockAmh*)ports);
+		ReleaseComPortBlock((StringNodeList*)ports);
 	}
 
 	internal static unsafe void ReleaseLensArray(CentralServer.CLensArrayData* lenses)
@@ -1247,7 +1247,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ReleaseAtpBuffer(DataBlockAtp* buffer)
+	internal static unsafe void ReleaseUserEffectivePrivilegeBlock(UserEffectivePrivilegeBlock* buffer)
 	{
 		void* data = *(void**)buffer;
 		if (data != null)
@@ -1260,9 +1260,9 @@ internal partial class Module1
 	/// Releases the inner block first. Then the separate buffer at offset 20 is freed, only if it
 	/// is not null.
 	/// </summary>
-	internal static unsafe void ReleaseBtfData(DataBlockBtf* buffer)
+	internal static unsafe void ReleaseStringKeyMap(StringKeyMap* buffer)
 	{
-		ReleaseCalData((DataBlockCal*)buffer);
+		ReleaseCalData((StringKeyTree*)buffer);
 		void* data = *(void**)((nint)buffer + 20);
 		if (data != null)
 		{
@@ -1296,7 +1296,7 @@ internal partial class Module1
 		ReleaseBzzData((DataBlockBzz*)buffer);
 	}
 
-	internal static unsafe void ReleaseBtjBuffer(PooledBlockBtj* buffer)
+	internal static unsafe void ReleaseAccessControlEventDescriptionBlock(AccessControlEventDescriptionBlock* buffer)
 	{
 		CAccessControlEventDescription* items = *(CAccessControlEventDescription**)buffer;
 		if (items != null)

@@ -557,7 +557,7 @@ internal partial class Module1
             UInt32 nRemaining = nElements;
             do
             {
-                DestroyIdentifierMap((NativeLists.IdentifierMapAiq*)ptr);
+                DestroyIdentifierMap((NativeLists.IdentifierHashMap*)ptr);
                 ptr = (CentralServer.CUpdateResultData*)((byte*)ptr + 56);
                 nRemaining -= 1;
             }
@@ -658,7 +658,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ReturnNodeToPool(NativeLists.AdapterListBlockBzd* b, NativeLists.AdapterListBlockBzd.CNode* pNode)
+    internal static unsafe void ReturnNodeToPool(NativeLists.NetworkAdapterNodeList* b, NativeLists.NetworkAdapterNodeList.CNode* pNode)
     {
         DestroyNetworkAdapterInformation((CNetworkAdapterInformation*)((byte*)pNode + 8));
         *(Int32*)pNode = *(Int32*)((byte*)b + 16);

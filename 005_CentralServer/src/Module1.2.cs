@@ -356,7 +356,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void ReleaseTagsMatchedParameters(CentralServer.CTagsMatchedParameters* parameters) {
         NativeLists.SessionBlock* tags = (NativeLists.SessionBlock*)((nint)parameters + 4);
-        FreeNameIdentifierPairs((NativeLists.DataBlockAsi*)tags);
+        FreeNameIdentifierPairs((NativeLists.NameIdentifierPairArray*)tags);
     }
     /// <summary>
     /// Sets every field to zero so that no part of the parameters is left uninitialized. The same
@@ -799,7 +799,7 @@ internal partial class Module1 {
     /// <summary>
     /// Follows the same keep-or-release rule as ClearRetainableBuffer, applied to the camera list.
     /// </summary>
-    internal static unsafe void ClearRetainableList(NativeLists.PooledBlockXn* list, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bKeepBuffer) {
+    internal static unsafe void ClearRetainableList(NativeLists.CamioCameraBlock* list, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bKeepBuffer) {
         if (bKeepBuffer) {
             uint count;
             int* countField = (int*)((nint)list + 4);

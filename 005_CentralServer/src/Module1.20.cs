@@ -54,25 +54,25 @@ using System;
 /// <see cref="Module1.InitInstallationPackageMap"/> provides functionality to initialize the specified <see cref="NativeLists.InstallationPackageHashTable"/> hash table.
 /// </para>
 /// <para>
-/// <see cref="Module1.FindNextNode"/> provides functionality to get the node with the smallest key below the specified node of the specified <see cref="NativeLists.InstallationBlockBzo"/> tree.
+/// <see cref="Module1.FindNextNode"/> provides functionality to get the node with the smallest key below the specified node of the specified <see cref="NativeLists.InstallationPackageTree"/> tree.
 /// </para>
 /// <para>
-/// <see cref="Module1.FindInstallationPackage"/> provides functionality to search for the node specified by the specified key from the specified <see cref="NativeLists.InstallationBlockBzo"/> tree.
+/// <see cref="Module1.FindInstallationPackage"/> provides functionality to search for the node specified by the specified key from the specified <see cref="NativeLists.InstallationPackageTree"/> tree.
 /// </para>
 /// <para>
 /// <see cref="Module1.FindGuidNode"/> provides functionality to search for the node specified by the specified key from the specified <see cref="NativeLists.GuidKeyMap"/> tree.
 /// </para>
 /// <para>
-/// <see cref="Module1.SetVcaClassInfoCount"/> provides functionality to change the size of the specified array <see cref="NativeLists.DataBlockBzv"/>.
+/// <see cref="Module1.SetVcaClassInfoCount"/> provides functionality to change the size of the specified array <see cref="NativeLists.VcaClassInfoArray"/>.
 /// </para>
 /// <para>
 /// <see cref="Module1.DestructCamioBoxes"/> provides functionality to release the specified elements of the <see cref="CentralServer.CCamioBox"/> array.
 /// </para>
 /// <para>
-/// <see cref="Module1.FindStringNode"/> provides functionality to search for the node specified by the specified key from the specified <see cref="NativeLists.DataBlockCal"/> tree.
+/// <see cref="Module1.FindStringNode"/> provides functionality to search for the node specified by the specified key from the specified <see cref="NativeLists.StringKeyTree"/> tree.
 /// </para>
 /// <para>
-/// <see cref="Module1.InitStringTree"/> provides functionality to initialize the specified <see cref="NativeLists.DataBlockCal"/> tree.
+/// <see cref="Module1.InitStringTree"/> provides functionality to initialize the specified <see cref="NativeLists.StringKeyTree"/> tree.
 /// </para>
 /// <para>
 /// <see cref="Module1.InitHashTable"/> provides functionality to initialize the specified <see cref="NativeLists.HashTable2"/> hash table.
@@ -782,20 +782,20 @@ internal partial class Module1
     /// 20, and returns the last node reached before that. A null pNode, or a pNode equal to the end
     /// value, returns null.
     /// </summary>
-    internal static unsafe NativeLists.InstallationBlockBzo.CNode* FindNextNode(
-                              NativeLists.InstallationBlockBzo* b,
-                              NativeLists.InstallationBlockBzo.CNode* pNode)
+    internal static unsafe NativeLists.InstallationPackageTree.CNode* FindNextNode(
+                              NativeLists.InstallationPackageTree* b,
+                              NativeLists.InstallationPackageTree.CNode* pNode)
     {
-        if (pNode != (NativeLists.InstallationBlockBzo.CNode*) 0)
+        if (pNode != (NativeLists.InstallationPackageTree.CNode*) 0)
         {
-            NativeLists.InstallationBlockBzo.CNode* pNode2;
+            NativeLists.InstallationPackageTree.CNode* pNode2;
             uint num;
             uint num2 = (uint)*(int*)((nint)(void*)b + 20);
             // The end value at b + 20 marks "no node". Starting from it would walk through memory
             // that is not a node.
             if ((uint)pNode == num2)
             {
-                return (NativeLists.InstallationBlockBzo.CNode*) 0;
+                return (NativeLists.InstallationPackageTree.CNode*) 0;
             }
             pNode2 = pNode;
             while (true)
@@ -805,11 +805,11 @@ internal partial class Module1
                 {
                     break;
                 }
-                pNode2 = (NativeLists.InstallationBlockBzo.CNode*)num;
+                pNode2 = (NativeLists.InstallationPackageTree.CNode*)num;
             }
             return pNode2;
         }
-        return (NativeLists.InstallationBlockBzo.CNode*) 0;
+        return (NativeLists.InstallationPackageTree.CNode*) 0;
     }
 
     /// <summary>
@@ -818,43 +818,43 @@ internal partial class Module1
     /// duplicates, the last equal node in successor order is returned. If there is no match, the
     /// result is null.
     /// </summary>
-    internal static unsafe NativeLists.InstallationBlockBzo.CNode* FindInstallationPackage(NativeLists.InstallationBlockBzo* b, CentralServer.InstallationPackageType* key)
+    internal static unsafe NativeLists.InstallationPackageTree.CNode* FindInstallationPackage(NativeLists.InstallationPackageTree* b, CentralServer.InstallationPackageType* key)
     {
-        NativeLists.InstallationBlockBzo.CNode* pNode;
-        NativeLists.InstallationBlockBzo.CNode* pNode3;
-        NativeLists.InstallationBlockBzo.CNode* pNode2 = (NativeLists.InstallationBlockBzo.CNode*) 0;
-        pNode = (NativeLists.InstallationBlockBzo.CNode*) (*((int*) b));
+        NativeLists.InstallationPackageTree.CNode* pNode;
+        NativeLists.InstallationPackageTree.CNode* pNode3;
+        NativeLists.InstallationPackageTree.CNode* pNode2 = (NativeLists.InstallationPackageTree.CNode*) 0;
+        pNode = (NativeLists.InstallationPackageTree.CNode*) (*((int*) b));
         int num;
         int keyValue;
         uint num3 = (uint) (*((int*) b + 0x00000005));
         // The loop exits when a match is found, so pNode2 holds the first equal node met on the
         // way down, not necessarily the last one.
-        while ((uint)pNode != num3 && pNode2 == (NativeLists.InstallationBlockBzo.CNode*) 0)
+        while ((uint)pNode != num3 && pNode2 == (NativeLists.InstallationPackageTree.CNode*) 0)
         {
             keyValue = *(int*)key;
             num = *(int*)pNode;
             if (keyValue < num)
             {
-                pNode = (NativeLists.InstallationBlockBzo.CNode*) (*((int*) pNode + 0x00000007));
+                pNode = (NativeLists.InstallationPackageTree.CNode*) (*((int*) pNode + 0x00000007));
             }
             else if (keyValue > num)
             {
-                pNode = (NativeLists.InstallationBlockBzo.CNode*) (*((int*) pNode + 0x00000008));
+                pNode = (NativeLists.InstallationPackageTree.CNode*) (*((int*) pNode + 0x00000008));
             }
             else
             {
                 pNode2 = pNode;
             }
         }
-        if (pNode2 == (NativeLists.InstallationBlockBzo.CNode*) 0)
+        if (pNode2 == (NativeLists.InstallationPackageTree.CNode*) 0)
         {
-            return (NativeLists.InstallationBlockBzo.CNode*) 0;
+            return (NativeLists.InstallationPackageTree.CNode*) 0;
         }
         // The search continues through NextInstallationPackageNode successors while the key still matches, so equal keys
         // resolve to the last of the run. For example, with keys 3, 5, 5, 5, 7 the third 5 is
         // returned.
         pNode3 = NextInstallationPackageNode(b, pNode2);
-        while (pNode3 != (NativeLists.InstallationBlockBzo.CNode*) 0 && *(int*)key == *((int*) pNode3))
+        while (pNode3 != (NativeLists.InstallationPackageTree.CNode*) 0 && *(int*)key == *((int*) pNode3))
         {
             pNode2 = pNode3;
             pNode3 = NextInstallationPackageNode(b, pNode3);
@@ -913,7 +913,7 @@ internal partial class Module1
     /// element teardown is written inline, calling DestroyVcaClassInfo(element, 0) for each element.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool SetVcaClassInfoCount(NativeLists.DataBlockBzv* b, uint nNewSize, int nGrowBy)
+    internal static unsafe bool SetVcaClassInfoCount(NativeLists.VcaClassInfoArray* b, uint nNewSize, int nGrowBy)
     {
         if (nGrowBy != -1)
         {
@@ -1020,15 +1020,15 @@ internal partial class Module1
     /// The left child is at +12 and the right child at +16. Among equal keys, the last one in NextStringTreeNode
     /// successor order is returned, and null is returned if there is no match.
     /// </summary>
-    internal static unsafe NativeLists.DataBlockCal.CNode* FindStringNode(NativeLists.DataBlockCal* b, sbyte* key)
+    internal static unsafe NativeLists.StringKeyTree.CNode* FindStringNode(NativeLists.StringKeyTree* b, sbyte* key)
     {
-        NativeLists.DataBlockCal.CNode* pNode;
-        NativeLists.DataBlockCal.CNode* pNode3;
-        NativeLists.DataBlockCal.CNode* pNode2 = (NativeLists.DataBlockCal.CNode*) 0;
-        pNode = (NativeLists.DataBlockCal.CNode*) (*((int*) b));
+        NativeLists.StringKeyTree.CNode* pNode;
+        NativeLists.StringKeyTree.CNode* pNode3;
+        NativeLists.StringKeyTree.CNode* pNode2 = (NativeLists.StringKeyTree.CNode*) 0;
+        pNode = (NativeLists.StringKeyTree.CNode*) (*((int*) b));
         int num;
-        NativeLists.DataBlockCal* cal1 = (NativeLists.DataBlockCal*) ((nint)(void*)b + 20);
-        while ((int)pNode != *((int*) cal1) && pNode2 == (NativeLists.DataBlockCal.CNode*) 0)
+        NativeLists.StringKeyTree* cal1 = (NativeLists.StringKeyTree*) ((nint)(void*)b + 20);
+        while ((int)pNode != *((int*) cal1) && pNode2 == (NativeLists.StringKeyTree.CNode*) 0)
         {
             sbyte* num3 = (sbyte*) (*(int*) pNode);
             // _mbscmp compares as multibyte characters under the current code page. The tree's
@@ -1041,19 +1041,19 @@ internal partial class Module1
             }
             else if (num < 0)
             {
-                pNode = (NativeLists.DataBlockCal.CNode*) (*((int*) pNode + 0x00000003));
+                pNode = (NativeLists.StringKeyTree.CNode*) (*((int*) pNode + 0x00000003));
             }
             else
             {
-                pNode = (NativeLists.DataBlockCal.CNode*) (*((int*) pNode + 0x00000004));
+                pNode = (NativeLists.StringKeyTree.CNode*) (*((int*) pNode + 0x00000004));
             }
         }
-        if (pNode2 == (NativeLists.DataBlockCal.CNode*) 0)
+        if (pNode2 == (NativeLists.StringKeyTree.CNode*) 0)
         {
-            return (NativeLists.DataBlockCal.CNode*) 0;
+            return (NativeLists.StringKeyTree.CNode*) 0;
         }
         pNode3 = NextStringTreeNode(b, pNode2);
-        while (pNode3 != (NativeLists.DataBlockCal.CNode*) 0)
+        while (pNode3 != (NativeLists.StringKeyTree.CNode*) 0)
         {
             sbyte* num2 = (sbyte*) (*(int*) pNode3);
             // The first successor with a different key ends the run, and the last equal node is
@@ -1072,7 +1072,7 @@ internal partial class Module1
     /// Resets the tree header to empty and stores nBlockSize at +16. Because both the root at 0 and
     /// the end value at +20 become 0, FindStringNode on this tree returns null immediately.
     /// </summary>
-    internal static unsafe NativeLists.DataBlockCal* InitStringTree(NativeLists.DataBlockCal* b, uint nBlockSize)
+    internal static unsafe NativeLists.StringKeyTree* InitStringTree(NativeLists.StringKeyTree* b, uint nBlockSize)
     {
         *(int*)b = 0;
         *(int*)((nint)(void*)b + 4) = 0;
@@ -1419,8 +1419,8 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseUpdateResult(CentralServer.CUpdateResultData* b, uint A_0)
     {
-        // The record is passed to kny viewed as an IdentifierMapAiq.
-        kny((NativeLists.IdentifierMapAiq*)b);
+        // The record is passed to kny viewed as an IdentifierHashMap.
+        kny((NativeLists.IdentifierHashMap*)b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 56u);

@@ -428,7 +428,7 @@ internal unsafe partial class Module1
 	/// Despite the name, this walks only right links and returns the rightmost node of pNode's
 	/// subtree, which is the largest key under it. A null or sentinel input gives null.
 	/// </summary>
-	internal unsafe static HashedPointerMap.CNode* NextAvwNode(HashedPointerMap* map, HashedPointerMap.CNode* pNode)
+	internal unsafe static HashedPointerMap.CNode* NextHashedPointerMapNode(HashedPointerMap* map, HashedPointerMap.CNode* pNode)
 	{
 		if (pNode != null)
 		{
@@ -451,7 +451,7 @@ internal unsafe partial class Module1
 		return null;
 	}
 
-	internal unsafe static DoubleMap.CNode* NextAkeNode(DoubleMap* map, DoubleMap.CNode* pNode)
+	internal unsafe static DoubleMap.CNode* NextDoubleMapNode(DoubleMap* map, DoubleMap.CNode* pNode)
 	{
 		if (pNode != null)
 		{
@@ -474,7 +474,7 @@ internal unsafe partial class Module1
 		return null;
 	}
 
-	internal unsafe static BufferBase.CNode* NextAtwNode(BufferBase* map, BufferBase.CNode* pNode)
+	internal unsafe static BufferBase.CNode* NextBufferBaseNode(BufferBase* map, BufferBase.CNode* pNode)
 	{
 		if (pNode != null)
 		{
@@ -497,7 +497,7 @@ internal unsafe partial class Module1
 		return null;
 	}
 
-	internal unsafe static NodeTree.CNode* NextAcnNode(NodeTree* map, NodeTree.CNode* pNode)
+	internal unsafe static NodeTree.CNode* NextNodeTreeNode(NodeTree* map, NodeTree.CNode* pNode)
 	{
 		if (pNode != null)
 		{
@@ -520,7 +520,7 @@ internal unsafe partial class Module1
 		return null;
 	}
 
-	internal unsafe static DoubleKeyMapTree.CNode* NextAvxNode(DoubleKeyMapTree* map, DoubleKeyMapTree.CNode* pNode)
+	internal unsafe static DoubleKeyMapTree.CNode* NextDoubleKeyMapTreeNode(DoubleKeyMapTree* map, DoubleKeyMapTree.CNode* pNode)
 	{
 		if (pNode != null)
 		{

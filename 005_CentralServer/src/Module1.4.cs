@@ -54,7 +54,7 @@ internal partial class Module1
     /// Grows the list by one slot and returns the index of the new slot, which equals the count
     /// before growth.
     /// </summary>
-    internal static unsafe uint AppendReferenceSlot(DataBlockArs* array)
+    internal static unsafe uint AppendReferenceSlot(CamioEventArray* array)
     {
         uint count;
         uint index;
@@ -151,7 +151,7 @@ internal partial class Module1
             free((void*)*(int*)array);
         }
     }
-    internal static unsafe uint AppendNameIdentifierSlot(DataBlockAsi* array)
+    internal static unsafe uint AppendNameIdentifierSlot(NameIdentifierPairArray* array)
     {
         uint count;
         uint index;
@@ -165,7 +165,7 @@ internal partial class Module1
     /// Destroys each 8-byte identifier pair in order and then frees the block. A null data pointer
     /// is a no-op, and a zero count frees the block without calling any destructors.
     /// </summary>
-    internal static unsafe void FreeNameIdentifierPairs(DataBlockAsi* array)
+    internal static unsafe void FreeNameIdentifierPairs(NameIdentifierPairArray* array)
     {
         uint count, remaining;
         uint value;

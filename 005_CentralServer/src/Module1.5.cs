@@ -393,7 +393,7 @@ internal partial class Module1 {
 	/// <summary>
 	/// Same bound check and rehash rule as SetPointerHashOptimalLoad.
 	/// </summary>
-	internal static unsafe void SetIdentifierHashOptimalLoad(NativeLists.IdentifierMapAiq* pThis, float fOptimalLoad, float fLoThreshold, float fHiThreshold, [MarshalAs(UnmanagedType.U1)] bool bRehashNow)
+	internal static unsafe void SetIdentifierHashOptimalLoad(NativeLists.IdentifierHashMap* pThis, float fOptimalLoad, float fLoThreshold, float fHiThreshold, [MarshalAs(UnmanagedType.U1)] bool bRehashNow)
 	{
 		*(float*)checked(unchecked((long)pThis) + 12L) = fOptimalLoad;
 		*(float*)checked(unchecked((long)pThis) + 16L) = fLoThreshold;
@@ -409,7 +409,7 @@ internal partial class Module1 {
 		}
 	}
 
-	internal static unsafe void FreeIdentifierHashNode(NativeLists.IdentifierMapAiq* pThis, NativeLists.IdentifierMapAiq.CNode* pNode)
+	internal static unsafe void FreeIdentifierHashNode(NativeLists.IdentifierHashMap* pThis, NativeLists.IdentifierHashMap.CNode* pNode)
 	{
 		if (pNode == null)
 		{
@@ -429,7 +429,7 @@ internal partial class Module1 {
 		}
 	}
 
-	internal static unsafe void FreeIdentifierHashPlexes(NativeLists.IdentifierMapAiq* pThis)
+	internal static unsafe void FreeIdentifierHashPlexes(NativeLists.IdentifierHashMap* pThis)
 	{
 		*(int*)checked(unchecked((long)pThis) + 44L) = 0;
 		uint firstBlock = (uint)(*(int*)checked(unchecked((long)pThis) + 40L));

@@ -805,7 +805,7 @@ internal partial class Module1
     /// Resize for 8-byte camera events. Each event removed is cleared with laa(event, 0) before its
     /// memory is freed or reused.
     /// </summary>
-    internal static unsafe bool ResizeEventList(DataBlockArs* list, uint nNewSize, int nGrowBy)
+    internal static unsafe bool ResizeEventList(CamioEventArray* list, uint nNewSize, int nGrowBy)
     {
         uint* header = (uint*)list;
         if (nGrowBy != -1)
@@ -1002,7 +1002,7 @@ internal partial class Module1
     /// <summary>
     /// Resize for 8-byte name/identifier pairs. Each pair removed is cleared with jzu(pair, 0).
     /// </summary>
-    internal static unsafe bool ResizeNamePairList(DataBlockAsi* list, uint nNewSize, int nGrowBy)
+    internal static unsafe bool ResizeNamePairList(NameIdentifierPairArray* list, uint nNewSize, int nGrowBy)
     {
         uint* header = (uint*)list;
         if (nGrowBy != -1)

@@ -324,7 +324,7 @@ internal static unsafe bool GrowCameraArray(NativeLists.CameraList* b, uint nNew
 /// Same growth rule as GrowSeverityArray, for 8-byte events.
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool GrowEventArray(NativeLists.DataBlockArs* b, uint nNewSize)
+internal static unsafe bool GrowEventArray(NativeLists.CamioEventArray* b, uint nNewSize)
 {
     uint c;
     uint d = (uint)(*(int*)((nint)b + 8));
@@ -558,7 +558,7 @@ internal static unsafe bool GrowCustomCommandArray(NativeLists.BufferArray* b, u
 /// Same growth rule as GrowSeverityArray, for 8-byte name pairs.
 /// </summary>
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool GrowNameIdentifierPairArray(NativeLists.DataBlockAsi* b, uint nNewSize)
+internal static unsafe bool GrowNameIdentifierPairArray(NativeLists.NameIdentifierPairArray* b, uint nNewSize)
 {
     uint c;
     uint d = (uint)(*(int*)((nint)b + 8));

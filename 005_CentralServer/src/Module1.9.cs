@@ -269,7 +269,7 @@ internal partial class Module1
 
     internal unsafe static void ResetListPayload(NativeLists.ListPayload* payload)
     {
-        lsn((NativeLists.ComPortBlockAmh*)payload);
+        lsn((NativeLists.StringNodeList*)payload);
     }
 
     internal unsafe static void FreeArrayBlock(NativeLists.ArrayBlock* block)
@@ -315,10 +315,10 @@ internal partial class Module1
 
     internal unsafe static void ReleaseGenericStringQuery(CentralServer.Queries.CGenericStringQuery* query)
     {
-        lsi((NativeLists.BatNodeList*)query);
+        lsi((NativeLists.StringQueryNodeList*)query);
     }
 
-    internal unsafe static NativeLists.ComPortBlockAmh* InitNodeList(NativeLists.ComPortBlockAmh* list, uint nBlockSize)
+    internal unsafe static NativeLists.StringNodeList* InitNodeList(NativeLists.StringNodeList* list, uint nBlockSize)
     {
         *(int*)list = 0;
         *(int*)((nint)list + 4) = 0;
@@ -329,20 +329,20 @@ internal partial class Module1
         return list;
     }
 
-    internal unsafe static NativeLists.ElementHandle* RemoveHeadNode(NativeLists.ComPortBlockAmh* list, __POSITION** pos)
+    internal unsafe static NativeLists.ElementHandle* RemoveHeadNode(NativeLists.StringNodeList* list, __POSITION** pos)
     {
         // A null position means iteration has passed the end.
-        NativeLists.ComPortBlockAmh.CNode* ptr = (NativeLists.ComPortBlockAmh.CNode*)(*(int*)pos);
-        if (ptr == (NativeLists.ComPortBlockAmh.CNode*)0)
+        NativeLists.StringNodeList.CNode* ptr = (NativeLists.StringNodeList.CNode*)(*(int*)pos);
+        if (ptr == (NativeLists.StringNodeList.CNode*)0)
         {
             iht(E_FAIL);
         }
-        ptr = (NativeLists.ComPortBlockAmh.CNode*)(*(int*)pos);
+        ptr = (NativeLists.StringNodeList.CNode*)(*(int*)pos);
         *(int*)pos = *(int*)ptr;
         return (NativeLists.ElementHandle*)((nint)ptr + 8);
     }
 
-    internal unsafe static NativeLists.ElementHandle* GetNodeValue(NativeLists.ComPortBlockAmh* list, __POSITION* pos)
+    internal unsafe static NativeLists.ElementHandle* GetNodeValue(NativeLists.StringNodeList* list, __POSITION* pos)
     {
         if (pos == null)
         {
@@ -351,12 +351,12 @@ internal partial class Module1
         return (NativeLists.ElementHandle*)((nint)pos + 8);
     }
 
-    internal unsafe static void DisposeNodeList(NativeLists.ComPortBlockAmh* list)
+    internal unsafe static void DisposeNodeList(NativeLists.StringNodeList* list)
     {
         lsn(list);
     }
 
-    internal unsafe static NativeLists.BatNodeList* InitBatNodeList(NativeLists.BatNodeList* list, uint nBlockSize)
+    internal unsafe static NativeLists.StringQueryNodeList* InitStringQueryNodeList(NativeLists.StringQueryNodeList* list, uint nBlockSize)
     {
         *(int*)list = 0;
         *(int*)((nint)list + 4) = 0;
@@ -367,19 +367,19 @@ internal partial class Module1
         return list;
     }
 
-    internal unsafe static NativeLists.ListPayload* RemoveHeadBatNode(NativeLists.BatNodeList* list, __POSITION** pos)
+    internal unsafe static NativeLists.ListPayload* RemoveHeadStringQueryNode(NativeLists.StringQueryNodeList* list, __POSITION** pos)
     {
-        NativeLists.BatNodeList.CNode* ptr = (NativeLists.BatNodeList.CNode*)(*(int*)pos);
-        if (ptr == (NativeLists.BatNodeList.CNode*)0)
+        NativeLists.StringQueryNodeList.CNode* ptr = (NativeLists.StringQueryNodeList.CNode*)(*(int*)pos);
+        if (ptr == (NativeLists.StringQueryNodeList.CNode*)0)
         {
             iht(E_FAIL);
         }
-        ptr = (NativeLists.BatNodeList.CNode*)(*(int*)pos);
+        ptr = (NativeLists.StringQueryNodeList.CNode*)(*(int*)pos);
         *(int*)pos = *(int*)ptr;
         return (NativeLists.ListPayload*)((nint)ptr + 8);
     }
 
-    internal unsafe static NativeLists.ListPayload* GetBatNodePayload(NativeLists.BatNodeList* list, __POSITION* pos)
+    internal unsafe static NativeLists.ListPayload* GetStringQueryNodePayload(NativeLists.StringQueryNodeList* list, __POSITION* pos)
     {
         if (pos == null)
         {
@@ -468,7 +468,7 @@ internal partial class Module1
         return true;
     }
 
-    internal unsafe static void ReturnNodeToList(NativeLists.ComPortBlockAmh* list, NativeLists.ComPortBlockAmh.CNode* pNode)
+    internal unsafe static void ReturnNodeToList(NativeLists.StringNodeList* list, NativeLists.StringNodeList.CNode* pNode)
     {
         NativeLists.ElementHandle* ptr = (NativeLists.ElementHandle*)((nint)pNode + 8);
         // The element's string is released through its header, 16 bytes before the characters,
@@ -484,11 +484,11 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void ReturnBatNodeToList(NativeLists.BatNodeList* list, NativeLists.BatNodeList.CNode* pNode)
+    internal unsafe static void ReturnBatNodeToList(NativeLists.StringQueryNodeList* list, NativeLists.StringQueryNodeList.CNode* pNode)
     {
         NativeLists.ListPayload* ptr = (NativeLists.ListPayload*)((nint)pNode + 8);
         // The nested list held in the payload is released before the node is recycled.
-        lsn((NativeLists.ComPortBlockAmh*)ptr);
+        lsn((NativeLists.StringNodeList*)ptr);
         *(int*)pNode = *(int*)((nint)list + 16);
         *(int*)((nint)list + 16) = (int)pNode;
         *(int*)((nint)list + 8) = *(int*)((nint)list + 8) + -1;
@@ -591,7 +591,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static NativeLists.BatNodeList.CNode* InitBatNode(NativeLists.BatNodeList.CNode* node)
+    internal unsafe static NativeLists.StringQueryNodeList.CNode* InitBatNode(NativeLists.StringQueryNodeList.CNode* node)
     {
         NativeLists.ListPayload* ptr = (NativeLists.ListPayload*)((nint)node + 8);
         *(int*)ptr = 0;
@@ -621,7 +621,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void AllocNodeBlock(NativeLists.ComPortBlockAmh* list)
+    internal unsafe static void AllocNodeBlock(NativeLists.StringNodeList* list)
     {
         // Nodes are only carved out when the free list is empty.
         if (*(int*)((nint)list + 16) == 0)
@@ -636,7 +636,7 @@ internal partial class Module1
             // The first node starts 8 bytes into the block, so the last one is at block + n*12 - 4
             // (block + 8 + (n-1)*12). Nodes are pushed from last to first, so the free list ends
             // up in address order.
-            NativeLists.ComPortBlockAmh.CNode* node = (NativeLists.ComPortBlockAmh.CNode*)((nint)ptr + (int)(blockSize * 12) - 4);
+            NativeLists.StringNodeList.CNode* node = (NativeLists.StringNodeList.CNode*)((nint)ptr + (int)(blockSize * 12) - 4);
             int remaining = (int)blockSize - 1;
             if (remaining >= 0)
             {
@@ -644,7 +644,7 @@ internal partial class Module1
                 {
                     *(int*)node = *(int*)((nint)list + 16);
                     *(int*)((nint)list + 16) = (int)node;
-                    node = (NativeLists.ComPortBlockAmh.CNode*)((nint)node - 12);
+                    node = (NativeLists.StringNodeList.CNode*)((nint)node - 12);
                     remaining--;
                 }
                 while (remaining >= 0);
@@ -652,7 +652,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void AllocBatNodeBlock(NativeLists.BatNodeList* list)
+    internal unsafe static void AllocBatNodeBlock(NativeLists.StringQueryNodeList* list)
     {
         if (*(int*)((nint)list + 16) == 0)
         {
@@ -664,7 +664,7 @@ internal partial class Module1
             uint blockSize = (uint)(*(int*)((nint)list + 20));
             // The same layout with 32-byte nodes: the last node is at block + n*32 - 24, that is
             // block + 8 + (n-1)*32.
-            NativeLists.BatNodeList.CNode* node = (NativeLists.BatNodeList.CNode*)((nint)ptr + (int)(blockSize * 32) - 24);
+            NativeLists.StringQueryNodeList.CNode* node = (NativeLists.StringQueryNodeList.CNode*)((nint)ptr + (int)(blockSize * 32) - 24);
             int remaining = (int)blockSize - 1;
             if (remaining >= 0)
             {
@@ -672,7 +672,7 @@ internal partial class Module1
                 {
                     *(int*)node = *(int*)((nint)list + 16);
                     *(int*)((nint)list + 16) = (int)node;
-                    node = (NativeLists.BatNodeList.CNode*)((nint)node - 32);
+                    node = (NativeLists.StringQueryNodeList.CNode*)((nint)node - 32);
                     remaining--;
                 }
                 while (remaining >= 0);

@@ -25,7 +25,7 @@ internal partial class Module1
     }
 
     /// <summary>Changed servers: 52-byte records, the resource part (Server.Init).</summary>
-    internal static unsafe void ReleaseAqsData(DataBlockAqs* array)
+    internal static unsafe void ReleaseAqsData(ServerArray* array)
     {
         ReleaseArrayN4(array, 52u, ResourceTitleOffset);
     }
@@ -40,13 +40,13 @@ internal partial class Module1
     /// Changed external services: 72-byte records, the title, the type at 28, the search criteria
     /// at 56 and the configuration at 68 (ExternalService.Init).
     /// </summary>
-    internal static unsafe void ReleaseAqxData(DataBlockAqx* array)
+    internal static unsafe void ReleaseAqxData(ExternalServiceArray* array)
     {
         ReleaseArrayN4(array, 72u, 68, 56, 28, ResourceTitleOffset);
     }
 
     /// <summary>Changed external service groups: 40-byte records, the title and the type at 28.</summary>
-    internal static unsafe void ReleaseAqyData(DataBlockAqy* array)
+    internal static unsafe void ReleaseAqyData(ExternalServiceGroupArray* array)
     {
         ReleaseArrayN4(array, 40u, 28, ResourceTitleOffset);
     }
@@ -132,7 +132,7 @@ internal partial class Module1
         ReleaseArrayN4(array, 0u);
     }
 
-    internal static unsafe void ReleasePtzToursBlock(PtzToursBlockAvf* block)
+    internal static unsafe void ReleasePtzToursBlock(PtzTourArray* block)
     {
         ReleaseArrayN4(block, 0u);
     }
@@ -152,7 +152,7 @@ internal partial class Module1
     /// version and file name texts, as InstallationPackageData reads them), left link at 28. The
     /// item texts are released, then the blocks freed; the caller frees the sentinel.
     /// </summary>
-    internal static unsafe void ReleaseInstallationBlock(InstallationBlockBzo* tree)
+    internal static unsafe void ReleaseInstallationBlock(InstallationPackageTree* tree)
     {
         for (byte* node = (byte*)TreeMinimumN2(tree, *(void**)tree, 28); node != null; node = (byte*)TreeSuccessorN2(tree, node, 28))
         {
@@ -163,7 +163,7 @@ internal partial class Module1
 
     /// <summary>The string tree (raw key pointer, left link at 12): its nodes own nothing; the caller frees the sentinel.</summary>
 
-    internal static unsafe void ReleaseCalData(DataBlockCal* tree)
+    internal static unsafe void ReleaseCalData(StringKeyTree* tree)
     {
         ResetTreeStorageN2(tree);
     }

@@ -128,7 +128,7 @@ internal partial class Module1
         return GrowRecordBuffer(list, nNewSize, 28u);
     }
 
-    internal static unsafe bool lhn(DataBlockArs* list, uint nNewSize)
+    internal static unsafe bool lhn(CamioEventArray* list, uint nNewSize)
     {
         return GrowRecordBuffer(list, nNewSize, 8u);
     }
@@ -143,7 +143,7 @@ internal partial class Module1
         return GrowRecordBuffer(list, nNewSize, 16u);
     }
 
-    internal static unsafe bool lht(DataBlockAsi* list, uint nNewSize)
+    internal static unsafe bool lht(NameIdentifierPairArray* list, uint nNewSize)
     {
         return GrowRecordBuffer(list, nNewSize, 8u);
     }
@@ -189,7 +189,7 @@ internal partial class Module1
         return GrowRecordBuffer(b, nNewSize, 32u);
     }
 
-    internal static unsafe bool EnsureVcaClassInfoCapacity(DataBlockBzv* b, uint nNewSize)
+    internal static unsafe bool EnsureVcaClassInfoCapacity(VcaClassInfoArray* b, uint nNewSize)
     {
         return GrowRecordBuffer(b, nNewSize, 8u);
     }
@@ -303,9 +303,9 @@ internal partial class Module1
         RecycleTreeNode(map, pNode, 12);
     }
 
-    internal static unsafe InstallationBlockBzo.CNode* NextInstallationPackageNode(InstallationBlockBzo* b, InstallationBlockBzo.CNode* pNode)
+    internal static unsafe InstallationPackageTree.CNode* NextInstallationPackageNode(InstallationPackageTree* b, InstallationPackageTree.CNode* pNode)
     {
-        return (InstallationBlockBzo.CNode*)StepTreeNode(b, pNode, 28, true);
+        return (InstallationPackageTree.CNode*)StepTreeNode(b, pNode, 28, true);
     }
 
     internal static unsafe GuidKeyMap.CNode* NextGuidMapNode(GuidKeyMap* b, GuidKeyMap.CNode* pNode)
@@ -313,9 +313,9 @@ internal partial class Module1
         return (GuidKeyMap.CNode*)StepTreeNode(b, pNode, 24, true);
     }
 
-    internal static unsafe DataBlockCal.CNode* NextStringTreeNode(DataBlockCal* b, DataBlockCal.CNode* pNode)
+    internal static unsafe StringKeyTree.CNode* NextStringTreeNode(StringKeyTree* b, StringKeyTree.CNode* pNode)
     {
-        return (DataBlockCal.CNode*)StepTreeNode(b, pNode, 12, true);
+        return (StringKeyTree.CNode*)StepTreeNode(b, pNode, 12, true);
     }
 
     /// <summary>The node before pNode in key order, or null at the first one.</summary>
@@ -384,7 +384,7 @@ internal partial class Module1
 
     private static unsafe void ReleaseStringListElement(byte* element)
     {
-        lsn((ComPortBlockAmh*)element);
+        lsn((StringNodeList*)element);
     }
 
     private static unsafe void FreeHandleElement(byte* element)
@@ -393,13 +393,13 @@ internal partial class Module1
     }
 
     /// <summary>Empties a list of strings.</summary>
-    internal static unsafe void lsn(ComPortBlockAmh* list)
+    internal static unsafe void lsn(StringNodeList* list)
     {
         RemoveAllListNodes(list, &ReleaseStringElement);
     }
 
     /// <summary>Empties a list whose elements are string lists (a string query is one).</summary>
-    internal static unsafe void lsi(BatNodeList* list)
+    internal static unsafe void lsi(StringQueryNodeList* list)
     {
         RemoveAllListNodes(list, &ReleaseStringListElement);
     }

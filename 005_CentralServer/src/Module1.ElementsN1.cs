@@ -134,14 +134,14 @@ internal partial class Module1
         {
             InitStringAt(element, 0);
             *(int*)(element + 4) = 0;
-            InitBatNodeList((BatNodeList*)(element + 8), 10u);
+            InitStringQueryNodeList((StringQueryNodeList*)(element + 8), 10u);
             element += 32;
         }
     }
 
     internal static unsafe void* DestroyStringFilter(CStringFilter* filter, uint flags)
     {
-        DestroyStringList((BatNodeList*)((byte*)filter + 8));
+        DestroyStringList((StringQueryNodeList*)((byte*)filter + 8));
         ReleaseStringAt(filter, 0);
         if ((flags & 1u) != 0u)
         {
@@ -154,11 +154,11 @@ internal partial class Module1
     /// Removes every node of the query list (each node's own value list is released as the node is
     /// returned) and frees the node blocks, leaving an empty list.
     /// </summary>
-    internal static unsafe void DestroyStringList(BatNodeList* list)
+    internal static unsafe void DestroyStringList(StringQueryNodeList* list)
     {
         while (*(int*)((byte*)list + 8) > 0)
         {
-            BatNodeList.CNode* kill = *(BatNodeList.CNode**)list;
+            StringQueryNodeList.CNode* kill = *(StringQueryNodeList.CNode**)list;
             if (kill == null)
             {
                 ThrowHResult(E_FAIL);

@@ -184,7 +184,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ParseStringQuery(CentralServer.Queries.CGenericStringQuery* query, ElementHandle* text)
     {
-        BatNodeList* list = (BatNodeList*)query;
+        StringQueryNodeList* list = (StringQueryNodeList*)query;
         lsi(list);
         string[] terms = new string((char*)*(int*)text).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (terms.Length == 0)
@@ -195,7 +195,7 @@ internal partial class Module1
         byte* node = *(byte**)((byte*)list + 16);
         if (node != null)
         {
-            InitBatNode((BatNodeList.CNode*)node);
+            InitBatNode((StringQueryNodeList.CNode*)node);
             foreach (string term in terms)
             {
                 int termText;
@@ -204,7 +204,7 @@ internal partial class Module1
                 {
                     SetString((StringRef*)&termText, p, term.Length);
                 }
-                AddTailValue((ComPortBlockAmh*)(node + 8), termText);
+                AddTailValue((StringNodeList*)(node + 8), termText);
                 ReleaseStringAt(&termText, 0);
             }
         }
@@ -243,7 +243,7 @@ internal partial class Module1
     }
 
     /// <summary>Empties a list of string lists (a string query), as lsi does.</summary>
-    internal static unsafe void RemoveAllNodes(BatNodeList* list)
+    internal static unsafe void RemoveAllNodes(StringQueryNodeList* list)
     {
         lsi(list);
     }
@@ -255,7 +255,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void NotifyInvestigationPlayerHandler(Srv.CInvestigationPlayerHandlerWrapper* b, uint cookie, int error, uint flags, int position)
     {
-        Quanelin.IManagedInvestigationPlayerHandler handler = GetInvestigationHandler((biz*)((byte*)b + 12));
+        Quanelin.IManagedInvestigationPlayerHandler handler = GetInvestigationHandler((InvestigationPlayerHandlerRoot*)((byte*)b + 12));
         if (handler != null)
         {
             handler.OnNotification(cookie, error, (Quanelin.InvestigationPlayerFlags)flags);

@@ -34,7 +34,7 @@ internal static partial class Module1
     /// from ihp. ReleaseWritableStringBuffer with -1 then sets the string length from the terminator, so it must run after
     /// PathAppendW even when the append fails. Returns the PathAppendW result unchanged.
     /// </summary>
-    internal static unsafe int AppendPathToBuffer(NativeLists.ai* b, char* pszMore)
+    internal static unsafe int AppendPathToBuffer(NativeLists.PathStringRef* b, char* pszMore)
     {
         int n = PathAppendW(ihp((NativeLists.StringRef*)b, 260), pszMore);
         ReleaseWritableStringBuffer((NativeLists.StringRef*)b, -1);
@@ -65,7 +65,7 @@ internal static partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool EnsureBufferCapacity(NativeLists.ahw* b, uint nNewSize)
+    internal static unsafe bool EnsureBufferCapacity(NativeLists.UIntArrayBuffer* b, uint nNewSize)
     {
         uint num;
         uint numSrc;
@@ -143,7 +143,7 @@ internal static partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool SetBufferSize(NativeLists.ahw* b, uint nNewSize, int nGrowBy)
+    internal static unsafe bool SetBufferSize(NativeLists.UIntArrayBuffer* b, uint nNewSize, int nGrowBy)
     {
         if (nGrowBy != -1)
         {
@@ -198,7 +198,7 @@ internal static partial class Module1
     /// Frees only the data block. The header fields keep their values, so the buffer must not be
     /// used afterwards.
     /// </summary>
-    internal static unsafe void FreeBuffer(NativeLists.ahw* b)
+    internal static unsafe void FreeBuffer(NativeLists.UIntArrayBuffer* b)
     {
         uint num = *(uint*)b;
         if (num != 0U)
@@ -207,7 +207,7 @@ internal static partial class Module1
         }
     }
 
-    internal static unsafe void FreeHeaderBlock(NativeLists.ai* b)
+    internal static unsafe void FreeHeaderBlock(NativeLists.PathStringRef* b)
     {
         // The pointer in b points 16 bytes past the start of its header block, so the block is
         // released from that earlier address.
@@ -266,7 +266,7 @@ internal static partial class Module1
     internal static unsafe object GetPlayerTarget(Srv.CPlayerUserData* b)
     {
         // The managed target is held in a GC handle 16 bytes into the player data.
-        object result = GetHandleObject((bjb*)((byte*)b + 16));
+        object result = GetHandleObject((PlayerTargetRoot*)((byte*)b + 16));
         return result;
     }
 
@@ -276,7 +276,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.IManagedInvestigationPlayerHandler GetInvestigationHandler(biz* b)
+    internal static unsafe Quanelin.IManagedInvestigationPlayerHandler GetInvestigationHandler(InvestigationPlayerHandlerRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -286,7 +286,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe biz* SetInvestigationHandler(biz* b, Quanelin.IManagedInvestigationPlayerHandler t)
+    internal static unsafe InvestigationPlayerHandlerRoot* SetInvestigationHandler(InvestigationPlayerHandlerRoot* b, Quanelin.IManagedInvestigationPlayerHandler t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -295,7 +295,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe object GetHandleTarget(bjb* b)
+    internal static unsafe object GetHandleTarget(PlayerTargetRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -304,7 +304,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe object GetHandleObject(bjb* b)
+    internal static unsafe object GetHandleObject(PlayerTargetRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -314,7 +314,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe bjb* SetHandleTarget(bjb* b, object t)
+    internal static unsafe PlayerTargetRoot* SetHandleTarget(PlayerTargetRoot* b, object t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -323,7 +323,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.IManagedInstantPlaybackStatusHandler GetInstantPlaybackStatusHandler(bjc* b)
+    internal static unsafe Quanelin.IManagedInstantPlaybackStatusHandler GetInstantPlaybackStatusHandler(InstantPlaybackStatusHandlerRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -333,7 +333,7 @@ internal static partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe bjc* SetInstantPlaybackStatusHandler(bjc* b, Quanelin.IManagedInstantPlaybackStatusHandler t)
+    internal static unsafe InstantPlaybackStatusHandlerRoot* SetInstantPlaybackStatusHandler(InstantPlaybackStatusHandlerRoot* b, Quanelin.IManagedInstantPlaybackStatusHandler t)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -343,7 +343,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeInvestigationHandle(biz* b)
+    internal static unsafe void FreeInvestigationHandle(InvestigationPlayerHandlerRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -353,7 +353,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeHandle(bjb* b)
+    internal static unsafe void FreeHandle(PlayerTargetRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -363,7 +363,7 @@ internal static partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeInstantPlaybackHandle(bjc* b)
+    internal static unsafe void FreeInstantPlaybackHandle(InstantPlaybackStatusHandlerRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -373,7 +373,7 @@ internal static partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe biz* AllocInvestigationHandle(biz* b)
+    internal static unsafe InvestigationPlayerHandlerRoot* AllocInvestigationHandle(InvestigationPlayerHandlerRoot* b)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)intPtr.ToPointer();
@@ -382,7 +382,7 @@ internal static partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe bjc* AllocInstantPlaybackHandle(bjc* b)
+    internal static unsafe InstantPlaybackStatusHandlerRoot* AllocInstantPlaybackHandle(InstantPlaybackStatusHandlerRoot* b)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)intPtr.ToPointer();
@@ -391,46 +391,46 @@ internal static partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe bjb* AllocHandle(bjb* b)
+    internal static unsafe PlayerTargetRoot* AllocHandle(PlayerTargetRoot* b)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)intPtr.ToPointer();
         return b;
     }
 
-    internal static unsafe void ReleaseBookmarkCommentList(NativeLists.wd* b)
+    internal static unsafe void ReleaseBookmarkCommentList(NativeLists.BookmarkCommentArray* b)
     {
         ReleaseBookmarkComments((NativeLists.BookmarkCommentList*)b);
     }
 
     internal static unsafe void DispatchVideoWallCommand(Srv.CDomainStatusHandlerWrapper.CVideoWallAction* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        handler.OnVideoWallCommand(GetVideoWallCommand((aag*)b));
+        handler.OnVideoWallCommand(GetVideoWallCommand((VideoWallCommandRoot*)b));
     }
 
     internal static unsafe void DispatchShowMessageCommand(Srv.CDomainStatusHandlerWrapper.CShowCommandAction* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        handler.OnShowMessageCommand(GetShowMessageCommand((aaf*)b));
+        handler.OnShowMessageCommand(GetShowMessageCommand((ShowMessageCommandRoot*)b));
     }
 
     internal static unsafe void DispatchExternalServiceEvent(Srv.CDomainStatusHandlerWrapper.CExternalServiceEventAction* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        handler.OnExternalServiceEvent(GetExternalServiceEvent((aae*)b));
+        handler.OnExternalServiceEvent(GetExternalServiceEvent((ExternalServiceEventRoot*)b));
     }
 
     internal static unsafe void DispatchExternalServiceSearchResult(Srv.CDomainStatusHandlerWrapper.CExternalServiceSearchResult* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        handler.OnExternalServiceSearchResult(GetExternalServiceSearchResult((aad*)b));
+        handler.OnExternalServiceSearchResult(GetExternalServiceSearchResult((ExternalServiceSearchResultRoot*)b));
     }
 
     internal static unsafe void DispatchDomainResourcesChanged(Srv.CDomainStatusHandlerWrapper.CResourcesAction* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        handler.OnDomainResourcesChanged(GetDomainResourceArgs((aac*)b));
+        handler.OnDomainResourcesChanged(GetDomainResourceArgs((DomainResourceArgsRoot*)b));
     }
 
     internal static unsafe void DispatchAlertBookmarksUpdate(Srv.CDomainStatusHandlerWrapper.CAlertBookmarksAction* b, Quanelin.IManagedDomainStatusHandler handler)
     {
-        handler.OnAlertBookmarksUpdate(GetAlertBookmarksArgs((aab*)b));
+        handler.OnAlertBookmarksUpdate(GetAlertBookmarksArgs((AlertBookmarksArgsRoot*)b));
     }
 
     internal static unsafe void DispatchUpgradeOffered(Srv.CDomainStatusHandlerWrapper.CUpgradeAction* b, Quanelin.IManagedDomainStatusHandler handler)
@@ -447,14 +447,14 @@ internal static partial class Module1
 
     internal static unsafe void DispatchMapStatus(Srv.CMapStatusHandlerWrapper.CAction* b, Quanelin.IManagedMapStatusHandler handler)
     {
-        Quanelin.MapConfigurationUpdatingEventArgs mapConfigurationUpdatingEventArgs_ = GetMapConfigurationArgs((aaa*)b);
+        Quanelin.MapConfigurationUpdatingEventArgs mapConfigurationUpdatingEventArgs_ = GetMapConfigurationArgs((MapConfigurationArgsRoot*)b);
         if (mapConfigurationUpdatingEventArgs_ != null)
         {
             handler.OnConfigurationUpdated(mapConfigurationUpdatingEventArgs_);
         }
         else
         {
-            Quanelin.GeoPositionUpdatingEventArgs geoPositionUpdatingEventArgs_ = GetGeoPositionUpdatingArgs((zz*)((byte*)b + 4));
+            Quanelin.GeoPositionUpdatingEventArgs geoPositionUpdatingEventArgs_ = GetGeoPositionUpdatingArgs((GeoPositionArgsRoot*)((byte*)b + 4));
             if (geoPositionUpdatingEventArgs_ != null)
             {
                 handler.OnGeoPositionUpdated(geoPositionUpdatingEventArgs_);
@@ -470,7 +470,7 @@ internal static partial class Module1
 
     internal static unsafe void ReleaseResourcesAction(Srv.CDomainStatusHandlerWrapper.CResourcesAction* b)
     {
-        FreeDomainResourceHandle((aac*)b);
+        FreeDomainResourceHandle((DomainResourceArgsRoot*)b);
     }
 
     internal static unsafe void ReleaseViewPortData(ClientSessions.CViewPortVideoWallCommandData* b)
@@ -492,12 +492,12 @@ internal static partial class Module1
 
     internal static unsafe void ReleaseVideoWallAction(Srv.CDomainStatusHandlerWrapper.CVideoWallAction* b)
     {
-        FreeVideoWallHandle((aag*)b);
+        FreeVideoWallHandle((VideoWallCommandRoot*)b);
     }
 
     internal static unsafe void ReleaseExternalServiceEventAction(Srv.CDomainStatusHandlerWrapper.CExternalServiceEventAction* b)
     {
-        FreeExternalServiceEventHandle((aae*)b);
+        FreeExternalServiceEventHandle((ExternalServiceEventRoot*)b);
     }
 
     internal static unsafe void ReleaseExternalServiceEventArray(CentralServer.CExternalServiceEventDataArray* b)
@@ -514,17 +514,17 @@ internal static partial class Module1
 
     internal static unsafe void ReleaseExternalServiceSearchResult(Srv.CDomainStatusHandlerWrapper.CExternalServiceSearchResult* b)
     {
-        FreeExternalServiceSearchHandle((aad*)b);
+        FreeExternalServiceSearchHandle((ExternalServiceSearchResultRoot*)b);
     }
 
     internal static unsafe void ReleaseShowCommandAction(Srv.CDomainStatusHandlerWrapper.CShowCommandAction* b)
     {
-        FreeShowMessageHandle((aaf*)b);
+        FreeShowMessageHandle((ShowMessageCommandRoot*)b);
     }
 
     internal static unsafe void ReleaseAlertBookmarksAction(Srv.CDomainStatusHandlerWrapper.CAlertBookmarksAction* b)
     {
-        FreeAlertBookmarksHandle((aab*)b);
+        FreeAlertBookmarksHandle((AlertBookmarksArgsRoot*)b);
     }
 
     internal static unsafe void MarkMapStatusDisposed(Srv.CMapStatusHandlerWrapper* b)
@@ -533,7 +533,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.GeoPositionUpdatingEventArgs GetGeoPositionUpdatingArgs(zz* b)
+    internal static unsafe Quanelin.GeoPositionUpdatingEventArgs GetGeoPositionUpdatingArgs(GeoPositionArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -543,7 +543,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeGeoPositionHandle(zz* b)
+    internal static unsafe void FreeGeoPositionHandle(GeoPositionArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -553,7 +553,7 @@ internal static partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe zz* AllocGeoPositionHandle(zz* b)
+    internal static unsafe GeoPositionArgsRoot* AllocGeoPositionHandle(GeoPositionArgsRoot* b)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)intPtr.ToPointer();
@@ -561,7 +561,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.MapConfigurationUpdatingEventArgs GetMapConfigurationArgs(aaa* b)
+    internal static unsafe Quanelin.MapConfigurationUpdatingEventArgs GetMapConfigurationArgs(MapConfigurationArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -571,7 +571,7 @@ internal static partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeMapConfigurationHandle(aaa* b)
+    internal static unsafe void FreeMapConfigurationHandle(MapConfigurationArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -581,7 +581,7 @@ internal static partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe aaa* AllocMapConfigurationHandle(aaa* b)
+    internal static unsafe MapConfigurationArgsRoot* AllocMapConfigurationHandle(MapConfigurationArgsRoot* b)
     {
         System.IntPtr intPtr = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(int*)b = (int)intPtr.ToPointer();
@@ -589,7 +589,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.AlertBookmarksUpdatingEventArgs GetAlertBookmarksArgs(aab* b)
+    internal static unsafe Quanelin.AlertBookmarksUpdatingEventArgs GetAlertBookmarksArgs(AlertBookmarksArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -599,7 +599,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeAlertBookmarksHandle(aab* b)
+    internal static unsafe void FreeAlertBookmarksHandle(AlertBookmarksArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -608,7 +608,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.DomainResourceUpdatingEventArgs GetDomainResourceArgs(aac* b)
+    internal static unsafe Quanelin.DomainResourceUpdatingEventArgs GetDomainResourceArgs(DomainResourceArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -618,7 +618,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeDomainResourceHandle(aac* b)
+    internal static unsafe void FreeDomainResourceHandle(DomainResourceArgsRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -627,7 +627,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.DomainResources.ExternalServiceSearchResult GetExternalServiceSearchResult(aad* b)
+    internal static unsafe Quanelin.DomainResources.ExternalServiceSearchResult GetExternalServiceSearchResult(ExternalServiceSearchResultRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -637,7 +637,7 @@ internal static partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeExternalServiceSearchHandle(aad* b)
+    internal static unsafe void FreeExternalServiceSearchHandle(ExternalServiceSearchResultRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -646,7 +646,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.DomainResources.ExternalServiceEvent GetExternalServiceEvent(aae* b)
+    internal static unsafe Quanelin.DomainResources.ExternalServiceEvent GetExternalServiceEvent(ExternalServiceEventRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -656,7 +656,7 @@ internal static partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeExternalServiceEventHandle(aae* b)
+    internal static unsafe void FreeExternalServiceEventHandle(ExternalServiceEventRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -665,7 +665,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.DomainResources.ShowMessageCommand GetShowMessageCommand(aaf* b)
+    internal static unsafe Quanelin.DomainResources.ShowMessageCommand GetShowMessageCommand(ShowMessageCommandRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -675,7 +675,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeShowMessageHandle(aaf* b)
+    internal static unsafe void FreeShowMessageHandle(ShowMessageCommandRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -684,7 +684,7 @@ internal static partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe Quanelin.DomainResources.VideoWallCommand GetVideoWallCommand(aag* b)
+    internal static unsafe Quanelin.DomainResources.VideoWallCommand GetVideoWallCommand(VideoWallCommandRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -694,7 +694,7 @@ internal static partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeVideoWallHandle(aag* b)
+    internal static unsafe void FreeVideoWallHandle(VideoWallCommandRoot* b)
     {
         System.IntPtr intPtr = new System.IntPtr(*(int*)b);
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)intPtr;
@@ -760,7 +760,7 @@ internal static partial class Module1
         }
     }
 
-    internal static unsafe System.Collections.Generic.List<Quanelin.DomainResources.ArchiveTrack> ReadArchiveTracks(NativeLists.bjr* Values)
+    internal static unsafe System.Collections.Generic.List<Quanelin.DomainResources.ArchiveTrack> ReadArchiveTracks(NativeLists.ArchiveTrackArray* Values)
     {
         System.Collections.Generic.List<Quanelin.DomainResources.ArchiveTrack> list_ = new System.Collections.Generic.List<Quanelin.DomainResources.ArchiveTrack>();
         uint num2 = 0u;
@@ -786,7 +786,7 @@ internal static partial class Module1
         return list_;
     }
 
-    internal static unsafe Srv.bjo.CManagedNotificationHandlerList* InitNotificationHandlerList(Srv.bjo.CManagedNotificationHandlerList* b)
+    internal static unsafe Srv.DomainStatusHandlerList.CManagedNotificationHandlerList* InitNotificationHandlerList(Srv.DomainStatusHandlerList.CManagedNotificationHandlerList* b)
     {
         *(int*)b = 0;
         *((int*)b + 1) = 0;
@@ -797,7 +797,7 @@ internal static partial class Module1
         return b;
     }
 
-    internal static unsafe void ReleaseNotificationHandlerList(Srv.bjo.CManagedNotificationHandlerList* b)
+    internal static unsafe void ReleaseNotificationHandlerList(Srv.DomainStatusHandlerList.CManagedNotificationHandlerList* b)
     {
         RemoveAllDomainHandles((NativeLists.DomainHandleList*)b);
     }

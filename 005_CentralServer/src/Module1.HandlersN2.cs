@@ -44,22 +44,22 @@ internal partial class Module1
         ResetListN1(b);
     }
 
-    internal static unsafe void RemoveAllChannelCapabilitiesHandlers(NodeListD* b)
+    internal static unsafe void RemoveAllChannelCapabilitiesHandlers(ChannelCapabilitiesRootList* b)
     {
         while (*(int*)((byte*)b + 8) > 0)
         {
-            NodeListD.CNode* node = *(NodeListD.CNode**)b;
+            ChannelCapabilitiesRootList.CNode* node = *(ChannelCapabilitiesRootList.CNode**)b;
             *(void**)b = *(void**)node;
             RemoveNode(b, node);
         }
         ResetListN1(b);
     }
 
-    internal static unsafe void RemoveAllChannelNotificationsHandlers(NodeListA* b)
+    internal static unsafe void RemoveAllChannelNotificationsHandlers(ChannelNotificationsRootList* b)
     {
         while (*(int*)((byte*)b + 8) > 0)
         {
-            NodeListA.CNode* node = *(NodeListA.CNode**)b;
+            ChannelNotificationsRootList.CNode* node = *(ChannelNotificationsRootList.CNode**)b;
             *(void**)b = *(void**)node;
             RemoveCNode(b, node);
         }
@@ -67,13 +67,13 @@ internal partial class Module1
     }
 
     /// <summary>The reset RemoveNode runs when the last capabilities handler has gone.</summary>
-    internal static unsafe void RemoveAllNodes(NodeListD* b)
+    internal static unsafe void RemoveAllNodes(ChannelCapabilitiesRootList* b)
     {
         RemoveAllChannelCapabilitiesHandlers(b);
     }
 
     /// <summary>The reset RemoveCNode runs when the last notifications handler has gone.</summary>
-    internal static unsafe void RemoveAllNodes(NodeListA* b)
+    internal static unsafe void RemoveAllNodes(ChannelNotificationsRootList* b)
     {
         RemoveAllChannelNotificationsHandlers(b);
     }

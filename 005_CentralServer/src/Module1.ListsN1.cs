@@ -50,7 +50,7 @@ internal partial class Module1
     /// <summary>
     /// The element is a string: the new node holds a reference of its own to value's text.
     /// </summary>
-    internal static unsafe __POSITION* AddTailValue(ComPortBlockAmh* list, int value)
+    internal static unsafe __POSITION* AddTailValue(StringNodeList* list, int value)
     {
         AllocNodeBlock(list);
         byte* node = *(byte**)((byte*)list + 16);
@@ -65,19 +65,19 @@ internal partial class Module1
     /// The element is itself a list of values: the new node's list starts empty (block size 10)
     /// and receives a copy of every value of the source list.
     /// </summary>
-    internal static unsafe __POSITION* AddTailPayload(BatNodeList* list, ListPayload* value)
+    internal static unsafe __POSITION* AddTailPayload(StringQueryNodeList* list, ListPayload* value)
     {
         AllocBatNodeBlock(list);
         byte* node = *(byte**)((byte*)list + 16);
         if (node != null)
         {
-            InitBatNode((BatNodeList.CNode*)node);
-            AppendListNodes((ComPortBlockAmh*)(node + 8), (ComPortBlockAmh*)value);
+            InitBatNode((StringQueryNodeList.CNode*)node);
+            AppendListNodes((StringNodeList*)(node + 8), (StringNodeList*)value);
         }
         return LinkTailNodeN1(list, node);
     }
 
-    internal static unsafe __POSITION* AddNodeTail(NodeListD* list, ChannelCapabilitiesRoot* value)
+    internal static unsafe __POSITION* AddNodeTail(ChannelCapabilitiesRootList* list, ChannelCapabilitiesRoot* value)
     {
         ExtendFreeNodes(list);
         byte* node = *(byte**)((byte*)list + 16);
@@ -88,7 +88,7 @@ internal partial class Module1
         return LinkTailNodeN1(list, node);
     }
 
-    internal static unsafe __POSITION* AddNodeTail(NodeListA* list, ChannelNotificationsRoot* value)
+    internal static unsafe __POSITION* AddNodeTail(ChannelNotificationsRootList* list, ChannelNotificationsRoot* value)
     {
         ExtendFreeNodesList(list);
         byte* node = *(byte**)((byte*)list + 16);
@@ -176,11 +176,11 @@ internal partial class Module1
         ResetListN1(list);
     }
 
-    internal static unsafe void FreeNodeBlocks(AdapterListBlockBzd* list)
+    internal static unsafe void FreeNodeBlocks(NetworkAdapterNodeList* list)
     {
         while (*(int*)((byte*)list + 8) > 0)
         {
-            AdapterListBlockBzd.CNode* kill = *(AdapterListBlockBzd.CNode**)list;
+            NetworkAdapterNodeList.CNode* kill = *(NetworkAdapterNodeList.CNode**)list;
             if (kill == null)
             {
                 ThrowHResult(E_FAIL);

@@ -363,7 +363,7 @@ internal partial class Module1
     /// blocks 40, free list 44; a node's next link is at 8): every node goes back to the free list,
     /// then the bins and the node blocks are freed. Rehashing stays off meanwhile.
     /// </summary>
-    internal static unsafe void DestroyIdentifierMap(IdentifierMapAiq* map)
+    internal static unsafe void DestroyIdentifierMap(IdentifierHashMap* map)
     {
         byte* header = (byte*)map;
         *(int*)(header + 32) = *(int*)(header + 32) + 1;
@@ -377,7 +377,7 @@ internal partial class Module1
                 while (node != null)
                 {
                     byte* next = *(byte**)(node + 8);
-                    FreeIdentifierHashNode(map, (IdentifierMapAiq.CNode*)node);
+                    FreeIdentifierHashNode(map, (IdentifierHashMap.CNode*)node);
                     node = next;
                 }
             }

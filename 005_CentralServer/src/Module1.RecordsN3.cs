@@ -291,7 +291,7 @@ internal partial class Module1
     }
 
     /// <summary>Sets the count of the storage directory list (24-byte directories).</summary>
-    internal static unsafe bool ffk(ATL.rj* list, uint nNewSize, int nGrowBy)
+    internal static unsafe bool ffk(ATL.StorageDirectoryArray* list, uint nNewSize, int nGrowBy)
     {
         return ResizeRecordArray(list, nNewSize, nGrowBy, 24u, &ConstructStorageDirectory, &DestroyStorageDirectory);
     }
@@ -395,7 +395,7 @@ internal partial class Module1
     /// Destroys an identifier map (a hash map whose nodes own nothing): the bins and every node
     /// block are freed and the map is left empty.
     /// </summary>
-    internal static unsafe void kny(IdentifierMapAiq* map)
+    internal static unsafe void kny(IdentifierHashMap* map)
     {
         void* bins = *(void**)map;
         if (bins != null)

@@ -48,7 +48,7 @@ internal partial class Module1
     }
 
     /// <summary>Changed resources: 28-byte records, the resource part and the change type.</summary>
-    internal static unsafe void ReleaseAqqData(DataBlockAqq* array)
+    internal static unsafe void ReleaseAqqData(ResourceArray* array)
     {
         byte* items = ArrayDataN2(array);
         if (items != null)
@@ -62,7 +62,7 @@ internal partial class Module1
     }
 
     /// <summary>Changed layout templates: 60-byte records.</summary>
-    internal static unsafe void ReleaseAquData(DataBlockAqu* array)
+    internal static unsafe void ReleaseAquData(LayoutTemplateArray* array)
     {
         byte* items = ArrayDataN2(array);
         if (items != null)
@@ -76,7 +76,7 @@ internal partial class Module1
     }
 
     /// <summary>Changed layouts: 60-byte records.</summary>
-    internal static unsafe void ReleaseAqvData(DataBlockAqv* array)
+    internal static unsafe void ReleaseAqvData(LayoutArray* array)
     {
         byte* items = ArrayDataN2(array);
         if (items != null)
@@ -90,7 +90,7 @@ internal partial class Module1
     }
 
     /// <summary>Changed video walls: 64-byte records.</summary>
-    internal static unsafe void ReleaseAqwData(DataBlockAqw* array)
+    internal static unsafe void ReleaseAqwData(VideoWallArray* array)
     {
         byte* items = ArrayDataN2(array);
         if (items != null)
@@ -137,12 +137,12 @@ internal partial class Module1
     }
 
     /// <summary>Camera events: the array's own resize to zero destructs and frees them.</summary>
-    internal static unsafe void ReleaseArsData(DataBlockArs* array)
+    internal static unsafe void ReleaseArsData(CamioEventArray* array)
     {
         ResizeEventList(array, 0u, -1);
     }
 
-    internal static unsafe void ReleaseBzvData(DataBlockBzv* array)
+    internal static unsafe void ReleaseBzvData(VcaClassInfoArray* array)
     {
         SetVcaClassInfoCount(array, 0u, -1);
     }
@@ -153,7 +153,7 @@ internal partial class Module1
     }
 
     /// <summary>A block of plain bytes: one free.</summary>
-    internal static unsafe void ReleaseByteSpan(ByteSpanBys* span)
+    internal static unsafe void ReleaseByteSpan(ByteSpan* span)
     {
         void* data = *(void**)span;
         if (data != null)

@@ -17,13 +17,13 @@ internal partial class Module1
     }
 
     /// <summary>An optional bookmark state: the value, then its flag at 4.</summary>
-    internal static unsafe int* jto(std.abj* optional)
+    internal static unsafe int* jto(std.OptionalBookmarkState* optional)
     {
         return (int*)OptionalValue(optional, 4);
     }
 
     /// <summary>An optional severity: the value, then its flag at 4.</summary>
-    internal static unsafe int* jur(std.acf* optional)
+    internal static unsafe int* jur(std.OptionalSeverity* optional)
     {
         return (int*)OptionalValue(optional, 4);
     }

@@ -245,8 +245,8 @@ internal partial class Module1
         ResetTreeStorageN2(b);
     }
 
-    /// <summary>RemoveAll of the int tree that FreeStringArray empties before freeing its sentinel.</summary>
-    internal static unsafe void RemoveAllAjsEntries(IntTree* b)
+    /// <summary>RemoveAll of the int tree that FreeIntTreeMap empties before freeing its sentinel.</summary>
+    internal static unsafe void RemoveAllIntTreeEntries(IntTree* b)
     {
         NativeTreeLayout* tree = (NativeTreeLayout*)b;
         if (tree->root != null && tree->root != tree->nil)
@@ -338,11 +338,11 @@ internal partial class Module1
     /// RemoveAll of the network adapter list: each node goes back through ReturnNodeToPool, which
     /// destroys the adapter record and releases the blocks with the last node.
     /// </summary>
-    internal static unsafe void ReleaseAdapterList(AdapterListBlockBzd* b)
+    internal static unsafe void ReleaseAdapterList(NetworkAdapterNodeList* b)
     {
         while (*(int*)((byte*)b + 8) > 0)
         {
-            AdapterListBlockBzd.CNode* node = *(AdapterListBlockBzd.CNode**)b;
+            NetworkAdapterNodeList.CNode* node = *(NetworkAdapterNodeList.CNode**)b;
             *(void**)b = *(void**)node;
             ReturnNodeToPool(b, node);
         }
@@ -355,7 +355,7 @@ internal partial class Module1
     }
 
     /// <summary>The string list of the COM ports is emptied as its RemoveAll does.</summary>
-    internal static unsafe void ReleaseComPortBlock(ComPortBlockAmh* b)
+    internal static unsafe void ReleaseComPortBlock(StringNodeList* b)
     {
         lsn(b);
     }
@@ -544,7 +544,7 @@ internal partial class Module1
         return PickHashSizeN2(b, nCount);
     }
 
-    internal static unsafe uint PickIdentifierHashSize(IdentifierMapAiq* b, uint nCount)
+    internal static unsafe uint PickIdentifierHashSize(IdentifierHashMap* b, uint nCount)
     {
         return PickHashSizeN2(b, nCount);
     }
@@ -554,7 +554,7 @@ internal partial class Module1
         SetHashTableSizeN2(b, nBins);
     }
 
-    internal static unsafe void SetIdentifierHashTableSize(IdentifierMapAiq* b, uint nBins)
+    internal static unsafe void SetIdentifierHashTableSize(IdentifierHashMap* b, uint nBins)
     {
         SetHashTableSizeN2(b, nBins);
     }
@@ -565,13 +565,13 @@ internal partial class Module1
         UpdateHashSizes((HashTable*)b);
     }
 
-    internal static unsafe void UpdateListCapacity(IdentifierMapAiq* b)
+    internal static unsafe void UpdateListCapacity(IdentifierHashMap* b)
     {
         UpdateHashSizes((HashTable*)b);
     }
 
     /// <summary>The first node of the first non-empty bin; null for an empty map.</summary>
-    internal static unsafe __POSITION* GetFirstIdentifierPosition(IdentifierMapAiq* b)
+    internal static unsafe __POSITION* GetFirstIdentifierPosition(IdentifierHashMap* b)
     {
         if (*(uint*)((byte*)b + 4) == 0u || *(void**)b == null)
         {
@@ -590,12 +590,12 @@ internal partial class Module1
     }
 
     /// <summary>The next node in the bin, else the first node of a later bin; null at the end.</summary>
-    internal static unsafe IdentifierMapAiq.CNode* GetNextIdentifierPosition(IdentifierMapAiq* b, IdentifierMapAiq.CNode* pNode)
+    internal static unsafe IdentifierHashMap.CNode* GetNextIdentifierPosition(IdentifierHashMap* b, IdentifierHashMap.CNode* pNode)
     {
         byte* next = *(byte**)((byte*)pNode + 8);
         if (next != null)
         {
-            return (IdentifierMapAiq.CNode*)next;
+            return (IdentifierHashMap.CNode*)next;
         }
         byte** bins = *(byte***)b;
         uint nBins = *(uint*)((byte*)b + 8);
@@ -603,7 +603,7 @@ internal partial class Module1
         {
             if (bins[i] != null)
             {
-                return (IdentifierMapAiq.CNode*)bins[i];
+                return (IdentifierHashMap.CNode*)bins[i];
             }
         }
         return null;
@@ -613,7 +613,7 @@ internal partial class Module1
     /// RemoveAll of the identifier map (int keys and values own nothing): the bins go, the count is
     /// zero, the bin count is reset for an empty map and the node blocks are freed.
     /// </summary>
-    internal static unsafe void ReleaseIdentifierMap(IdentifierMapAiq* b)
+    internal static unsafe void ReleaseIdentifierMap(IdentifierHashMap* b)
     {
         void* bins = *(void**)b;
         if (bins != null)

@@ -1117,9 +1117,9 @@ internal partial class Module1
 		AssignConfigVariant((ConfigVariantData2*)((nint)self + 24), (CComVariantArray*)v);
 	}
 
-	internal static unsafe void FreeStringArray(up* self)
+	internal static unsafe void FreeIntTreeMap(IntTreeMap* self)
 	{
-		RemoveAllAjsEntries((IntTree*)self);
+		RemoveAllIntTreeEntries((IntTree*)self);
 		uint num = (uint)(*(int*)((nint)self + 20));
 		if (num != 0)
 		{
@@ -1138,7 +1138,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal static unsafe void FreeSizedArray(uq* self)
+	internal static unsafe void FreeSizedArray(RecordingStreamStatusArray* self)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num != 0)
@@ -1149,7 +1149,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void FreeCountedArray(ur* self)
+	internal static unsafe void FreeCountedArray(StreamNotificationArray* self)
 	{
 		uint num = (uint)(*(int*)self);
 		if (num != 0)
@@ -1159,12 +1159,12 @@ internal partial class Module1
 		}
 	}
 
-	internal static unsafe void ClearAjzArray(us* self)
+	internal static unsafe void ClearStreamRecordingProfileList(StreamRecordingProfileList* self)
 	{
 		FreeStreamRecordingProfiles((ElementBuffer20*)self);
 	}
 
-	internal static unsafe void ClearAnalyticsStatus(std.ut* self)
+	internal static unsafe void ClearAnalyticsStatus(std.OptionalAnalyticsStatus* self)
 	{
 		// The byte at +88 marks that a status is held, and the status is destroyed only when it is
 		// set.

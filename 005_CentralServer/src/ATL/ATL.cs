@@ -4,5 +4,5 @@
 namespace ATL
 {
     public struct CComVariantArray { }
-    public struct rj { }
+    public struct StorageDirectoryArray { }
 }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace CentralServer
 {
 
-   public class RecordingStorageDirectory : VMS.Shared.hd
+   public class RecordingStorageDirectory : VMS.Shared.RecordingStorageDirectoryNativeBase
    {
       public unsafe RecordingStorageDirectory()
       {
@@ -100,7 +100,7 @@ namespace CentralServer
    }
 
    // Class that expose hard disks recordings configuration on the central server.
-   public class RecordingStorageConfig : VMS.Shared.he
+   public class RecordingStorageConfig : VMS.Shared.RecordingStorageConfigNativeBase
    {
       private List<RecordingStorageDirectory> _directories;
 
@@ -111,7 +111,7 @@ namespace CentralServer
          {
             _directories = new List<RecordingStorageDirectory>();
             Module1.eig(m_pData, Data);
-            ATL.rj* storageData = (ATL.rj*)((IntPtr)Data + 32);
+            ATL.StorageDirectoryArray* storageData = (ATL.StorageDirectoryArray*)((IntPtr)Data + 32);
             // Each pass reads the element count at offset 36 of the source data, and the bound
             // check below compares the index against a second count stored 4 bytes into the array
             // at offset 32.
@@ -130,7 +130,7 @@ namespace CentralServer
                _directories.Add(directory);
             }
             // This runs only after the loop has wrapped every directory from the source data.
-            Module1.ffk((ATL.rj*)((IntPtr)m_pData + 32), 0u, -1);
+            Module1.ffk((ATL.StorageDirectoryArray*)((IntPtr)m_pData + 32), 0u, -1);
             succeeded = true;
          }
          finally

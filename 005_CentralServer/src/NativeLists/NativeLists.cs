@@ -7,7 +7,7 @@ namespace NativeLists
     public struct AccessControlItemActionArray { }
     public struct AccessControlItemArray { }
     public struct AccessControlItemStatusArray { }
-    public partial struct AdapterListBlockBzd
+    public partial struct NetworkAdapterNodeList
     {
         public struct CNode { }
     }
@@ -23,7 +23,7 @@ namespace NativeLists
     }
     public struct AtlPointerArray { }
     public struct AutoLock { }
-    public partial struct BatNodeList
+    public partial struct StringQueryNodeList
     {
         public struct CNode { }
     }
@@ -53,7 +53,7 @@ namespace NativeLists
     public struct ChannelArrayBuffer { }
     public struct ChannelItemDataArray { }
     public struct ClientUnitArray { }
-    public partial struct ComPortBlockAmh
+    public partial struct StringNodeList
     {
         public struct CNode { }
     }
@@ -65,17 +65,17 @@ namespace NativeLists
     {
         public struct Scope { }
     }
-    public struct DataBlockAqq { }
-    public struct DataBlockAqs { }
-    public struct DataBlockAqu { }
-    public struct DataBlockAqv { }
-    public struct DataBlockAqw { }
-    public struct DataBlockAqx { }
-    public struct DataBlockAqy { }
-    public struct DataBlockArs { }
-    public struct DataBlockAsi { }
-    public struct DataBlockBzv { }
-    public partial struct DataBlockCal
+    public struct ResourceArray { }
+    public struct ServerArray { }
+    public struct LayoutTemplateArray { }
+    public struct LayoutArray { }
+    public struct VideoWallArray { }
+    public struct ExternalServiceArray { }
+    public struct ExternalServiceGroupArray { }
+    public struct CamioEventArray { }
+    public struct NameIdentifierPairArray { }
+    public struct VcaClassInfoArray { }
+    public partial struct StringKeyTree
     {
         public struct CNode { }
     }
@@ -114,13 +114,13 @@ namespace NativeLists
     public struct HashTable2 { }
     public struct IdentifierCollector { }
     public struct IdentifierListView { }
-    public partial struct IdentifierMapAiq
+    public partial struct IdentifierHashMap
     {
         public struct CNode { }
     }
     public struct IndexedList { }
     public struct IndicatorStatusArray { }
-    public partial struct InstallationBlockBzo
+    public partial struct InstallationPackageTree
     {
         public struct CNode { }
     }
@@ -152,11 +152,11 @@ namespace NativeLists
     {
         public struct CPair { }
     }
-    public partial struct NodeListA
+    public partial struct ChannelNotificationsRootList
     {
         public struct CNode { }
     }
-    public partial struct NodeListD
+    public partial struct ChannelCapabilitiesRootList
     {
         public struct CNode { }
     }
@@ -169,7 +169,7 @@ namespace NativeLists
         public struct CNode { }
     }
     public struct PointerSlot { }
-    public struct PooledBlockXn { }
+    public struct CamioCameraBlock { }
     public struct PositionNode { }
     public struct PositionNodeOld { }
     public partial struct ProviderDataPool
@@ -215,12 +215,12 @@ namespace NativeLists
     public struct VersionArrayBuffer { }
     public struct VideoWallItems { }
     public struct ViewPortBuffer { }
-    public struct ahw { }
-    public struct ai { }
+    public struct UIntArrayBuffer { }
+    public struct PathStringRef { }
     public partial struct aty
     {
         public struct CNode { }
     }
-    public struct bjr { }
-    public struct wd { }
+    public struct ArchiveTrackArray { }
+    public struct BookmarkCommentArray { }
 }

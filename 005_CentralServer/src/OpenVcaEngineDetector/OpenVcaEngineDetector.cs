@@ -4,5 +4,5 @@
 namespace OpenVcaEngineDetector
 {
     public struct CVcaClassInfo { }
-    public struct DataBlockBsg { }
+    public struct VcaClassInfos { }
 }

@@ -15,17 +15,17 @@ namespace Quanelin
 		{
 			DomainResourceUpdatingEventArgs args = new DomainResourceUpdatingEventArgs();
 			ReadResources(server, ResourceList.Servers, typeof(ClientSessions.CServerData), 52u, null,
-				p => Module1.ReadServerChanges(args.Servers.Added, args.Servers.Updated, (NativeLists.DataBlockAqs*)p),
-				p => Module1.ReleaseAqsData((NativeLists.DataBlockAqs*)p));
+				p => Module1.ReadServerChanges(args.Servers.Added, args.Servers.Updated, (NativeLists.ServerArray*)p),
+				p => Module1.ReleaseAqsData((NativeLists.ServerArray*)p));
 			ReadResources(server, ResourceList.Channels, typeof(ClientSessions.CChannelData), 52u, null,
 				p => Module1.ReadChannelChanges(args.Channels.Added, args.Channels.Updated, (NativeLists.ChannelArray*)p),
 				p => Module1.ReleaseChannelArray((NativeLists.ChannelArray*)p));
 			ReadResources(server, ResourceList.Layouts, typeof(ClientSessions.CLayoutData), 60u, AppendLayoutViewPorts,
-				p => Module1.ReadLayoutChanges(args.Layouts.Added, args.Layouts.Updated, (NativeLists.DataBlockAqv*)p),
-				p => Module1.ReleaseAqvData((NativeLists.DataBlockAqv*)p));
+				p => Module1.ReadLayoutChanges(args.Layouts.Added, args.Layouts.Updated, (NativeLists.LayoutArray*)p),
+				p => Module1.ReleaseAqvData((NativeLists.LayoutArray*)p));
 			ReadResources(server, ResourceList.VisualGroups, typeof(ClientSessions.CResourceData), 28u, null,
-				p => Module1.ReadResourceChanges(args.Resources.Added, args.Resources.Updated, (NativeLists.DataBlockAqq*)p),
-				p => Module1.ReleaseAqqData((NativeLists.DataBlockAqq*)p));
+				p => Module1.ReadResourceChanges(args.Resources.Added, args.Resources.Updated, (NativeLists.ResourceArray*)p),
+				p => Module1.ReleaseAqqData((NativeLists.ResourceArray*)p));
 			ReadResources(server, ResourceList.Relations, typeof(ClientSessions.CRelationData), 12u, null,
 				p => ReadRelations(args.AddedResourceRelations, (byte*)p),
 				p => Module1.ReleaseArrayN4((void*)p, 12u));
@@ -33,8 +33,8 @@ namespace Quanelin
 				p => Module1.ReadClientUnitChanges(args.ClientUnits.Added, args.ClientUnits.Updated, (NativeLists.ClientUnitArray*)p),
 				p => Module1.ReleaseClientUnitArray((NativeLists.ClientUnitArray*)p));
 			ReadResources(server, ResourceList.VideoWalls, typeof(ClientSessions.CVideoWallData), 64u, AppendVideoWallScreens,
-				p => Module1.ReadVideoWallChanges(args.VideoWalls.Added, args.VideoWalls.Updated, (NativeLists.DataBlockAqw*)p),
-				p => Module1.ReleaseAqwData((NativeLists.DataBlockAqw*)p));
+				p => Module1.ReadVideoWallChanges(args.VideoWalls.Added, args.VideoWalls.Updated, (NativeLists.VideoWallArray*)p),
+				p => Module1.ReleaseAqwData((NativeLists.VideoWallArray*)p));
 			ReadResources(server, ResourceList.ControlPanels, typeof(ClientSessions.CControlPanel), 48u, null,
 				p => Module1.ReadControlPanelChanges(args.ControlPanels.Added, args.ControlPanels.Updated, (NativeLists.ControlPanelArray*)p),
 				p => Module1.ReleaseControlPanelArray((NativeLists.ControlPanelArray*)p));
@@ -42,7 +42,7 @@ namespace Quanelin
 				p => Module1.ReadControlPanelItemChanges(args.ControlPanelItems.Added, args.ControlPanelItems.Updated, (NativeLists.ControlPanelItemArray*)p),
 				p => Module1.ReleaseControlPanelItemArray((NativeLists.ControlPanelItemArray*)p));
 			ReadResources(server, ResourceList.ArchiveTracks, typeof(Srv.CArchiveTrack), 48u, null,
-				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.bjr*)p)),
+				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.ArchiveTrackArray*)p)),
 				p => Module1.ReleaseArrayN4((void*)p, 48u, 4, 12, 24));
 			args.Features = (ServerFeatures)server.GetFeatures();
 			DispatchHandle(args, (b, handler) => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b, handler), b => Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b));
@@ -71,7 +71,7 @@ namespace Quanelin
 			}
 			command.Initiator = (string)fields[2];
 			command.Flags = (VideoWallCommandFlags)(int)fields[3];
-			DispatchHandle(command, (b, handler) => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)b, handler), b => Module1.FreeVideoWallHandle((aag*)b));
+			DispatchHandle(command, (b, handler) => Module1.DispatchVideoWallCommand((Srv.CDomainStatusHandlerWrapper.CVideoWallAction*)b, handler), b => Module1.FreeVideoWallHandle((VideoWallCommandRoot*)b));
 		}
 
 		/// <summary>

@@ -6,7 +6,7 @@ namespace Quanelin
 {
     public class HeatMap : IDisposable
     {
-        internal readonly VMS.Shared.hl m_pHeatMap;
+        internal readonly VMS.Shared.HeatMapHandle m_pHeatMap;
 
         public void lva()
         {

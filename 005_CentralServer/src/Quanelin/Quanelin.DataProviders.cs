@@ -952,7 +952,7 @@ namespace VMS.Shared
 				CGenericStringQuery* value = val;
 				// The query's string list is destroyed before the 24-byte block holding it is
 				// freed, because freeing first would leave the list unreachable.
-				Module1.DestroyStringList((BatNodeList*)value);
+				Module1.DestroyStringList((StringQueryNodeList*)value);
 				Module1.delete(value, 24u);
 				m_pValue = null;
 			}

@@ -53,7 +53,7 @@ namespace Srv
     {
         public struct CManagedNotificationHandlerList { }
     }
-    public partial struct bjo
+    public partial struct DomainStatusHandlerList
     {
         public struct CManagedNotificationHandlerList { }
     }

@@ -14,7 +14,7 @@ namespace std
     public struct TreeNode { }
     public struct ValuePair { }
     public struct _Not_a_node_tag { }
-    public struct abj { }
-    public struct acf { }
-    public struct ut { }
+    public struct OptionalBookmarkState { }
+    public struct OptionalSeverity { }
+    public struct OptionalAnalyticsStatus { }
 }

@@ -8,16 +8,16 @@ namespace VMS.Shared
     /// Owns the 24-byte native storage directory record of a RecordingStorageDirectory: the path
     /// string at 0, the user name string at 8 and the password string at 12.
     /// </summary>
-    public class hd : IDisposable
+    public class RecordingStorageDirectoryNativeBase : IDisposable
     {
         protected unsafe CStorageDirectoryData* m_pData;
 
-        protected unsafe hd()
+        protected unsafe RecordingStorageDirectoryNativeBase()
         {
             m_pData = (CStorageDirectoryData*)NativeRecord.Allocate(sizeof(CStorageDirectoryData), 24, 0, 8, 12);
         }
 
-        ~hd()
+        ~RecordingStorageDirectoryNativeBase()
         {
             Dispose(false);
         }

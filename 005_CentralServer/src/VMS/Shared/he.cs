@@ -8,16 +8,16 @@ namespace VMS.Shared
     /// Owns the native storage configuration record of a RecordingStorageConfig: the durations and
     /// eraser times as doubles, the directory array at 32 and the fallback timeout at 48.
     /// </summary>
-    public class he : IDisposable
+    public class RecordingStorageConfigNativeBase : IDisposable
     {
         protected unsafe CStorageConfigData* m_pData;
 
-        protected unsafe he()
+        protected unsafe RecordingStorageConfigNativeBase()
         {
             m_pData = (CStorageConfigData*)NativeRecord.Allocate(sizeof(CStorageConfigData), 56);
         }
 
-        ~he()
+        ~RecordingStorageConfigNativeBase()
         {
             Dispose(false);
         }

@@ -7,7 +7,7 @@ namespace VMS.Shared
     /// handles hold their interface: Dispose releases the pointer once, and an empty holder has
     /// nothing to release.
     /// </summary>
-    public struct hl : IDisposable
+    public struct HeatMapHandle : IDisposable
     {
         private unsafe void* m_pInterface;
 
