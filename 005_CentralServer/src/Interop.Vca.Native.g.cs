@@ -16,12 +16,12 @@ internal partial class Module1
     uint nSize = nElements * 24U;
     switch (SecureMemoryCopy(pDest, nSize, pSrc, nSize))
     {
-    default: iht(E_FAIL); break;
+    default: ThrowHResult(E_FAIL); break;
     case 0:
     case 80: return;
-    case 12: iht(E_OUTOFMEMORY); break;
+    case 12: ThrowHResult(E_OUTOFMEMORY); break;
     case 22:
-    case 34: iht(E_INVALIDARG); break;
+    case 34: ThrowHResult(E_INVALIDARG); break;
     }
   }
 
@@ -164,7 +164,7 @@ internal partial class Module1
   internal static unsafe void ReturnNodeToFreeList(ArrayHeader2* tree, ArrayHeader2.CNode* pNode)
   {
     if (pNode == null)
-      iht(E_FAIL);
+      ThrowHResult(E_FAIL);
 
     DestructStringArrayMapPair((ArrayHeader2.CPair*)pNode);
     var ppNodeFree = (ArrayHeader2.CNode**)((byte*)tree + 8);
@@ -271,12 +271,12 @@ internal partial class Module1
     uint nSize = nElements * 8U;
     switch (SecureMemoryCopy(pDest, nSize, pSrc, nSize))
     {
-    default: iht(E_FAIL); break;
+    default: ThrowHResult(E_FAIL); break;
     case 0:
     case 80: return;
-    case 12: iht(E_OUTOFMEMORY); break;
+    case 12: ThrowHResult(E_OUTOFMEMORY); break;
     case 22:
-    case 34: iht(E_INVALIDARG); break;
+    case 34: ThrowHResult(E_INVALIDARG); break;
     }
   }
 
@@ -290,12 +290,12 @@ internal partial class Module1
     uint nSize = nElements * 56U;
     switch (SecureMemoryCopy(pDest, nSize, pSrc, nSize))
     {
-    default: iht(E_FAIL); break;
+    default: ThrowHResult(E_FAIL); break;
     case 0:
     case 80: return;
-    case 12: iht(E_OUTOFMEMORY); break;
+    case 12: ThrowHResult(E_OUTOFMEMORY); break;
     case 22:
-    case 34: iht(E_INVALIDARG); break;
+    case 34: ThrowHResult(E_INVALIDARG); break;
     }
   }
 
@@ -310,7 +310,7 @@ internal partial class Module1
       var pwsz = SysAllocString(pSrc);
       *(char**)bstr = pwsz;
       if (pwsz == null)
-        iht(E_OUTOFMEMORY);
+        ThrowHResult(E_OUTOFMEMORY);
     }
 
     return bstr;
@@ -404,7 +404,7 @@ internal partial class Module1
   {
     var hr = VariantClear((tagVARIANT*)variant);
     if (hr < 0)
-      iht(hr);
+      ThrowHResult(hr);
 
     *(ushort*)variant = (ushort)VarEnum.VT_BSTR;
     var pwsz = CloneBstr(bstrSrc);
@@ -414,7 +414,7 @@ internal partial class Module1
 
     *(ushort*)variant = (ushort)VarEnum.VT_ERROR;
     *(int*)((byte*)variant + 8) = E_OUTOFMEMORY;
-    iht(E_OUTOFMEMORY);
+    ThrowHResult(E_OUTOFMEMORY);
     return variant;
   }
 
@@ -707,8 +707,8 @@ internal partial class Module1
     *(double*)((byte*)status + 16) = -1.0;
     *(double*)((byte*)status + 24) = -1.0;
     var text = (ElementHandle*)((byte*)status + 32);
-    IAtlStringMgr* pv = ihd();
-    igv((StringRef*)text, pv);
+    IAtlStringMgr* pv = GetDefaultStringManager();
+    InitEmptyString((StringRef*)text, pv);
     return status;
   }
 
@@ -724,15 +724,15 @@ internal partial class Module1
   {
     if (user != Copy)
     {
-      ihv((StringRef*)user, (StringRef*)Copy);
-      ihv((StringRef*)((byte*)user + 4), (StringRef*)((byte*)Copy + 4));
-      ihv((StringRef*)((byte*)user + 8), (StringRef*)((byte*)Copy + 8));
-      ihv((StringRef*)((byte*)user + 12), (StringRef*)((byte*)Copy + 12));
-      ihv((StringRef*)((byte*)user + 16), (StringRef*)((byte*)Copy + 16));
-      ihv((StringRef*)((byte*)user + 20), (StringRef*)((byte*)Copy + 20));
+      AssignStringRef((StringRef*)user, (StringRef*)Copy);
+      AssignStringRef((StringRef*)((byte*)user + 4), (StringRef*)((byte*)Copy + 4));
+      AssignStringRef((StringRef*)((byte*)user + 8), (StringRef*)((byte*)Copy + 8));
+      AssignStringRef((StringRef*)((byte*)user + 12), (StringRef*)((byte*)Copy + 12));
+      AssignStringRef((StringRef*)((byte*)user + 16), (StringRef*)((byte*)Copy + 16));
+      AssignStringRef((StringRef*)((byte*)user + 20), (StringRef*)((byte*)Copy + 20));
       var pItems = (ObjectArrayHolder*)((byte*)user + 24);
-      lok(pItems, 0U, -1);
-      kni(pItems, (ObjectArrayHolder*)((byte*)Copy + 24));
+      ResizeStringArray(pItems, 0U, -1);
+      CopyStringArray(pItems, (ObjectArrayHolder*)((byte*)Copy + 24));
     }
 
     return user;

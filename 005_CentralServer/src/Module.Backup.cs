@@ -42,7 +42,7 @@ internal static partial class Module
 
     internal static unsafe void RemoveBackupFiles(CBackupResultData.CFiles* files, uint iElement, int nCount)
     {
-        Module1.kxg((ArrayHeader*)files, iElement, nCount);
+        Module1.SetBackupFileCount((ArrayHeader*)files, iElement, nCount);
     }
 
     /// <summary>Appends a copy of the file record at the end of the array.</summary>

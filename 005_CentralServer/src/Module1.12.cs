@@ -71,7 +71,7 @@ internal partial class Module1
             }
             titleLength = (int)(titleEnd - pszTitle);
         }
-        ihu((StringRef*)title, pszTitle, titleLength);
+        SetStringValue((StringRef*)title, pszTitle, titleLength);
         ElementHandle* source = (ElementHandle*)((byte*)self + 20);
         char* sourceEnd;
         int sourceLength;
@@ -92,7 +92,7 @@ internal partial class Module1
             }
             sourceLength = (int)(sourceEnd - pszSource);
         }
-        ihu((StringRef*)source, pszSource, sourceLength);
+        SetStringValue((StringRef*)source, pszSource, sourceLength);
     }
 
     internal static unsafe void SetTimeColumn(CEventsExportData* self, char* pszTimeColumn)
@@ -117,7 +117,7 @@ internal partial class Module1
             }
             length = (int)(end - pszTimeColumn);
         }
-        ihu((StringRef*)column, pszTimeColumn, length);
+        SetStringValue((StringRef*)column, pszTimeColumn, length);
     }
 
     internal static unsafe void SetTitleColumn(CEventsExportData* self, char* pszTitleColumn)
@@ -142,7 +142,7 @@ internal partial class Module1
             }
             length = (int)(end - pszTitleColumn);
         }
-        ihu((StringRef*)column, pszTitleColumn, length);
+        SetStringValue((StringRef*)column, pszTitleColumn, length);
     }
 
     internal static unsafe void SetSourceColumn(CEventsExportData* self, char* pszSourceColumn)
@@ -167,7 +167,7 @@ internal partial class Module1
             }
             length = (int)(end - pszSourceColumn);
         }
-        ihu((StringRef*)column, pszSourceColumn, length);
+        SetStringValue((StringRef*)column, pszSourceColumn, length);
     }
 
     internal static unsafe CEventEntryExportData* AddEventEntry(CEventsExportData* self)
@@ -179,7 +179,7 @@ internal partial class Module1
         // Guards against an index past the count, raising E_INVALIDARG.
         if (index >= (uint)(*(int*)((byte*)entries + 4)))
         {
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
         }
         return (CEventEntryExportData*)((int)(index * 40u) + *(int*)entries);
     }
@@ -188,7 +188,7 @@ internal partial class Module1
     {
         // The string data is preceded by a 16-byte header, so the release uses the data pointer
         // minus 16.
-        ihx(*(int*)self - 16);
+        ReleaseStringData(*(int*)self - 16);
     }
 
     internal static unsafe void ClearServerVariants(CServerTime* self)
@@ -243,11 +243,11 @@ internal partial class Module1
         // E_OUTOFMEMORY.
         if (count >= (uint)(*(int*)((byte*)self + 8)) && !EnsureAdditionalFieldCapacity(self, count + 1))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         // Constructs the new field in its slot before the count is raised, so the count never
         // covers an unbuilt element.
-        lux((CEventEntryExportData.CAdditionalField*)((int)(count * 8u) + *(int*)self), element);
+        CopyAdditionalField((CEventEntryExportData.CAdditionalField*)((int)(count * 8u) + *(int*)self), element);
         *(int*)((byte*)self + 4) += 1;
         return count;
     }
@@ -256,9 +256,9 @@ internal partial class Module1
     {
         uint count = (uint)(*(int*)((byte*)self + 4));
         uint result = count;
-        if (!ResizeEventEntries(self, lna(count, 1u), -1))
+        if (!ResizeEventEntries(self, CheckedAdd(count, 1u), -1))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         return result;
     }
@@ -267,9 +267,9 @@ internal partial class Module1
     {
         uint count = (uint)(*(int*)((byte*)self + 4));
         uint result = count;
-        if (!ResizeArchiveLayouts(self, lna(count, 1u), -1))
+        if (!ResizeArchiveLayouts(self, CheckedAdd(count, 1u), -1))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         return result;
     }
@@ -281,9 +281,9 @@ internal partial class Module1
         uint sourceCount = (uint)(*(int*)((byte*)aSrc + 4));
         // Grows first and reads the source afterwards. Appending an array to itself still copies
         // the original count, because the count was taken before the resize.
-        if (!ResizeArchiveLayouts(self, lna(count, sourceCount), -1))
+        if (!ResizeArchiveLayouts(self, CheckedAdd(count, sourceCount), -1))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         CArchiveExportLayout* sourceData = (CArchiveExportLayout*)(*(int*)aSrc);
         CArchiveExportLayout* target = (CArchiveExportLayout*)((int)(result * 88u) + *(int*)self);
@@ -376,14 +376,14 @@ internal partial class Module1
             case 80:
                 break;
             case 12:
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
                 break;
             case 22:
             case 34:
-                iht(E_INVALIDARG);
+                ThrowHResult(E_INVALIDARG);
                 break;
             default:
-                iht(E_FAIL);
+                ThrowHResult(E_FAIL);
                 break;
         }
     }
@@ -402,7 +402,7 @@ internal partial class Module1
         }
         CArchiveTrackExportSource* sourceTrack = (CArchiveTrackExportSource*)((byte*)source + 32);
         CArchiveTrackExportSource* targetTrack = (CArchiveTrackExportSource*)((byte*)self + 32);
-        luj((TrackSourceBase*)targetTrack, (TrackSourceBase*)sourceTrack);
+        CopyTrackSource((TrackSourceBase*)targetTrack, (TrackSourceBase*)sourceTrack);
         CopyArchiveTrack((CArchiveTrack*)((byte*)targetTrack + 8), (CArchiveTrack*)((byte*)sourceTrack + 8));
         return self;
     }
@@ -578,7 +578,7 @@ internal partial class Module1
                 return;
             }
         }
-        iht(E_INVALIDARG);
+        ThrowHResult(E_INVALIDARG);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -743,14 +743,14 @@ internal partial class Module1
             case 80:
                 break;
             case 12:
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
                 break;
             case 22:
             case 34:
-                iht(E_INVALIDARG);
+                ThrowHResult(E_INVALIDARG);
                 break;
             default:
-                iht(E_FAIL);
+                ThrowHResult(E_FAIL);
                 break;
         }
     }
@@ -833,10 +833,10 @@ internal partial class Module1
     {
         if (*(int*)((byte*)self + 16) == 0)
         {
-            CAtlPlex* block = lms((CAtlPlex**)((byte*)self + 12), (uint)(*(int*)((byte*)self + 20)), 216u);
+            CAtlPlex* block = AllocPlex((CAtlPlex**)((byte*)self + 12), (uint)(*(int*)((byte*)self + 20)), 216u);
             if (block == null)
             {
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             uint blockSize = (uint)(*(int*)((byte*)self + 20));
             // Addresses the last node of the new block. Each node is 216 bytes, and the block

@@ -10,8 +10,8 @@ internal partial class Module1
     private const int HResultFail = -2147467259;
 
     /// <summary>
-    /// Maps a copy status to an HRESULT passed to iht. A zero status and ErrTruncated both return
-    /// without calling iht.
+    /// Maps a copy status to an HRESULT passed to ThrowHResult. A zero status and ErrTruncated both return
+    /// without calling ThrowHResult.
     /// </summary>
     private static void CheckCopyResult(int result)
     {
@@ -22,18 +22,18 @@ internal partial class Module1
 
         if (result == ErrNoMemory)
         {
-            // An out-of-memory status goes to iht as E_OUTOFMEMORY before the invalid-argument
+            // An out-of-memory status goes to ThrowHResult as E_OUTOFMEMORY before the invalid-argument
             // check below.
-            iht(HResultOutOfMemory);
+            ThrowHResult(HResultOutOfMemory);
         }
 
         if (result == ErrNoMemory || result == ErrInvalidArgument || result == ErrRange)
         {
-            iht(HResultInvalidArgument);
+            ThrowHResult(HResultInvalidArgument);
         }
 
         // Any status not matched above is reported as the general-failure HRESULT.
-        iht(HResultFail);
+        ThrowHResult(HResultFail);
     }
 
     internal static unsafe void CopyLayoutTemplates(ClientSessions.CLayoutTemplateData* pDest, ClientSessions.CLayoutTemplateData* pSrc, uint nElements)

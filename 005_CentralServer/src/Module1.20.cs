@@ -575,9 +575,9 @@ internal partial class Module1
             uint i = nElements;
             do
             {
-                // The address handed to ihx is 16 bytes before the stored pointer, not the pointer
+                // The address handed to ReleaseStringData is 16 bytes before the stored pointer, not the pointer
                 // itself. Passing the raw pointer would target a different address.
-                ihx(*(int*)value - 16);
+                ReleaseStringData(*(int*)value - 16);
                 value = (ClientSessions.CQuickAccessItem*)((nint)(void*)value + 16);
                 i = i - 1u;
             }
@@ -586,7 +586,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Handles only the pointer field at offset 8 of each 12-byte entry. The address passed to ihx
+    /// Handles only the pointer field at offset 8 of each 12-byte entry. The address passed to ReleaseStringData
     /// is 16 bytes before that pointer. A count of 0 does nothing.
     /// </summary>
     internal static unsafe void DestructResourceIcons(ClientSessions.CResourceIcon* pElements, uint nElements)
@@ -597,7 +597,7 @@ internal partial class Module1
             uint i = nElements;
             do
             {
-                ihx(*(int*)value - 16);
+                ReleaseStringData(*(int*)value - 16);
                 value = (ClientSessions.CResourceIcon*)((nint)(void*)value + 12);
                 i = i - 1u;
             }
@@ -657,7 +657,7 @@ internal partial class Module1
 
     /// <summary>
     /// Like DestructResourceIcons, this handles only the field at offset 8 of each 12-byte entry,
-    /// passing that value minus 16 to ihx.
+    /// passing that value minus 16 to ReleaseStringData.
     /// </summary>
     internal static unsafe void DestructOsdWatermarks(
                               ClientSessions.COsdWatermark* pElements,
@@ -669,7 +669,7 @@ internal partial class Module1
             uint i = nElements;
             do
             {
-                ihx(*(int*)value - 16);
+                ReleaseStringData(*(int*)value - 16);
                 value = (ClientSessions.COsdWatermark*)((nint)(void*)value + 12);
                 i = i - 1u;
             }
@@ -1160,8 +1160,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* ReleaseHolder(NativeLists.BufferStorage* b, uint A_0)
     {
-        // The pointer stored at offset 0, minus 16, is passed to ihx.
-        ihx(*(int*)b - 16);
+        // The pointer stored at offset 0, minus 16, is passed to ReleaseStringData.
+        ReleaseStringData(*(int*)b - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 4u);
@@ -1203,7 +1203,7 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseDeviceDigitalState(CentralServer.CDeviceDigitalStateData* b, uint A_0)
     {
-        ihx(*(int*)b - 16);
+        ReleaseStringData(*(int*)b - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 8u);
@@ -1223,9 +1223,9 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseVcaCounterValue(CentralServer.CVcaCounterValue* b, uint A_0)
     {
-        // Only the field at offset 8 is released. It is passed to ihx as its value minus 16.
+        // Only the field at offset 8 is released. It is passed to ReleaseStringData as its value minus 16.
         NativeLists.ElementHandle* value = (NativeLists.ElementHandle*)((nint)(void*)b + 8);
-        ihx(*(int*)value - 16);
+        ReleaseStringData(*(int*)value - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 32u);
@@ -1237,7 +1237,7 @@ internal partial class Module1
     {
         // Here the field is at offset 12, not 8 as in the neighbouring helpers.
         NativeLists.ElementHandle* value = (NativeLists.ElementHandle*)((nint)(void*)b + 12);
-        ihx(*(int*)value - 16);
+        ReleaseStringData(*(int*)value - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 32u);
@@ -1248,7 +1248,7 @@ internal partial class Module1
     internal static unsafe void* ReleaseIndicatorStatus(CentralServer.CIndicatorStatusData* b, uint A_0)
     {
         NativeLists.ElementHandle* value = (NativeLists.ElementHandle*)((nint)(void*)b + 8);
-        ihx(*(int*)value - 16);
+        ReleaseStringData(*(int*)value - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 32u);
@@ -1348,7 +1348,7 @@ internal partial class Module1
     internal static unsafe void* ReleaseArchiveRelation(ClientSessions.CArchiveRelationData* b, uint A_0)
     {
         NativeLists.BufferStorage* root = (NativeLists.BufferStorage*)((nint)(void*)b + 4);
-        ihx(*(int*)root - 16);
+        ReleaseStringData(*(int*)root - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 16u);
@@ -1419,8 +1419,8 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseUpdateResult(CentralServer.CUpdateResultData* b, uint A_0)
     {
-        // The record is passed to kny viewed as an IdentifierHashMap.
-        kny((NativeLists.IdentifierHashMap*)b);
+        // The record is passed to ClearIdentifierMap viewed as an IdentifierHashMap.
+        ClearIdentifierMap((NativeLists.IdentifierHashMap*)b);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 56u);
@@ -1431,7 +1431,7 @@ internal partial class Module1
     internal static unsafe void* ReleaseStatusProblem(CentralServer.CStatusProblem* b, uint A_0)
     {
         NativeLists.ElementHandle* value = (NativeLists.ElementHandle*)((nint)(void*)b + 8);
-        ihx(*(int*)value - 16);
+        ReleaseStringData(*(int*)value - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 12u);
@@ -1442,7 +1442,7 @@ internal partial class Module1
     internal static unsafe void* ReleaseReportStatus(CentralServer.CReportStatusData* b, uint A_0)
     {
         NativeLists.ElementHandle* value = (NativeLists.ElementHandle*)((nint)(void*)b + 32);
-        ihx(*(int*)value - 16);
+        ReleaseStringData(*(int*)value - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 40u);
@@ -1499,9 +1499,9 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseChannel(AutoDiscovery.CChannel* b, uint A_0)
     {
-        // The field at offset 4, minus 16, is passed to ihx. The object is 8 bytes in total.
+        // The field at offset 4, minus 16, is passed to ReleaseStringData. The object is 8 bytes in total.
         NativeLists.ElementHandle* value = (NativeLists.ElementHandle*)((nint)(void*)b + 4);
-        ihx(*(int*)value - 16);
+        ReleaseStringData(*(int*)value - 16);
         if ((A_0 & 1u) != 0u)
         {
             delete((void*)b, 8u);

@@ -13,21 +13,21 @@ internal partial class Module1
 		case 80:
 			return;
 		// Code 12 is mapped to E_OUTOFMEMORY; the later E_INVALIDARG and E_FAIL
-		// calls run only if iht returns instead of throwing.
+		// calls run only if ThrowHResult returns instead of throwing.
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		// Codes 22 and 34 both map to E_INVALIDARG.
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		// Any other nonzero result is reported as the general failure E_FAIL.
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -45,17 +45,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -69,17 +69,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -95,17 +95,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -119,17 +119,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -143,17 +143,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -170,17 +170,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -194,17 +194,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -218,17 +218,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}
@@ -242,17 +242,17 @@ internal partial class Module1
 		case 80:
 			return;
 		case 12:
-			iht(E_OUTOFMEMORY);
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_OUTOFMEMORY);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		case 22:
 		case 34:
-			iht(E_INVALIDARG);
-			iht(E_FAIL);
+			ThrowHResult(E_INVALIDARG);
+			ThrowHResult(E_FAIL);
 			break;
 		default:
-			iht(E_FAIL);
+			ThrowHResult(E_FAIL);
 			break;
 		}
 	}

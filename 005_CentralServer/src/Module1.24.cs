@@ -20,19 +20,19 @@ internal partial class Module1
                 return;
             case 12:
                 {
-                    iht(E_OUTOFMEMORY);
-                    iht(E_INVALIDARG);
+                    ThrowHResult(E_OUTOFMEMORY);
+                    ThrowHResult(E_INVALIDARG);
                     break;
                 }
             case 22:
             case 34:
                 {
-                    iht(E_INVALIDARG);
+                    ThrowHResult(E_INVALIDARG);
                     break;
                 }
         }
 
-        iht(E_FAIL);
+        ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -111,19 +111,19 @@ internal partial class Module1
                 }
             case 12:
                 {
-                    iht(E_OUTOFMEMORY);
-                    iht(E_INVALIDARG);
+                    ThrowHResult(E_OUTOFMEMORY);
+                    ThrowHResult(E_INVALIDARG);
                     break;
                 }
             case 22:
             case 34:
                 {
-                    iht(E_INVALIDARG);
+                    ThrowHResult(E_INVALIDARG);
                     break;
                 }
         }
 
-        iht(E_FAIL);
+        ThrowHResult(E_FAIL);
     }
 
     /// <summary>
@@ -224,7 +224,7 @@ internal partial class Module1
             var grown = EnsureVariantCapacity(self, index + 1);
             if (!grown)
             {
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
         }
 
@@ -237,7 +237,7 @@ internal partial class Module1
         {
             *(short*)slot = 10;
             *(int*)((nint)slot + 8) = hr;
-            iht(hr);
+            ThrowHResult(hr);
         }
 
         *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 1;
@@ -279,7 +279,7 @@ internal partial class Module1
         if (pv != null && ((nint)pv & -65536) == 0)
         {
             id = (ushort)(nint)pv;
-            instance = ihe(id, 0);
+            instance = FindStringResourceInstance(id, 0);
             if (instance != null)
             {
                 LoadStringFromModule(self, instance, id);
@@ -337,18 +337,18 @@ internal partial class Module1
         if ((nint)self != (nint)Copy)
         {
             *(int*)self = *(int*)Copy;
-            ihv((StringRef*)((nint)self + 4), (StringRef*)((nint)Copy + 4));
-            ihv((StringRef*)((nint)self + 8), (StringRef*)((nint)Copy + 8));
+            AssignStringRef((StringRef*)((nint)self + 4), (StringRef*)((nint)Copy + 4));
+            AssignStringRef((StringRef*)((nint)self + 8), (StringRef*)((nint)Copy + 8));
             *(double*)((nint)self + 16) = *(double*)((nint)Copy + 16);
-            ihv((StringRef*)((nint)self + 40), (StringRef*)((nint)Copy + 40));
-            ihv((StringRef*)((nint)self + 44), (StringRef*)((nint)Copy + 44));
+            AssignStringRef((StringRef*)((nint)self + 40), (StringRef*)((nint)Copy + 40));
+            AssignStringRef((StringRef*)((nint)self + 44), (StringRef*)((nint)Copy + 44));
             *(int*)((nint)self + 48) = *(int*)((nint)Copy + 48);
             *(int*)((nint)self + 52) = *(int*)((nint)Copy + 52);
-            ihv((StringRef*)((nint)self + 56), (StringRef*)((nint)Copy + 56));
+            AssignStringRef((StringRef*)((nint)self + 56), (StringRef*)((nint)Copy + 56));
             var header = (ArrayHeader*)((nint)self + 24);
             // The target array is emptied before the source elements are appended.
-            kxg(header, 0u, -1);
-            koz(header, (ArrayHeader*)((nint)Copy + 24));
+            SetBackupFileCount(header, 0u, -1);
+            AppendBackupFiles(header, (ArrayHeader*)((nint)Copy + 24));
         }
 
         return self;
@@ -559,14 +559,14 @@ internal partial class Module1
         var used = (uint)(*(int*)((nint)self + 8)) + nBufferSize;
         if (used > (uint)(*(int*)((nint)self + 4)))
         {
-            iht(-2147024785);
+            ThrowHResult(-2147024785);
         }
 
         *(int*)((nint)self + 8) = (int)used;
     }
 
     /// <summary>
-    /// Copying onto itself is skipped. The two string fields are copied through ihv and the other
+    /// Copying onto itself is skipped. The two string fields are copied through AssignStringRef and the other
     /// fields are copied as plain values.
     /// </summary>
     internal static unsafe QuanelinInput.CInputDeviceButton* CopyInputDeviceButton(QuanelinInput.CInputDeviceButton* self, QuanelinInput.CInputDeviceButton* Copy)
@@ -577,9 +577,9 @@ internal partial class Module1
             *(int*)((nint)self + 4) = *(int*)((nint)Copy + 4);
             *(int*)((nint)self + 8) = *(int*)((nint)Copy + 8);
             *(int*)((nint)self + 12) = *(int*)((nint)Copy + 12);
-            ihv((StringRef*)((nint)self + 16), (StringRef*)((nint)Copy + 16));
+            AssignStringRef((StringRef*)((nint)self + 16), (StringRef*)((nint)Copy + 16));
             *(int*)((nint)self + 20) = *(int*)((nint)Copy + 20);
-            ihv((StringRef*)((nint)self + 24), (StringRef*)((nint)Copy + 24));
+            AssignStringRef((StringRef*)((nint)self + 24), (StringRef*)((nint)Copy + 24));
         }
 
         return self;
@@ -1101,7 +1101,7 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
 
         *(int*)((nint)pNode + 28) = *(int*)((nint)self + 8);
@@ -1123,7 +1123,7 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
 
         *(int*)((nint)pNode + 12) = *(int*)((nint)self + 44);

@@ -61,9 +61,9 @@ internal partial class Module1
                 {
                     return false;
                 }
-                // Existing records are handed to lat before the old block is freed. The old buffer
+                // Existing records are handed to MoveCounters before the old block is freed. The old buffer
                 // must stay valid until that transfer is done.
-                lat(data, *(CentralServer.CCounterReportConfigData.CCounter**)list, header[1]);
+                MoveCounters(data, *(CentralServer.CCounterReportConfigData.CCounter**)list, header[1]);
                 free(*(void**)list);
                 *(void**)list = data;
                 header[2] = newCapacity;
@@ -107,7 +107,7 @@ internal partial class Module1
             {
                 // Only the slots between the old count and the new count are initialised. Slots
                 // below the old count keep their contents.
-                lgq((CentralServer.CExternalServiceReportConfigData.CItem*)(*(byte**)list + size * 24), nNewSize - size);
+                ConstructExternalServiceReportItems((CentralServer.CExternalServiceReportConfigData.CItem*)(*(byte**)list + size * 24), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -119,21 +119,21 @@ internal partial class Module1
         {
             // Capacity must be in place before the new tail is initialised, since the tail lies
             // past the old capacity.
-            if (!lgp(list, nNewSize))
+            if (!GrowReportItemArray(list, nNewSize))
             {
                 return false;
             }
             // The count is read again after the buffer has grown. The new tail starts at index
             // size inside the new block.
             uint size = header[1];
-            lgq((CentralServer.CExternalServiceReportConfigData.CItem*)(*(byte**)list + size * 24), nNewSize - size);
+            ConstructExternalServiceReportItems((CentralServer.CExternalServiceReportConfigData.CItem*)(*(byte**)list + size * 24), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
     }
 
     /// <summary>
-    /// Runs lak on each 24-byte item in turn. A count of zero does nothing, and the do/while never
+    /// Runs DestroyExternalServiceReportItem on each 24-byte item in turn. A count of zero does nothing, and the do/while never
     /// runs with zero.
     /// </summary>
     internal static unsafe void DestroyItems(CentralServer.CExternalServiceReportConfigData.CItem* pElements, uint nElements)
@@ -144,7 +144,7 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                lak(item);
+                DestroyExternalServiceReportItem(item);
                 item = (CentralServer.CExternalServiceReportConfigData.CItem*)((byte*)item + 24);
                 remaining = remaining - 1;
             } while (remaining != 0);
@@ -178,7 +178,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lgs((CentralServer.CIndicatorStateData*)(*(byte**)list + size * 8), nNewSize - size);
+                ConstructIndicatorStates((CentralServer.CIndicatorStateData*)(*(byte**)list + size * 8), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -188,12 +188,12 @@ internal partial class Module1
         }
         else
         {
-            if (!lgr(list, nNewSize))
+            if (!GrowIndicatorStateArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lgs((CentralServer.CIndicatorStateData*)(*(byte**)list + size * 8), nNewSize - size);
+            ConstructIndicatorStates((CentralServer.CIndicatorStateData*)(*(byte**)list + size * 8), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -207,8 +207,8 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                // Each record's first 32-bit field, minus 16, is passed to ihx.
-                ihx(*(int*)state - 16);
+                // Each record's first 32-bit field, minus 16, is passed to ReleaseStringData.
+                ReleaseStringData(*(int*)state - 16);
                 state = (CentralServer.CIndicatorStateData*)((byte*)state + 8);
                 remaining = remaining - 1;
             } while (remaining != 0);
@@ -254,7 +254,7 @@ internal partial class Module1
         {
             FreeIntKeyNodes(map, (IntKeyMap.CNode*)((void**)pNode)[3]);
             FreeIntKeyNodes(map, (IntKeyMap.CNode*)((void**)pNode)[4]);
-            lgt(map, pNode);
+            RecycleIntKeyNode(map, pNode);
         }
     }
 
@@ -289,20 +289,20 @@ internal partial class Module1
         {
             return null;
         }
-        // The tree can hold duplicate keys. The search moves forward through lgx while the key
+        // The tree can hold duplicate keys. The search moves forward through NextIntKeyNode while the key
         // still matches, so it returns the last node of the equal run rather than the first match.
-        IntKeyMap.CNode* next = lgx(map, found);
+        IntKeyMap.CNode* next = NextIntKeyNode(map, found);
         while (next != null && key == *(int*)next)
         {
             found = next;
-            next = lgx(map, next);
+            next = NextIntKeyNode(map, next);
         }
         return found;
     }
 
     /// <summary>
     /// Works like the other resize routines for 32-byte bookmark comments, except that each comment
-    /// is torn down inline with kzx(comment, 0).
+    /// is torn down inline with DeleteBookmarkComment(comment, 0).
     /// </summary>
     internal static unsafe bool ResizeBookmarkCommentList(BookmarkCommentList* list, uint nNewSize, int nGrowBy)
     {
@@ -323,9 +323,9 @@ internal partial class Module1
                     uint remaining = count;
                     do
                     {
-                        // Passing 0 to kzx clears the comment in place. The block is freed
+                        // Passing 0 to DeleteBookmarkComment clears the comment in place. The block is freed
                         // separately afterwards.
-                        kzx(comment, 0);
+                        DeleteBookmarkComment(comment, 0);
                         comment = (ClientSessions.CBookmarkCommentData*)((byte*)comment + 32);
                         remaining = remaining - 1;
                     } while (remaining != 0);
@@ -341,7 +341,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lgy((ClientSessions.CBookmarkCommentData*)(*(byte**)list + size * 32), nNewSize - size);
+                ConstructBookmarkComments((ClientSessions.CBookmarkCommentData*)(*(byte**)list + size * 32), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -354,7 +354,7 @@ internal partial class Module1
                     uint remaining = removed;
                     do
                     {
-                        kzx(comment, 0);
+                        DeleteBookmarkComment(comment, 0);
                         comment = (ClientSessions.CBookmarkCommentData*)((byte*)comment + 32);
                         remaining = remaining - 1;
                     } while (remaining != 0);
@@ -369,7 +369,7 @@ internal partial class Module1
                 return false;
             }
             uint size = header[1];
-            lgy((ClientSessions.CBookmarkCommentData*)(*(byte**)list + size * 32), nNewSize - size);
+            ConstructBookmarkComments((ClientSessions.CBookmarkCommentData*)(*(byte**)list + size * 32), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -377,7 +377,7 @@ internal partial class Module1
 
     /// <summary>
     /// Same growth rule as EnsureCounterCapacity, using 32-byte records. Existing comments are
-    /// moved to the new block with las.
+    /// moved to the new block with MoveBookmarkComments.
     /// </summary>
     internal static unsafe bool EnsureBookmarkCommentCapacity(BookmarkCommentList* list, uint nNewSize)
     {
@@ -422,7 +422,7 @@ internal partial class Module1
                 {
                     return false;
                 }
-                las(data, *(ClientSessions.CBookmarkCommentData**)list, header[1]);
+                MoveBookmarkComments(data, *(ClientSessions.CBookmarkCommentData**)list, header[1]);
                 free(*(void**)list);
                 *(void**)list = data;
                 header[2] = newCapacity;
@@ -432,7 +432,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same resize rules for 40-byte digital PTZ presets. Dropped presets go through lal.
+    /// Same resize rules for 40-byte digital PTZ presets. Dropped presets go through DestroyDigitalPtzPreset.
     /// </summary>
     internal static unsafe bool ResizePresetList(PresetList* list, uint nNewSize, int nGrowBy)
     {
@@ -458,7 +458,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lha((ViewPortParameters.CDigitalPtzPreset*)(*(byte**)list + size * 40), nNewSize - size);
+                ConstructDigitalPtzPresets((ViewPortParameters.CDigitalPtzPreset*)(*(byte**)list + size * 40), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -468,12 +468,12 @@ internal partial class Module1
         }
         else
         {
-            if (!lgz(list, nNewSize))
+            if (!GrowDigitalPtzPresetArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lha((ViewPortParameters.CDigitalPtzPreset*)(*(byte**)list + size * 40), nNewSize - size);
+            ConstructDigitalPtzPresets((ViewPortParameters.CDigitalPtzPreset*)(*(byte**)list + size * 40), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -487,7 +487,7 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                lal(preset);
+                DestroyDigitalPtzPreset(preset);
                 preset = (ViewPortParameters.CDigitalPtzPreset*)((byte*)preset + 40);
                 remaining = remaining - 1;
             } while (remaining != 0);
@@ -521,8 +521,8 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                // lhb initialises only the newly exposed slots.
-                lhb((CentralServer.CPoint*)(*(byte**)list + size * 16), nNewSize - size);
+                // ConstructPoints initialises only the newly exposed slots.
+                ConstructPoints((CentralServer.CPoint*)(*(byte**)list + size * 16), nNewSize - size);
             }
             header[1] = nNewSize;
         }
@@ -533,7 +533,7 @@ internal partial class Module1
                 return false;
             }
             uint size = header[1];
-            lhb((CentralServer.CPoint*)(*(byte**)list + size * 16), nNewSize - size);
+            ConstructPoints((CentralServer.CPoint*)(*(byte**)list + size * 16), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -596,7 +596,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Works like ResizePointList, but for 8-byte entries initialised with lhd. Shrinking runs no
+    /// Works like ResizePointList, but for 8-byte entries initialised with ConstructPairs. Shrinking runs no
     /// per-element cleanup.
     /// </summary>
     internal static unsafe bool ResizePairList(PairList* list, uint nNewSize, int nGrowBy)
@@ -622,18 +622,18 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lhd(*(byte**)list + size * 8, nNewSize - size);
+                ConstructPairs(*(byte**)list + size * 8, nNewSize - size);
             }
             header[1] = nNewSize;
         }
         else
         {
-            if (!lhc(list, nNewSize))
+            if (!GrowSeverityArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lhd(*(byte**)list + size * 8, nNewSize - size);
+            ConstructPairs(*(byte**)list + size * 8, nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -648,7 +648,7 @@ internal partial class Module1
         {
             FreeSeverityNodes(map, (SeverityMap.CNode*)((void**)pNode)[3]);
             FreeSeverityNodes(map, (SeverityMap.CNode*)((void**)pNode)[4]);
-            lhe(map, pNode);
+            PushFreeNode(map, pNode);
         }
     }
 
@@ -685,11 +685,11 @@ internal partial class Module1
         {
             return null;
         }
-        SeverityMap.CNode* next = lhi(map, found);
+        SeverityMap.CNode* next = NextSeverityNode(map, found);
         while (next != null && *(int*)key == *(int*)next)
         {
             found = next;
-            next = lhi(map, next);
+            next = NextSeverityNode(map, next);
         }
         return found;
     }
@@ -721,25 +721,25 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lhk(*(byte**)list + size * 32, nNewSize - size);
+                ConstructRectangles(*(byte**)list + size * 32, nNewSize - size);
             }
             header[1] = nNewSize;
         }
         else
         {
-            if (!lhj(list, nNewSize))
+            if (!GrowRectangleArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lhk(*(byte**)list + size * 32, nNewSize - size);
+            ConstructRectangles(*(byte**)list + size * 32, nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
     }
 
     /// <summary>
-    /// Same resize rules for 28-byte camera records. Removed cameras go through lam.
+    /// Same resize rules for 28-byte camera records. Removed cameras go through DestroyCloudCamera.
     /// </summary>
     internal static unsafe bool ResizeCameraList(CameraList* list, uint nNewSize, int nGrowBy)
     {
@@ -765,7 +765,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lhm((CentralServer.CCamioCamera*)(*(byte**)list + size * 28), nNewSize - size);
+                ConstructCloudCameras((CentralServer.CCamioCamera*)(*(byte**)list + size * 28), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -775,12 +775,12 @@ internal partial class Module1
         }
         else
         {
-            if (!lhl(list, nNewSize))
+            if (!GrowCameraArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lhm((CentralServer.CCamioCamera*)(*(byte**)list + size * 28), nNewSize - size);
+            ConstructCloudCameras((CentralServer.CCamioCamera*)(*(byte**)list + size * 28), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -794,7 +794,7 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                lam(camera);
+                DestroyCloudCamera(camera);
                 camera = (CentralServer.CCamioCamera*)((byte*)camera + 28);
                 remaining = remaining - 1;
             } while (remaining != 0);
@@ -802,7 +802,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Resize for 8-byte camera events. Each event removed is cleared with laa(event, 0) before its
+    /// Resize for 8-byte camera events. Each event removed is cleared with DeleteCloudEvent(event, 0) before its
     /// memory is freed or reused.
     /// </summary>
     internal static unsafe bool ResizeEventList(CamioEventArray* list, uint nNewSize, int nGrowBy)
@@ -824,7 +824,7 @@ internal partial class Module1
                     uint remaining = count;
                     do
                     {
-                        laa(cameraEvent, 0);
+                        DeleteCloudEvent(cameraEvent, 0);
                         cameraEvent = (CentralServer.CCamioEvent*)((byte*)cameraEvent + 8);
                         remaining = remaining - 1;
                     } while (remaining != 0);
@@ -840,7 +840,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lho((CentralServer.CCamioEvent*)(*(byte**)list + size * 8), nNewSize - size);
+                ConstructCloudEvents((CentralServer.CCamioEvent*)(*(byte**)list + size * 8), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -851,7 +851,7 @@ internal partial class Module1
                     uint remaining = removed;
                     do
                     {
-                        laa(cameraEvent, 0);
+                        DeleteCloudEvent(cameraEvent, 0);
                         cameraEvent = (CentralServer.CCamioEvent*)((byte*)cameraEvent + 8);
                         remaining = remaining - 1;
                     } while (remaining != 0);
@@ -861,19 +861,19 @@ internal partial class Module1
         }
         else
         {
-            if (!lhn(list, nNewSize))
+            if (!GrowEventArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lho((CentralServer.CCamioEvent*)(*(byte**)list + size * 8), nNewSize - size);
+            ConstructCloudEvents((CentralServer.CCamioEvent*)(*(byte**)list + size * 8), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
     }
 
     /// <summary>
-    /// Same resize rules for 20-byte POS rules. Dropped rules go through lan.
+    /// Same resize rules for 20-byte POS rules. Dropped rules go through DestroyPosRule.
     /// </summary>
     internal static unsafe bool ResizeRuleList(AddressArray* list, uint nNewSize, int nGrowBy)
     {
@@ -899,7 +899,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lhq((CentralServer.CDataSourceProfilePosConfigData.CRule*)(*(byte**)list + size * 20), nNewSize - size);
+                ConstructPosRules((CentralServer.CDataSourceProfilePosConfigData.CRule*)(*(byte**)list + size * 20), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -909,12 +909,12 @@ internal partial class Module1
         }
         else
         {
-            if (!lhp(list, nNewSize))
+            if (!GrowRuleArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lhq((CentralServer.CDataSourceProfilePosConfigData.CRule*)(*(byte**)list + size * 20), nNewSize - size);
+            ConstructPosRules((CentralServer.CDataSourceProfilePosConfigData.CRule*)(*(byte**)list + size * 20), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -928,7 +928,7 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                lan(rule);
+                DestroyPosRule(rule);
                 rule = (CentralServer.CDataSourceProfilePosConfigData.CRule*)((byte*)rule + 20);
                 remaining = remaining - 1;
             } while (remaining != 0);
@@ -962,7 +962,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lhs((CentralServer.CGsmModemData.CCustomCommand*)(*(byte**)list + size * 16), nNewSize - size);
+                ConstructModemCommands((CentralServer.CGsmModemData.CCustomCommand*)(*(byte**)list + size * 16), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -972,12 +972,12 @@ internal partial class Module1
         }
         else
         {
-            if (!lhr(list, nNewSize))
+            if (!GrowCustomCommandArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lhs((CentralServer.CGsmModemData.CCustomCommand*)(*(byte**)list + size * 16), nNewSize - size);
+            ConstructModemCommands((CentralServer.CGsmModemData.CCustomCommand*)(*(byte**)list + size * 16), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -991,8 +991,8 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                // Each command's first 32-bit field, minus 16, is passed to ihx.
-                ihx(*(int*)command - 16);
+                // Each command's first 32-bit field, minus 16, is passed to ReleaseStringData.
+                ReleaseStringData(*(int*)command - 16);
                 command = (CentralServer.CGsmModemData.CCustomCommand*)((byte*)command + 16);
                 remaining = remaining - 1;
             } while (remaining != 0);
@@ -1000,7 +1000,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Resize for 8-byte name/identifier pairs. Each pair removed is cleared with jzu(pair, 0).
+    /// Resize for 8-byte name/identifier pairs. Each pair removed is cleared with DeleteNameIdentifierPair(pair, 0).
     /// </summary>
     internal static unsafe bool ResizeNamePairList(NameIdentifierPairArray* list, uint nNewSize, int nGrowBy)
     {
@@ -1021,7 +1021,7 @@ internal partial class Module1
                     uint remaining = count;
                     do
                     {
-                        jzu(pair, 0);
+                        DeleteNameIdentifierPair(pair, 0);
                         pair = (CentralServer.CNameIdentifierPairData*)((byte*)pair + 8);
                         remaining = remaining - 1;
                     } while (remaining != 0);
@@ -1037,7 +1037,7 @@ internal partial class Module1
             uint size = header[1];
             if (nNewSize > size)
             {
-                lhu((CentralServer.CNameIdentifierPairData*)(*(byte**)list + size * 8), nNewSize - size);
+                ConstructNameIdentifierPairs((CentralServer.CNameIdentifierPairData*)(*(byte**)list + size * 8), nNewSize - size);
             }
             else if (size > nNewSize)
             {
@@ -1048,7 +1048,7 @@ internal partial class Module1
                     uint remaining = removed;
                     do
                     {
-                        jzu(pair, 0);
+                        DeleteNameIdentifierPair(pair, 0);
                         pair = (CentralServer.CNameIdentifierPairData*)((byte*)pair + 8);
                         remaining = remaining - 1;
                     } while (remaining != 0);
@@ -1058,12 +1058,12 @@ internal partial class Module1
         }
         else
         {
-            if (!lht(list, nNewSize))
+            if (!GrowNameIdentifierPairArray(list, nNewSize))
             {
                 return false;
             }
             uint size = header[1];
-            lhu((CentralServer.CNameIdentifierPairData*)(*(byte**)list + size * 8), nNewSize - size);
+            ConstructNameIdentifierPairs((CentralServer.CNameIdentifierPairData*)(*(byte**)list + size * 8), nNewSize - size);
             header[1] = nNewSize;
         }
         return true;
@@ -1076,17 +1076,17 @@ internal partial class Module1
     internal static unsafe uint AppendIndex(IndexedList* list)
     {
         uint index = ((uint*)list)[1];
-        if (!lhv(list, lna(index, 1), -1))
+        if (!SetIntArraySize(list, CheckedAdd(index, 1), -1))
         {
-            // A failed resize does not return. It calls iht with a fixed code, so callers never
+            // A failed resize does not return. It calls ThrowHResult with a fixed code, so callers never
             // get back an index that has no storage behind it.
-            iht(-0x7ff8fff2);
+            ThrowHResult(-0x7ff8fff2);
         }
         return index;
     }
 
     /// <summary>
-    /// Runs lao on each 44-byte POS parser item. It frees no memory itself.
+    /// Runs DestroyPosItem on each 44-byte POS parser item. It frees no memory itself.
     /// </summary>
     internal static unsafe void DestroyPosItems(CPosDataParser.CItem* pElements, uint nElements)
     {
@@ -1096,7 +1096,7 @@ internal partial class Module1
             uint remaining = nElements;
             do
             {
-                lao(item);
+                DestroyPosItem(item);
                 item = (CPosDataParser.CItem*)((byte*)item + 44);
                 remaining = remaining - 1;
             } while (remaining != 0);
@@ -1117,7 +1117,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DeleteRecordingDiskStatus(CentralServer.CRecordingDiskStatusData* status, uint flags)
     {
-        ihx(*(int*)status - 16);
+        ReleaseStringData(*(int*)status - 16);
         if ((flags & 1) != 0)
         {
             // 120 is the byte size of the status record passed to delete. It must match the
@@ -1129,7 +1129,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteDeviceDigitalOutput(CentralServer.CDeviceDigitalOutputData* output, uint flags)
     {
-        lae(output);
+        ReleaseDeviceDigitalOutput(output);
         if ((flags & 1) != 0)
         {
             delete(output, 52);
@@ -1139,9 +1139,9 @@ internal partial class Module1
 
     internal static unsafe void* DeleteRecordingStreamStatus(CentralServer.CRecordingStreamStatusData* status, uint flags)
     {
-        // The name field is at byte offset 16. Its value minus 16 is passed to ihx.
+        // The name field is at byte offset 16. Its value minus 16 is passed to ReleaseStringData.
         ElementHandle* name = (ElementHandle*)((byte*)status + 16);
-        ihx(*(int*)name - 16);
+        ReleaseStringData(*(int*)name - 16);
         if ((flags & 1) != 0)
         {
             delete(status, 40);
@@ -1152,7 +1152,7 @@ internal partial class Module1
     internal static unsafe void* DeleteStreamNotification(CentralServer.CStreamNotificationData* notification, uint flags)
     {
         ElementHandle* name = (ElementHandle*)((byte*)notification + 16);
-        ihx(*(int*)name - 16);
+        ReleaseStringData(*(int*)name - 16);
         if ((flags & 1) != 0)
         {
             delete(notification, 24);
@@ -1178,7 +1178,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteChannelHealthStatus(CentralServer.CChannelHealthStatusData* status, uint flags)
     {
-        laf(status);
+        ReleaseChannelHealthStatus(status);
         if ((flags & 1) != 0)
         {
             delete(status, 280);
@@ -1189,9 +1189,9 @@ internal partial class Module1
     internal static unsafe void* DeleteLayoutViewPort(CentralServer.CLayoutViewPortData* viewPort, uint flags)
     {
         ViewPortBuffer* viewPorts = (ViewPortBuffer*)((byte*)viewPort + 44);
-        // kwr runs on the view-port list at offset 44 before the buffer at that list's offset 20
+        // FreeAllBlocks runs on the view-port list at offset 44 before the buffer at that list's offset 20
         // is freed.
-        kwr((NodeList*)viewPorts);
+        FreeAllBlocks((NodeList*)viewPorts);
         void* buffer = *(void**)((byte*)viewPorts + 20);
         if (buffer != null)
         {

@@ -21,10 +21,10 @@ internal partial class Module1
         }
         nLength = length;
         // A buffer shared with other strings (reference count above 1) cannot grow in place. It is
-        // handed to lqb, which leaves this string with its own buffer.
+        // handed to ForkNarrowStringBuffer, which leaves this string with its own buffer.
         if ((byte)((*(int*)((nint)data + 12) > 1) ? 1 : 0) != 0)
         {
-            lqb(str, nLength);
+            ForkNarrowStringBuffer(str, nLength);
         }
         else
         {
@@ -54,7 +54,7 @@ internal partial class Module1
                     requested = nLength;
                 }
                 newAlloc = requested;
-                lqd(str, newAlloc);
+                ReallocateNarrowStringBuffer(str, newAlloc);
             }
         }
     }
@@ -64,7 +64,7 @@ internal partial class Module1
         // Negative lengths are rejected before the header is touched.
         if (nLength < 0)
         {
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
         }
         NativeLists.CStringData* data = (NativeLists.CStringData*)(*(int*)str - 16);
         // This ORs two differences and tests the sign bit. It is negative when the buffer is
@@ -88,7 +88,7 @@ internal partial class Module1
             int hr = VariantClear((tagVARIANT*)variant);
             if (hr < 0)
             {
-                iht(hr);
+                ThrowHResult(hr);
             }
             *(short*)variant = 8;
             // The variant is typed as a string before allocating, so a failure below must replace
@@ -101,7 +101,7 @@ internal partial class Module1
             {
                 *(short*)variant = 10;
                 *(int*)((nint)variant + 8) = E_OUTOFMEMORY;
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
         }
         return variant;
@@ -114,7 +114,7 @@ internal partial class Module1
         {
             *(short*)variant = 10;
             *(int*)((nint)variant + 8) = hr;
-            iht(hr);
+            ThrowHResult(hr);
         }
     }
 
@@ -138,14 +138,14 @@ internal partial class Module1
             // This is a raw 16-byte move, not a copy. Ownership of any string or interface passes
             // to pDest, and the source type is zeroed below so that clearing the source later
             // cannot free it twice.
-            int copyResult = lqp((void*)pDest, 16u, (void*)variant, 16u);
+            int copyResult = SafeMemoryCopy((void*)pDest, 16u, (void*)variant, 16u);
             if (copyResult == 12)
             {
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             if (copyResult == 12 || copyResult == 22 || copyResult == 34)
             {
-                iht(E_INVALIDARG);
+                ThrowHResult(E_INVALIDARG);
             }
             // Result 80 is treated as success, like 0.
             if (copyResult == 0 || copyResult == 12 || copyResult == 22 || copyResult == 34 || copyResult == 80)
@@ -155,7 +155,7 @@ internal partial class Module1
             }
             else
             {
-                iht(E_FAIL);
+                ThrowHResult(E_FAIL);
             }
         }
         return hr;
@@ -210,7 +210,7 @@ internal partial class Module1
             // loop, iteration stops here.
             if (index >= (uint)(*(int*)((nint)Values + 4)))
             {
-                iht(E_INVALIDARG);
+                ThrowHResult(E_INVALIDARG);
                 break;
             }
             itemValue = (ClientSessions.CControlPanelItemValue*)(offset + *(int*)Values);
@@ -269,7 +269,7 @@ internal partial class Module1
 
     internal unsafe static void ResetListPayload(NativeLists.ListPayload* payload)
     {
-        lsn((NativeLists.StringNodeList*)payload);
+        RemoveAllStringNodes((NativeLists.StringNodeList*)payload);
     }
 
     internal unsafe static void FreeArrayBlock(NativeLists.ArrayBlock* block)
@@ -297,7 +297,7 @@ internal partial class Module1
         __POSITION* ptr = (__POSITION*)(*(int*)((nint)position + 4));
         if (ptr == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         // In a list node the payload starts 8 bytes in, after the next and previous links.
         return (NativeLists.ListPayload*)((nint)ptr + 8);
@@ -308,14 +308,14 @@ internal partial class Module1
         __POSITION* ptr = (__POSITION*)(*(int*)((nint)position + 4));
         if (ptr == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         return (NativeLists.ElementHandle*)((nint)ptr + 8);
     }
 
     internal unsafe static void ReleaseGenericStringQuery(CentralServer.Queries.CGenericStringQuery* query)
     {
-        lsi((NativeLists.StringQueryNodeList*)query);
+        RemoveAllStringListNodes((NativeLists.StringQueryNodeList*)query);
     }
 
     internal unsafe static NativeLists.StringNodeList* InitNodeList(NativeLists.StringNodeList* list, uint nBlockSize)
@@ -335,7 +335,7 @@ internal partial class Module1
         NativeLists.StringNodeList.CNode* ptr = (NativeLists.StringNodeList.CNode*)(*(int*)pos);
         if (ptr == (NativeLists.StringNodeList.CNode*)0)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         ptr = (NativeLists.StringNodeList.CNode*)(*(int*)pos);
         *(int*)pos = *(int*)ptr;
@@ -346,14 +346,14 @@ internal partial class Module1
     {
         if (pos == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         return (NativeLists.ElementHandle*)((nint)pos + 8);
     }
 
     internal unsafe static void DisposeNodeList(NativeLists.StringNodeList* list)
     {
-        lsn(list);
+        RemoveAllStringNodes(list);
     }
 
     internal unsafe static NativeLists.StringQueryNodeList* InitStringQueryNodeList(NativeLists.StringQueryNodeList* list, uint nBlockSize)
@@ -372,7 +372,7 @@ internal partial class Module1
         NativeLists.StringQueryNodeList.CNode* ptr = (NativeLists.StringQueryNodeList.CNode*)(*(int*)pos);
         if (ptr == (NativeLists.StringQueryNodeList.CNode*)0)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         ptr = (NativeLists.StringQueryNodeList.CNode*)(*(int*)pos);
         *(int*)pos = *(int*)ptr;
@@ -383,7 +383,7 @@ internal partial class Module1
     {
         if (pos == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         return (NativeLists.ListPayload*)((nint)pos + 8);
     }
@@ -473,14 +473,14 @@ internal partial class Module1
         NativeLists.ElementHandle* ptr = (NativeLists.ElementHandle*)((nint)pNode + 8);
         // The element's string is released through its header, 16 bytes before the characters,
         // before the node is reused.
-        ihx(*(int*)ptr - 16);
+        ReleaseStringData(*(int*)ptr - 16);
         *(int*)pNode = *(int*)((nint)list + 16);
         *(int*)((nint)list + 16) = (int)pNode;
         *(int*)((nint)list + 8) = *(int*)((nint)list + 8) + -1;
         // When the count reaches zero the whole list is released, including all blocks.
         if (*(int*)((nint)list + 8) == 0)
         {
-            lsn(list);
+            RemoveAllStringNodes(list);
         }
     }
 
@@ -488,14 +488,14 @@ internal partial class Module1
     {
         NativeLists.ListPayload* ptr = (NativeLists.ListPayload*)((nint)pNode + 8);
         // The nested list held in the payload is released before the node is recycled.
-        lsn((NativeLists.StringNodeList*)ptr);
+        RemoveAllStringNodes((NativeLists.StringNodeList*)ptr);
         *(int*)pNode = *(int*)((nint)list + 16);
         *(int*)((nint)list + 16) = (int)pNode;
         *(int*)((nint)list + 8) = *(int*)((nint)list + 8) + -1;
         // When the last node is returned, the list releases all of its blocks.
         if (*(int*)((nint)list + 8) == 0)
         {
-            lsi(list);
+            RemoveAllStringListNodes(list);
         }
     }
 
@@ -581,13 +581,13 @@ internal partial class Module1
         {
             if (copyResult == 12)
             {
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             if (copyResult == 12 || copyResult == 22 || copyResult == 34)
             {
-                iht(E_INVALIDARG);
+                ThrowHResult(E_INVALIDARG);
             }
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
     }
 
@@ -611,13 +611,13 @@ internal partial class Module1
         {
             if (copyResult == 12)
             {
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             if (copyResult == 12 || copyResult == 22 || copyResult == 34)
             {
-                iht(E_INVALIDARG);
+                ThrowHResult(E_INVALIDARG);
             }
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
     }
 
@@ -626,11 +626,11 @@ internal partial class Module1
         // Nodes are only carved out when the free list is empty.
         if (*(int*)((nint)list + 16) == 0)
         {
-            // lms adds a block of blocksize 12-byte nodes to the chain at +12.
-            NativeLists.CAtlPlex* ptr = lms((NativeLists.CAtlPlex**)((nint)list + 12), (uint)(*(int*)((nint)list + 20)), 12u);
+            // AllocPlex adds a block of blocksize 12-byte nodes to the chain at +12.
+            NativeLists.CAtlPlex* ptr = AllocPlex((NativeLists.CAtlPlex**)((nint)list + 12), (uint)(*(int*)((nint)list + 20)), 12u);
             if (ptr == null)
             {
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             uint blockSize = (uint)(*(int*)((nint)list + 20));
             // The first node starts 8 bytes into the block, so the last one is at block + n*12 - 4
@@ -656,10 +656,10 @@ internal partial class Module1
     {
         if (*(int*)((nint)list + 16) == 0)
         {
-            NativeLists.CAtlPlex* ptr = lms((NativeLists.CAtlPlex**)((nint)list + 12), (uint)(*(int*)((nint)list + 20)), 32u);
+            NativeLists.CAtlPlex* ptr = AllocPlex((NativeLists.CAtlPlex**)((nint)list + 12), (uint)(*(int*)((nint)list + 20)), 32u);
             if (ptr == null)
             {
-                iht(E_OUTOFMEMORY);
+                ThrowHResult(E_OUTOFMEMORY);
             }
             uint blockSize = (uint)(*(int*)((nint)list + 20));
             // The same layout with 32-byte nodes: the last node is at block + n*32 - 24, that is
@@ -690,7 +690,7 @@ internal partial class Module1
         // Values above int.MaxValue raise an error instead of wrapping to a negative number.
         if (nValue > 2147483647u)
         {
-            iht(-2147024362);
+            ThrowHResult(-2147024362);
         }
         return (int)nValue;
     }
@@ -726,7 +726,7 @@ internal partial class Module1
             {
                 // The string is cut to the character count before the trailing run. The byte
                 // difference is halved because characters are 2 bytes.
-                ltc((NativeLists.StringRef*)str, (int)((nint)trailStart - *(int*)str >> 1));
+                TruncateString((NativeLists.StringRef*)str, (int)((nint)trailStart - *(int*)str >> 1));
             }
         }
         return str;
@@ -764,7 +764,7 @@ internal partial class Module1
     {
         NativeLists.ElementHandle* ptr = (NativeLists.ElementHandle*)((nint)details + 4);
         // The string at +4 is released through its header, 16 bytes before the characters.
-        ihx(*(int*)ptr - 16);
+        ReleaseStringData(*(int*)ptr - 16);
     }
 
     internal unsafe static void FreeMotionMask(Analytics.CMotionMask* mask)
@@ -779,20 +779,20 @@ internal partial class Module1
     internal unsafe static void ReleaseExportViewPort(Srv.Export.CViewPort* viewPort)
     {
         // Only the member at offset 60 needs releasing here.
-        ltr((ArchiveExporter.CMotionBluringConfiguration*)((nint)viewPort + 60));
+        DestroyMotionBluringConfiguration((ArchiveExporter.CMotionBluringConfiguration*)((nint)viewPort + 60));
     }
 
     internal unsafe static Srv.CArchiveTrack* CopyArchiveTrack(Srv.CArchiveTrack* track, Srv.CArchiveTrack* source)
     {
         *(int*)track = *(int*)source;
-        // String members at +4, +12 and +24 are assigned through ihv rather than copied as raw
+        // String members at +4, +12 and +24 are assigned through AssignStringRef rather than copied as raw
         // words, so their buffers are managed correctly.
-        ihv((NativeLists.StringRef*)((nint)track + 4), (NativeLists.StringRef*)((nint)source + 4));
+        AssignStringRef((NativeLists.StringRef*)((nint)track + 4), (NativeLists.StringRef*)((nint)source + 4));
         *(int*)((nint)track + 8) = *(int*)((nint)source + 8);
-        ihv((NativeLists.StringRef*)((nint)track + 12), (NativeLists.StringRef*)((nint)source + 12));
+        AssignStringRef((NativeLists.StringRef*)((nint)track + 12), (NativeLists.StringRef*)((nint)source + 12));
         *(int*)((nint)track + 16) = *(int*)((nint)source + 16);
         *(int*)((nint)track + 20) = *(int*)((nint)source + 20);
-        ihv((NativeLists.StringRef*)((nint)track + 24), (NativeLists.StringRef*)((nint)source + 24));
+        AssignStringRef((NativeLists.StringRef*)((nint)track + 24), (NativeLists.StringRef*)((nint)source + 24));
         TrackReference* ptr = (TrackReference*)((nint)source + 28);
         TrackReference* ptr2 = (TrackReference*)((nint)track + 28);
         // Copying a reference onto itself is skipped.
@@ -858,11 +858,11 @@ internal partial class Module1
         // The existing entries are kept, and the source entries are appended after them.
         uint size = (uint)(*(int*)((nint)array + 4));
         uint oldCount = size;
-        // The new size is computed by lna from the two counts. A failure to resize raises an error
+        // The new size is computed by CheckedAdd from the two counts. A failure to resize raises an error
         // before anything is copied.
-        if (!TrySetArraySize(array, lna(size, (uint)(*(int*)((nint)aSrc + 4))), -1))
+        if (!TrySetArraySize(array, CheckedAdd(size, (uint)(*(int*)((nint)aSrc + 4))), -1))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         uint count = (uint)(*(int*)((nint)aSrc + 4));
         // The distance between the source start and the append point stays the same for every

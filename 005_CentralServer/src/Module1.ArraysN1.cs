@@ -124,7 +124,7 @@ internal partial class Module1
         for (uint remaining = nElements; remaining > 0u; remaining--)
         {
             *(int*)element = 0;
-            igv((StringRef*)(element + 4), ihd());
+            InitEmptyString((StringRef*)(element + 4), GetDefaultStringManager());
             element += IdentifierTitlePairSize;
         }
     }

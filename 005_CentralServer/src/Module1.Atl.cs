@@ -24,11 +24,6 @@ internal partial class Module1
         throw Marshal.GetExceptionForHR(hr) ?? new COMException(null, hr);
     }
 
-    internal static void iht(int hr)
-    {
-        ThrowHResult(hr);
-    }
-
     internal static void AtlThrow(int hr)
     {
         ThrowHResult(hr);
@@ -72,16 +67,6 @@ internal partial class Module1
         return sum;
     }
 
-    internal static uint lna(uint left, uint right)
-    {
-        return CheckedAdd(left, right);
-    }
-
-    internal static uint lna(int left, int right)
-    {
-        return CheckedAdd((uint)left, (uint)right);
-    }
-
     /// <summary>The process-wide string manager every string header points at.</summary>
     internal static unsafe IAtlStringMgr* GetDefaultStringManager()
     {
@@ -91,11 +76,6 @@ internal partial class Module1
             *(int*)s_defaultStringManager = 0;
         }
         return s_defaultStringManager;
-    }
-
-    internal static unsafe IAtlStringMgr* ihd()
-    {
-        return GetDefaultStringManager();
     }
 
     /// <summary>The shared empty string of the manager; its count of 2 keeps it from being freed.</summary>
@@ -152,16 +132,6 @@ internal partial class Module1
         ReleaseStringData((CStringData*)data);
     }
 
-    internal static unsafe void ihx(CStringData* data)
-    {
-        ReleaseStringData(data);
-    }
-
-    internal static unsafe void ihx(int data)
-    {
-        ReleaseStringData((CStringData*)data);
-    }
-
     /// <summary>
     /// Shares an unlocked header by counting one more reference; a locked one is copied into a new
     /// header, because its holder may still write into it.
@@ -192,11 +162,6 @@ internal partial class Module1
         CNilStringData* nil = GetNilString();
         *(int*)((byte*)nil + 12) = *(int*)((byte*)nil + 12) + 1;
         AttachHeader(self, (CStringData*)nil);
-    }
-
-    internal static unsafe void igv(StringRef* self, IAtlStringMgr* manager)
-    {
-        InitEmptyString(self, manager);
     }
 
     /// <summary>Copy construction: the new string shares the source's text.</summary>
@@ -248,11 +213,6 @@ internal partial class Module1
     }
 
     internal static unsafe void ReleaseElement(ElementHandle* password)
-    {
-        EmptyString((StringRef*)password);
-    }
-
-    internal static unsafe void knq(ElementHandle* password)
     {
         EmptyString((StringRef*)password);
     }

@@ -36,11 +36,6 @@ internal partial class Module1
         return AssignStringRef(self, source);
     }
 
-    internal static unsafe StringRef* ihv(StringRef* self, StringRef* source)
-    {
-        return AssignStringRef(self, source);
-    }
-
     internal static unsafe StringRef* AssignString(StringRef* self, StringRef* source)
     {
         return AssignStringRef(self, source);
@@ -78,17 +73,6 @@ internal partial class Module1
     internal static unsafe void SetString(StringRef* self, char* pszSrc, int nLength)
     {
         SetStringValue(self, pszSrc, nLength);
-    }
-
-    internal static unsafe void ihu(StringRef* self, char* pszSrc, int nLength)
-    {
-        SetStringValue(self, pszSrc, nLength);
-    }
-
-    /// <summary>GetBuffer: a writable buffer of at least nMinBufferLength characters.</summary>
-    internal static unsafe char* ihp(StringRef* self, int nMinBufferLength)
-    {
-        return PrepareStringBuffer(self, nMinBufferLength);
     }
 
     /// <summary>ReleaseBuffer: -1 takes the length up to the terminating zero.</summary>

@@ -207,7 +207,7 @@ internal partial class Module1
         ZeroElementsN2(pElements, nElements, ChannelHealthStatusSize);
     }
 
-    internal static unsafe void laf(CChannelHealthStatusData* status)
+    internal static unsafe void ReleaseChannelHealthStatus(CChannelHealthStatusData* status)
     {
     }
 
@@ -215,7 +215,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void lao(CPosDataParser.CItem* item)
+    internal static unsafe void DestroyPosItem(CPosDataParser.CItem* item)
     {
     }
 
@@ -228,7 +228,7 @@ internal partial class Module1
         return value;
     }
 
-    internal static unsafe void ltr(ArchiveExporter.CMotionBluringConfiguration* configuration)
+    internal static unsafe void DestroyMotionBluringConfiguration(ArchiveExporter.CMotionBluringConfiguration* configuration)
     {
     }
 
@@ -285,17 +285,6 @@ internal partial class Module1
         DestructSampleViewPort((CSampleViewPort*)element);
     }
 
-    /// <summary>RemoveAll of an int-to-text tree (a view port's domain parameters).</summary>
-    internal static unsafe void kwr(NodeList* b)
-    {
-        NativeTreeLayout* tree = (NativeTreeLayout*)b;
-        if (tree->root != null && tree->root != tree->nil)
-        {
-            DestroyCharTreeSubtree(b, (NodeList.CNode*)tree->root);
-        }
-        ResetTreeStorageN2(b);
-    }
-
     // The archive track view port (200 bytes): the export view port part (144 bytes; the motion
     // bluring settings at 60 are its only member with a release), then the track source at 144,
     // whose archive track starts 8 bytes in (texts at 4, 12 and 24 of the track).
@@ -326,11 +315,6 @@ internal partial class Module1
     internal static unsafe void CopyTrackSource(TrackSourceBase* destination, TrackSourceBase* source)
     {
         *(long*)destination = *(long*)source;
-    }
-
-    internal static unsafe void luj(TrackSourceBase* destination, TrackSourceBase* source)
-    {
-        CopyTrackSource(destination, source);
     }
 
     /// <summary>

@@ -82,76 +82,35 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe void lat(CentralServer.CCounterReportConfigData.CCounter* pDest, CentralServer.CCounterReportConfigData.CCounter* pSrc, uint nElements)
+    internal static unsafe void MoveCounters(CentralServer.CCounterReportConfigData.CCounter* pDest, CentralServer.CCounterReportConfigData.CCounter* pSrc, uint nElements)
     {
         MoveRecordBytes(pDest, pSrc, nElements * 12u);
     }
 
-    internal static unsafe void las(ClientSessions.CBookmarkCommentData* pDest, ClientSessions.CBookmarkCommentData* pSrc, uint nElements)
+    internal static unsafe void MoveBookmarkComments(ClientSessions.CBookmarkCommentData* pDest, ClientSessions.CBookmarkCommentData* pSrc, uint nElements)
     {
         MoveRecordBytes(pDest, pSrc, nElements * 32u);
     }
 
-    internal static unsafe bool lgp(ItemList* list, uint nNewSize)
+    internal static unsafe bool GrowReportItemArray(ItemList* list, uint nNewSize)
     {
         return GrowRecordBuffer(list, nNewSize, 24u);
     }
 
-    internal static unsafe bool lgr(ChannelBuffer* list, uint nNewSize)
+    internal static unsafe bool GrowIndicatorStateArray(ChannelBuffer* list, uint nNewSize)
     {
         return GrowRecordBuffer(list, nNewSize, 8u);
     }
 
-    internal static unsafe bool lgz(PresetList* list, uint nNewSize)
+    internal static unsafe bool GrowDigitalPtzPresetArray(PresetList* list, uint nNewSize)
     {
         return GrowRecordBuffer(list, nNewSize, 40u);
-    }
-
-    internal static unsafe bool lhc(PairList* list, uint nNewSize)
-    {
-        return GrowRecordBuffer(list, nNewSize, 8u);
-    }
-
-    internal static unsafe bool lhj(RecordList* list, uint nNewSize)
-    {
-        return GrowRecordBuffer(list, nNewSize, 32u);
     }
 
     /// <summary>The 120-byte recording disk status records of SetRecordCount.</summary>
     internal static unsafe bool EnsureCapacity(RecordArray* list, uint nNewSize)
     {
         return GrowRecordBuffer(list, nNewSize, 120u);
-    }
-
-    internal static unsafe bool lhl(CameraList* list, uint nNewSize)
-    {
-        return GrowRecordBuffer(list, nNewSize, 28u);
-    }
-
-    internal static unsafe bool lhn(CamioEventArray* list, uint nNewSize)
-    {
-        return GrowRecordBuffer(list, nNewSize, 8u);
-    }
-
-    internal static unsafe bool lhp(AddressArray* list, uint nNewSize)
-    {
-        return GrowRecordBuffer(list, nNewSize, 20u);
-    }
-
-    internal static unsafe bool lhr(BufferArray* list, uint nNewSize)
-    {
-        return GrowRecordBuffer(list, nNewSize, 16u);
-    }
-
-    internal static unsafe bool lht(NameIdentifierPairArray* list, uint nNewSize)
-    {
-        return GrowRecordBuffer(list, nNewSize, 8u);
-    }
-
-    /// <summary>Sets the count of the 4-byte integer list; new values start at zero.</summary>
-    internal static unsafe bool lhv(IndexedList* list, uint nNewSize, int nGrowBy)
-    {
-        return ResizePlainRecords(list, nNewSize, nGrowBy, 4u);
     }
 
     internal static unsafe bool EnsureSecurityActionCapacity(AccessControlItemActionArray* b, uint nNewSize)
@@ -195,27 +154,15 @@ internal partial class Module1
     }
 
     /// <summary>Points (16 bytes, two coordinates) start at the origin.</summary>
-    internal static unsafe void lhb(CentralServer.CPoint* pElements, uint nElements)
+    internal static unsafe void ConstructPoints(CentralServer.CPoint* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 16u);
     }
 
-    /// <summary>Plain 8-byte pairs start at zero.</summary>
-    internal static unsafe void lhd(byte* pElements, uint nElements)
-    {
-        ConstructRecordRange(pElements, nElements, 8u);
-    }
-
     /// <summary>Plain 32-byte records start at zero.</summary>
-    internal static unsafe void lhk(byte* pElements, uint nElements)
+    internal static unsafe void ConstructRectangles(byte* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 32u);
-    }
-
-    /// <summary>New integer slots start at zero.</summary>
-    internal static unsafe void lmy(int* pElements, uint nElements)
-    {
-        ConstructRecordRange(pElements, nElements, 4u);
     }
 
     /// <summary>New 4-byte buffer slots start at zero.</summary>
@@ -225,7 +172,7 @@ internal partial class Module1
     }
 
     /// <summary>New string slots start as the shared empty string.</summary>
-    internal static unsafe void loj(ElementHandle* pElements, uint nElements)
+    internal static unsafe void ConstructStringElements(ElementHandle* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 4u, 0);
     }
@@ -239,33 +186,21 @@ internal partial class Module1
         }
     }
 
-    /// <summary>Sets the count of a string array (the CAtlArray SetCount).</summary>
-    internal static unsafe bool lok(ObjectArrayHolder* array, uint nNewSize, int nGrowBy)
-    {
-        return ResizeStringArray(array, nNewSize, nGrowBy);
-    }
-
     /// <summary>
     /// Copies a string array (CAtlArray Copy): the target takes the source's count, and each of
     /// its strings is assigned from the string at the same index.
     /// </summary>
-    internal static unsafe void kni(ObjectArrayHolder* array, ObjectArrayHolder* source)
+    internal static unsafe void CopyStringArray(ObjectArrayHolder* array, ObjectArrayHolder* source)
     {
         uint count = *(uint*)((byte*)source + 4);
         if (!ResizeStringArray(array, count, -1))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         for (uint i = 0u; i < count; i++)
         {
             AssignStringRef((StringRef*)(*(int*)array + (int)(i * 4u)), (StringRef*)(*(int*)source + (int)(i * 4u)));
         }
-    }
-
-    /// <summary>CAtlPlex::Create: one block of nMax elements behind the block header, linked first.</summary>
-    internal static unsafe CAtlPlex* lms(CAtlPlex** head, uint nMax, uint cbElement)
-    {
-        return AllocPlex(head, nMax, cbElement);
     }
 
     /// <summary>
@@ -276,31 +211,26 @@ internal partial class Module1
     {
         if (pNode == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         *(int*)((byte*)pNode + leftOffset) = *(int*)((byte*)tree + 8);
         *(int*)((byte*)tree + 8) = (int)pNode;
         *(int*)((byte*)tree + 4) -= 1;
     }
 
-    internal static unsafe IntKeyMap.CNode* lgx(IntKeyMap* map, IntKeyMap.CNode* pNode)
+    internal static unsafe IntKeyMap.CNode* NextIntKeyNode(IntKeyMap* map, IntKeyMap.CNode* pNode)
     {
         return (IntKeyMap.CNode*)StepTreeNode(map, pNode, 12, true);
     }
 
-    internal static unsafe void lgt(IntKeyMap* map, IntKeyMap.CNode* pNode)
+    internal static unsafe void RecycleIntKeyNode(IntKeyMap* map, IntKeyMap.CNode* pNode)
     {
         RecycleTreeNode(map, pNode, 12);
     }
 
-    internal static unsafe SeverityMap.CNode* lhi(SeverityMap* map, SeverityMap.CNode* pNode)
+    internal static unsafe SeverityMap.CNode* NextSeverityNode(SeverityMap* map, SeverityMap.CNode* pNode)
     {
         return (SeverityMap.CNode*)StepTreeNode(map, pNode, 12, true);
-    }
-
-    internal static unsafe void lhe(SeverityMap* map, SeverityMap.CNode* pNode)
-    {
-        RecycleTreeNode(map, pNode, 12);
     }
 
     internal static unsafe InstallationPackageTree.CNode* NextInstallationPackageNode(InstallationPackageTree* b, InstallationPackageTree.CNode* pNode)
@@ -384,7 +314,7 @@ internal partial class Module1
 
     private static unsafe void ReleaseStringListElement(byte* element)
     {
-        lsn((StringNodeList*)element);
+        RemoveAllStringNodes((StringNodeList*)element);
     }
 
     private static unsafe void FreeHandleElement(byte* element)
@@ -393,13 +323,13 @@ internal partial class Module1
     }
 
     /// <summary>Empties a list of strings.</summary>
-    internal static unsafe void lsn(StringNodeList* list)
+    internal static unsafe void RemoveAllStringNodes(StringNodeList* list)
     {
         RemoveAllListNodes(list, &ReleaseStringElement);
     }
 
     /// <summary>Empties a list whose elements are string lists (a string query is one).</summary>
-    internal static unsafe void lsi(StringQueryNodeList* list)
+    internal static unsafe void RemoveAllStringListNodes(StringQueryNodeList* list)
     {
         RemoveAllListNodes(list, &ReleaseStringListElement);
     }
@@ -490,7 +420,7 @@ internal partial class Module1
         int* bins = (int*)calloc(nBins, 4u);
         if (bins == null)
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         uint oldCount = *(uint*)(map + 8);
         for (uint i = 0u; i < oldCount; i++)

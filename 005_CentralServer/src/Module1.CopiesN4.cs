@@ -99,7 +99,7 @@ internal partial class Module1
     }
 
     /// <summary>Server (32 bytes): the resource header.</summary>
-    internal static unsafe void kaz(CServerData* target, CServerData* source)
+    internal static unsafe void CopyServerData(CServerData* target, CServerData* source)
     {
         AssignRecordN4(target, source, 4u, 32u, ResourceTitleOffset);
     }
@@ -120,7 +120,7 @@ internal partial class Module1
     /// User: title, login name, password text, full name, e-mail, phone, security id and reset
     /// token, the values between and after them.
     /// </summary>
-    internal static unsafe void kbb(CUserData* target, CUserData* source)
+    internal static unsafe void CopyUserData(CUserData* target, CUserData* source)
     {
         CUserData* p = null;
         AssignRecordN4(target, source, 4u, (uint)sizeof(CUserData), ResourceTitleOffset, (int)&p->LoginName, (int)&p->Password, (int)&p->FullName, (int)&p->EMail, (int)&p->PhoneNumber, (int)&p->SecurityId, (int)&p->ResetToken);

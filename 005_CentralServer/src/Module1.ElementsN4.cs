@@ -82,7 +82,7 @@ internal partial class Module1
     }
 
     /// <summary>Releases the COM object a reference slot holds (none when 0).</summary>
-    internal static unsafe void lpx(int p)
+    internal static unsafe void ReleaseComPointer(int p)
     {
         if (p != 0)
         {
@@ -131,7 +131,7 @@ internal partial class Module1
     /// Appends a copy of each backup file of the source list (48-byte files: path and name texts
     /// at 0 and 4, values after them).
     /// </summary>
-    internal static unsafe void koz(ArrayHeader* header, ArrayHeader* source)
+    internal static unsafe void AppendBackupFiles(ArrayHeader* header, ArrayHeader* source)
     {
         uint sourceCount = ArrayCountN2(source);
         for (uint i = 0u; i < sourceCount; i++)
@@ -185,7 +185,7 @@ internal partial class Module1
     internal static unsafe void ParseStringQuery(CentralServer.Queries.CGenericStringQuery* query, ElementHandle* text)
     {
         StringQueryNodeList* list = (StringQueryNodeList*)query;
-        lsi(list);
+        RemoveAllStringListNodes(list);
         string[] terms = new string((char*)*(int*)text).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (terms.Length == 0)
         {
@@ -242,10 +242,10 @@ internal partial class Module1
         return false;
     }
 
-    /// <summary>Empties a list of string lists (a string query), as lsi does.</summary>
+    /// <summary>Empties a list of string lists (a string query), as RemoveAllStringListNodes does.</summary>
     internal static unsafe void RemoveAllNodes(StringQueryNodeList* list)
     {
-        lsi(list);
+        RemoveAllStringListNodes(list);
     }
 
     /// <summary>

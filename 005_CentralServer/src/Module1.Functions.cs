@@ -7,36 +7,36 @@ internal static partial class Module1
         // wraps for very large counts.
         uint size = nElements * 40u;
         int n1 = SafeMemoryCopy3(pDest, size, pSrc, size);
-        // 0 is success and 80 is also treated as success; any other code ends in iht, so the
+        // 0 is success and 80 is also treated as success; any other code ends in ThrowHResult, so the
         // method only returns normally on these two values.
         if (n1 == 0 || n1 == 80)
         {
             return;
         }
-        // 12 maps to E_OUTOFMEMORY (0x8007000E). If iht returns instead of throwing, control falls
+        // 12 maps to E_OUTOFMEMORY (0x8007000E). If ThrowHResult returns instead of throwing, control falls
         // into the E_INVALIDARG branch below and then to E_FAIL.
         if (n1 == 12)
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         // 22 and 34 are the errno values SafeMemoryCopy3 sets for a null pointer and for a
         // destination that is too small; both map to E_INVALIDARG (0x80070057).
         if (n1 == 12 || n1 == 22 || n1 == 34)
         {
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
         }
         // Any other nonzero code maps to E_FAIL (0x80004005).
-        iht(E_FAIL);
+        ThrowHResult(E_FAIL);
     }
 
     /// <summary>
     /// Appends pszMore to the string in b through a buffer of at least 260 characters (MAX_PATH)
-    /// from ihp. ReleaseWritableStringBuffer with -1 then sets the string length from the terminator, so it must run after
+    /// from PrepareStringBuffer. ReleaseWritableStringBuffer with -1 then sets the string length from the terminator, so it must run after
     /// PathAppendW even when the append fails. Returns the PathAppendW result unchanged.
     /// </summary>
     internal static unsafe int AppendPathToBuffer(NativeLists.PathStringRef* b, char* pszMore)
     {
-        int n = PathAppendW(ihp((NativeLists.StringRef*)b, 260), pszMore);
+        int n = PathAppendW(PrepareStringBuffer((NativeLists.StringRef*)b, 260), pszMore);
         ReleaseWritableStringBuffer((NativeLists.StringRef*)b, -1);
         return n;
     }
@@ -55,13 +55,13 @@ internal static partial class Module1
         }
         if (n1 == 12)
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         if (n1 == 12 || n1 == 22 || n1 == 34)
         {
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
         }
-        iht(E_FAIL);
+        ThrowHResult(E_FAIL);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -211,7 +211,7 @@ internal static partial class Module1
     {
         // The pointer in b points 16 bytes past the start of its header block, so the block is
         // released from that earlier address.
-        ihx(*(int*)b - 16);
+        ReleaseStringData(*(int*)b - 16);
     }
 
     /// <summary>
@@ -482,7 +482,7 @@ internal static partial class Module1
         // the command. The list nodes are released first, then the raw block pointer kept 20 bytes
         // into that list.
         ptr = (NativeLists.ViewPortBuffer*)((byte*)ptr2 + 44);
-        kwr((NativeLists.NodeList*)ptr);
+        FreeAllBlocks((NativeLists.NodeList*)ptr);
         num = *(uint*)((byte*)ptr + 20);
         if (num != 0U)
         {
@@ -705,11 +705,11 @@ internal static partial class Module1
     internal static unsafe uint AppendBookmarkComments(NativeLists.BookmarkCommentList* b, NativeLists.BookmarkCommentList* aSrc)
     {
         uint num = *((uint*)b + 1);
-        uint num2 = lna(num, *((uint*)aSrc + 1));
+        uint num2 = CheckedAdd(num, *((uint*)aSrc + 1));
         uint num3 = ResizeBookmarkCommentList(b, num2, -1) ? 1u : 0u;
         if (num3 == 0u)
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
 
         uint count = *((uint*)aSrc + 1);
@@ -724,7 +724,7 @@ internal static partial class Module1
             uint num4 = count;
             do
             {
-                // Each comment is deep-copied through ihv for its string fields, so the two lists
+                // Each comment is deep-copied through AssignStringRef for its string fields, so the two lists
                 // do not share entries. Appending a list to itself would read slots that were just
                 // written.
                 CopyBookmarkComment(pDest, (ClientSessions.CBookmarkCommentData*)((byte*)pDest + nOffset));
@@ -739,7 +739,7 @@ internal static partial class Module1
 
     internal static unsafe void ReleaseBookmarkComments(NativeLists.BookmarkCommentList* b)
     {
-        // Each comment is released through kzx before the block is freed. An empty list with a
+        // Each comment is released through DeleteBookmarkComment before the block is freed. An empty list with a
         // block still frees the block, and the header keeps stale values afterwards.
         uint num = *(uint*)b;
         if (num != 0U)
@@ -748,7 +748,7 @@ internal static partial class Module1
             if (0u < num2)
             {
                 for (ClientSessions.CBookmarkCommentData* ptr = (ClientSessions.CBookmarkCommentData*)num; ; ptr = (ClientSessions.CBookmarkCommentData*)((byte*)ptr + 32)) {
-                    kzx(ptr, 0u);
+                    DeleteBookmarkComment(ptr, 0u);
                     num2--;
                     if (num2 <= 0u) {
                         break;
@@ -779,7 +779,7 @@ internal static partial class Module1
                 continue;
             }
 
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
             break;
         }
 
@@ -820,10 +820,10 @@ internal static partial class Module1
 
     internal static unsafe ClientSessions.CBookmarkCommentData* CopyBookmarkComment(ClientSessions.CBookmarkCommentData* b, ClientSessions.CBookmarkCommentData* A_0)
     {
-        ihv((NativeLists.StringRef*)b, (NativeLists.StringRef*)A_0);
+        AssignStringRef((NativeLists.StringRef*)b, (NativeLists.StringRef*)A_0);
         *(double*)((byte*)b + 8) = *(double*)((byte*)A_0 + 8);
         *(int*)((byte*)b + 16) = *(int*)((byte*)A_0 + 16);
-        ihv((NativeLists.StringRef*)((byte*)b + 20), (NativeLists.StringRef*)((byte*)A_0 + 20));
+        AssignStringRef((NativeLists.StringRef*)((byte*)b + 20), (NativeLists.StringRef*)((byte*)A_0 + 20));
         *(int*)((byte*)b + 24) = *(int*)((byte*)A_0 + 24);
         return b;
     }
@@ -875,7 +875,7 @@ internal static partial class Module1
         // A null source list raises E_FAIL.
         if (plNew == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
 
         NativeLists.DomainHandleList.CNode* listNode = (NativeLists.DomainHandleList.CNode*)(*(int*)plNew);

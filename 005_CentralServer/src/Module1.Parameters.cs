@@ -20,7 +20,7 @@ internal partial class Module1
     }
 
     /// <summary>Variable condition (40 bytes): text at 0 and 8.</summary>
-    internal static unsafe void* jzx(CVariableConditionParameters* self, uint flags)
+    internal static unsafe void* DeleteVariableConditionParameters(CVariableConditionParameters* self, uint flags)
     {
         ReleaseStringAt(self, 8);
         ReleaseStringAt(self, 0);
@@ -32,7 +32,7 @@ internal partial class Module1
     }
 
     /// <summary>Digital input parameter (16 bytes): four texts.</summary>
-    internal static unsafe void kcw(CDigitalInputParameter* self)
+    internal static unsafe void DestroyDigitalInputParameter(CDigitalInputParameter* self)
     {
         ReleaseStringAt(self, 12);
         ReleaseStringAt(self, 8);
@@ -41,16 +41,16 @@ internal partial class Module1
     }
 
     /// <summary>Digital output parameter (16 bytes): four texts.</summary>
-    internal static unsafe void kcx(CDigitalOutputParameter* self)
+    internal static unsafe void DestroyDigitalOutputParameter(CDigitalOutputParameter* self)
     {
-        kcw((CDigitalInputParameter*)self);
+        DestroyDigitalInputParameter((CDigitalInputParameter*)self);
     }
 
     /// <summary>
     /// Snapshot export settings (80 bytes): host at 4, user at 12, the password text at 16 (its
     /// length word follows at 20), path template at 24, overlay text and font at 40 and 44.
     /// </summary>
-    internal static unsafe void kcu(CExportSnapshot* self)
+    internal static unsafe void DestroyExportSnapshot(CExportSnapshot* self)
     {
         ReleaseStringAt(self, 44);
         ReleaseStringAt(self, 40);
@@ -61,7 +61,7 @@ internal partial class Module1
     }
 
     /// <summary>External service action (12 bytes): three texts, all empty at first.</summary>
-    internal static unsafe CExternalServiceActionParameter* jzt(CExternalServiceActionParameter* self)
+    internal static unsafe CExternalServiceActionParameter* InitExternalServiceActionParameter(CExternalServiceActionParameter* self)
     {
         InitStringAt(self, 0);
         InitStringAt(self, 4);
@@ -69,7 +69,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void kcv(CExternalServiceActionParameter* self)
+    internal static unsafe void DestroyExternalServiceActionParameter(CExternalServiceActionParameter* self)
     {
         ReleaseStringAt(self, 8);
         ReleaseStringAt(self, 4);
@@ -77,14 +77,14 @@ internal partial class Module1
     }
 
     /// <summary>Name and identifier pair (8 bytes): two texts, both empty at first.</summary>
-    internal static unsafe CNameIdentifierPairData* isy(CNameIdentifierPairData* self)
+    internal static unsafe CNameIdentifierPairData* InitNameIdentifierPair(CNameIdentifierPairData* self)
     {
         InitStringAt(self, 0);
         InitStringAt(self, 4);
         return self;
     }
 
-    internal static unsafe void* jzu(CNameIdentifierPairData* self, uint flags)
+    internal static unsafe void* DeleteNameIdentifierPair(CNameIdentifierPairData* self, uint flags)
     {
         ReleaseStringAt(self, 4);
         ReleaseStringAt(self, 0);
@@ -96,13 +96,13 @@ internal partial class Module1
     }
 
     /// <summary>Video analytics rule (8 bytes): built as a name and identifier pair.</summary>
-    internal static unsafe void* jzv(CVcaRuleParameter* self, uint flags)
+    internal static unsafe void* DeleteVcaRuleParameter(CVcaRuleParameter* self, uint flags)
     {
-        return jzu((CNameIdentifierPairData*)self, flags);
+        return DeleteNameIdentifierPair((CNameIdentifierPairData*)self, flags);
     }
 
     /// <summary>PTZ preset (12 bytes): two texts and the preset number at 8.</summary>
-    internal static unsafe void* jzw(CPTZPresetParameter* self, uint flags)
+    internal static unsafe void* DeletePtzPresetParameter(CPTZPresetParameter* self, uint flags)
     {
         ReleaseStringAt(self, 4);
         ReleaseStringAt(self, 0);
@@ -114,19 +114,19 @@ internal partial class Module1
     }
 
     /// <summary>Run program (12 bytes): two texts and a value at 8.</summary>
-    internal static unsafe void* jzy(CRunProgramData* self, uint flags)
+    internal static unsafe void* DeleteRunProgramData(CRunProgramData* self, uint flags)
     {
-        return jzw((CPTZPresetParameter*)self, flags);
+        return DeletePtzPresetParameter((CPTZPresetParameter*)self, flags);
     }
 
     /// <summary>SMS (8 bytes): two texts.</summary>
-    internal static unsafe void* jzz(CSmsData* self, uint flags)
+    internal static unsafe void* DeleteSmsData(CSmsData* self, uint flags)
     {
-        return jzu((CNameIdentifierPairData*)self, flags);
+        return DeleteNameIdentifierPair((CNameIdentifierPairData*)self, flags);
     }
 
     /// <summary>SNMP trap (20 bytes): texts at 0, 8, 12 and 16 around a value at 4.</summary>
-    internal static unsafe void kcy(CSnmpTrapParameters* self)
+    internal static unsafe void DestroySnmpTrapParameters(CSnmpTrapParameters* self)
     {
         ReleaseStringAt(self, 16);
         ReleaseStringAt(self, 12);

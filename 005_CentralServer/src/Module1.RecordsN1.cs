@@ -280,7 +280,7 @@ internal partial class Module1
 
     internal static unsafe void* DestroyNameIdentifierPair(CNameIdentifierPairData* pair, uint flags)
     {
-        return jzu(pair, flags);
+        return DeleteNameIdentifierPair(pair, flags);
     }
 
     /// <summary>

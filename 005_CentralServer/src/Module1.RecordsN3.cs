@@ -40,30 +40,30 @@ internal partial class Module1
     /// External service report item (24 bytes): service id, name text at 4, and at 8 the array of
     /// its targets (8-byte identifier and title pairs, title text at 4).
     /// </summary>
-    internal static unsafe void lgq(CentralServer.CExternalServiceReportConfigData.CItem* pElements, uint nElements)
+    internal static unsafe void ConstructExternalServiceReportItems(CentralServer.CExternalServiceReportConfigData.CItem* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 24u, 4);
     }
 
-    internal static unsafe void lak(CentralServer.CExternalServiceReportConfigData.CItem* item)
+    internal static unsafe void DestroyExternalServiceReportItem(CentralServer.CExternalServiceReportConfigData.CItem* item)
     {
         FreeRecordArray((byte*)item + 8, 8u, 4);
         ReleaseStringAt(item, 4);
     }
 
     /// <summary>Indicator state (8 bytes): state text at 0, then a value.</summary>
-    internal static unsafe void lgs(CentralServer.CIndicatorStateData* pElements, uint nElements)
+    internal static unsafe void ConstructIndicatorStates(CentralServer.CIndicatorStateData* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 8u, 0);
     }
 
     /// <summary>Bookmark comment (32 bytes): description at 0, creation time, user id, user name at 20, type.</summary>
-    internal static unsafe void lgy(ClientSessions.CBookmarkCommentData* pElements, uint nElements)
+    internal static unsafe void ConstructBookmarkComments(ClientSessions.CBookmarkCommentData* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 32u, 0, 20);
     }
 
-    internal static unsafe void* kzx(ClientSessions.CBookmarkCommentData* comment, uint flags)
+    internal static unsafe void* DeleteBookmarkComment(ClientSessions.CBookmarkCommentData* comment, uint flags)
     {
         ReleaseStringsAt(comment, 20, 0);
         if ((flags & 1u) != 0)
@@ -74,12 +74,12 @@ internal partial class Module1
     }
 
     /// <summary>Digital PTZ preset (40 bytes): the position, then id and title texts at 32 and 36.</summary>
-    internal static unsafe void lha(ViewPortParameters.CDigitalPtzPreset* pElements, uint nElements)
+    internal static unsafe void ConstructDigitalPtzPresets(ViewPortParameters.CDigitalPtzPreset* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 40u, 32, 36);
     }
 
-    internal static unsafe void lal(ViewPortParameters.CDigitalPtzPreset* preset)
+    internal static unsafe void DestroyDigitalPtzPreset(ViewPortParameters.CDigitalPtzPreset* preset)
     {
         ReleaseStringsAt(preset, 36, 32);
     }
@@ -88,23 +88,23 @@ internal partial class Module1
     /// Camera of the cloud analytics service (28 bytes): name, box identifier, channel id at 8,
     /// box name, user name, and the password (text at 20, its state word at 24).
     /// </summary>
-    internal static unsafe void lhm(CentralServer.CCamioCamera* pElements, uint nElements)
+    internal static unsafe void ConstructCloudCameras(CentralServer.CCamioCamera* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 28u, 0, 4, 12, 16, 20);
     }
 
-    internal static unsafe void lam(CentralServer.CCamioCamera* camera)
+    internal static unsafe void DestroyCloudCamera(CentralServer.CCamioCamera* camera)
     {
         ReleaseStringsAt(camera, 20, 16, 12, 4, 0);
     }
 
     /// <summary>Event of the cloud analytics service (8 bytes): identifier and query texts.</summary>
-    internal static unsafe void lho(CentralServer.CCamioEvent* pElements, uint nElements)
+    internal static unsafe void ConstructCloudEvents(CentralServer.CCamioEvent* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 8u, 0, 4);
     }
 
-    internal static unsafe void* laa(CentralServer.CCamioEvent* cameraEvent, uint flags)
+    internal static unsafe void* DeleteCloudEvent(CentralServer.CCamioEvent* cameraEvent, uint flags)
     {
         ReleaseStringsAt(cameraEvent, 4, 0);
         if ((flags & 1u) != 0)
@@ -124,28 +124,28 @@ internal partial class Module1
     /// POS parsing rule (20 bytes), in the order of the managed rule: text at 0, flags at 4,
     /// variable name at 8, and the database field as an identifier and title pair at 12 and 16.
     /// </summary>
-    internal static unsafe void lhq(CentralServer.CDataSourceProfilePosConfigData.CRule* pElements, uint nElements)
+    internal static unsafe void ConstructPosRules(CentralServer.CDataSourceProfilePosConfigData.CRule* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 20u, 0, 8, 12, 16);
     }
 
-    internal static unsafe void lan(CentralServer.CDataSourceProfilePosConfigData.CRule* rule)
+    internal static unsafe void DestroyPosRule(CentralServer.CDataSourceProfilePosConfigData.CRule* rule)
     {
         ReleaseStringsAt(rule, 16, 12, 8, 0);
     }
 
     /// <summary>GSM modem custom command (16 bytes): its text at 0, the rest plain values.</summary>
-    internal static unsafe void lhs(CentralServer.CGsmModemData.CCustomCommand* pElements, uint nElements)
+    internal static unsafe void ConstructModemCommands(CentralServer.CGsmModemData.CCustomCommand* pElements, uint nElements)
     {
         ConstructRecordRange(pElements, nElements, 16u, 0);
     }
 
-    /// <summary>Name and identifier pairs are built by isy.</summary>
-    internal static unsafe void lhu(CentralServer.CNameIdentifierPairData* pElements, uint nElements)
+    /// <summary>Name and identifier pairs are built by InitNameIdentifierPair.</summary>
+    internal static unsafe void ConstructNameIdentifierPairs(CentralServer.CNameIdentifierPairData* pElements, uint nElements)
     {
         for (uint i = 0u; i < nElements; i++)
         {
-            isy((CentralServer.CNameIdentifierPairData*)((byte*)pElements + i * 8u));
+            InitNameIdentifierPair((CentralServer.CNameIdentifierPairData*)((byte*)pElements + i * 8u));
         }
     }
 
@@ -153,7 +153,7 @@ internal partial class Module1
     /// Device digital output (52 bytes): texts at 0, 4 and 8, plain values, and the array of float
     /// values at 32, whose buffer is freed.
     /// </summary>
-    internal static unsafe void lae(CentralServer.CDeviceDigitalOutputData* output)
+    internal static unsafe void ReleaseDeviceDigitalOutput(CentralServer.CDeviceDigitalOutputData* output)
     {
         void* values = *(void**)((byte*)output + 32);
         if (values != null)
@@ -234,12 +234,6 @@ internal partial class Module1
         }
     }
 
-    /// <summary>Sets the count of a backup result's file list.</summary>
-    internal static unsafe bool kxg(ArrayHeader* header, uint nNewSize, int nGrowBy)
-    {
-        return SetBackupFileCount(header, nNewSize, nGrowBy);
-    }
-
     /// <summary>
     /// Backup result (64 bytes): error, path texts at 4 and 8, time, the file list at 24, and texts
     /// at 40, 44 and 56.
@@ -255,14 +249,14 @@ internal partial class Module1
     /// Recording storage directory (24 bytes): path text at 0, quota at 4, user name at 8, the
     /// password (text at 12, state word at 16) and the storage id at 20.
     /// </summary>
-    internal static unsafe CStorageDirectoryData* ejk(CStorageDirectoryData* self)
+    internal static unsafe CStorageDirectoryData* InitRecordingStorageDirectory(CStorageDirectoryData* self)
     {
         ConstructRecordRange(self, 1u, 24u, 0, 8, 12);
         return self;
     }
 
     /// <summary>Copy construction: the texts are shared with the source, the values copied.</summary>
-    internal static unsafe CStorageDirectoryData* evs(CStorageDirectoryData* self, CStorageDirectoryData* source)
+    internal static unsafe CStorageDirectoryData* CopyRecordingStorageDirectory(CStorageDirectoryData* self, CStorageDirectoryData* source)
     {
         CopyStringRef((StringRef*)self, (StringRef*)source);
         *(int*)((byte*)self + 4) = *(int*)((byte*)source + 4);
@@ -275,7 +269,7 @@ internal partial class Module1
 
     private static unsafe void ConstructStorageDirectory(byte* element)
     {
-        ejk((CStorageDirectoryData*)element);
+        InitRecordingStorageDirectory((CStorageDirectoryData*)element);
     }
 
     private static unsafe void DestroyStorageDirectory(byte* element)
@@ -284,14 +278,14 @@ internal partial class Module1
     }
 
     /// <summary>Empties a password: its text goes and its state word becomes 0 (not set).</summary>
-    internal static unsafe void ehk(CentralServer.CPassword* password)
+    internal static unsafe void ClearPassword(CentralServer.CPassword* password)
     {
         EmptyString((StringRef*)password);
         *(int*)((byte*)password + 4) = 0;
     }
 
     /// <summary>Sets the count of the storage directory list (24-byte directories).</summary>
-    internal static unsafe bool ffk(ATL.StorageDirectoryArray* list, uint nNewSize, int nGrowBy)
+    internal static unsafe bool ResizeRecordingStorageDirectories(ATL.StorageDirectoryArray* list, uint nNewSize, int nGrowBy)
     {
         return ResizeRecordArray(list, nNewSize, nGrowBy, 24u, &ConstructStorageDirectory, &DestroyStorageDirectory);
     }
@@ -301,7 +295,7 @@ internal partial class Module1
     /// day-time interval, the directory list at 32 (each directory copied) and the fallback
     /// activation timeout at 48.
     /// </summary>
-    internal static unsafe CStorageConfigData* eig(CStorageConfigData* self, CStorageConfigData* source)
+    internal static unsafe CStorageConfigData* CopyRecordingStorageConfig(CStorageConfigData* self, CStorageConfigData* source)
     {
         memmove(self, source, 32u);
         byte* list = (byte*)self + 32;
@@ -311,25 +305,14 @@ internal partial class Module1
         uint count = *(uint*)(sourceList + 4);
         if (!ResizeRecordArray(list, count, -1, 24u, null, &DestroyStorageDirectory))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         for (uint i = 0u; i < count; i++)
         {
-            evs((CStorageDirectoryData*)(*(byte**)list + i * 24u), (CStorageDirectoryData*)(*(byte**)sourceList + i * 24u));
+            CopyRecordingStorageDirectory((CStorageDirectoryData*)(*(byte**)list + i * 24u), (CStorageDirectoryData*)(*(byte**)sourceList + i * 24u));
         }
         *(int*)((byte*)self + 48) = *(int*)((byte*)source + 48);
         return self;
-    }
-
-    internal static void ful(int hr)
-    {
-        AtlThrow(hr);
-    }
-
-    /// <summary>Group records are resource records: the copy is CopyResourceData's.</summary>
-    internal static unsafe CentralServer.CResourceData* iph(CentralServer.CResourceData* self, CentralServer.CResourceData* source)
-    {
-        return CopyResourceData(self, source);
     }
 
     /// <summary>
@@ -380,12 +363,12 @@ internal partial class Module1
     }
 
     /// <summary>Adds an identifier at the end of the list and gives its index.</summary>
-    internal static unsafe uint knj(IdentifierCollector* list, int value)
+    internal static unsafe uint AppendIdentifier(IdentifierCollector* list, int value)
     {
         uint index = *(uint*)((byte*)list + 4);
         if (!SetIntArraySize(list, CheckedAdd(index, 1u), -1))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         *(int*)(*(int*)list + (int)(index * 4u)) = value;
         return index;
@@ -395,7 +378,7 @@ internal partial class Module1
     /// Destroys an identifier map (a hash map whose nodes own nothing): the bins and every node
     /// block are freed and the map is left empty.
     /// </summary>
-    internal static unsafe void kny(IdentifierHashMap* map)
+    internal static unsafe void ClearIdentifierMap(IdentifierHashMap* map)
     {
         void* bins = *(void**)map;
         if (bins != null)
@@ -418,7 +401,7 @@ internal partial class Module1
         return field;
     }
 
-    internal static unsafe Srv.Export.CEventEntryExportData.CAdditionalField* lux(Srv.Export.CEventEntryExportData.CAdditionalField* self, Srv.Export.CEventEntryExportData.CAdditionalField* source)
+    internal static unsafe Srv.Export.CEventEntryExportData.CAdditionalField* CopyAdditionalField(Srv.Export.CEventEntryExportData.CAdditionalField* self, Srv.Export.CEventEntryExportData.CAdditionalField* source)
     {
         CopyStringRef((StringRef*)self, (StringRef*)source);
         CopyStringRef((StringRef*)((byte*)self + 4), (StringRef*)((byte*)source + 4));

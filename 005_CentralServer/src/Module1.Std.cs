@@ -17,19 +17,19 @@ internal partial class Module1
     }
 
     /// <summary>An optional bookmark state: the value, then its flag at 4.</summary>
-    internal static unsafe int* jto(std.OptionalBookmarkState* optional)
+    internal static unsafe int* GetOptionalBookmarkState(std.OptionalBookmarkState* optional)
     {
         return (int*)OptionalValue(optional, 4);
     }
 
     /// <summary>An optional severity: the value, then its flag at 4.</summary>
-    internal static unsafe int* jur(std.OptionalSeverity* optional)
+    internal static unsafe int* GetOptionalSeverity(std.OptionalSeverity* optional)
     {
         return (int*)OptionalValue(optional, 4);
     }
 
     /// <summary>An optional MQTT will (16 bytes), then its flag at 16.</summary>
-    internal static unsafe CentralServer.CMqttClientData.CWill* jtx(std.NativeWillData* optional)
+    internal static unsafe CentralServer.CMqttClientData.CWill* GetOptionalMqttWill(std.NativeWillData* optional)
     {
         return (CentralServer.CMqttClientData.CWill*)OptionalValue(optional, 16);
     }

@@ -9,40 +9,29 @@ using NativeLists;
 internal partial class Module1
 {
     /// <summary>Gives a shared string its own buffer of nLength characters (Fork).</summary>
-    internal static unsafe void lqb(ControlPanelPosition* str, int nLength)
+    internal static unsafe void ForkNarrowStringBuffer(ControlPanelPosition* str, int nLength)
     {
         ForkStringBuffer((StringRef*)str, nLength);
     }
 
-    internal static unsafe void ihl(StringRef* str, int nLength)
-    {
-        ForkStringBuffer(str, nLength);
-    }
-
     /// <summary>Grows an unshared string buffer in place to nLength characters (Reallocate).</summary>
-    internal static unsafe void lqd(ControlPanelPosition* str, int nLength)
+    internal static unsafe void ReallocateNarrowStringBuffer(ControlPanelPosition* str, int nLength)
     {
         ReallocateStringBuffer((StringRef*)str, nLength);
     }
 
     /// <summary>Cuts the text to its first nNewLength characters (Truncate).</summary>
-    internal static unsafe void ltc(StringRef* str, int nNewLength)
+    internal static unsafe void TruncateString(StringRef* str, int nNewLength)
     {
-        ihp(str, nNewLength);
+        PrepareStringBuffer(str, nNewLength);
         SetStringLength(str, nNewLength);
-    }
-
-    /// <summary>memcpy_s: the errno-style result of a checked copy.</summary>
-    internal static unsafe int lqp(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
-    {
-        return SafeMemoryCopy(_Destination, _DestinationSize, _Source, _SourceSize);
     }
 
     /// <summary>
     /// The module whose string table holds string id, or null. The strings live in this module's
     /// own resources; the language is not used to pick a module.
     /// </summary>
-    internal static unsafe HINSTANCE__* ihe(uint id, int language)
+    internal static unsafe HINSTANCE__* FindStringResourceInstance(uint id, int language)
     {
         HINSTANCE__* module = (HINSTANCE__*)Marshal.GetHINSTANCE(typeof(Module1).Module);
         if (module == (HINSTANCE__*)(-1) || LoadStringResource(module, id) == null)

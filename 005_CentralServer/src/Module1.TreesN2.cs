@@ -357,7 +357,7 @@ internal partial class Module1
     /// <summary>The string list of the COM ports is emptied as its RemoveAll does.</summary>
     internal static unsafe void ReleaseComPortBlock(StringNodeList* b)
     {
-        lsn(b);
+        RemoveAllStringNodes(b);
     }
 
     /// <summary>

@@ -20,8 +20,6 @@ internal partial class Module1
         => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
     internal static unsafe void SetClientUnitGroupVariant(ClientUnitGroupFields* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
-    internal static unsafe void kiz(ClientUnitGroupFields* block, CComVariantArray* variant)
-        => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
     internal static unsafe void FillChannelVariantData(ChannelVariantData2* block, CComVariantArray* variant)
         => ReadRecordVariant(block, typeof(CentralServer.CResourceData), 4, variant);
     internal static unsafe void FillVariantListC(VariantListHandleC* block, CComVariantArray* variant)

@@ -151,13 +151,13 @@ internal partial class Module1
         }
         if (error == 12)
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         if (error == 12 || error == 22 || error == 34)
         {
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
         }
-        iht(E_FAIL);
+        ThrowHResult(E_FAIL);
     }
 
     [SpecialName]
@@ -193,7 +193,7 @@ internal partial class Module1
     {
         // The value at offset 4 is a character pointer. Its string header is 16 bytes before it.
         NativeLists.ElementHandle* value = (NativeLists.ElementHandle*)((byte*)pair + 4);
-        ihx((NativeLists.CStringData*)(*(int*)value - 16));
+        ReleaseStringData((NativeLists.CStringData*)(*(int*)value - 16));
     }
 
     /// <summary>
@@ -276,13 +276,13 @@ internal partial class Module1
         }
         if (error == 12)
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         if (error == 12 || error == 22 || error == 34)
         {
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
         }
-        iht(E_FAIL);
+        ThrowHResult(E_FAIL);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -349,9 +349,9 @@ internal partial class Module1
             uint count = (uint)*(int*)((byte*)array + 4);
             if (nNewSize > count)
             {
-                // Only the slots past the old count are handed to lmy. Existing elements keep
+                // Only the slots past the old count are handed to ConstructIntElements. Existing elements keep
                 // their values.
-                lmy((int*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
+                ConstructIntElements((int*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
             }
             *(int*)((byte*)array + 4) = (int)nNewSize;
         }
@@ -362,7 +362,7 @@ internal partial class Module1
                 return false;
             }
             uint count = (uint)*(int*)((byte*)array + 4);
-            lmy((int*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
+            ConstructIntElements((int*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
             *(int*)((byte*)array + 4) = (int)nNewSize;
         }
         return true;
@@ -371,7 +371,7 @@ internal partial class Module1
     internal static uint AddUIntChecked(uint tLeft, uint tRight)
     {
         uint sum = default;
-        // The check runs before adding so the sum cannot wrap. On overflow the sum stays 0 and iht
+        // The check runs before adding so the sum cannot wrap. On overflow the sum stays 0 and ThrowHResult
         // receives the code.
         if (uint.MaxValue - tLeft >= tRight)
         {
@@ -379,7 +379,7 @@ internal partial class Module1
         }
         else
         {
-            iht(-2147024362);
+            ThrowHResult(-2147024362);
         }
         return sum;
     }
@@ -418,14 +418,14 @@ internal partial class Module1
         // The ATL CStringData header sits 16 bytes before the character pointer. Offset 12 is its
         // reference count and offset 4 its length.
         NativeLists.CStringData* data = (NativeLists.CStringData*)(*(int*)str - 16);
-        // A count above 1 means the buffer is shared, so it goes through ihl with the current
+        // A count above 1 means the buffer is shared, so it goes through ForkStringBuffer with the current
         // length before anyone writes to it.
         if (*(int*)((byte*)data + 12) > 1)
         {
-            ihl(str, *(int*)((byte*)data + 4));
+            ForkStringBuffer(str, *(int*)((byte*)data + 4));
         }
         // The pointer is read from str again here rather than cached, so the caller gets whatever
-        // buffer str holds after ihl.
+        // buffer str holds after ForkStringBuffer.
         return (char*)*(int*)str;
     }
 
@@ -435,10 +435,10 @@ internal partial class Module1
     /// </summary>
     internal unsafe static uint HashString(char* str)
     {
-        // A null string is passed to iht instead of being read.
+        // A null string is passed to ThrowHResult instead of being read.
         if (str == null)
         {
-            iht(E_FAIL);
+            ThrowHResult(E_FAIL);
         }
         uint hash = 0u;
         ushort* current = (ushort*)str;
@@ -461,7 +461,7 @@ internal partial class Module1
         {
             *(short*)target = 10;
             *(int*)((byte*)target + 8) = result;
-            iht(result);
+            ThrowHResult(result);
         }
         return target;
     }
@@ -591,7 +591,7 @@ internal partial class Module1
             uint count = (uint)*(int*)((byte*)array + 4);
             if (nNewSize > count)
             {
-                loj((NativeLists.ElementHandle*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
+                ConstructStringElements((NativeLists.ElementHandle*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
             }
             else if (count > nNewSize)
             {
@@ -606,7 +606,7 @@ internal partial class Module1
                 return false;
             }
             uint count = (uint)*(int*)((byte*)array + 4);
-            loj((NativeLists.ElementHandle*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
+            ConstructStringElements((NativeLists.ElementHandle*)(*(int*)array + (int)(count * 4u)), nNewSize - count);
             *(int*)((byte*)array + 4) = (int)nNewSize;
         }
         return true;
@@ -614,12 +614,12 @@ internal partial class Module1
 
     internal unsafe static void FreeStringData(NativeLists.BufferStorage* storage)
     {
-        ihx((NativeLists.CStringData*)(*(int*)storage - 16));
+        ReleaseStringData((NativeLists.CStringData*)(*(int*)storage - 16));
     }
 
     internal unsafe static void FreeStringBuffer(NativeLists.ControlPanelPosition* position)
     {
-        ihx((NativeLists.CStringData*)(*(int*)position - 16));
+        ReleaseStringData((NativeLists.CStringData*)(*(int*)position - 16));
     }
 
     /// <summary>
@@ -692,7 +692,7 @@ internal partial class Module1
 
     internal unsafe static void* DestroyElement(NativeLists.ElementHandle* element, uint flags)
     {
-        ihx((NativeLists.CStringData*)(*(int*)element - 16));
+        ReleaseStringData((NativeLists.CStringData*)(*(int*)element - 16));
         // Bit 0 of flags also deletes the 4-byte holder itself. Without it, only the string data
         // is released.
         if ((flags & 1u) != 0u)
@@ -707,7 +707,7 @@ internal partial class Module1
         NativeLists.ElementHandle* current = pElements;
         for (uint remaining = nElements; remaining > 0u; remaining--)
         {
-            ihx((NativeLists.CStringData*)(*(int*)current - 16));
+            ReleaseStringData((NativeLists.CStringData*)(*(int*)current - 16));
             current = (NativeLists.ElementHandle*)((byte*)current + 4);
         }
     }
@@ -732,13 +732,13 @@ internal partial class Module1
         }
         if (error == 12)
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         if (error == 12 || error == 22 || error == 34)
         {
-            iht(E_INVALIDARG);
+            ThrowHResult(E_INVALIDARG);
         }
-        iht(E_FAIL);
+        ThrowHResult(E_FAIL);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -787,7 +787,7 @@ internal partial class Module1
         uint index = (uint)*(int*)((byte*)array + 4);
         if (index >= (uint)*(int*)((byte*)array + 8) && !EnsureStringCapacity(array, index + 1u))
         {
-            iht(E_OUTOFMEMORY);
+            ThrowHResult(E_OUTOFMEMORY);
         }
         // The count is raised only after the element is stored in its slot.
         AttachStringData((NativeLists.ElementHandle*)(*(int*)array + (int)(index * 4u)), (NativeLists.ElementHandle*)element);
@@ -805,7 +805,7 @@ internal partial class Module1
         }
         else
         {
-            iht(-2147024362);
+            ThrowHResult(-2147024362);
         }
         return sum;
     }
@@ -837,12 +837,12 @@ internal partial class Module1
 
     internal unsafe static void ReleaseFirstSlot(NativeLists.CComVariantArray.ComRefSlotA* slot)
     {
-        lpx(*(int*)slot);
+        ReleaseComPointer(*(int*)slot);
     }
 
     internal unsafe static void ReleaseSecondSlot(NativeLists.CComVariantArray.ComRefSlotB* slot)
     {
-        lpx(*(int*)slot);
+        ReleaseComPointer(*(int*)slot);
     }
 
     internal unsafe static NativeLists.CComVariantArray* CopyVariantArray(NativeLists.CComVariantArray* target, NativeLists.CComVariantArray* source)
@@ -853,7 +853,7 @@ internal partial class Module1
         {
             *(short*)target = 10;
             *(int*)((byte*)target + 8) = result;
-            iht(result);
+            ThrowHResult(result);
         }
         return target;
     }
@@ -865,6 +865,6 @@ internal partial class Module1
 
     internal static void ThrowNotImplemented()
     {
-        iht(E_OUTOFMEMORY);
+        ThrowHResult(E_OUTOFMEMORY);
     }
 }

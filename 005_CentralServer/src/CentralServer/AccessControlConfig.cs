@@ -57,7 +57,7 @@ namespace CentralServer
                 return;
             // The native element is released first, then the count is zeroed so IsPasswordSet
             // reads false afterwards.
-            Module1.knq((NativeLists.ElementHandle*)pdwPassword);
+            Module1.ResetPasswordString((NativeLists.ElementHandle*)pdwPassword);
             *(int*)((nint)pdwPassword + 4) = 0;
         }
         public unsafe string Parameters => new string(*(char**)((nint)m_pData + 60));

@@ -33,7 +33,7 @@ namespace CentralServer
             if ((*(int*)((nint)pdwPassword + 4) > 0 ? 1 : 0) == 0)
                 return;
             // The native element is freed before the count is zeroed, leaving IsPasswordSet false.
-            Module1.knq((NativeLists.ElementHandle*)pdwPassword);
+            Module1.ResetPasswordString((NativeLists.ElementHandle*)pdwPassword);
             *(int*)((nint)pdwPassword + 4) = 0;
         }
     }

@@ -106,7 +106,7 @@ namespace CentralServer
                 // getter returns null without touching the value slot.
                 if (*(byte*)((nint)m_pData + 60) != 0)
                 {
-                    Severity? severity = (Severity?)*(int*)Module1.jur((std.OptionalSeverity*)((nint)m_pData + 56));
+                    Severity? severity = (Severity?)*(int*)Module1.GetOptionalSeverity((std.OptionalSeverity*)((nint)m_pData + 56));
                     return severity;
                 }
                 else
@@ -120,7 +120,7 @@ namespace CentralServer
             {
                 if (*(byte*)((nint)m_pData + 80) != 0)
                 {
-                    Severity? severity = (Severity?)*(int*)Module1.jur((std.OptionalSeverity*)((nint)m_pData + 76));
+                    Severity? severity = (Severity?)*(int*)Module1.GetOptionalSeverity((std.OptionalSeverity*)((nint)m_pData + 76));
                     return severity;
                 }
                 else
@@ -134,7 +134,7 @@ namespace CentralServer
             {
                 if (*(byte*)((nint)m_pData + 52) != 0)
                 {
-                    BookmarkState? state = (BookmarkState?)*(int*)Module1.jto((std.OptionalBookmarkState*)((nint)m_pData + 48));
+                    BookmarkState? state = (BookmarkState?)*(int*)Module1.GetOptionalBookmarkState((std.OptionalBookmarkState*)((nint)m_pData + 48));
                     return state;
                 }
                 else
@@ -148,7 +148,7 @@ namespace CentralServer
             {
                 if (*(byte*)((nint)m_pData + 72) != 0)
                 {
-                    BookmarkState? state = (BookmarkState?)*(int*)Module1.jto((std.OptionalBookmarkState*)((nint)m_pData + 68));
+                    BookmarkState? state = (BookmarkState?)*(int*)Module1.GetOptionalBookmarkState((std.OptionalBookmarkState*)((nint)m_pData + 68));
                     return state;
                 }
                 else

@@ -41,7 +41,7 @@ namespace CentralServer
         {
             fixed (char* psz = value)
             {
-                Module1.ihu((NativeLists.StringRef*)pString, psz, value == null ? 0 : value.Length);
+                Module1.SetStringValue((NativeLists.StringRef*)pString, psz, value == null ? 0 : value.Length);
             }
         }
     }

@@ -56,9 +56,9 @@ namespace CentralServer
             {
                 if (index >= (uint)(*(int*)((long)commands + 4L)))
                 {
-                    // If the list shrinks during the walk, an error is raised through iht and the
+                    // If the list shrinks during the walk, an error is raised through ThrowHResult and the
                     // loop stops with what it has collected so far.
-                    Module1.iht(-2147024809);
+                    Module1.ThrowHResult(-2147024809);
                     break;
                 }
 

@@ -132,7 +132,7 @@ namespace CentralServer
             LayoutGroup newObj = (LayoutGroup)CreateEmpty();
             // Copies the native contents into the new object's own block, so the clone and the
             // source do not share m_pData.
-            Module1.iph(newObj.m_pData, m_pData);
+            Module1.CopyResourceData(newObj.m_pData, m_pData);
             // The database type is a managed field that the native copy does not carry, so it is
             // copied here.
             newObj._DatabaseType = _DatabaseType;
@@ -148,7 +148,7 @@ namespace CentralServer
         {
             // The variant payload begins 4 bytes into the native record, past the leading header
             // field.
-            Module1.kiz((ClientUnitGroupFields*)((byte*)m_pData + 4), (NativeLists.CComVariantArray*)vData);
+            Module1.SetClientUnitGroupAsVariant((ClientUnitGroupFields*)((byte*)m_pData + 4), (NativeLists.CComVariantArray*)vData);
         }
     }
 

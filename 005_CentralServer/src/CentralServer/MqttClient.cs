@@ -62,7 +62,7 @@ namespace CentralServer
         {
             CMqttClientData* pData = this.m_pData;
             // The will record is located from offset 72 and copied into a detached managed object.
-            var result = ((*(byte*)((long)pData + 88L) != 0) ? new MqttClientWill(Module1.jtx((std.NativeWillData*)((long)pData + 72L))) : null);
+            var result = ((*(byte*)((long)pData + 88L) != 0) ? new MqttClientWill(Module1.GetOptionalMqttWill((std.NativeWillData*)((long)pData + 72L))) : null);
             return result;
         }
 

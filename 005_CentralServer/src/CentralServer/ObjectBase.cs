@@ -134,7 +134,7 @@ public abstract class VisualGroupBase: DisposableBase, ICSObject
 		VisualGroup newObj = (VisualGroup)CreateEmpty();
 		// The native data is copied into the new record's own block, so the clone does not share
 		// m_pData with the source.
-		Module1.iph(newObj.m_pData, m_pData);
+		Module1.CopyResourceData(newObj.m_pData, m_pData);
 		// The database type lives outside the native block, so it has to be copied separately.
 		newObj._DatabaseType = _DatabaseType;
 		return newObj;
@@ -149,7 +149,7 @@ public abstract class VisualGroupBase: DisposableBase, ICSObject
 	{
 		// Skips the first 4 bytes of the native record and hands the rest to the variant
 		// conversion as group fields.
-		Module1.kiz((ClientUnitGroupFields*)((byte*)m_pData + 4), (NativeLists.CComVariantArray*)vData);
+		Module1.SetClientUnitGroupAsVariant((ClientUnitGroupFields*)((byte*)m_pData + 4), (NativeLists.CComVariantArray*)vData);
 	}
 }
 

@@ -78,7 +78,7 @@ namespace CentralServer
 			// IsPasswordSet reports false.
 			if (*(int*)((nint)pData + 4) > 0)
 			{
-				Module1.knq((ElementHandle*)pData);
+				Module1.ResetPasswordString((ElementHandle*)pData);
 				*(int*)((nint)pData + 4) = 0;
 			}
 		}

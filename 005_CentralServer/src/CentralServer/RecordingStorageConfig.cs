@@ -15,7 +15,7 @@ namespace CentralServer
          bool succeeded = false;
          try
          {
-            Module1.ejk(m_pData);
+            Module1.InitRecordingStorageDirectory(m_pData);
             succeeded = true;
          }
          finally
@@ -30,7 +30,7 @@ namespace CentralServer
          bool succeeded = false;
          try
          {
-            Module1.evs(m_pData, Data);
+            Module1.CopyRecordingStorageDirectory(m_pData, Data);
             succeeded = true;
          }
          finally
@@ -95,7 +95,7 @@ namespace CentralServer
 
       public unsafe void ResetPassword()
       {
-         Module1.ehk((CPassword*)((IntPtr)m_pData + 12));
+         Module1.ClearPassword((CPassword*)((IntPtr)m_pData + 12));
       }
    }
 
@@ -110,7 +110,7 @@ namespace CentralServer
          try
          {
             _directories = new List<RecordingStorageDirectory>();
-            Module1.eig(m_pData, Data);
+            Module1.CopyRecordingStorageConfig(m_pData, Data);
             ATL.StorageDirectoryArray* storageData = (ATL.StorageDirectoryArray*)((IntPtr)Data + 32);
             // Each pass reads the element count at offset 36 of the source data, and the bound
             // check below compares the index against a second count stored 4 bytes into the array
@@ -121,7 +121,7 @@ namespace CentralServer
                // loop stops, so only directories below both counts get wrapped.
                if ((i >= (*(uint*)((IntPtr)storageData + 4))))
                {
-                  Module1.ful(unchecked((int)0x80070057));
+                  Module1.AtlThrow(unchecked((int)0x80070057));
                   break;
                }
                // Directory entries are 24 bytes apart, so entry i begins at i * 24 from the
@@ -130,7 +130,7 @@ namespace CentralServer
                _directories.Add(directory);
             }
             // This runs only after the loop has wrapped every directory from the source data.
-            Module1.ffk((ATL.StorageDirectoryArray*)((IntPtr)m_pData + 32), 0u, -1);
+            Module1.ResizeRecordingStorageDirectories((ATL.StorageDirectoryArray*)((IntPtr)m_pData + 32), 0u, -1);
             succeeded = true;
          }
          finally

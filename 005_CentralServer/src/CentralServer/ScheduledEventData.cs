@@ -47,7 +47,7 @@ namespace CentralServer
 			// kept.
 			foreach (int time in times)
 			{
-				Module1.knj((IdentifierCollector*)p, time);
+				Module1.AppendIdentifier((IdentifierCollector*)p, time);
 			}
 			*(int*)((nint)p + 16) = repeatTime;
 		}

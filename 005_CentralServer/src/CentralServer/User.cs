@@ -117,7 +117,7 @@ namespace CentralServer
             // untouched.
             if ((byte)(pPassword->m_nPasswordFlag > 0 ? 1 : 0) != 0)
             {
-                Module1.knq((global::NativeLists.ElementHandle*)pPassword);
+                Module1.ResetPasswordString((global::NativeLists.ElementHandle*)pPassword);
                 // The flag is reset after the native data is released, so IsPasswordSet reads
                 // false from then on.
                 pPassword->m_nPasswordFlag = 0;

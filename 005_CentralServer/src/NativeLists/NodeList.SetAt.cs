@@ -72,7 +72,7 @@ namespace NativeLists
         {
             fixed (char* text = value)
             {
-                Module1.ihu((StringRef*)&node->m_V, text, value == null ? 0 : value.Length);
+                Module1.SetStringValue((StringRef*)&node->m_V, text, value == null ? 0 : value.Length);
             }
         }
 

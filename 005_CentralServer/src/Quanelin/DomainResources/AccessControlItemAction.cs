@@ -149,11 +149,11 @@ namespace Quanelin.DomainResources
             int v1 = 0;
             while (!(i == count))
             {
-                // Each index is checked again before reading; when it is out of range iht is
+                // Each index is checked again before reading; when it is out of range ThrowHResult is
                 // called and reading stops.
                 if (i >= *(int*)((long)Data + 24 + 4))
                 {
-                    Module1.iht(-2147024809);
+                    Module1.ThrowHResult(-2147024809);
                     break;
                 }
 

@@ -31,10 +31,10 @@ namespace Quanelin.DomainResources
                 do
                 {
                     // Index is checked against the count before each read; when it is out of range
-                    // iht is called with the error code and the loop stops.
+                    // ThrowHResult is called with the error code and the loop stops.
                     if (screen_index_ >= *(int*)offset)
                     {
-                        Module1.iht(-2147024809);
+                        Module1.ThrowHResult(-2147024809);
                         break;
                     }
                     var newscreen = new VideoWallScreen((CVideoWallScreenData*)(*(int*)screen + i));

@@ -21,7 +21,7 @@ public class ConditionDataNativeBase : IDisposable
 		CentralServer.CVariableConditionParameters* ptr = m_pData;
 		if (ptr != null)
 		{
-			Module1.jzx(ptr, 1u);
+			Module1.DeleteVariableConditionParameters(ptr, 1u);
 			// Cleared after release so later calls skip the free.
 			m_pData = null;
 		}

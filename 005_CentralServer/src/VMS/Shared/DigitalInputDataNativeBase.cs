@@ -23,7 +23,7 @@ public class DigitalInputDataNativeBase : IDisposable
 		{
 			CentralServer.CDigitalInputParameter* ptr2 = ptr;
 			// Contents are released first, then the 16-byte block is deleted.
-			Module1.kcw(ptr2);
+			Module1.DestroyDigitalInputParameter(ptr2);
 			Module1.delete(ptr2, 16u);
 			m_pData = null;
 		}

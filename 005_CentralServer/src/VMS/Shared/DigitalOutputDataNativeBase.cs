@@ -23,7 +23,7 @@ public class DigitalOutputDataNativeBase : IDisposable
 		{
 			CentralServer.CDigitalOutputParameter* ptr2 = ptr;
 			// Contents are released before the 16-byte block is deleted.
-			Module1.kcx(ptr2);
+			Module1.DestroyDigitalOutputParameter(ptr2);
 			Module1.delete(ptr2, 16u);
 			// Cleared so the finalizer skips memory already freed by Dispose.
 			m_pData = null;

@@ -23,7 +23,7 @@ public class ExportSnapshotNativeBase : IDisposable
 		{
 			CentralServer.CExportSnapshot* ptr2 = ptr;
 			// Contents are released before the 80-byte block is deleted.
-			Module1.kcu(ptr2);
+			Module1.DestroyExportSnapshot(ptr2);
 			Module1.delete(ptr2, 80u);
 			m_pData = null;
 		}

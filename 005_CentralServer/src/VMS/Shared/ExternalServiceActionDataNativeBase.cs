@@ -23,7 +23,7 @@ public class ExternalServiceActionDataNativeBase : IDisposable
 		{
 			CentralServer.CExternalServiceActionParameter* ptr2 = ptr;
 			// Contents are released before the 12-byte block is deleted.
-			Module1.kcv(ptr2);
+			Module1.DestroyExternalServiceActionParameter(ptr2);
 			Module1.delete(ptr2, 12u);
 			m_pData = null;
 		}
@@ -36,7 +36,7 @@ public class ExternalServiceActionDataNativeBase : IDisposable
 		if (ptr != null)
 		{
 			// The stored pointer comes from the initializer; it stays null if allocation failed.
-			pData = Module1.jzt(ptr);
+			pData = Module1.InitExternalServiceActionParameter(ptr);
 		}
 		else
 		{

@@ -21,7 +21,7 @@ public class ExternalServiceEventDataNativeBase : IDisposable
 		CentralServer.CNameIdentifierPairData* ptr = m_pData;
 		if (ptr != null)
 		{
-			Module1.jzu(ptr, 1u);
+			Module1.DeleteNameIdentifierPair(ptr, 1u);
 			m_pData = null;
 		}
 	}
@@ -33,7 +33,7 @@ public class ExternalServiceEventDataNativeBase : IDisposable
 		if (ptr != null)
 		{
 			// The initializer's return value becomes the stored pointer.
-			pData = Module1.isy(ptr);
+			pData = Module1.InitNameIdentifierPair(ptr);
 		}
 		else
 		{

@@ -31,7 +31,7 @@ public class LocalServerConfigHandle : IDisposable
 			CentralServer.CServerConfigurationData* ptr2 = ptr;
 			// Passes the int at the start of the record minus 16, then frees the 16-byte block
 			// itself.
-			Module1.ihx(*(int*)ptr2 - 16);
+			Module1.ReleaseStringData(*(int*)ptr2 - 16);
 			Module1.delete(ptr2, 16u);
 			m_pData = null;
 		}

@@ -3,7 +3,7 @@ namespace VMS.Shared
     /// <summary>
     /// Allocation and release of the native records the wrappers own, in the way the wrappers
     /// whose both halves stand do it: the block comes from Module1.@new, each string member is
-    /// released through its string data 16 bytes before the text (Module1.ihx), and the block goes
+    /// released through its string data 16 bytes before the text (Module1.ReleaseStringData), and the block goes
     /// back through Module1.delete.
     /// </summary>
     internal static unsafe class NativeRecord

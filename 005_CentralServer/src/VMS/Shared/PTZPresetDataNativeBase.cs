@@ -21,7 +21,7 @@ public class PTZPresetDataNativeBase : IDisposable
 		CentralServer.CPTZPresetParameter* ptr = m_pData;
 		if (ptr != null)
 		{
-			Module1.jzw(ptr, 1u);
+			Module1.DeletePtzPresetParameter(ptr, 1u);
 			// Nulling prevents a double free from the finalizer after Dispose.
 			m_pData = null;
 		}

@@ -21,7 +21,7 @@ public class RunProgramDataNativeBase : IDisposable
 		CentralServer.CRunProgramData* ptr = m_pData;
 		if (ptr != null)
 		{
-			Module1.jzy(ptr, 1u);
+			Module1.DeleteRunProgramData(ptr, 1u);
 			// Nulling the pointer makes a repeated Dispose or the later finalizer do nothing.
 			m_pData = null;
 		}

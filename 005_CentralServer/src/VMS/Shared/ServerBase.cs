@@ -165,7 +165,7 @@ namespace CentralServer
             Server newObj = (Server)CreateEmpty();
             // Copies the native server data into the clone's own block, so the clone does not
             // share memory with the source.
-            Module1.kaz(newObj.m_pData, m_pData);
+            Module1.CopyServerData(newObj.m_pData, m_pData);
             // The database type is managed state that the native copy does not carry, so it is
             // copied here.
             newObj._DatabaseType = _DatabaseType;

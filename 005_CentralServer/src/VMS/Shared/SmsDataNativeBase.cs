@@ -21,7 +21,7 @@ public class SmsDataNativeBase : IDisposable
 		CentralServer.CSmsData* ptr = m_pData;
 		if (ptr != null)
 		{
-			Module1.jzz(ptr, 1u);
+			Module1.DeleteSmsData(ptr, 1u);
 			// Cleared so repeated Dispose calls and the finalizer cannot double-free.
 			m_pData = null;
 		}

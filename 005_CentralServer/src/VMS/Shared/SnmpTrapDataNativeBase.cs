@@ -24,7 +24,7 @@ public class SnmpTrapDataNativeBase : IDisposable
 			CentralServer.CSnmpTrapParameters* ptr2 = ptr;
 			// Contents are released before the 20-byte block itself is deleted; reversing the
 			// order would touch freed memory.
-			Module1.kcy(ptr2);
+			Module1.DestroySnmpTrapParameters(ptr2);
 			Module1.delete(ptr2, 20u);
 			m_pData = null;
 		}

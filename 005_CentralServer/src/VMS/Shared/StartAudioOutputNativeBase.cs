@@ -23,7 +23,7 @@ public class StartAudioOutputNativeBase : IDisposable
 		{
 			// Frees the file path string using an address 16 bytes before the one stored at offset
 			// 0, before the record itself is deleted.
-			Module1.ihx(*(int*)ptr - 16);
+			Module1.ReleaseStringData(*(int*)ptr - 16);
 			Module1.delete(ptr, 16u);
 			m_pData = null;
 		}

@@ -164,7 +164,7 @@ namespace CentralServer
             // CreateEmpty must produce a User or a subclass of it, or this cast throws.
             User newObj = (User)CreateEmpty();
             // Copies the native user data, password included, into the clone's own block.
-            Module1.kbb(newObj.m_pData, m_pData);
+            Module1.CopyUserData(newObj.m_pData, m_pData);
             // The database type is outside the native block and must be copied by hand.
             newObj._DatabaseType = _DatabaseType;
             return newObj;

@@ -21,7 +21,7 @@ public class VcaRuleDataNativeBase : IDisposable
 		CentralServer.CVcaRuleParameter* ptr = m_pData;
 		if (ptr != null)
 		{
-			Module1.jzv(ptr, 1u);
+			Module1.DeleteVcaRuleParameter(ptr, 1u);
 			m_pData = null;
 		}
 	}
@@ -35,7 +35,7 @@ public class VcaRuleDataNativeBase : IDisposable
 		if (ptr != null)
 		{
 			// Initializes the block as a name and id pair before it is published to m_pData.
-			Module1.isy((CentralServer.CNameIdentifierPairData*)ptr);
+			Module1.InitNameIdentifierPair((CentralServer.CNameIdentifierPairData*)ptr);
 			pData = ptr;
 		}
 		else
