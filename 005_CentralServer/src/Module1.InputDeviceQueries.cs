@@ -1,7 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 
-// Stands in for the queries of the native input device library (see Module1.InputDevicesN4.cs):
+// Stands in for the queries of the native input device library (see Module1.InputDevices.cs):
 // the devices its setting names, with their names as titles and no buttons to list.
 internal partial class Module1
 {

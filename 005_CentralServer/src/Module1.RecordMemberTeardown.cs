@@ -1,7 +1,7 @@
 using NativeLists;
 
 /// <summary>
-/// Member teardown and construction of records the Release*/Set*Count helpers of Module1.20 hand
+/// Member teardown and construction of records the Release*/Set*Count helpers of Module1.SessionArraysAndStatusReleases hand
 /// on to. A record holds what the library's code stores in it: its texts (ATL strings, one pointer
 /// each) and nested arrays (data, count, capacity) at the offsets its readers use. Records the
 /// tree stores nothing into (only copies and frees as blocks) have nothing to release, and are

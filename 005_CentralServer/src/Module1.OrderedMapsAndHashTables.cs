@@ -144,7 +144,7 @@ internal partial class Module1
         return newNode;
     }
 
-    // Node makers of the inserts in Module1.23.
+    // Node makers of the inserts in Module1.PermissionCopiesAndMapInserts.
 
     /// <summary>int key, double value at +8; colour +16, links +20..+28 (32 bytes).</summary>
     internal static unsafe DoubleMap.CNode* NewAkeNode(DoubleMap* map, int key, double value)

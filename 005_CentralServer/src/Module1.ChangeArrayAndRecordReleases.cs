@@ -2,9 +2,11 @@ using CentralServer;
 using NativeLists;
 
 /// <summary>
-/// Releases of the change arrays and blocks of Module1.16, the export view port and track records
-/// of Module1.10/12, and the element destructors of Modules 1.5 to 1.9. An array is (data, count,
-/// capacity, grow-by); what each element owns is what the library's readers take from it (the
+/// Releases of the change arrays and blocks of Module1.PooledBlockReleases, the export view port and
+/// track records of Module1.ReaderHandlesAndPdfExport and Module1.EventAndArchiveLayoutArrays, and
+/// the element destructors of Module1.ElementCopiesAndHashMaps, ArrayCountsAndIntMaps,
+/// ListResizesAndDeletes, ArrayGrowthAndElementCopies and StringsVariantsAndNodeLists. An array is
+/// (data, count, capacity, grow-by); what each element owns is what the library's readers take from it (the
 /// resource title at 16 and the texts the domain resources read). Blocks and records that nothing
 /// in the library fills own nothing: their release frees their own storage only.
 /// </summary>

@@ -2,8 +2,13 @@ using System;
 using NativeLists;
 
 /// <summary>
-/// Element constructors and destructors of the arrays, lists and trees in Modules 1.11 to 1.24,
-/// 1_0, the generated VCA interop part and the web-cam part, and the string filter of the VCA
+/// Element constructors and destructors of the arrays, lists and trees in the decompiled parts
+/// Module1.TimelineVcaAndMonitorInfo, EventAndArchiveLayoutArrays, DomainChangeReaders,
+/// StatusAndReportHandlers, ReportAndSearchRequestArrays, PooledBlockReleases,
+/// DomainResourceArrayCopies, SessionAndDiscoveryArrayCopies, RequestAndStatusArrays,
+/// SessionArraysAndStatusReleases, StatusRecordCopies, UpdateAndStatisticCopies,
+/// PermissionCopiesAndMapInserts, BackupAndInputDeviceEvents and ConfigurationRecordCopies, the
+/// generated VCA interop part and the web-cam part, and the string filter of the VCA
 /// queries. An element holds what the library's code stores in it: its texts (ATL strings) start
 /// empty and are released, other members start at zero. Elements nothing in the library fills own
 /// nothing.

@@ -104,7 +104,7 @@ internal partial class Module1
         ConstructRecordRange(pElements, nElements, elementSize, stringOffset);
     }
 
-    // Buffer growth of the arrays in Module1.19.
+    // Buffer growth of the arrays in Module1.RequestAndStatusArrays.
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowRelationArray(RelationArrayBuffer* b, uint nNewSize)
@@ -208,7 +208,7 @@ internal partial class Module1
         ZeroElementsN2(pElements, nElements, 16u);
     }
 
-    // Buffer growth of the arrays in Module1.5 and Module1.6.
+    // Buffer growth of the arrays in Module1.ElementCopiesAndHashMaps and Module1.ArrayCountsAndIntMaps.
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveElements52(DigitalOutputItems* b, uint nNewSize)
@@ -338,7 +338,7 @@ internal partial class Module1
         return true;
     }
 
-    // SetCount under the names the clear helpers of Module1.3 and Module1.15 use.
+    // SetCount under the names the clear helpers of Module1.ResourceHandlesAndRecordCopies and Module1.ReportAndSearchRequestArrays use.
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ResizeDigitalInputItems(DigitalInputItems* b, uint nNewSize, int nGrowBy)
