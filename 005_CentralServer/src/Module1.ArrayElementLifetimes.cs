@@ -9,7 +9,7 @@ using NativeLists;
 /// </summary>
 internal partial class Module1
 {
-    private static unsafe void ZeroBytesN1(byte* p, uint count)
+    private static unsafe void ZeroBytes(byte* p, uint count)
     {
         for (uint i = 0u; i < count; i++)
         {
@@ -28,7 +28,7 @@ internal partial class Module1
         {
             InitStringAt(element, 0);
             InitStringAt(element, 4);
-            ZeroBytesN1(element + 8, BackupFileSize - 8u);
+            ZeroBytes(element + 8, BackupFileSize - 8u);
             element += BackupFileSize;
         }
     }
@@ -78,7 +78,7 @@ internal partial class Module1
             InitStringAt(element, 0);
             InitStringAt(element, 4);
             InitStringAt(element, 8);
-            ZeroBytesN1(element + 12, DigitalOutputSize - 12u);
+            ZeroBytes(element + 12, DigitalOutputSize - 12u);
             element += DigitalOutputSize;
         }
     }
@@ -103,7 +103,7 @@ internal partial class Module1
         for (uint remaining = nElements; remaining > 0u; remaining--)
         {
             InitStringAt(element, 0);
-            ZeroBytesN1(element + 4, 116u);
+            ZeroBytes(element + 4, 116u);
             element += 120;
         }
     }
@@ -118,7 +118,7 @@ internal partial class Module1
         for (uint remaining = nElements; remaining > 0u; remaining--)
         {
             InitStringAt(element, 0);
-            ZeroBytesN1(element + 4, 68u);
+            ZeroBytes(element + 4, 68u);
             element += 72;
         }
     }
@@ -166,7 +166,7 @@ internal partial class Module1
             *(void**)list = *(void**)kill;
             ReturnBatNodeToList(list, kill);
         }
-        ResetListN1(list);
+        ResetList(list);
     }
 
     /// <summary>
@@ -180,7 +180,7 @@ internal partial class Module1
         {
             *(int*)element = 0;
             InitStringAt(element, 4);
-            ZeroBytesN1(element + 8, VideoWallScreenSize - 8u);
+            ZeroBytes(element + 8, VideoWallScreenSize - 8u);
             element += VideoWallScreenSize;
         }
     }
@@ -272,7 +272,7 @@ internal partial class Module1
         byte* element = (byte*)pElements;
         for (uint remaining = nElements; remaining > 0u; remaining--)
         {
-            ZeroBytesN1(element, LayoutViewPortSize);
+            ZeroBytes(element, LayoutViewPortSize);
             ((NativeTreeLayout*)(element + 44))->blockSize = 10u;
             element += LayoutViewPortSize;
         }

@@ -11,7 +11,7 @@ internal partial class Module1
     /// to an HRESULT the same way as in CopyExternalServiceEvents: 0 and 80 return, 12 is
     /// E_OUTOFMEMORY, 22 and 34 are E_INVALIDARG, anything else is E_FAIL.
     /// </summary>
-    private static unsafe void RelocateElementsN1(void* pDest, void* pSrc, uint nElements, uint elementSize)
+    private static unsafe void RelocateElements(void* pDest, void* pSrc, uint nElements, uint elementSize)
     {
         uint size = nElements * elementSize;
         int result = CopyMemorySafe(pDest, size, pSrc, size);
@@ -40,47 +40,47 @@ internal partial class Module1
 
     internal static unsafe void CopyFloatArray(float* pDest, float* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, FloatElementSize);
+        RelocateElements(pDest, pSrc, nElements, FloatElementSize);
     }
 
     internal static unsafe void CopyIntPointerArray(int** pDest, int** pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, 4u);
+        RelocateElements(pDest, pSrc, nElements, 4u);
     }
 
     internal static unsafe void CopyIpRanges(AutoDiscovery.CIpRangeArray.CIPRange* pDest, AutoDiscovery.CIpRangeArray.CIPRange* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, 8u);
+        RelocateElements(pDest, pSrc, nElements, 8u);
     }
 
     internal static unsafe void CopyLayoutViewPortArray(CLayoutViewPortData* pDest, CLayoutViewPortData* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, LayoutViewPortSize);
+        RelocateElements(pDest, pSrc, nElements, LayoutViewPortSize);
     }
 
     internal static unsafe void CopyMonitorItems(CDisplayMonitorInfo.CItem* pDest, CDisplayMonitorInfo.CItem* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, 72u);
+        RelocateElements(pDest, pSrc, nElements, 72u);
     }
 
     internal static unsafe void CopyObjectTypes(CentralServer.OBJECT_TYPE* pDest, CentralServer.OBJECT_TYPE* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, 4u);
+        RelocateElements(pDest, pSrc, nElements, 4u);
     }
 
     internal static unsafe void CopyObjectVersionData(CentralServer.CObjectVersionData* pDest, CentralServer.CObjectVersionData* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, 12u);
+        RelocateElements(pDest, pSrc, nElements, 12u);
     }
 
     internal static unsafe void CopyRequestOperationData(CentralServer.CRequestOperationData* pDest, CentralServer.CRequestOperationData* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, 32u);
+        RelocateElements(pDest, pSrc, nElements, 32u);
     }
 
     internal static unsafe void CopySequenceLayoutArray(CSequenceLayoutData* pDest, CSequenceLayoutData* pSrc, uint nElements)
     {
-        RelocateElementsN1(pDest, pSrc, nElements, SequenceLayoutSize);
+        RelocateElements(pDest, pSrc, nElements, SequenceLayoutSize);
     }
 
     /// <summary>

@@ -13,12 +13,12 @@ using NativeLists;
 internal partial class Module1
 {
     /// <summary>Releases the given texts of each element of an array, then frees its block.</summary>
-    internal static unsafe void ReleaseArrayN4(void* array, uint elementSize, params int[] stringOffsets)
+    internal static unsafe void ReleaseArray(void* array, uint elementSize, params int[] stringOffsets)
     {
-        byte* items = ArrayDataN2(array);
+        byte* items = ArrayData(array);
         if (items != null)
         {
-            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            for (uint i = 0u; i < ArrayCount(array); i++)
             {
                 ReleaseStringsAt(items + i * elementSize, stringOffsets);
             }
@@ -29,13 +29,13 @@ internal partial class Module1
     /// <summary>Changed servers: 52-byte records, the resource part (Server.Init).</summary>
     internal static unsafe void ReleaseAqsData(ServerArray* array)
     {
-        ReleaseArrayN4(array, 52u, ResourceTitleOffset);
+        ReleaseArray(array, 52u, ResourceTitleOffset);
     }
 
     /// <summary>Changed channels: 52-byte records, the title and the system id at 32 (Channel.Init).</summary>
     internal static unsafe void ReleaseChannelArray(ChannelArray* array)
     {
-        ReleaseArrayN4(array, 52u, 32, ResourceTitleOffset);
+        ReleaseArray(array, 52u, 32, ResourceTitleOffset);
     }
 
     /// <summary>
@@ -44,44 +44,44 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseAqxData(ExternalServiceArray* array)
     {
-        ReleaseArrayN4(array, 72u, 68, 56, 28, ResourceTitleOffset);
+        ReleaseArray(array, 72u, 68, 56, 28, ResourceTitleOffset);
     }
 
     /// <summary>Changed external service groups: 40-byte records, the title and the type at 28.</summary>
     internal static unsafe void ReleaseAqyData(ExternalServiceGroupArray* array)
     {
-        ReleaseArrayN4(array, 40u, 28, ResourceTitleOffset);
+        ReleaseArray(array, 40u, 28, ResourceTitleOffset);
     }
 
     /// <summary>Changed access controls: 40-byte records, the resource part and the flags at 28.</summary>
     internal static unsafe void ReleaseAccessControlArray(AccessControlArray* array)
     {
-        ReleaseArrayN4(array, 40u, ResourceTitleOffset);
+        ReleaseArray(array, 40u, ResourceTitleOffset);
     }
 
     /// <summary>Changed control panels: 48-byte records, the title and the UI data at 40.</summary>
     internal static unsafe void ReleaseControlPanelArray(ControlPanelArray* array)
     {
-        ReleaseArrayN4(array, 48u, 40, ResourceTitleOffset);
+        ReleaseArray(array, 48u, 40, ResourceTitleOffset);
     }
 
     /// <summary>Changed control panel items: 32-byte records, the item id, title and icon.</summary>
     internal static unsafe void ReleaseControlPanelItemArray(ControlPanelItemArray* array)
     {
-        ReleaseArrayN4(array, 32u, 12, 16, 24);
+        ReleaseArray(array, 32u, 12, 16, 24);
     }
 
     /// <summary>Resources of a server status request: 24-byte resource records.</summary>
     internal static unsafe void ReleaseResourceDataArray(GrowableResourceDataArray* array)
     {
-        ReleaseArrayN4(array, 24u, ResourceTitleOffset);
+        ReleaseArray(array, 24u, ResourceTitleOffset);
     }
 
     /// <summary>The resource record with the given identifier (at 4), or null.</summary>
     internal static unsafe CentralServer.CResourceData* FindResourceData(CentralServer.CResourceDatas* resources, int nId)
     {
-        byte* items = ArrayDataN2(resources);
-        for (uint i = 0u; i < ArrayCountN2(resources); i++)
+        byte* items = ArrayData(resources);
+        for (uint i = 0u; i < ArrayCount(resources); i++)
         {
             CentralServer.CResourceData* item = (CentralServer.CResourceData*)(items + i * 24u);
             if (item->_Id == nId)
@@ -95,12 +95,12 @@ internal partial class Module1
     /// <summary>Appends a copy of the resource record (its title shared) to the array.</summary>
     internal static unsafe void AddResourceData(GrowableResourceDataArray* array, CentralServer.CResourceData* resource)
     {
-        uint count = ArrayCountN2(array);
-        if (!GrowArrayBufferN2(array, CheckedAdd(count, 1u), 24u))
+        uint count = ArrayCount(array);
+        if (!GrowArrayBuffer(array, CheckedAdd(count, 1u), 24u))
         {
             ThrowHResult(E_OUTOFMEMORY);
         }
-        byte* item = ArrayDataN2(array) + count * 24u;
+        byte* item = ArrayData(array) + count * 24u;
         ConstructRecordRange(item, 1u, 24u, ResourceTitleOffset);
         CopyResourceData((CentralServer.CResourceData*)item, resource);
         *(int*)item = *(int*)resource;
@@ -111,42 +111,42 @@ internal partial class Module1
 
     internal static unsafe void ReleaseAqzData(DataBlockAqz* array)
     {
-        ReleaseArrayN4(array, 0u);
+        ReleaseArray(array, 0u);
     }
 
     internal static unsafe void ReleaseArfData(DataBlockArf* array)
     {
-        ReleaseArrayN4(array, 0u);
+        ReleaseArray(array, 0u);
     }
 
     internal static unsafe void ReleaseAtlData(DataBlockAtl* array)
     {
-        ReleaseArrayN4(array, 0u);
+        ReleaseArray(array, 0u);
     }
 
     internal static unsafe void ReleaseAtmData(DataBlockAtm* array)
     {
-        ReleaseArrayN4(array, 0u);
+        ReleaseArray(array, 0u);
     }
 
     internal static unsafe void ReleaseBzzData(DataBlockBzz* array)
     {
-        ReleaseArrayN4(array, 0u);
+        ReleaseArray(array, 0u);
     }
 
     internal static unsafe void ReleasePtzToursBlock(PtzTourArray* block)
     {
-        ReleaseArrayN4(block, 0u);
+        ReleaseArray(block, 0u);
     }
 
     internal static unsafe void ReleasePlayerBlock(PlayerBlockAvh* block)
     {
-        ReleaseArrayN4(block, 0u);
+        ReleaseArray(block, 0u);
     }
 
     internal static unsafe void ReleaseObjectRequestResultBase(CentralServer.CObjectRequestResult* result)
     {
-        ReleaseArrayN4(result, 0u);
+        ReleaseArray(result, 0u);
     }
 
     /// <summary>
@@ -156,18 +156,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseInstallationBlock(InstallationPackageTree* tree)
     {
-        for (byte* node = (byte*)TreeMinimumN2(tree, *(void**)tree, 28); node != null; node = (byte*)TreeSuccessorN2(tree, node, 28))
+        for (byte* node = (byte*)TreeMinimum(tree, *(void**)tree, 28); node != null; node = (byte*)TreeSuccessor(tree, node, 28))
         {
-            ReleaseTextsN4(node + 4, 12, 8, 4, 0);
+            ReleaseTexts(node + 4, 12, 8, 4, 0);
         }
-        ResetTreeStorageN2(tree);
+        ResetTreeStorage(tree);
     }
 
     /// <summary>The string tree (raw key pointer, left link at 12): its nodes own nothing; the caller frees the sentinel.</summary>
 
     internal static unsafe void ReleaseCalData(StringKeyTree* tree)
     {
-        ResetTreeStorageN2(tree);
+        ResetTreeStorage(tree);
     }
 
     /// <summary>The server folder map: its nodes own nothing; the bins and node blocks go.</summary>
@@ -180,7 +180,7 @@ internal partial class Module1
             *(void**)header = null;
         }
         *(uint*)(header + 4) = 0u;
-        FreeBlockChainN2((void**)(header + 40));
+        FreeBlockChain((void**)(header + 40));
         *(void**)(header + 44) = null;
     }
 
@@ -206,7 +206,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructChannelHealthStatuses(CChannelHealthStatusData* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, ChannelHealthStatusSize);
+        ZeroElements(pElements, nElements, ChannelHealthStatusSize);
     }
 
     internal static unsafe void ReleaseChannelHealthStatus(CChannelHealthStatusData* status)
@@ -279,10 +279,10 @@ internal partial class Module1
     /// <summary>RemoveAll of the sample view port list (216-byte nodes, payload at 8).</summary>
     internal static unsafe void RemoveAllSampleViewPorts(NodeList2* self)
     {
-        RemoveAllListNodes(self, &DestroySampleViewPortN4);
+        RemoveAllListNodes(self, &DestroySampleViewPort);
     }
 
-    private static unsafe void DestroySampleViewPortN4(byte* element)
+    private static unsafe void DestroySampleViewPort(byte* element)
     {
         DestructSampleViewPort((CSampleViewPort*)element);
     }

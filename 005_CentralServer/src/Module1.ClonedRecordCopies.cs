@@ -13,7 +13,7 @@ using NativeLists;
 internal partial class Module1
 {
     /// <summary>Shares the source's text at offset with the target, whose old text is released (0 is no text).</summary>
-    private static unsafe void AssignTextN4(void* target, void* source, int offset)
+    private static unsafe void AssignText(void* target, void* source, int offset)
     {
         int text = *(int*)((byte*)source + offset);
         int old = *(int*)((byte*)target + offset);
@@ -29,7 +29,7 @@ internal partial class Module1
     }
 
     /// <summary>Releases the texts at the given offsets; a slot holding 0 has none.</summary>
-    private static unsafe void ReleaseTextsN4(void* record, params int[] offsets)
+    private static unsafe void ReleaseTexts(void* record, params int[] offsets)
     {
         foreach (int offset in offsets)
         {
@@ -45,7 +45,7 @@ internal partial class Module1
     /// Assignment of a record of size bytes from the byte at start on: the values are copied and
     /// each text at the given offsets shared with the source.
     /// </summary>
-    private static unsafe void AssignRecordN4(void* target, void* source, uint start, uint size, params int[] textOffsets)
+    private static unsafe void AssignRecord(void* target, void* source, uint start, uint size, params int[] textOffsets)
     {
         if (target == source)
         {
@@ -60,12 +60,12 @@ internal partial class Module1
         for (int i = 0; i < textOffsets.Length; i++)
         {
             *(int*)((byte*)target + textOffsets[i]) = texts[i];
-            AssignTextN4(target, source, textOffsets[i]);
+            AssignText(target, source, textOffsets[i]);
         }
     }
 
     /// <summary>Copy construction into raw memory: the bytes, and one more reference to each text.</summary>
-    private static unsafe void ConstructCopyN4(void* target, void* source, uint size, params int[] textOffsets)
+    private static unsafe void ConstructCopy(void* target, void* source, uint size, params int[] textOffsets)
     {
         memmove(target, source, size);
         foreach (int offset in textOffsets)
@@ -83,37 +83,37 @@ internal partial class Module1
     /// <summary>Bookmark escalation rule (88 bytes): title, and the comment at 64.</summary>
     internal static unsafe void CopyBookmarkEscalationRuleData(CBookmarkEscalationRuleData* target, CBookmarkEscalationRuleData* source)
     {
-        AssignRecordN4(target, source, 4u, 88u, ResourceTitleOffset, 64);
+        AssignRecord(target, source, 4u, 88u, ResourceTitleOffset, 64);
     }
 
     /// <summary>Event (CEventData): title, and the parameters text at 40.</summary>
     internal static unsafe void CopyEventData(CEventData* target, CEventData* source)
     {
-        AssignRecordN4(target, source, 4u, (uint)sizeof(CEventData), ResourceTitleOffset, (int)&((CEventData*)null)->Params);
+        AssignRecord(target, source, 4u, (uint)sizeof(CEventData), ResourceTitleOffset, (int)&((CEventData*)null)->Params);
     }
 
     /// <summary>Global event: the 104-byte resource record its wrapper allocates, the title.</summary>
     internal static unsafe void CopyGlobalEventData(CResourceData* target, CResourceData* source)
     {
-        AssignRecordN4(target, source, 4u, 104u, ResourceTitleOffset);
+        AssignRecord(target, source, 4u, 104u, ResourceTitleOffset);
     }
 
     /// <summary>Server (32 bytes): the resource header.</summary>
     internal static unsafe void CopyServerData(CServerData* target, CServerData* source)
     {
-        AssignRecordN4(target, source, 4u, 32u, ResourceTitleOffset);
+        AssignRecord(target, source, 4u, 32u, ResourceTitleOffset);
     }
 
     /// <summary>Channel item (88 bytes): the resource header.</summary>
     internal static unsafe void SCStructCopy(CSourceItemData* target, CSourceItemData* source)
     {
-        AssignRecordN4(target, source, 4u, 88u, ResourceTitleOffset);
+        AssignRecord(target, source, 4u, 88u, ResourceTitleOffset);
     }
 
     /// <summary>User profile (32 bytes): the resource header.</summary>
     internal static unsafe void SCUserProfileStructCopy(CUserProfileData* target, CUserProfileData* source)
     {
-        AssignRecordN4(target, source, 4u, 32u, ResourceTitleOffset);
+        AssignRecord(target, source, 4u, 32u, ResourceTitleOffset);
     }
 
     /// <summary>
@@ -123,19 +123,19 @@ internal partial class Module1
     internal static unsafe void CopyUserData(CUserData* target, CUserData* source)
     {
         CUserData* p = null;
-        AssignRecordN4(target, source, 4u, (uint)sizeof(CUserData), ResourceTitleOffset, (int)&p->LoginName, (int)&p->Password, (int)&p->FullName, (int)&p->EMail, (int)&p->PhoneNumber, (int)&p->SecurityId, (int)&p->ResetToken);
+        AssignRecord(target, source, 4u, (uint)sizeof(CUserData), ResourceTitleOffset, (int)&p->LoginName, (int)&p->Password, (int)&p->FullName, (int)&p->EMail, (int)&p->PhoneNumber, (int)&p->SecurityId, (int)&p->ResetToken);
     }
 
     // Records of values only.
 
     internal static unsafe void CopyPermissionData(CPermissionData* target, CPermissionData* source)
     {
-        AssignRecordN4(target, source, 0u, (uint)sizeof(CPermissionData));
+        AssignRecord(target, source, 0u, (uint)sizeof(CPermissionData));
     }
 
     internal static unsafe void CopyScheduledPermissionData(CScheduledPermissionData* target, CScheduledPermissionData* source)
     {
-        AssignRecordN4(target, source, 0u, (uint)sizeof(CScheduledPermissionData));
+        AssignRecord(target, source, 0u, (uint)sizeof(CScheduledPermissionData));
     }
 
     /// <summary>
@@ -144,13 +144,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void CopyStorageDirectoryData(CServerStorageDirectoryData* target, CServerStorageDirectoryData* source)
     {
-        AssignRecordN4(target, source, 0u, 80u, 20, 28, 32, 60);
+        AssignRecord(target, source, 0u, 80u, 20, 28, 32, 60);
     }
 
     /// <summary>Server directory key: values, and the password's text.</summary>
     internal static unsafe void CopyServerDirectoryKeyData(CServerDirectoryKeyData* target, CServerDirectoryKeyData* source)
     {
-        AssignRecordN4(target, source, 0u, (uint)sizeof(CServerDirectoryKeyData), (int)&((CServerDirectoryKeyData*)null)->Password);
+        AssignRecord(target, source, 0u, (uint)sizeof(CServerDirectoryKeyData), (int)&((CServerDirectoryKeyData*)null)->Password);
     }
 
     // Records the server hands over whole.
@@ -158,12 +158,12 @@ internal partial class Module1
     /// <summary>Product version (28 bytes): version values, then the OEM and product names at 20 and 24.</summary>
     internal static unsafe void CopyProductVersionInfo(CProductVersionInfoEx* target, CProductVersionInfoEx* source)
     {
-        ConstructCopyN4(target, source, 28u, 20, 24);
+        ConstructCopy(target, source, 28u, 20, 24);
     }
 
     internal static unsafe void DestroyProductVersionInfo(CProductVersionInfoEx* value)
     {
-        ReleaseTextsN4(value, 24, 20);
+        ReleaseTexts(value, 24, 20);
     }
 
     /// <summary>
@@ -191,7 +191,7 @@ internal partial class Module1
     /// <summary>Mail (72 bytes): subject, body and recipients at 0, 4 and 8; attachment title, overlay text and font at 28, 32 and 36.</summary>
     internal static unsafe void DestroyMailData(CMailData* mail)
     {
-        ReleaseTextsN4(mail, 36, 32, 28, 8, 4, 0);
+        ReleaseTexts(mail, 36, 32, 28, 8, 4, 0);
     }
 
     /// <summary>A POS data parser: nothing in the library stores into it.</summary>
@@ -212,7 +212,7 @@ internal partial class Module1
         }
         CSourceData* p = null;
         CSourceData.CDigitalInputArray inputs = target->DigitalInputs;
-        AssignRecordN4(target, source, 0u, (uint)sizeof(CSourceData), (int)&p->SourceGuid, (int)&p->DataId, (int)&p->Title, (int)&p->IndexData, (int)&p->VideoAnalyticsConfig, (int)&p->ConfigurationData, (int)&p->Input.Id, (int)&p->Input.Title);
+        AssignRecord(target, source, 0u, (uint)sizeof(CSourceData), (int)&p->SourceGuid, (int)&p->DataId, (int)&p->Title, (int)&p->IndexData, (int)&p->VideoAnalyticsConfig, (int)&p->ConfigurationData, (int)&p->Input.Id, (int)&p->Input.Title);
         // The digital inputs: the target keeps its own array, refilled with the source's inputs.
         target->DigitalInputs = inputs;
         DigitalInputItems* list = (DigitalInputItems*)&target->DigitalInputs;
@@ -223,7 +223,7 @@ internal partial class Module1
         }
         for (uint i = 0u; i < count; i++)
         {
-            AssignRecordN4(target->DigitalInputs.Data + i, source->DigitalInputs.Data + i, 0u, 16u, 0, 4);
+            AssignRecord(target->DigitalInputs.Data + i, source->DigitalInputs.Data + i, 0u, 16u, 0, 4);
         }
     }
 

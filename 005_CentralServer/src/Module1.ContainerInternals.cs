@@ -20,7 +20,7 @@ internal partial class Module1
     /// </summary>
     private static unsafe bool GrowRecordBuffer(void* list, uint nNewSize, uint elementSize)
     {
-        return GrowArrayBufferN2(list, nNewSize, elementSize);
+        return GrowArrayBuffer(list, nNewSize, elementSize);
     }
 
     /// <summary>Moves raw element bytes (memmove_s); a failed copy raises its HRESULT.</summary>
@@ -272,7 +272,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe EntryMap.CNode* NewEntryMapNode(EntryMap* self, uint key, EntryValue* value)
     {
-        byte* fresh = NewTreeNodeN2(self, 24u, 12);
+        byte* fresh = NewTreeNodeWithLeftOffset(self, 24u, 12);
         *(uint*)fresh = key;
         *(int*)(fresh + 4) = *(int*)value;
         return (EntryMap.CNode*)fresh;
@@ -380,7 +380,7 @@ internal partial class Module1
     /// </summary>
     private static unsafe uint PickBinCount(void* table, uint nElements)
     {
-        return PickHashSizeN2(table, nElements);
+        return PickHashSize(table, nElements);
     }
 
     /// <summary>The rehash thresholds of the installation package map, as UpdateHashSizes sets them.</summary>

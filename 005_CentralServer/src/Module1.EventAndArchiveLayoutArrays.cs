@@ -707,7 +707,7 @@ internal partial class Module1
             // under the low mark.
             if (count > (uint)(*(int*)((byte*)self + 24)) || count < (uint)(*(int*)((byte*)self + 28)))
             {
-                SetHashTableSizeN2(self, PickBinCount(self, count));
+                SetHashTableSize(self, PickBinCount(self, count));
             }
         }
     }

@@ -15,7 +15,7 @@ internal partial class Module1
     /// is 0). Elements move to the new block bitwise, as the array relocates them. On failure the
     /// old block, size and capacity stay and false is returned.
     /// </summary>
-    private static unsafe bool GrowArrayBufferN2(void* b, uint nNewSize, uint elementSize)
+    private static unsafe bool GrowArrayBuffer(void* b, uint nNewSize, uint elementSize)
     {
         uint capacity = *(uint*)((byte*)b + 8);
         if (nNewSize <= capacity)
@@ -66,7 +66,7 @@ internal partial class Module1
     /// Checks a removal range against the size (a sum that wraps is rejected too) and raises
     /// E_INVALIDARG when it does not fit. Returns the first element of the range.
     /// </summary>
-    private static unsafe byte* CheckArrayRangeN2(void* b, uint iElement, uint nCount, uint elementSize)
+    private static unsafe byte* CheckArrayRange(void* b, uint iElement, uint nCount, uint elementSize)
     {
         uint end = iElement + nCount;
         if (end < iElement || end < nCount || end > *(uint*)((byte*)b + 4))
@@ -77,7 +77,7 @@ internal partial class Module1
     }
 
     /// <summary>Moves the tail over a removed (already destructed) range and lowers the size.</summary>
-    private static unsafe void CloseArrayGapN2(void* b, uint iElement, uint nCount, uint elementSize)
+    private static unsafe void CloseArrayGap(void* b, uint iElement, uint nCount, uint elementSize)
     {
         uint size = *(uint*)((byte*)b + 4);
         uint end = iElement + nCount;
@@ -90,16 +90,16 @@ internal partial class Module1
         *(uint*)((byte*)b + 4) = size - nCount;
     }
 
-    private static unsafe void ZeroElementsN2(void* pElements, uint nElements, uint elementSize)
+    private static unsafe void ZeroElements(void* pElements, uint nElements, uint elementSize)
     {
-        ZeroBytesN1((byte*)pElements, nElements * elementSize);
+        ZeroBytes((byte*)pElements, nElements * elementSize);
     }
 
     /// <summary>
     /// Constructs elements whose only owned member is one string at stringOffset: the other fields
     /// start at zero and the string is the manager's empty text.
     /// </summary>
-    private static unsafe void ConstructWithStringN2(void* pElements, uint nElements, uint elementSize, int stringOffset)
+    private static unsafe void ConstructWithString(void* pElements, uint nElements, uint elementSize, int stringOffset)
     {
         ConstructRecordRange(pElements, nElements, elementSize, stringOffset);
     }
@@ -109,49 +109,49 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowRelationArray(RelationArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 16u);
+        return GrowArrayBuffer(b, nNewSize, 16u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowStreamArray(StreamArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 16u);
+        return GrowArrayBuffer(b, nNewSize, 16u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowReferenceArray(ReferenceArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 8u);
+        return GrowArrayBuffer(b, nNewSize, 8u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowUpdateRequestArray(UpdateRequestArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 16u);
+        return GrowArrayBuffer(b, nNewSize, 16u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowStatusProblemArray(StatusProblemArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 12u);
+        return GrowArrayBuffer(b, nNewSize, 12u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowChannelArray(ChannelArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 8u);
+        return GrowArrayBuffer(b, nNewSize, 8u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowDetectedModelArray(DetectedModelArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 72u);
+        return GrowArrayBuffer(b, nNewSize, 72u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GrowTwelveByteArray(TwelveByteArrayBuffer* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 12u);
+        return GrowArrayBuffer(b, nNewSize, 12u);
     }
 
     // Construction of the slots a resize exposes. The layouts follow the destructors beside them:
@@ -160,37 +160,37 @@ internal partial class Module1
     /// <summary>16-byte relations; the string at +4 is the only owned member.</summary>
     internal static unsafe void InitArchiveRelations(ClientSessions.CArchiveRelationData* pElements, uint nElements)
     {
-        ConstructWithStringN2(pElements, nElements, 16u, 4);
+        ConstructWithString(pElements, nElements, 16u, 4);
     }
 
     /// <summary>8-byte discovered channels; the string at +4 is the only owned member.</summary>
     internal static unsafe void InitChannels(AutoDiscovery.CChannel* pElements, uint nElements)
     {
-        ConstructWithStringN2(pElements, nElements, 8u, 4);
+        ConstructWithString(pElements, nElements, 8u, 4);
     }
 
     /// <summary>12-byte status problems; the string at +8 is the only owned member.</summary>
     internal static unsafe void InitStatusProblems(CentralServer.CStatusProblem* pElements, uint nElements)
     {
-        ConstructWithStringN2(pElements, nElements, 12u, 8);
+        ConstructWithString(pElements, nElements, 12u, 8);
     }
 
     /// <summary>8-byte IP ranges: plain values.</summary>
     internal static unsafe void InitIpRanges(AutoDiscovery.CIpRangeArray.CIPRange* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 8u);
+        ZeroElements(pElements, nElements, 8u);
     }
 
     /// <summary>8-byte references: plain values, freed with the block.</summary>
     internal static unsafe void InitReferenceElements(void* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 8u);
+        ZeroElements(pElements, nElements, 8u);
     }
 
     /// <summary>12-byte plain elements, freed with the block.</summary>
     internal static unsafe void InitTwelveByteElements(void* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 12u);
+        ZeroElements(pElements, nElements, 12u);
     }
 
     /// <summary>
@@ -199,13 +199,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void InitRequestOperations(CentralServer.CRequestOperationData* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 32u);
+        ZeroElements(pElements, nElements, 32u);
     }
 
     /// <summary>16-byte update requests: each is an empty operation array (data, size, capacity, step all 0).</summary>
     internal static unsafe void InitUpdateRequests(CentralServer.CUpdateRequestData* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 16u);
+        ZeroElements(pElements, nElements, 16u);
     }
 
     // Buffer growth of the arrays in Module1.ElementCopiesAndHashMaps and Module1.ArrayCountsAndIntMaps.
@@ -213,49 +213,49 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveElements52(DigitalOutputItems* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, DigitalOutputSize);
+        return GrowArrayBuffer(b, nNewSize, DigitalOutputSize);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveElements8(ElementBuffer8* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, PairElementSize);
+        return GrowArrayBuffer(b, nNewSize, PairElementSize);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveElements280(ElementBuffer280* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, ChannelHealthStatusSize);
+        return GrowArrayBuffer(b, nNewSize, ChannelHealthStatusSize);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveElements16(DigitalInputItems* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, 16u);
+        return GrowArrayBuffer(b, nNewSize, 16u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveTourRoutePoints(TourRoutePointArray* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, TourRoutePointSize);
+        return GrowArrayBuffer(b, nNewSize, TourRoutePointSize);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveVideoWallScreens(VideoWallItems* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, VideoWallScreenSize);
+        return GrowArrayBuffer(b, nNewSize, VideoWallScreenSize);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveBackupFiles(ArrayHeader* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, BackupFileSize);
+        return GrowArrayBuffer(b, nNewSize, BackupFileSize);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveIdentifierTitlePairs(IdentifierTitlePairArray* b, uint nNewSize)
     {
-        return GrowArrayBufferN2(b, nNewSize, IdentifierTitlePairSize);
+        return GrowArrayBuffer(b, nNewSize, IdentifierTitlePairSize);
     }
 
     /// <summary>
@@ -287,7 +287,7 @@ internal partial class Module1
         }
         if (nNewSize > header->size)
         {
-            ZeroElementsN2(ElementAt(header->data, header->size, FloatElementSize), nNewSize - header->size, FloatElementSize);
+            ZeroElements(ElementAt(header->data, header->size, FloatElementSize), nNewSize - header->size, FloatElementSize);
         }
         header->size = nNewSize;
         return true;
@@ -320,7 +320,7 @@ internal partial class Module1
         }
         if (nNewSize > header->capacity)
         {
-            if (!GrowArrayBufferN2(b, nNewSize, SequenceLayoutSize))
+            if (!GrowArrayBuffer(b, nNewSize, SequenceLayoutSize))
             {
                 return false;
             }
@@ -328,7 +328,7 @@ internal partial class Module1
         uint size = header->size;
         if (nNewSize > size)
         {
-            ZeroElementsN2(ElementAt(header->data, size, SequenceLayoutSize), nNewSize - size, SequenceLayoutSize);
+            ZeroElements(ElementAt(header->data, size, SequenceLayoutSize), nNewSize - size, SequenceLayoutSize);
         }
         else if (size > nNewSize)
         {
@@ -407,57 +407,57 @@ internal partial class Module1
 
     internal static unsafe void RemovePointsAt(ItemBuffer* b, uint iElement, uint nCount)
     {
-        CheckArrayRangeN2(b, iElement, nCount, 16u);
-        CloseArrayGapN2(b, iElement, nCount, 16u);
+        CheckArrayRange(b, iElement, nCount, 16u);
+        CloseArrayGap(b, iElement, nCount, 16u);
     }
 
     internal static unsafe void RemovePairRange(PairList* b, uint iElement, uint nCount)
     {
-        CheckArrayRangeN2(b, iElement, nCount, 8u);
-        CloseArrayGapN2(b, iElement, nCount, 8u);
+        CheckArrayRange(b, iElement, nCount, 8u);
+        CloseArrayGap(b, iElement, nCount, 8u);
     }
 
     internal static unsafe void RemoveIndicatorStatesAt(ChannelBuffer* b, uint iElement, uint nCount)
     {
-        byte* first = CheckArrayRangeN2(b, iElement, nCount, 8u);
+        byte* first = CheckArrayRange(b, iElement, nCount, 8u);
         DestroyIndicatorStates((CentralServer.CIndicatorStateData*)first, nCount);
-        CloseArrayGapN2(b, iElement, nCount, 8u);
+        CloseArrayGap(b, iElement, nCount, 8u);
     }
 
     internal static unsafe void RemoveDigitalOutputsAt(DigitalOutputItems* b, uint iElement, uint nCount)
     {
-        byte* first = CheckArrayRangeN2(b, iElement, nCount, DigitalOutputSize);
+        byte* first = CheckArrayRange(b, iElement, nCount, DigitalOutputSize);
         DestructDigitalOutputs((CDeviceDigitalOutputData*)first, nCount);
-        CloseArrayGapN2(b, iElement, nCount, DigitalOutputSize);
+        CloseArrayGap(b, iElement, nCount, DigitalOutputSize);
     }
 
     internal static unsafe void RemoveDigitalInputsAt(DigitalInputItems* b, uint iElement, uint nCount)
     {
-        byte* element = CheckArrayRangeN2(b, iElement, nCount, 16u);
+        byte* element = CheckArrayRange(b, iElement, nCount, 16u);
         for (uint remaining = nCount; remaining > 0u; remaining--)
         {
             DestructChannelInput((CentralServer.CChannelDigitalInputData*)element, 0u);
             element += 16;
         }
-        CloseArrayGapN2(b, iElement, nCount, 16u);
+        CloseArrayGap(b, iElement, nCount, 16u);
     }
 
     internal static unsafe void RemoveViewPortsAt(LayoutViewPortArray* b, uint iElement, uint nCount)
     {
-        byte* element = CheckArrayRangeN2(b, iElement, nCount, LayoutViewPortSize);
+        byte* element = CheckArrayRange(b, iElement, nCount, LayoutViewPortSize);
         for (uint remaining = nCount; remaining > 0u; remaining--)
         {
             DeleteLayoutViewPort((CLayoutViewPortData*)element, 0u);
             element += LayoutViewPortSize;
         }
-        CloseArrayGapN2(b, iElement, nCount, LayoutViewPortSize);
+        CloseArrayGap(b, iElement, nCount, LayoutViewPortSize);
     }
 
     internal static unsafe void RemoveVideoWallItemsAt(VideoWallItems* b, uint iElement, uint nCount)
     {
-        byte* first = CheckArrayRangeN2(b, iElement, nCount, VideoWallScreenSize);
+        byte* first = CheckArrayRange(b, iElement, nCount, VideoWallScreenSize);
         DestructVideoWallScreens((CVideoWallScreenData*)first, nCount);
-        CloseArrayGapN2(b, iElement, nCount, VideoWallScreenSize);
+        CloseArrayGap(b, iElement, nCount, VideoWallScreenSize);
     }
 
     internal static unsafe void RemoveElementsAt(ObjectArrayHolder* b, uint iElement, uint nCount)

@@ -10,7 +10,7 @@ using NativeLists;
 internal partial class Module1
 {
     /// <summary>Takes a node out of the chain (RemoveAt without the release).</summary>
-    private static unsafe void UnlinkListNodeN2(void* list, void* pNode)
+    private static unsafe void UnlinkListNode(void* list, void* pNode)
     {
         void* next = *(void**)pNode;
         void* previous = *(void**)((byte*)pNode + 4);
@@ -41,7 +41,7 @@ internal partial class Module1
             *(void**)b = *(void**)node;
             FreeConnectionStatusNode(b, node);
         }
-        ResetListN1(b);
+        ResetList(b);
     }
 
     internal static unsafe void RemoveAllChannelCapabilitiesHandlers(ChannelCapabilitiesRootList* b)
@@ -52,7 +52,7 @@ internal partial class Module1
             *(void**)b = *(void**)node;
             RemoveNode(b, node);
         }
-        ResetListN1(b);
+        ResetList(b);
     }
 
     internal static unsafe void RemoveAllChannelNotificationsHandlers(ChannelNotificationsRootList* b)
@@ -63,7 +63,7 @@ internal partial class Module1
             *(void**)b = *(void**)node;
             RemoveCNode(b, node);
         }
-        ResetListN1(b);
+        ResetList(b);
     }
 
     /// <summary>The reset RemoveNode runs when the last capabilities handler has gone.</summary>
@@ -87,7 +87,7 @@ internal partial class Module1
         __POSITION* position = FindNodeByElement(list, element, null);
         if (position != null)
         {
-            UnlinkListNodeN2(list, position);
+            UnlinkListNode(list, position);
             ReleaseMapHandleNode(list, (NodeHandleList.CNode*)position);
         }
     }
@@ -104,7 +104,7 @@ internal partial class Module1
         {
             if (object.ReferenceEquals(GetDomainStatusHandler((DomainStatusHandle*)((byte*)node + 8)), p))
             {
-                UnlinkListNodeN2(list, node);
+                UnlinkListNode(list, node);
                 ReleaseDomainHandleNode(list, node);
                 return;
             }

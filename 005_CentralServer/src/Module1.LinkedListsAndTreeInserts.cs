@@ -14,7 +14,7 @@ internal partial class Module1
     /// and links it as the new tail. The free list must have been filled by the list's block
     /// allocator; an empty one raises E_FAIL.
     /// </summary>
-    private static unsafe __POSITION* LinkTailNodeN1(void* list, byte* node)
+    private static unsafe __POSITION* LinkTailNode(void* list, byte* node)
     {
         if (node == null)
         {
@@ -41,7 +41,7 @@ internal partial class Module1
     /// <summary>
     /// A new GCHandle to the object the source handle points at, as a copied gcroot holds.
     /// </summary>
-    private static unsafe int CopyHandleN1(void* source)
+    private static unsafe int CopyHandle(void* source)
     {
         object target = ((GCHandle)new IntPtr(*(int*)source)).Target;
         return (int)GCHandle.ToIntPtr(GCHandle.Alloc(target));
@@ -58,7 +58,7 @@ internal partial class Module1
         {
             CopyStringRef((StringRef*)(node + 8), (StringRef*)&value);
         }
-        return LinkTailNodeN1(list, node);
+        return LinkTailNode(list, node);
     }
 
     /// <summary>
@@ -74,7 +74,7 @@ internal partial class Module1
             InitBatNode((StringQueryNodeList.CNode*)node);
             AppendListNodes((StringNodeList*)(node + 8), (StringNodeList*)value);
         }
-        return LinkTailNodeN1(list, node);
+        return LinkTailNode(list, node);
     }
 
     internal static unsafe __POSITION* AddNodeTail(ChannelCapabilitiesRootList* list, ChannelCapabilitiesRoot* value)
@@ -83,9 +83,9 @@ internal partial class Module1
         byte* node = *(byte**)((byte*)list + 16);
         if (node != null)
         {
-            *(int*)(node + 8) = CopyHandleN1(value);
+            *(int*)(node + 8) = CopyHandle(value);
         }
-        return LinkTailNodeN1(list, node);
+        return LinkTailNode(list, node);
     }
 
     internal static unsafe __POSITION* AddNodeTail(ChannelNotificationsRootList* list, ChannelNotificationsRoot* value)
@@ -94,9 +94,9 @@ internal partial class Module1
         byte* node = *(byte**)((byte*)list + 16);
         if (node != null)
         {
-            *(int*)(node + 8) = CopyHandleN1(value);
+            *(int*)(node + 8) = CopyHandle(value);
         }
-        return LinkTailNodeN1(list, node);
+        return LinkTailNode(list, node);
     }
 
     internal static unsafe __POSITION* AddTailConnectionStatusHandler(ConnectionStatusNodeList* list, ConnectionStatusHandlerRoot* value)
@@ -105,9 +105,9 @@ internal partial class Module1
         byte* node = *(byte**)((byte*)list + 16);
         if (node != null)
         {
-            *(int*)(node + 8) = CopyHandleN1(value);
+            *(int*)(node + 8) = CopyHandle(value);
         }
-        return LinkTailNodeN1(list, node);
+        return LinkTailNode(list, node);
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ internal partial class Module1
         {
             *(int*)(node + 8) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(p));
         }
-        LinkTailNodeN1(handlers, node);
+        LinkTailNode(handlers, node);
     }
 
     [System.Security.SecurityCritical]
@@ -158,7 +158,7 @@ internal partial class Module1
             *(void**)list = *(void**)kill;
             ReleaseDomainHandleNode(list, kill);
         }
-        ResetListN1(list);
+        ResetList(list);
     }
 
     internal static unsafe void ClearNodeHandleList(NodeHandleList* list)
@@ -173,7 +173,7 @@ internal partial class Module1
             *(void**)list = *(void**)kill;
             ReleaseMapHandleNode(list, kill);
         }
-        ResetListN1(list);
+        ResetList(list);
     }
 
     internal static unsafe void FreeNodeBlocks(NetworkAdapterNodeList* list)
@@ -188,7 +188,7 @@ internal partial class Module1
             *(void**)list = *(void**)kill;
             ReturnNodeToPool(list, kill);
         }
-        ResetListN1(list);
+        ResetList(list);
     }
 
     internal static unsafe void FreeProviderDataPlexes(ProviderDataPool* pool)
@@ -203,7 +203,7 @@ internal partial class Module1
             *(void**)pool = *(void**)kill;
             ReturnPoolNode(pool, kill);
         }
-        ResetListN1(pool);
+        ResetList(pool);
     }
 
     internal static unsafe void FreeServerDataPlexes(ServerDataPool* pool)
@@ -218,15 +218,15 @@ internal partial class Module1
             *(void**)pool = *(void**)kill;
             ReturnServerDataNode(pool, kill);
         }
-        ResetListN1(pool);
+        ResetList(pool);
     }
 
-    private static unsafe void ResetListN1(void* list)
+    private static unsafe void ResetList(void* list)
     {
         *(void**)list = null;
         *(void**)((byte*)list + 4) = null;
         *(void**)((byte*)list + 16) = null;
-        FreeBlockChainN2((void**)((byte*)list + 12));
+        FreeBlockChain((void**)((byte*)list + 12));
     }
 
     /// <summary>
@@ -253,20 +253,20 @@ internal partial class Module1
         void* nil = *(void**)((byte*)map + 20);
         if (*(void**)map != nil)
         {
-            DestroyServerTreeN1(nil, *(byte**)map);
+            DestroyServerTree(nil, *(byte**)map);
         }
         *(int*)((byte*)map + 4) = 0;
-        FreeBlockChainN2((void**)((byte*)map + 12));
+        FreeBlockChain((void**)((byte*)map + 12));
         *(void**)((byte*)map + 8) = null;
         *(void**)map = nil;
     }
 
-    private static unsafe void DestroyServerTreeN1(void* nil, byte* node)
+    private static unsafe void DestroyServerTree(void* nil, byte* node)
     {
         if (node != nil)
         {
-            DestroyServerTreeN1(nil, *(byte**)(node + 44));
-            DestroyServerTreeN1(nil, *(byte**)(node + 48));
+            DestroyServerTree(nil, *(byte**)(node + 44));
+            DestroyServerTree(nil, *(byte**)(node + 48));
             ReleaseAtwPair((BufferBase.CPair*)node);
         }
     }
@@ -279,13 +279,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe NativeLists.SeverityMap.CNode* CreateSeverityNode(NativeLists.SeverityMap* b, CentralServer.AccessControls.AccessControlSeverity* key, uint value)
     {
-        byte* node = NewTreeNodeN1((NativeTreeLayout*)b, SeverityNodeSizeN1, 8);
+        byte* node = NewTreeNodeOfColour((NativeTreeLayout*)b, SeverityNodeSize, 8);
         *(int*)node = *(int*)key;
         *(uint*)(node + 4) = value;
         return (NativeLists.SeverityMap.CNode*)node;
     }
 
-    private const uint SeverityNodeSizeN1 = 24u;
+    private const uint SeverityNodeSize = 24u;
 
     /// <summary>
     /// Frees the nodes of a subtree of an int-to-text tree in post order (left link at 12, right
@@ -313,7 +313,7 @@ internal partial class Module1
     internal static unsafe void AppendAuditEntries(AuditEntryArray* target, AuditEntryArray* source)
     {
         NativeTreeLayout* from = (NativeTreeLayout*)source;
-        for (byte* node = FirstTreeNodeN1(from, 8); node != null; node = NextTreeNodeN1(from, node, 8))
+        for (byte* node = FirstTreeNode(from, 8); node != null; node = NextTreeNode(from, node, 8))
         {
             InsertIntPair((NativeLists.AuditPolicyBlock*)target, *(int*)node, *(int*)(node + 4));
         }
@@ -326,10 +326,10 @@ internal partial class Module1
     internal static unsafe NativeLists.AuditPolicyBlock.CNode* InsertIntPair(NativeLists.AuditPolicyBlock* map, int key, int value)
     {
         NativeTreeLayout* tree = (NativeTreeLayout*)map;
-        byte* added = NewTreeNodeN1(tree, SeverityNodeSizeN1, 8);
+        byte* added = NewTreeNodeOfColour(tree, SeverityNodeSize, 8);
         *(int*)added = key;
         *(int*)(added + 4) = value;
-        InsertTreeNodeN1(tree, added, 8, false);
+        InsertTreeNode(tree, added, 8, false);
         return (NativeLists.AuditPolicyBlock.CNode*)added;
     }
 
@@ -341,7 +341,7 @@ internal partial class Module1
     internal static unsafe ArrayHeader2.CPair* CreatePair(ArrayHeader2* b, char* key, ElementBuffer* value)
     {
         NativeTreeLayout* tree = (NativeTreeLayout*)b;
-        byte* node = NewTreeNodeN1(tree, 36u, 20);
+        byte* node = NewTreeNodeOfColour(tree, 36u, 20);
         InitStringAt(node, 0);
         int length = 0;
         while (key != null && key[length] != '\0')
@@ -354,7 +354,7 @@ internal partial class Module1
             *(int*)(node + offset) = 0;
         }
         CopyObjectArray((ObjectArrayHolder*)(node + 4), (ObjectArrayHolder*)value);
-        InsertTreeNodeN1(tree, node, 20, true);
+        InsertTreeNode(tree, node, 20, true);
         return (ArrayHeader2.CPair*)node;
     }
 
@@ -365,7 +365,7 @@ internal partial class Module1
     /// <summary>
     /// The leftmost node of the tree, or null when it is empty.
     /// </summary>
-    private static unsafe byte* FirstTreeNodeN1(NativeTreeLayout* tree, int colour)
+    private static unsafe byte* FirstTreeNode(NativeTreeLayout* tree, int colour)
     {
         byte* node = (byte*)tree->root;
         if (node == null || node == tree->nil)
@@ -379,7 +379,7 @@ internal partial class Module1
         return node;
     }
 
-    private static unsafe byte* NextTreeNodeN1(NativeTreeLayout* tree, byte* node, int colour)
+    private static unsafe byte* NextTreeNode(NativeTreeLayout* tree, byte* node, int colour)
     {
         return (byte*)StepTreeNode(tree, node, colour + 4, true);
     }
@@ -389,15 +389,15 @@ internal partial class Module1
     /// block-size nodes when empty, the black sentinel being made on first use as the root) and
     /// makes it a red leaf counted in the tree. The caller writes the pair.
     /// </summary>
-    private static unsafe byte* NewTreeNodeN1(NativeTreeLayout* tree, uint nodeSize, int colour)
+    private static unsafe byte* NewTreeNodeOfColour(NativeTreeLayout* tree, uint nodeSize, int colour)
     {
-        return NewTreeNodeN2(tree, nodeSize, colour + 4);
+        return NewTreeNodeWithLeftOffset(tree, nodeSize, colour + 4);
     }
 
     /// <summary>
     /// Orders two keys: ints, or texts compared by UTF-16 code units.
     /// </summary>
-    private static unsafe int CompareTreeKeysN1(byte* left, byte* right, bool textKey)
+    private static unsafe int CompareTreeKeys(byte* left, byte* right, bool textKey)
     {
         if (!textKey)
         {
@@ -417,7 +417,7 @@ internal partial class Module1
     /// Links a new red node under its place by key (equal keys go left) and restores the red-black
     /// balance by recolouring and rotating.
     /// </summary>
-    private static unsafe void InsertTreeNodeN1(NativeTreeLayout* tree, byte* node, int colour, bool textKey)
+    private static unsafe void InsertTreeNode(NativeTreeLayout* tree, byte* node, int colour, bool textKey)
     {
         byte* nil = (byte*)tree->nil;
         byte* parent = null;
@@ -425,7 +425,7 @@ internal partial class Module1
         while (current != nil)
         {
             parent = current;
-            current = *(byte**)(current + colour + (CompareTreeKeysN1(node, current, textKey) <= 0 ? 4 : 8));
+            current = *(byte**)(current + colour + (CompareTreeKeys(node, current, textKey) <= 0 ? 4 : 8));
         }
         *(byte**)(node + colour + 12) = parent == null ? nil : parent;
         if (parent == null)
@@ -434,7 +434,7 @@ internal partial class Module1
         }
         else
         {
-            *(byte**)(parent + colour + (CompareTreeKeysN1(node, parent, textKey) <= 0 ? 4 : 8)) = node;
+            *(byte**)(parent + colour + (CompareTreeKeys(node, parent, textKey) <= 0 ? 4 : 8)) = node;
         }
         byte* x = node;
         while (x != tree->root && *(int*)(*(byte**)(x + colour + 12) + colour) == 0)
@@ -454,13 +454,13 @@ internal partial class Module1
             if (x == *(byte**)(xParent + colour + (parentIsLeft ? 8 : 4)))
             {
                 x = xParent;
-                RotateTreeNodeN1(tree, x, parentIsLeft, colour);
+                RotateTreeNode(tree, x, parentIsLeft, colour);
                 xParent = *(byte**)(x + colour + 12);
                 grand = *(byte**)(xParent + colour + 12);
             }
             *(int*)(xParent + colour) = 1;
             *(int*)(grand + colour) = 0;
-            RotateTreeNodeN1(tree, grand, !parentIsLeft, colour);
+            RotateTreeNode(tree, grand, !parentIsLeft, colour);
         }
         byte* root = (byte*)tree->root;
         *(int*)(root + colour) = 1;
@@ -470,7 +470,7 @@ internal partial class Module1
     /// <summary>
     /// Rotates around x: to the left (x's right child takes its place) or to the right.
     /// </summary>
-    private static unsafe void RotateTreeNodeN1(NativeTreeLayout* tree, byte* x, bool left, int colour)
+    private static unsafe void RotateTreeNode(NativeTreeLayout* tree, byte* x, bool left, int colour)
     {
         int inner = colour + (left ? 8 : 4);
         int outer = colour + (left ? 4 : 8);
@@ -525,12 +525,12 @@ internal partial class Module1
     {
         NativeTreeLayout* from = (NativeTreeLayout*)source;
         NativeTreeLayout* to = (NativeTreeLayout*)target;
-        for (byte* node = FirstTreeNodeN1(from, 8); node != null; node = NextTreeNodeN1(from, node, 8))
+        for (byte* node = FirstTreeNode(from, 8); node != null; node = NextTreeNode(from, node, 8))
         {
-            byte* added = NewTreeNodeN1(to, 24u, 8);
+            byte* added = NewTreeNodeOfColour(to, 24u, 8);
             CopyStringRef((StringRef*)added, (StringRef*)node);
             CopyStringRef((StringRef*)(added + 4), (StringRef*)(node + 4));
-            InsertTreeNodeN1(to, added, 8, true);
+            InsertTreeNode(to, added, 8, true);
         }
     }
 }

@@ -21,7 +21,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructExternalServiceEvents(CentralServer.CExternalServiceEventData* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 56u);
+        ZeroElements(pElements, nElements, 56u);
     }
 
     internal static unsafe void DestructExternalServiceEvent(CentralServer.CExternalServiceEventData* eventData)
@@ -30,7 +30,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructReportRequestItems(ExternalServiceData.CReportRequest.CItem* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 24u);
+        ZeroElements(pElements, nElements, 24u);
     }
 
     internal static unsafe void DestructReportRequestItem(ExternalServiceData.CReportRequest.CItem* item)
@@ -48,17 +48,17 @@ internal partial class Module1
 
     internal static unsafe void ConstructNotificationMethods(CentralServer.TwoFactorAuth.CNotificationMethod* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 8u);
+        ZeroElements(pElements, nElements, 8u);
     }
 
     internal static unsafe void InitArchiveStreams(ClientSessions.CArchiveStreamData* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 16u);
+        ZeroElements(pElements, nElements, 16u);
     }
 
     internal static unsafe void InitDetectedModels(AutoDiscovery.CDetectedModel* pElements, uint nElements)
     {
-        ZeroElementsN2(pElements, nElements, 72u);
+        ZeroElements(pElements, nElements, 72u);
     }
 
     internal static unsafe void DestroyDetectedDevice(AutoDiscovery.CDetectedDevice* device)
@@ -101,7 +101,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe BufferBase.CNode* NewAtwNode(BufferBase* map, int key, CentralServer.CChannelReplicationData.CServer* value)
     {
-        byte* node = NewTreeNodeN2(map, 56u, 44);
+        byte* node = NewTreeNodeWithLeftOffset(map, 56u, 44);
         *(int*)node = key;
         memmove(node + 4, value, 36u);
         return (BufferBase.CNode*)node;
@@ -114,7 +114,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe HashedPointerMap.CNode* NewAvwNode(HashedPointerMap* map, int key, ItemStringHolder* value)
     {
-        byte* node = NewTreeNodeN2(map, 36u, 24);
+        byte* node = NewTreeNodeWithLeftOffset(map, 36u, 24);
         *(int*)node = key;
         *(int*)(node + 16) = *(int*)((byte*)value + 12);
         return (HashedPointerMap.CNode*)node;
@@ -126,7 +126,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ViewPortMap.CNode* NewViewPortMapNode(ViewPortMap* self, uint key, VideoClient.CViewPort* value)
     {
-        byte* node = NewTreeNodeN2(self, 40u, 28);
+        byte* node = NewTreeNodeWithLeftOffset(self, 40u, 28);
         *(uint*)node = key;
         memmove(node + 4, value, 20u);
         return (ViewPortMap.CNode*)node;
@@ -138,16 +138,16 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void AppendBackupFiles(ArrayHeader* header, ArrayHeader* source)
     {
-        uint sourceCount = ArrayCountN2(source);
+        uint sourceCount = ArrayCount(source);
         for (uint i = 0u; i < sourceCount; i++)
         {
-            uint index = ArrayCountN2(header);
+            uint index = ArrayCount(header);
             if (!SetBackupFileCount(header, CheckedAdd(index, 1u), -1))
             {
                 ThrowHResult(E_OUTOFMEMORY);
             }
-            byte* target = ArrayDataN2(header) + index * BackupFileSize;
-            byte* file = ArrayDataN2(source) + i * BackupFileSize;
+            byte* target = ArrayData(header) + index * BackupFileSize;
+            byte* file = ArrayData(source) + i * BackupFileSize;
             AssignStringRef((StringRef*)target, (StringRef*)file);
             AssignStringRef((StringRef*)(target + 4), (StringRef*)(file + 4));
             memmove(target + 8, file + 8, BackupFileSize - 8u);
@@ -160,15 +160,15 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void AppendLayoutViewPorts(LayoutViewPortArray* target, LayoutViewPortArray* source)
     {
-        uint sourceCount = ArrayCountN2(source);
+        uint sourceCount = ArrayCount(source);
         for (uint i = 0u; i < sourceCount; i++)
         {
             uint index = AppendLayoutViewPort(target);
-            byte* copy = ArrayDataN2(target) + index * LayoutViewPortSize;
-            byte* viewPort = ArrayDataN2(source) + i * LayoutViewPortSize;
+            byte* copy = ArrayData(target) + index * LayoutViewPortSize;
+            byte* viewPort = ArrayData(source) + i * LayoutViewPortSize;
             memmove(copy, viewPort, 44u);
             NodeList* parameters = (NodeList*)(viewPort + 44);
-            for (byte* node = (byte*)TreeMinimumN2(parameters, *(void**)parameters, 12); node != null; node = (byte*)TreeSuccessorN2(parameters, node, 12))
+            for (byte* node = (byte*)TreeMinimum(parameters, *(void**)parameters, 12); node != null; node = (byte*)TreeSuccessor(parameters, node, 12))
             {
                 ((NodeList*)(copy + 44))->SetAt(*(int*)node, new string((char*)*(int*)(node + 4)));
             }
@@ -213,7 +213,7 @@ internal partial class Module1
                 ReleaseStringAt(&termText, 0);
             }
         }
-        LinkTailNodeN1(list, node);
+        LinkTailNode(list, node);
     }
 
     /// <summary>
@@ -288,7 +288,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseRecordingEntryBlock(RecordingEntryBlock* list)
     {
-        ResetListN1(list);
+        ResetList(list);
         *(int*)((byte*)list + 8) = 0;
     }
 

@@ -20,7 +20,7 @@ internal partial class Module1
     private const int TreeNilOffset = 20;
 
     /// <summary>Lowest node under pNode (left links from leftOffset); null for null or the sentinel.</summary>
-    private static unsafe void* TreeMinimumN2(void* tree, void* pNode, int leftOffset)
+    private static unsafe void* TreeMinimum(void* tree, void* pNode, int leftOffset)
     {
         void* nil = *(void**)((byte*)tree + TreeNilOffset);
         if (pNode == null || pNode == nil)
@@ -35,7 +35,7 @@ internal partial class Module1
         return node;
     }
 
-    private static unsafe void* TreeMaximumN2(void* tree, void* pNode, int leftOffset)
+    private static unsafe void* TreeMaximum(void* tree, void* pNode, int leftOffset)
     {
         void* nil = *(void**)((byte*)tree + TreeNilOffset);
         if (pNode == null || pNode == nil)
@@ -51,13 +51,13 @@ internal partial class Module1
     }
 
     /// <summary>The in-order successor of pNode, or null after the last node.</summary>
-    private static unsafe void* TreeSuccessorN2(void* tree, void* pNode, int leftOffset)
+    private static unsafe void* TreeSuccessor(void* tree, void* pNode, int leftOffset)
     {
         return StepTreeNode(tree, pNode, leftOffset, true);
     }
 
     /// <summary>The in-order predecessor of pNode, or null before the first node.</summary>
-    private static unsafe void* TreePredecessorN2(void* tree, void* pNode, int leftOffset)
+    private static unsafe void* TreePredecessor(void* tree, void* pNode, int leftOffset)
     {
         return StepTreeNode(tree, pNode, leftOffset, false);
     }
@@ -66,16 +66,16 @@ internal partial class Module1
     /// Empties a tree whose nodes have already been destructed (or own nothing): the count drops
     /// to zero, the node blocks are freed and the root is the sentinel again. The sentinel stays.
     /// </summary>
-    private static unsafe void ResetTreeStorageN2(void* tree)
+    private static unsafe void ResetTreeStorage(void* tree)
     {
         *(uint*)((byte*)tree + TreeCountOffset) = 0u;
-        FreeBlockChainN2((void**)((byte*)tree + TreeBlocksOffset));
+        FreeBlockChain((void**)((byte*)tree + TreeBlocksOffset));
         *(void**)((byte*)tree + TreeFreeOffset) = null;
         *(void**)((byte*)tree + TreeRootOffset) = *(void**)((byte*)tree + TreeNilOffset);
     }
 
     /// <summary>Frees a chain of node blocks; the first word of each block links to the next.</summary>
-    private static unsafe void FreeBlockChainN2(void** chain)
+    private static unsafe void FreeBlockChain(void** chain)
     {
         void* block = *chain;
         while (block != null)
@@ -94,7 +94,7 @@ internal partial class Module1
     /// on the free list through its left link). The new node is red, with all links at the sentinel,
     /// and is counted. The caller writes key and value.
     /// </summary>
-    private static unsafe byte* NewTreeNodeN2(void* tree, uint nodeSize, int leftOffset)
+    private static unsafe byte* NewTreeNodeWithLeftOffset(void* tree, uint nodeSize, int leftOffset)
     {
         byte* header = (byte*)tree;
         if (*(void**)(header + TreeFreeOffset) == null)
@@ -106,7 +106,7 @@ internal partial class Module1
                 {
                     ThrowHResult(E_OUTOFMEMORY);
                 }
-                ZeroElementsN2(nil, 1u, nodeSize);
+                ZeroElements(nil, 1u, nodeSize);
                 *(int*)(nil + leftOffset - 4) = 1;
                 *(void**)(nil + leftOffset) = nil;
                 *(void**)(nil + leftOffset + 4) = nil;
@@ -134,7 +134,7 @@ internal partial class Module1
         }
         byte* newNode = *(byte**)(header + TreeFreeOffset);
         *(void**)(header + TreeFreeOffset) = *(void**)(newNode + leftOffset);
-        ZeroElementsN2(newNode, 1u, nodeSize);
+        ZeroElements(newNode, 1u, nodeSize);
         void* sentinel = *(void**)(header + TreeNilOffset);
         *(int*)(newNode + leftOffset - 4) = 0;
         *(void**)(newNode + leftOffset) = sentinel;
@@ -149,7 +149,7 @@ internal partial class Module1
     /// <summary>int key, double value at +8; colour +16, links +20..+28 (32 bytes).</summary>
     internal static unsafe DoubleMap.CNode* NewAkeNode(DoubleMap* map, int key, double value)
     {
-        byte* node = NewTreeNodeN2(map, 32u, 20);
+        byte* node = NewTreeNodeWithLeftOffset(map, 32u, 20);
         *(int*)node = key;
         *(double*)(node + 8) = value;
         return (DoubleMap.CNode*)node;
@@ -158,7 +158,7 @@ internal partial class Module1
     /// <summary>int key and value; colour +8, links +12..+20 (24 bytes).</summary>
     internal static unsafe NodeTree.CNode* NewAcnNode(NodeTree* map, int key, int value)
     {
-        byte* node = NewTreeNodeN2(map, 24u, 12);
+        byte* node = NewTreeNodeWithLeftOffset(map, 24u, 12);
         *(int*)node = key;
         *(int*)(node + 4) = value;
         return (NodeTree.CNode*)node;
@@ -167,7 +167,7 @@ internal partial class Module1
     /// <summary>double key and value; colour +16, links +20..+28 (32 bytes).</summary>
     internal static unsafe DoubleKeyMapTree.CNode* NewAvxNode(DoubleKeyMapTree* map, double key, double value)
     {
-        byte* node = NewTreeNodeN2(map, 32u, 20);
+        byte* node = NewTreeNodeWithLeftOffset(map, 32u, 20);
         *(double*)node = key;
         *(double*)(node + 8) = value;
         return (DoubleKeyMapTree.CNode*)node;
@@ -176,7 +176,7 @@ internal partial class Module1
     /// <summary>GUID key, int value at +16; colour +20, links +24..+32 (36 bytes).</summary>
     internal static unsafe GuidKeyMap.CNode* NewCakNode(GuidKeyMap* map, _GUID* key, int value)
     {
-        byte* node = NewTreeNodeN2(map, 36u, 24);
+        byte* node = NewTreeNodeWithLeftOffset(map, 36u, 24);
         memmove(node, key, 16u);
         *(int*)(node + 16) = value;
         return (GuidKeyMap.CNode*)node;
@@ -186,27 +186,27 @@ internal partial class Module1
 
     internal static unsafe AuditPolicyBlock.CNode* GetAuditHeadPosition(AuditPolicyBlock* b, int root)
     {
-        return (AuditPolicyBlock.CNode*)TreeMinimumN2(b, (void*)root, 12);
+        return (AuditPolicyBlock.CNode*)TreeMinimum(b, (void*)root, 12);
     }
 
     internal static unsafe AuditPolicyBlock.CNode* GetAuditNextPosition(AuditPolicyBlock* b, AuditPolicyBlock.CNode* pNode)
     {
-        return (AuditPolicyBlock.CNode*)TreeSuccessorN2(b, pNode, 12);
+        return (AuditPolicyBlock.CNode*)TreeSuccessor(b, pNode, 12);
     }
 
     internal static unsafe AuditPolicyBlock.CNode* PreviousIntMapNode(AuditPolicyBlock* b, AuditPolicyBlock.CNode* pNode)
     {
-        return (AuditPolicyBlock.CNode*)TreePredecessorN2(b, pNode, 12);
+        return (AuditPolicyBlock.CNode*)TreePredecessor(b, pNode, 12);
     }
 
     internal static unsafe NodeList.CNode* PreviousListNode(NodeList* b, NodeList.CNode* pNode)
     {
-        return (NodeList.CNode*)TreePredecessorN2(b, pNode, 12);
+        return (NodeList.CNode*)TreePredecessor(b, pNode, 12);
     }
 
     internal static unsafe PolicyBlock.CNode* PreviousTitleMapNode(PolicyBlock* b, PolicyBlock.CNode* pNode)
     {
-        return (PolicyBlock.CNode*)TreePredecessorN2(b, pNode, 12);
+        return (PolicyBlock.CNode*)TreePredecessor(b, pNode, 12);
     }
 
     /// <summary>RemoveAll of the int map: every node is freed through the tree, then the blocks.</summary>
@@ -217,7 +217,7 @@ internal partial class Module1
         {
             DeleteIntMapTree(b, (AuditPolicyBlock.CNode*)tree->root);
         }
-        ResetTreeStorageN2(b);
+        ResetTreeStorage(b);
     }
 
     internal static unsafe void ResetPolicyBlock(AuditPolicyBlock* b)
@@ -233,7 +233,7 @@ internal partial class Module1
         {
             DeleteTitleMapTree(b, (PolicyBlock.CNode*)tree->root);
         }
-        ResetTreeStorageN2(b);
+        ResetTreeStorage(b);
     }
 
     /// <summary>
@@ -242,7 +242,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseDoubleMap(DoubleMap* b)
     {
-        ResetTreeStorageN2(b);
+        ResetTreeStorage(b);
     }
 
     /// <summary>RemoveAll of the int tree that FreeIntTreeMap empties before freeing its sentinel.</summary>
@@ -253,19 +253,19 @@ internal partial class Module1
         {
             DeleteNodeTree(b, (IntTree.CNode*)tree->root);
         }
-        ResetTreeStorageN2(b);
+        ResetTreeStorage(b);
     }
 
     // The string-to-string map of the external services (id at +0, title at +4, left link +12).
 
     internal static unsafe ExternalServiceItems.CNode* GetHeadPosition(ExternalServiceItems* b, int root)
     {
-        return (ExternalServiceItems.CNode*)TreeMinimumN2(b, (void*)root, 12);
+        return (ExternalServiceItems.CNode*)TreeMinimum(b, (void*)root, 12);
     }
 
     internal static unsafe ExternalServiceItems.CNode* GetNext(ExternalServiceItems* b, ExternalServiceItems.CNode* pNode)
     {
-        return (ExternalServiceItems.CNode*)TreeSuccessorN2(b, pNode, 12);
+        return (ExternalServiceItems.CNode*)TreeSuccessor(b, pNode, 12);
     }
 
     /// <summary>FreeNode: both strings go, the node joins the free list and the count drops.</summary>
@@ -285,7 +285,7 @@ internal partial class Module1
         {
             FreeSubtree(b, (ExternalServiceItems.CNode*)root);
         }
-        ResetTreeStorageN2(b);
+        ResetTreeStorage(b);
     }
 
     /// <summary>
@@ -299,7 +299,7 @@ internal partial class Module1
         byte* match = null;
         while (node != nil && node != null && match == null)
         {
-            int compare = CompareTextN2(key, *(char**)node);
+            int compare = CompareText(key, *(char**)node);
             if (compare == 0)
             {
                 match = node;
@@ -313,16 +313,16 @@ internal partial class Module1
         {
             return null;
         }
-        byte* previous = (byte*)TreePredecessorN2(b, match, 24);
-        while (previous != null && CompareTextN2(key, *(char**)previous) == 0)
+        byte* previous = (byte*)TreePredecessor(b, match, 24);
+        while (previous != null && CompareText(key, *(char**)previous) == 0)
         {
             match = previous;
-            previous = (byte*)TreePredecessorN2(b, previous, 24);
+            previous = (byte*)TreePredecessor(b, previous, 24);
         }
         return (ArrayHeader2.CNode*)match;
     }
 
-    private static unsafe int CompareTextN2(char* left, char* right)
+    private static unsafe int CompareText(char* left, char* right)
     {
         while (*left != '\0' && *left == *right)
         {
@@ -370,7 +370,7 @@ internal partial class Module1
         *(void**)((byte*)b + 4) = null;
         *(int*)((byte*)b + 8) = 0;
         *(void**)((byte*)b + 16) = null;
-        FreeBlockChainN2((void**)((byte*)b + 12));
+        FreeBlockChain((void**)((byte*)b + 12));
     }
 
     internal static unsafe void ReleaseRefCountedList(RefCountedList* b)
@@ -384,7 +384,7 @@ internal partial class Module1
     /// The bin count for nCount elements at the optimal load: the first prime at or above
     /// nCount / load, and never below 17.
     /// </summary>
-    private static unsafe uint PickHashSizeN2(void* map, uint nCount)
+    private static unsafe uint PickHashSize(void* map, uint nCount)
     {
         float load = *(float*)((byte*)map + 12);
         double wanted = load > 0f ? nCount / (double)load : nCount;
@@ -393,14 +393,14 @@ internal partial class Module1
         {
             bins = 17u;
         }
-        while (bins < uint.MaxValue && !IsPrimeN2(bins))
+        while (bins < uint.MaxValue && !IsPrime(bins))
         {
             bins++;
         }
         return bins;
     }
 
-    private static bool IsPrimeN2(uint n)
+    private static bool IsPrime(uint n)
     {
         if (n < 2u)
         {
@@ -420,11 +420,11 @@ internal partial class Module1
     /// Rehash into nBins bins (0 picks the size for the current count). A map with no bins yet
     /// only records the count; otherwise every node moves to bin hash % nBins.
     /// </summary>
-    private static unsafe void SetHashTableSizeN2(void* map, uint nBins)
+    private static unsafe void SetHashTableSize(void* map, uint nBins)
     {
         if (nBins == 0u)
         {
-            nBins = PickHashSizeN2(map, *(uint*)((byte*)map + 4));
+            nBins = PickHashSize(map, *(uint*)((byte*)map + 4));
         }
         uint oldBins = *(uint*)((byte*)map + 8);
         if (nBins == oldBins)
@@ -435,7 +435,7 @@ internal partial class Module1
         if (bins != null)
         {
             byte** newBins = (byte**)@new(nBins * 4u);
-            ZeroElementsN2(newBins, nBins, 4u);
+            ZeroElements(newBins, nBins, 4u);
             for (uint i = 0u; i < oldBins; i++)
             {
                 byte* node = bins[i];
@@ -460,13 +460,13 @@ internal partial class Module1
     /// or a new zeroed one put at the head of its bin (bins and node blocks are made on first use,
     /// and the map rehashes when the count passes its high bound). added tells which.
     /// </summary>
-    private static unsafe byte* HashFindOrAddN2(void* map, int key, out bool added)
+    private static unsafe byte* HashFindOrAdd(void* map, int key, out bool added)
     {
         byte* header = (byte*)map;
         uint nBins = *(uint*)(header + 8);
         if (nBins == 0u)
         {
-            nBins = PickHashSizeN2(map, 0u);
+            nBins = PickHashSize(map, 0u);
             *(uint*)(header + 8) = nBins;
         }
         uint bin = (uint)key % nBins;
@@ -485,7 +485,7 @@ internal partial class Module1
         else
         {
             bins = (byte**)@new(nBins * 4u);
-            ZeroElementsN2(bins, nBins, 4u);
+            ZeroElements(bins, nBins, 4u);
             *(byte***)header = bins;
         }
         if (*(void**)(header + 44) == null)
@@ -510,7 +510,7 @@ internal partial class Module1
         }
         byte* newNode = *(byte**)(header + 44);
         *(void**)(header + 44) = *(void**)(newNode + 8);
-        ZeroElementsN2(newNode, 1u, 16u);
+        ZeroElements(newNode, 1u, 16u);
         *(int*)newNode = key;
         *(uint*)(newNode + 12) = (uint)key;
         *(byte**)(newNode + 8) = bins[bin];
@@ -519,7 +519,7 @@ internal partial class Module1
         *(uint*)(header + 4) = count;
         if (count > *(uint*)(header + 24) && *(uint*)(header + 32) == 0u)
         {
-            SetHashTableSizeN2(map, PickHashSizeN2(map, count));
+            SetHashTableSize(map, PickHashSize(map, count));
         }
         added = true;
         return newNode;
@@ -531,7 +531,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe StringRef* LookupCriteria(CriteriaSet* map, int key)
     {
-        byte* node = HashFindOrAddN2(map, key, out bool added);
+        byte* node = HashFindOrAdd(map, key, out bool added);
         if (added)
         {
             InitEmptyString((StringRef*)(node + 4), GetDefaultStringManager());
@@ -541,22 +541,22 @@ internal partial class Module1
 
     internal static unsafe uint PickPointerHashSize(PointerHashMap* b, uint nCount)
     {
-        return PickHashSizeN2(b, nCount);
+        return PickHashSize(b, nCount);
     }
 
     internal static unsafe uint PickIdentifierHashSize(IdentifierHashMap* b, uint nCount)
     {
-        return PickHashSizeN2(b, nCount);
+        return PickHashSize(b, nCount);
     }
 
     internal static unsafe void SetPointerHashTableSize(PointerHashMap* b, uint nBins)
     {
-        SetHashTableSizeN2(b, nBins);
+        SetHashTableSize(b, nBins);
     }
 
     internal static unsafe void SetIdentifierHashTableSize(IdentifierHashMap* b, uint nBins)
     {
-        SetHashTableSizeN2(b, nBins);
+        SetHashTableSize(b, nBins);
     }
 
     /// <summary>The rehash bounds follow the bin count and the load factors.</summary>
@@ -624,7 +624,7 @@ internal partial class Module1
         *(uint*)((byte*)b + 4) = 0u;
         if (*(uint*)((byte*)b + 32) == 0u)
         {
-            *(uint*)((byte*)b + 8) = PickHashSizeN2(b, 0u);
+            *(uint*)((byte*)b + 8) = PickHashSize(b, 0u);
             UpdateHashSizes((HashTable*)b);
         }
         FreeIdentifierHashPlexes(b);

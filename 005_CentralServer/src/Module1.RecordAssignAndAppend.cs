@@ -120,7 +120,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Appends copies of the screens of source (see AssignVideoWallScreenN1) and returns the index of
+    /// Appends copies of the screens of source (see AssignVideoWallScreen) and returns the index of
     /// the first one.
     /// </summary>
     internal static unsafe uint CopyVideoWallItems(VideoWallItems* target, VideoWallItems* source)
@@ -135,7 +135,7 @@ internal partial class Module1
         byte* to = *(byte**)target + start * VideoWallScreenSize;
         for (uint remaining = count; remaining > 0u; remaining--)
         {
-            AssignVideoWallScreenN1(to, from);
+            AssignVideoWallScreen(to, from);
             from += VideoWallScreenSize;
             to += VideoWallScreenSize;
         }
@@ -146,7 +146,7 @@ internal partial class Module1
     /// Screen assignment: id, title, the rectangle, and the sequence layouts, which are emptied and
     /// refilled from the source unless both are the same array.
     /// </summary>
-    private static unsafe void AssignVideoWallScreenN1(byte* target, byte* source)
+    private static unsafe void AssignVideoWallScreen(byte* target, byte* source)
     {
         *(int*)target = *(int*)source;
         AssignStringRef((StringRef*)(target + 4), (StringRef*)(source + 4));
@@ -231,20 +231,20 @@ internal partial class Module1
         NativeTreeLayout* tree = (NativeTreeLayout*)items;
         if (tree->root != null && tree->root != tree->nil)
         {
-            DestroyTextPairsN1(tree, (byte*)tree->root);
+            DestroyTextPairs(tree, (byte*)tree->root);
         }
         tree->count = 0u;
-        FreeBlockChainN2((void**)((byte*)tree + 12));
+        FreeBlockChain((void**)((byte*)tree + 12));
         tree->freeList = null;
         tree->root = tree->nil;
     }
 
-    private static unsafe void DestroyTextPairsN1(NativeTreeLayout* tree, byte* node)
+    private static unsafe void DestroyTextPairs(NativeTreeLayout* tree, byte* node)
     {
         if (node != tree->nil)
         {
-            DestroyTextPairsN1(tree, *(byte**)(node + 12));
-            DestroyTextPairsN1(tree, *(byte**)(node + 16));
+            DestroyTextPairs(tree, *(byte**)(node + 12));
+            DestroyTextPairs(tree, *(byte**)(node + 16));
             ReleaseStringAt(node, 4);
             ReleaseStringAt(node, 0);
         }
@@ -418,7 +418,7 @@ internal partial class Module1
 
     internal static unsafe CentralServer.CControlPanelItemData* ConstructControlPanelItemData(CentralServer.CControlPanelItemData* data)
     {
-        ZeroBytesN1((byte*)data, 40u);
+        ZeroBytes((byte*)data, 40u);
         InitStringAt(data, 20);
         InitStringAt(data, 24);
         InitStringAt(data, 32);
@@ -427,21 +427,21 @@ internal partial class Module1
 
     internal static unsafe CentralServer.CResourceIconData* ConstructResourceIconData(CentralServer.CResourceIconData* data)
     {
-        ZeroBytesN1((byte*)data, 16u);
+        ZeroBytes((byte*)data, 16u);
         InitStringAt(data, 16);
         return data;
     }
 
     internal static unsafe CentralServer.CQuickAccessItemData* ConstructQuickAccessItemData(CentralServer.CQuickAccessItemData* data)
     {
-        ZeroBytesN1((byte*)data, 16u);
+        ZeroBytes((byte*)data, 16u);
         InitStringAt(data, 16);
         return data;
     }
 
     internal static unsafe CentralServer.CExternalDatabaseData* ConstructExternalDatabaseData(CentralServer.CExternalDatabaseData* data)
     {
-        ZeroBytesN1((byte*)data, 20u);
+        ZeroBytes((byte*)data, 20u);
         InitStringAt(data, 20);
         InitStringAt(data, 24);
         return data;
@@ -452,7 +452,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CentralServer.CEventActionRuleData* ConstructEventActionRuleData(CentralServer.CEventActionRuleData* data)
     {
-        ZeroBytesN1((byte*)data, 64u);
+        ZeroBytes((byte*)data, 64u);
         return data;
     }
 

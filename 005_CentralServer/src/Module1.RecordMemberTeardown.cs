@@ -69,13 +69,13 @@ internal partial class Module1
     /// <summary>Channel items (96 bytes each) start zeroed.</summary>
     internal static unsafe void ConstructChannelItemData(int pElements, uint nElements)
     {
-        ZeroElementsN2((void*)pElements, nElements, 96u);
+        ZeroElements((void*)pElements, nElements, 96u);
     }
 
     /// <summary>VCA class infos (8 bytes each) start zeroed.</summary>
     internal static unsafe void ConstructVcaClassInfos(int pElements, uint nElements)
     {
-        ZeroElementsN2((void*)pElements, nElements, 8u);
+        ZeroElements((void*)pElements, nElements, 8u);
     }
 
     /// <summary>A VCA class info holds nothing to release; bit 0 of flags frees its 8 bytes.</summary>

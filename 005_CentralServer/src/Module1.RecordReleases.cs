@@ -11,12 +11,12 @@ internal partial class Module1
     private const int ResourceTitleOffset = 16;
 
     /// <summary>The element block of an array; null when it has none.</summary>
-    private static unsafe byte* ArrayDataN2(void* array)
+    private static unsafe byte* ArrayData(void* array)
     {
         return *(byte**)array;
     }
 
-    private static unsafe uint ArrayCountN2(void* array)
+    private static unsafe uint ArrayCount(void* array)
     {
         return *(uint*)((byte*)array + 4);
     }
@@ -50,10 +50,10 @@ internal partial class Module1
     /// <summary>Changed resources: 28-byte records, the resource part and the change type.</summary>
     internal static unsafe void ReleaseAqqData(ResourceArray* array)
     {
-        byte* items = ArrayDataN2(array);
+        byte* items = ArrayData(array);
         if (items != null)
         {
-            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            for (uint i = 0u; i < ArrayCount(array); i++)
             {
                 ReleaseStringAt(items + i * 28u, ResourceTitleOffset);
             }
@@ -64,10 +64,10 @@ internal partial class Module1
     /// <summary>Changed layout templates: 60-byte records.</summary>
     internal static unsafe void ReleaseAquData(LayoutTemplateArray* array)
     {
-        byte* items = ArrayDataN2(array);
+        byte* items = ArrayData(array);
         if (items != null)
         {
-            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            for (uint i = 0u; i < ArrayCount(array); i++)
             {
                 ReleaseLayoutTemplateData((ClientSessions.CLayoutTemplateData*)(items + i * 60u));
             }
@@ -78,10 +78,10 @@ internal partial class Module1
     /// <summary>Changed layouts: 60-byte records.</summary>
     internal static unsafe void ReleaseAqvData(LayoutArray* array)
     {
-        byte* items = ArrayDataN2(array);
+        byte* items = ArrayData(array);
         if (items != null)
         {
-            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            for (uint i = 0u; i < ArrayCount(array); i++)
             {
                 ReleaseLayoutData((ClientSessions.CLayoutData*)(items + i * 60u));
             }
@@ -92,10 +92,10 @@ internal partial class Module1
     /// <summary>Changed video walls: 64-byte records.</summary>
     internal static unsafe void ReleaseAqwData(VideoWallArray* array)
     {
-        byte* items = ArrayDataN2(array);
+        byte* items = ArrayData(array);
         if (items != null)
         {
-            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            for (uint i = 0u; i < ArrayCount(array); i++)
             {
                 ReleaseVideoWallData((ClientSessions.CVideoWallData*)(items + i * 64u));
             }
@@ -106,10 +106,10 @@ internal partial class Module1
     /// <summary>Changed access-control items: 40-byte records.</summary>
     internal static unsafe void ReleaseAccessControlItemArray(AccessControlItemArray* array)
     {
-        byte* items = ArrayDataN2(array);
+        byte* items = ArrayData(array);
         if (items != null)
         {
-            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            for (uint i = 0u; i < ArrayCount(array); i++)
             {
                 ResetSecurityItem((ClientSessions.CSecurityItem*)(items + i * 40u));
             }
@@ -123,10 +123,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseClientUnitArray(ClientUnitArray* array)
     {
-        byte* items = ArrayDataN2(array);
+        byte* items = ArrayData(array);
         if (items != null)
         {
-            for (uint i = 0u; i < ArrayCountN2(array); i++)
+            for (uint i = 0u; i < ArrayCount(array); i++)
             {
                 byte* item = items + i * 36u;
                 ReleaseStringAt(item, 32);

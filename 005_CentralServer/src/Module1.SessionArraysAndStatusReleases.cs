@@ -772,7 +772,7 @@ internal partial class Module1
             // +28. A count exactly on either limit leaves the table as it is.
             if (c > (uint)*(int*)((nint)(void*)b + 24) || c < (uint)*(int*)((nint)(void*)b + 28))
             {
-                SetHashTableSizeN2(b, PickBinCount(b, c));
+                SetHashTableSize(b, PickBinCount(b, c));
             }
         }
     }
@@ -1085,7 +1085,7 @@ internal partial class Module1
 
     /// <summary>
     /// Same steps as InitInstallationPackageMap for this table type. The factors are written first,
-    /// then UpdateStringMapHashSizes is called, then the table is rehashed through SetHashTableSizeN2 and PickBinCount only if bRehashNow is set
+    /// then UpdateStringMapHashSizes is called, then the table is rehashed through SetHashTableSize and PickBinCount only if bRehashNow is set
     /// and the count at +4 is above +24 or below +28.
     /// </summary>
     internal static unsafe void InitHashTable(NativeLists.HashTable2* b,
@@ -1103,7 +1103,7 @@ internal partial class Module1
             uint c = (uint)*(int*)((nint)(void*)b + 4);
             if (c > (uint)*(int*)((nint)(void*)b + 24) || c < (uint)*(int*)((nint)(void*)b + 28))
             {
-                SetHashTableSizeN2(b, PickBinCount(b, c));
+                SetHashTableSize(b, PickBinCount(b, c));
             }
         }
     }

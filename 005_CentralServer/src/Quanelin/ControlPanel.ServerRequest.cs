@@ -61,7 +61,7 @@ namespace Quanelin
 				NativeModule.ReadServerRecords(values, typeof(ClientSessions.CControlPanelItemValue), 56u,
 					(p, fields) => Array.ForEach(new[] { 0, 8, 48 }, offset => Module1.InitStringAt((void*)p, offset)),
 					p => Module1.RaiseControlPanelUpdate((CControlPanelEventHandler*)handler, errorCode, (NativeLists.ValueArray*)p),
-					p => Module1.ReleaseArrayN4((void*)p, 56u, 0, 8, 48));
+					p => Module1.ReleaseArray((void*)p, 56u, 0, 8, 48));
 			}
 			finally
 			{

@@ -28,7 +28,7 @@ namespace Quanelin
 				p => Module1.ReleaseAqqData((NativeLists.ResourceArray*)p));
 			ReadResources(server, ResourceList.Relations, typeof(ClientSessions.CRelationData), 12u, null,
 				p => ReadRelations(args.AddedResourceRelations, (byte*)p),
-				p => Module1.ReleaseArrayN4((void*)p, 12u));
+				p => Module1.ReleaseArray((void*)p, 12u));
 			ReadResources(server, ResourceList.ClientUnits, typeof(ClientSessions.CClientUnitData), 36u, null,
 				p => Module1.ReadClientUnitChanges(args.ClientUnits.Added, args.ClientUnits.Updated, (NativeLists.ClientUnitArray*)p),
 				p => Module1.ReleaseClientUnitArray((NativeLists.ClientUnitArray*)p));
@@ -43,7 +43,7 @@ namespace Quanelin
 				p => Module1.ReleaseControlPanelItemArray((NativeLists.ControlPanelItemArray*)p));
 			ReadResources(server, ResourceList.ArchiveTracks, typeof(Srv.CArchiveTrack), 48u, null,
 				p => args.UpdatedArchiveTracks.AddRange(Module1.ReadArchiveTracks((NativeLists.ArchiveTrackArray*)p)),
-				p => Module1.ReleaseArrayN4((void*)p, 48u, 4, 12, 24));
+				p => Module1.ReleaseArray((void*)p, 48u, 4, 12, 24));
 			args.Features = (ServerFeatures)server.GetFeatures();
 			DispatchHandle(args, (b, handler) => Module1.DispatchDomainResourcesChanged((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b, handler), b => Module1.ReleaseResourcesAction((Srv.CDomainStatusHandlerWrapper.CResourcesAction*)b));
 		}
