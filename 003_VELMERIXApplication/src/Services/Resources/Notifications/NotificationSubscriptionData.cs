@@ -120,18 +120,7 @@ namespace VELMERIX.Application.Services.Resources.Notifications
 					continue;
 
 				if (EnableAutoRemoveMode)
-				{
-					var bucket = GetOrCreateUiElementBucket(element.UpdateTime);
-
-					bucket.Elements.Remove(element.Node);
-
-					if (bucket.Elements.Count == 0)
-						_uiElementBuckets.Remove(bucket);
-
-					_uiElements.Remove(element.Identifier);
-
-					context.RemoveElement(Subscription, element.Element);
-				}
+					RemoveElement(context, element);
 				else
 					context.UpdateElement(Subscription, element.Element, extraNotification.Notification, extraNotification.IsFiltered);
 			}
@@ -222,19 +211,24 @@ namespace VELMERIX.Application.Services.Resources.Notifications
 		private void RemoveExcessElements(UpdateContext context)
 		{
 			while (_uiElements.Count > _maxNotifications)
-			{
-				var leastRecentBucket = _uiElementBuckets.Min;
-				var leastRecentElementNode = leastRecentBucket.Elements.First.Value;
+				RemoveElement(context, _uiElementBuckets.Min.Elements.First.Value);
+		}
 
-				leastRecentBucket.Elements.RemoveFirst();
+		/// <summary>
+		/// Takes a shown element out of its bucket (an emptied bucket goes) and of the UI.
+		/// </summary>
+		private void RemoveElement(UpdateContext context, ElementData element)
+		{
+			var bucket = GetOrCreateUiElementBucket(element.UpdateTime);
 
-				if (leastRecentBucket.Elements.Count == 0)
-					_uiElementBuckets.Remove(leastRecentBucket);
+			bucket.Elements.Remove(element.Node);
 
-				_uiElements.Remove(leastRecentElementNode.Identifier);
+			if (bucket.Elements.Count == 0)
+				_uiElementBuckets.Remove(bucket);
 
-				context.RemoveElement(Subscription, leastRecentElementNode.Element);
-			}
+			_uiElements.Remove(element.Identifier);
+
+			context.RemoveElement(Subscription, element.Element);
 		}
 
 		private void ProcessPendingNotification(UpdateContext context, NotificationData notification)
