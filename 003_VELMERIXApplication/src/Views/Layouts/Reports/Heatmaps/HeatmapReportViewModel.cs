@@ -66,7 +66,7 @@ namespace VELMERIX.Application.Views.Layouts.Reports.Heatmaps
 
          DateIntervalSelection.ExactTimeInterval = new TimeInterval(date, date);
 
-         SetImageTimeCommand = new WindowRelayCommand(OnSetImageTime);
+         SetImageTimeCommand = new WindowRelayCommand(OnSetImageTime, CanSetImageTime);
          IncreaseImageTimeCommand = new RelayCommand(OnIncreaseImageTime, CanIncraseDecreaseImageTime);
          DecreaseImageTimeCommand = new RelayCommand(OnDecreaseImageTime, CanIncraseDecreaseImageTime);
 
@@ -381,13 +381,13 @@ namespace VELMERIX.Application.Views.Layouts.Reports.Heatmaps
 
       #region Set ImageTime Event Handlers
 
+      private bool CanSetImageTime(object sender, object parameter)
+      {
+         return CurrentState != State.GeneratingHeatmap;
+      }
+
       private void OnSetImageTime(object sender, object parameter)
       {
-         if (CurrentState == State.GeneratingHeatmap)
-         {
-            return;
-         }
-
          // MinValue means no image is loaded, so the dialog opens at the current time.
          var goToTimeViewModel = new GoToTimeViewModel(ImageTime != DateTime.MinValue ? ImageTime : DateTime.UtcNow);
          var dialog = new Dialog(sender, new GoToTimeView(), goToTimeViewModel);
