@@ -41,8 +41,6 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
             CloseTabCommand = new RelayCommand(OnCloseTab, CanCloseTab);
             DeselectTabCommand = new RelayCommand(OnDeselectTab);
 
-            AddTab(new LiveNotificationsTabViewModel());
-
             var service = CurrentDomain.ResolveService<LayoutAppearanceService>();
             // A permission is on only when its overlay mode is Normal; every other mode turns the
             // action off.
@@ -50,6 +48,9 @@ namespace VELMERIX.Application.Views.Layouts.Notifications
             _canToggleTabPinState = service.GetOverlayVisibilityMode(OverlayType.NotificationsNotificationTabPinLockUnlock) == OverlayVisibilityMode.Normal;
             _canEditUnpinnedTab = service.GetOverlayVisibilityMode(OverlayType.NotificationsNotificationTabEdit) == OverlayVisibilityMode.Normal;
             _canEditPinnedTab = service.GetOverlayVisibilityMode(OverlayType.NotificationsNotificationTabEditPinned) == OverlayVisibilityMode.Normal;
+
+            // Added once the permissions are read, which AddTab copies onto the tab.
+            AddTab(new LiveNotificationsTabViewModel());
         }
 
         public event EventHandler ImportantNotificationCountChanged;
