@@ -10,7 +10,7 @@ internal class AccessControlConfigListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.AccessControl;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

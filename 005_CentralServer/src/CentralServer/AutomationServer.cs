@@ -231,7 +231,7 @@ namespace CentralServer
             /// This field is returned as the registry key, so its value decides which object type
             /// this parser is found under.
             /// </summary>
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.User;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -273,7 +273,7 @@ namespace CentralServer
 
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.UserGroup;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -309,7 +309,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.UserGroupLdap;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -345,7 +345,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Server;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -381,7 +381,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.ServerGroup;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -417,7 +417,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Relation;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -453,7 +453,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Permission;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -489,7 +489,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.ScheduledPermission;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -525,7 +525,7 @@ namespace CentralServer
     internal class ResourceListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Resource;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -562,7 +562,7 @@ namespace CentralServer
 
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Connection;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -597,7 +597,7 @@ namespace CentralServer
     internal class DeviceListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Device;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -632,7 +632,7 @@ namespace CentralServer
     internal class DeviceGroupListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.DeviceGroup;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -667,7 +667,7 @@ namespace CentralServer
     internal class DeviceChannelListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Channel;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -703,7 +703,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.ChannelGroup;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -740,7 +740,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.ChannelItem;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -775,7 +775,7 @@ namespace CentralServer
     internal class RecordingProfileListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.RecordingProfile;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -811,7 +811,7 @@ namespace CentralServer
     internal class RecordingConfigListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.RecordingConfig;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -847,7 +847,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.UserCalendar;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -882,7 +882,7 @@ namespace CentralServer
     internal class RecordingScheduleListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.RecordingSchedule;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -919,7 +919,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.RecordingScheduleItem;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -955,7 +955,7 @@ namespace CentralServer
     internal class MapGroupListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.MapGroup;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -990,7 +990,7 @@ namespace CentralServer
     internal class MapListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Map;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -1025,7 +1025,7 @@ namespace CentralServer
     internal class GeoMapListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.GeoMap;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -1061,7 +1061,7 @@ namespace CentralServer
         {
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.MapItem;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -1096,7 +1096,7 @@ namespace CentralServer
     internal class EventListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Event;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -1131,7 +1131,7 @@ namespace CentralServer
     internal class ActionListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.Action;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -1168,7 +1168,7 @@ namespace CentralServer
     internal class EventActionRuleListParser : IObjectListDataParser
         {
             private bool hasRemoved_;
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.EventActionRule;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {
@@ -1205,7 +1205,7 @@ namespace CentralServer
 
             private bool hasRemoved_;
 
-            private CSObjectTypes classObjectType_;
+            private CSObjectTypes classObjectType_ = CSObjectTypes.GlobalEvent;
 
             [return: MarshalAs(UnmanagedType.U1)]
             public override bool HasRemoved() {

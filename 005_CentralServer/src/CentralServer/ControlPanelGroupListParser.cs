@@ -13,7 +13,7 @@ internal class ControlPanelGroupListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.ControlPanelGroup;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

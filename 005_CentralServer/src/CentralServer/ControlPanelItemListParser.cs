@@ -13,7 +13,7 @@ internal class ControlPanelItemListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.ControlPanelItem;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -12,7 +12,7 @@ internal class ControlPanelListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.ControlPanel;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -13,7 +13,7 @@ internal class ExternalDatabaseListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.ExternalDatabase;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -12,7 +12,7 @@ internal class FolderListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.Folder;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

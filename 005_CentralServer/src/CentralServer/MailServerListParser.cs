@@ -10,7 +10,7 @@ internal class MailServerListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.MailServer;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

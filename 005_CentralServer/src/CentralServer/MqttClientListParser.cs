@@ -10,7 +10,7 @@ internal class MqttClientListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.MqttClient;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -12,7 +12,7 @@ internal class OAuth2AuthProviderListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.OAuth2AuthProvider;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -10,7 +10,7 @@ internal class PoliciesListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.Policies;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -10,7 +10,7 @@ internal class SecurityZoneConfigListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.Zone;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

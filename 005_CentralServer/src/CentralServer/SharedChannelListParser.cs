@@ -10,7 +10,7 @@ internal class SharedChannelListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.SharedChannel;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

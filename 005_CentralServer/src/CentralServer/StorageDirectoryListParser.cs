@@ -13,7 +13,7 @@ internal class StorageDirectoryListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.StorageDirectory;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

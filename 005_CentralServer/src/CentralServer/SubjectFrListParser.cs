@@ -12,7 +12,7 @@ internal class SubjectFrListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.SubjectFr;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

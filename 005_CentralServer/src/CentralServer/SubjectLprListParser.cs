@@ -12,7 +12,7 @@ internal class SubjectLprListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.SubjectLpr;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -13,7 +13,7 @@ internal class UserFolderRelationListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.UserFolderRelation;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

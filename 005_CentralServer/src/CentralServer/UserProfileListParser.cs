@@ -10,7 +10,7 @@ internal class UserProfileListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.UserProfile;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

@@ -13,7 +13,7 @@ internal class VariableListParser : IObjectListDataParser
 {
 	private bool hasRemoved_;
 
-	private CSObjectTypes classObjectType_;
+	private CSObjectTypes classObjectType_ = CSObjectTypes.Variable;
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool HasRemoved()

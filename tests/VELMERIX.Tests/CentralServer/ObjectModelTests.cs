@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using CentralServer;
 using Xunit;
 
@@ -29,6 +31,21 @@ namespace VELMERIX.Tests.CentralServer
         {
             Assert.Equal("E_TFA_INVALID_CODE (0x813600AA)", CSException.GetErrorMessage(ServerErrorCode.E_TFA_INVALID_CODE, true));
             Assert.Equal("0x81370FFF", CSException.GetErrorMessage(unchecked((int)0x81370FFF)));
+        }
+
+        [Fact]
+        public void TheListParsersAreFoundUnderTheTypeOfTheObjectsTheyRead()
+        {
+            // The registry is internal: its lookup is reached as the library's own code reaches it.
+            MethodInfo findParser = typeof(User).Assembly.GetType("CentralServer.ObjectListDataParsers").GetMethod("FindParser", BindingFlags.NonPublic | BindingFlags.Static);
+            object CreateList(CSObjectTypes type)
+            {
+                object parser = findParser.Invoke(null, new object[] { type });
+                return parser.GetType().GetMethod("CreateList").Invoke(parser, null);
+            }
+
+            Assert.IsType<List<ExternalDatabase>>(CreateList(CSObjectTypes.ExternalDatabase));
+            Assert.IsType<List<Variable>>(CreateList(CSObjectTypes.Variable));
         }
     }
 }
