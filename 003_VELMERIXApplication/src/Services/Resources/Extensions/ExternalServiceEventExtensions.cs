@@ -2,8 +2,6 @@
 
 using System;
 
-using VELMERIX.Application.Services.Resources.Events;
-
 #endregion
 
 namespace VELMERIX.Application.Services.Resources.Extensions
@@ -28,7 +26,7 @@ namespace VELMERIX.Application.Services.Resources.Extensions
 			// because they hold no colon.
 			string[] fields = e.EventData.Replace("\r", String.Empty).Split('\n');
 
-			ExternalServiceEventDataDictionary results = new ExternalServiceEventDataDictionary();
+			ExternalServiceEventDataDictionary results = new ExternalServiceEventDataDictionary(string.Empty);
 
 			foreach (string field in fields)
 			{
@@ -42,7 +40,7 @@ namespace VELMERIX.Application.Services.Resources.Extensions
 
 					// Indexer assignment means a repeated key, in any letter case, keeps the last
 					// value instead of throwing.
-					results[key.ToUpper()] = value;
+					results[key.ToUpper()] = new ExternalServiceEventDataValue(key, value);
 				}
 			}
 
