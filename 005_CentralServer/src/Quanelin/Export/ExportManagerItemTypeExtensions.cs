@@ -12,12 +12,11 @@ namespace Quanelin.Export
 		{
 			switch (value)
 			{
-				case ExportManagerItemType.Mp4:
-				case ExportManagerItemType.Asf:
-				case ExportManagerItemType.AsfH264:
-				case ExportManagerItemType.Avi:
-				case ExportManagerItemType.Custom:
-				case ExportManagerItemType.Dav:
+				case ExportManagerItemType.FileSnapshot:
+				case ExportManagerItemType.FileVideo:
+				case ExportManagerItemType.FileDocument:
+				case ExportManagerItemType.FileCsv:
+				case ExportManagerItemType.FileAudio:
 					return true;
 				default:
 					return false;
