@@ -55,8 +55,7 @@ namespace VELMERIX.Tests.Application
             Assert.Equal(ExportManagerItemType.File, pdf.Type);
             Assert.True(pdf.CompareExtension(".PDF"));
             Assert.False(service.Items.Single(x => x.Title == "Clip").IsFile);
-            Assert.True(image.Type.IsFile() && pdf.Type.IsFile());
-            Assert.False(service.Items.Single(x => x.Title == "Clip").Type.IsFile());
+            Assert.True(pdf.IsFile);
         }
 
         [Fact]

@@ -75,7 +75,7 @@ namespace VELMERIX.Application.Services.Libraries
 
 		public bool IsFailed => _status < 0;
 
-		public bool IsFile => Type != ExportManagerItemType.FileDirectory && Type != ExportManagerItemType.TaskCopy;
+		public bool IsFile => Type.IsFile();
 
 		/// <summary>
 		/// A running export is removed too (it is stopped through Removing).
